@@ -1,0 +1,12 @@
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum FixedDepositPromotionStatus
+    {
+        Deleted = 0,
+        Defined = 1,
+        Active = 2,
+        Expired = 3,
+        Deactivated = 4,
+        Suspended = 5
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum GenericListType
+    {
+        BalanceNotification = 1
+    }
+}

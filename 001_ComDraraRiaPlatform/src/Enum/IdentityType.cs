@@ -1,0 +1,14 @@
+namespace Com.DraraRia.Platform.Enum
+{
+    using System;
+
+    [Flags]
+    public enum IdentityType
+    {
+        IdentityCard = 1,
+
+        PermitOfResidence = 2,
+
+        Passport = 3
+    }
+}

@@ -1,0 +1,17 @@
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum KycOccupationType
+    {
+		Employed = 1,
+
+		Pensioner,
+
+		Student,
+
+		Unemployed,
+
+		Other,
+
+		Entrepreneur
+	}
+}

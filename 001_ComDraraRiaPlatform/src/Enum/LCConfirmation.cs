@@ -1,0 +1,11 @@
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum LCConfirmation
+    {
+        Confirm,
+
+        MayAdd,
+
+        Without
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum LimitType
+    {
+        Service = 1,
+
+        Account
+    }
+}

@@ -1,0 +1,11 @@
+namespace Com.DraraRia.Platform.Enum
+{
+    using System;
+
+    public enum NewsTypes
+    {
+        All,
+
+        CustomerSpecific
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum OpenAccountDocumentCategory
+    {
+        ProofOfIdentity = 0,
+        ProofOfAddress = 1
+    }
+}

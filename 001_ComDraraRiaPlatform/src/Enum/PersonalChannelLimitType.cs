@@ -1,0 +1,9 @@
+namespace Com.DraraRia.Platform.Enum
+{
+	public enum PersonalChannelLimitType
+	{
+		DAILY = 0,
+		TXN = 1,
+		COUNT = 2
+    }
+}

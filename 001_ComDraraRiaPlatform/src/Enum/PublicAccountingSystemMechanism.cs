@@ -1,0 +1,8 @@
+namespace Com.DraraRia.Platform.Enum
+{
+	public enum PublicAccountingSystemMechanism
+	{
+		Unknown,
+		SFTP,
+	}
+}

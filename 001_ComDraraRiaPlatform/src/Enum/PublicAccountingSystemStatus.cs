@@ -1,0 +1,9 @@
+namespace Com.DraraRia.Platform.Enum
+{
+	public enum PublicAccountingSystemStatus
+	{
+		Inactive,
+		Active,
+		Unknown = 9,
+	}
+}

@@ -1,0 +1,11 @@
+namespace Com.DraraRia.Platform.Enum
+{
+	public enum QuotationType
+	{
+		None,
+
+		Direct,
+
+		Indirect
+	}
+}

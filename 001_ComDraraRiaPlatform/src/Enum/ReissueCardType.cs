@@ -1,0 +1,12 @@
+using System;
+
+namespace Com.DraraRia.Platform.Enum
+{
+    [Flags]
+    public enum ReissueCardType
+    {
+        Lost = 1,
+
+        Stolen = 2
+    }
+}

@@ -1,0 +1,9 @@
+namespace Com.DraraRia.Platform.Enum
+{
+	public enum TMTransactionType
+	{
+		Withdrawal = 50,
+
+		Deposit = 21
+	}
+}

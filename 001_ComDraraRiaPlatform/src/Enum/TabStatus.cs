@@ -1,0 +1,10 @@
+using System;
+
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum TabStatus
+    {
+        Saved = 0,
+        Submitted = 1
+    }
+}

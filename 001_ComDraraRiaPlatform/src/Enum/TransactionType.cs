@@ -1,0 +1,41 @@
+using System;
+
+namespace Com.DraraRia.Platform.Enum
+{
+    public enum TransactionType
+    {
+        INTER_ACCOUNT_TRANSFER = 0,
+        INTER_ACCOUNT_TRANSFER_FX = 1,
+        TELEPHONE_OPERATOR_PAYMENT = 2,
+        FUNDS_TRANSFER_TO_OWN_ACCOUNTS = 3,
+        FUNDS_TRANSFER_INTER_BANK = 4,
+        THIRD_PARTY_TRANSFER_ORDINARY = 5,
+        THIRD_PARTY_TRANSFER_TREASURY = 6,
+        PAYMENT = 7,
+        ADHOC_PAYMENT = 8,
+        OTHERS = 9,
+        CASH_WITHDRAWAL = 10,
+        FX_CASH_WITHDRAWAL = 11,
+        FEE = 12,
+        CASH_DEPOSIT = 13,
+        FX_CASH_DEPOSIT = 14,
+        CHEQUE_DEPOSIT = 15,
+        FX_CHEQUE_DEPOSIT = 16,
+        REVERSE = 17,
+        ENCASH_CHEQUE = 18,
+        ISSUE_DRAFT = 19,
+        PAY_DRAFT = 20,
+        CANCEL_DRAFT = 21,
+        FUNDS_TRANSFER,
+        DEMAND_DRAFT_REQUEST,
+        TERM_DEPOSIT_ACCOUNT_OPENING,
+        CLOSE_CURRENT_ACCOUNT,
+        INTERNATIONAL_PAYMENTS,
+        ISSUE_NEW_CREDIT_CARD,
+        MATURITY_INSTRUCTION_DEPOSIT,
+        OPEN_CURRENT_ACCOUNT,
+        OPEN_TIME_DEPOSIT,
+        REPLENISH_TIME_DEPOSIT,
+        WITHDRAW_TIME_DEPOSIT
+    }
+}

@@ -1,0 +1,11 @@
+namespace Com.DraraRia.Platform.Enums
+{
+    public enum DownloadFormat
+    {
+        Excel,
+
+        PDF,
+
+        Word
+    }
+}

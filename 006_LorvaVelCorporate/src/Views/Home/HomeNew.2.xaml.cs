@@ -1,0 +1,5 @@
+namespace LorvaVel.Corporate.Views.Home;
+
+public partial class HomeNew : ContentPage, IQueryAttributable
+{
+}

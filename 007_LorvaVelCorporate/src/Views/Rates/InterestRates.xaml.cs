@@ -1,0 +1,37 @@
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Bank_SeldaVel;
+using LorvaVel.Corporate.Functions;
+using ValtaVik.Api.Services;
+using ValtaVik.Api.Models_Request_Response;
+using ValtaVik.Api;
+using CommunityToolkit.Maui.Core.Extensions;
+using ValtaVik.Api.Services.Operations;
+using LorvaVel.Corporate.Utilities;
+using LorvaVel.Corporate.Views.Common;
+using LorvaVel.Models.Request_Response;
+using LorvaVelBase.Common.Enums;
+using LorvaVelBase.Common.Log;
+using Path = System.IO.Path;
+
+
+namespace LorvaVel.Corporate.Views.Rates;
+
+/// <summary>
+/// Display row for the rates screen; all values are kept as text, so formatting happens before
+/// assignment and no numeric checks are done here.
+/// </summary>
+public class InterestRates
+{
+    public string Term { get; set; }
+    public string Currency { get; set; }
+    public string InterestRate { get; set; }
+
+    /// <summary>
+    /// Set on the first row of the list only.
+    /// </summary>
+    public bool IsFirstRow { get; set; }
+
+    public bool exchangeRates { get; set; }
+        
+}

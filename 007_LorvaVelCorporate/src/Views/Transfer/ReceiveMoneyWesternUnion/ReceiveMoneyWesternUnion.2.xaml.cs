@@ -1,0 +1,31 @@
+using System;
+using LorvaVel.Base;
+using LorvaVel.Shared.AppConstant;
+using LorvaVel.Shared.AppUtility;
+using LorvaVel.Corporate.ViewModel.Transfer.ReceiveMoneyWesternUnion;
+using LorvaVel.Corporate.ViewModel.ViewBeneficiary;
+using LorvaVel.Corporate.ViewModel.Transfer.TransferUtility;
+using LorvaVel.Shared.Resources;
+using LorvaVel.Corporate.Views.Transfer.TransferUtility;
+using LorvaVel.Shared.Framework;
+
+namespace LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion;
+
+public partial class ReceiveMoneyWesternUnion : ContentPage, IQueryAttributable
+{
+    /// <summary>
+    /// Event handlers must return void, so this is async void. Any exception thrown after the await
+    /// goes to the UI synchronization context, not back to the button.
+    /// </summary>
+    private async void CreateTemplateClicked(object sender, EventArgs e)
+    {
+        // The vm.RetreiveTemplate method group is handed to the alert as a callback rather than
+        // called here, so the template is saved only when the alert invokes it.
+        await BankflexUtilityImpl?.ShowBankflexAlert(AppUtility.AppUtility.GetResouceValueForChannel("bankflex"),
+                       BankFlexResx.template_Created_information,
+                       BankFlexResx.btnYes,
+                       null,
+                       vm.RetreiveTemplate, true, true,
+                       null, "TEMPLATE_CREATE");
+    }
+}

@@ -1,0 +1,8 @@
+namespace LorvaVel.Corporate.CustomControl;
+
+/// <summary>
+/// Class CustomEntryBottomBorder
+/// </summary>
+public class CustomEntryBottomBorder : FormattedAmountEntry
+{
+}

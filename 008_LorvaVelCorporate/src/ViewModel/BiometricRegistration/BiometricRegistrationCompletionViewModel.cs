@@ -1,0 +1,15 @@
+using LorvaVel.Shared.Resources;
+
+namespace LorvaVel.Corporate.ViewModel.BiometricRegistration
+{
+    /// <summary>
+    /// Shown when biometric registration completes. It only sets the header.
+    /// </summary>
+    public class BiometricRegistrationCompletionViewModel : ViewModelBase
+    {
+        public BiometricRegistrationCompletionViewModel()
+        {
+            HeaderText = DraraRiaResx.biometric_reg_lbl;
+        }
+    }
+}

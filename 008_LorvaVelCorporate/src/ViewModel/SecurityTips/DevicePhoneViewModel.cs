@@ -1,0 +1,26 @@
+using Microsoft.Maui.Controls;
+using LorvaVel.Corporate.CustomControl;
+using LorvaVel.Corporate.Helpers.API;
+using LorvaVel.Corporate.Resources;
+using LorvaVel.Corporate.Services;
+using LorvaVel.Shared.Resources;
+
+namespace LorvaVel.Corporate.ViewModel.SecurityTips
+{
+    /// <summary>
+    /// Security tip screen on devices and phones, shown with a fixed blue navigation bar and white
+    /// text, marked as a completion screen.
+    /// </summary>
+    public class DevicePhoneViewModel : ViewModelBase
+    {
+        #region Constructor
+        public DevicePhoneViewModel()
+        {
+            NavigationBackgroundColor = "#0a3b7d";
+            NavigationTextColor = "#FFFFFF";
+            IsCompletionScreen = true;
+            HeaderText = BankFlexResx.label_DevicePhone;
+        }
+        #endregion
+    }
+}

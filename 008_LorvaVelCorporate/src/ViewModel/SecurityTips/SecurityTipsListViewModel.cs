@@ -1,0 +1,22 @@
+using Microsoft.Maui.Controls;
+using LorvaVel.Corporate.CustomControl;
+using LorvaVel.Corporate.Helpers.API;
+using LorvaVel.Corporate.Resources;
+using LorvaVel.Corporate.Services;
+using LorvaVel.Shared.Resources;
+
+namespace LorvaVel.Corporate.ViewModel.securityTips
+{
+    /// <summary>
+    /// View model for the security tips list screen; only sets the header text.
+    /// </summary>
+    public class SecurityTipsListViewModel : ViewModelBase
+    {
+        #region Constructor
+        public SecurityTipsListViewModel()
+        {
+            HeaderText = BankFlexResx.security_tips;                                  
+        }
+        #endregion
+    }
+}

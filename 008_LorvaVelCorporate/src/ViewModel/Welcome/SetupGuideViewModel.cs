@@ -1,0 +1,21 @@
+using Bank_FlexApp.Base.Common;
+using Bank_FlexApp.Base.ViewModels;
+using LorvaVel.Corporate.Ressources.Values;
+
+namespace LorvaVel.Corporate.ViewModel.Welcome
+{
+    public  class SetupGuideViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// A public field, not a property, so changing it raises no change notification to
+        /// bindings.
+        /// </summary>
+        public string WebURL = string.Empty;
+        public SetupGuideViewModel()
+        {
+            
+            // Clears the inherited header text so the welcome screen shows none.
+            HeaderText = string.Empty;
+        }
+    }
+}
