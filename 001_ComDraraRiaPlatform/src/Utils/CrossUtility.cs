@@ -69,9 +69,7 @@ namespace Com.DraraRia.Platform.Utils
                     && db.DataHashTable != null
                     && db.DataHashTable.Count > 0)
                 {
-                    // This rebuilds a new bundle into the local variable only, so the returned t
-                    // still holds the bundle as unpacked.
-                    db = ParseAndFixDataBundleForMessagePackObject(db);
+                    t = (T)(ParseAndFixDataBundleForMessagePackObject(db) as object);
                 }
             }
             else if (t is IList<DataBundle>)
@@ -144,9 +142,7 @@ namespace Com.DraraRia.Platform.Utils
                         fixedDict[key] = kvpValue;
                     }
 
-                    // Only the local is replaced, so the dictionary returned is the one that was
-                    // unpacked.
-                    dict = fixedDict;
+                    t = (T)(fixedDict as object);
                 }
             }
 
