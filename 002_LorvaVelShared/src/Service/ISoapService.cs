@@ -1,4 +1,3 @@
-using LorvaVel.Shared.ServerUserData;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
