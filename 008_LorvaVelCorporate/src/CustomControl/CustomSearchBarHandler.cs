@@ -47,7 +47,7 @@ public static class CustomSearchBarHandler
 		// suggests.
 		statusContainer.Background = null;
 
-		searchView = handler.PlatformView;
+		searchView = (AndroidX.AppCompat.Widget.SearchView)handler.PlatformView;
 
 		if (searchView is not null)
 		{

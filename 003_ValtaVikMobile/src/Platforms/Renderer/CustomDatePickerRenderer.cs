@@ -22,7 +22,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                       // platform underline even though they share the mapper.
                       if (view is CustomDatePicker)
                       {
-                          handler.PlatformView.BackgroundTintList = ColorStateList.ValueOf(Colors.Transparent.ToAndroid());
+                          ((Android.Views.View)handler.PlatformView).BackgroundTintList = ColorStateList.ValueOf(Colors.Transparent.ToAndroid());
                       }
                   });
         }

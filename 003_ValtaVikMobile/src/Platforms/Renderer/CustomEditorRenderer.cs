@@ -17,7 +17,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
     {
         protected override AndroidX.AppCompat.Widget.AppCompatEditText CreatePlatformView()
         {
-            var editText = new AndroidX.AppCompat.Widget.AppCompatEditText(base.Context);
+            var editText = new AndroidX.AppCompat.Widget.AppCompatEditText(this.Context);
 
 
             // A newly constructed view is never null, so this branch always runs.

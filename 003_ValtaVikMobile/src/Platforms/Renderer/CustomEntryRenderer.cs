@@ -21,7 +21,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
     {
         protected override AndroidX.AppCompat.Widget.AppCompatEditText CreatePlatformView()
         {
-            var editText = new AndroidX.AppCompat.Widget.AppCompatEditText(base.Context);
+            var editText = new AndroidX.AppCompat.Widget.AppCompatEditText(this.Context);
 
             var element = base.VirtualView;
 

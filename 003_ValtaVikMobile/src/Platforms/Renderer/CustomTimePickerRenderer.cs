@@ -12,18 +12,20 @@ namespace ValtaVik.Mobile.Platforms.Renderer
     {
         protected override MauiTimePicker CreatePlatformView()
         {
-          return  base.CreatePlatformView();
+          return  (MauiTimePicker)base.CreatePlatformView();
         }
 
-        protected override void ConnectHandler(MauiTimePicker platformView)
+        protected override void ConnectHandler(object view)
         {
+            var platformView = (MauiTimePicker)view;
             // The subscription is removed in DisconnectHandler so a recycled view does not keep
             // calling into this handler.
             platformView.TextChanged += OnTextChange;
 
         }
-        protected override void DisconnectHandler(MauiTimePicker platformView)
+        protected override void DisconnectHandler(object view)
         {
+            var platformView = (MauiTimePicker)view;
             platformView.TextChanged -= OnTextChange;
         }
         /// <summary>

@@ -22,13 +22,15 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         /// </summary>
         private bool IsEditCompleted;
 
-        protected override void ConnectHandler(AndroidX.AppCompat.Widget.AppCompatEditText platformView)
+        protected override void ConnectHandler(object view)
         {
+            var platformView = (AndroidX.AppCompat.Widget.AppCompatEditText)view;
             platformView.FocusChange += OnFocusedChange;
             platformView.TextChanged += OnTextChange;
         }
-        protected override void DisconnectHandler(AndroidX.AppCompat.Widget.AppCompatEditText platformView)
+        protected override void DisconnectHandler(object view)
         {
+            var platformView = (AndroidX.AppCompat.Widget.AppCompatEditText)view;
             platformView.FocusChange -= OnFocusedChange;
             platformView.TextChanged -= OnTextChange;
         }

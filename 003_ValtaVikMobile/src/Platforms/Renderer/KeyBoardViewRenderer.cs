@@ -11,7 +11,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
     {
         protected override ContentViewGroup CreatePlatformView()
         {
-           return base.CreatePlatformView();
+           return (ContentViewGroup)base.CreatePlatformView();
         }
     }
 }

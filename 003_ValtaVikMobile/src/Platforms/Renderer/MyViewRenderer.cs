@@ -19,21 +19,21 @@ namespace ValtaVik.Mobile.Platforms.Renderer
             var element = VirtualView as MyView;
             if (element != null)
                 element.OnDrawing += NewElement_OnDrawing;
-            return base.CreatePlatformView();
+            return (LayoutViewGroup)base.CreatePlatformView();
         }
         private void NewElement_OnDrawing(Action<byte[]> action)
         {
             // No snapshot is made before the native view exists; the callback is then never
             // called.
-            if (PlatformView != null)
+            if (PlatformView is LayoutViewGroup platformView)
             {
-                var width = PlatformView.Width;
-                var height = PlatformView.Height;
+                var width = platformView.Width;
+                var height = platformView.Height;
                 // CreateBitmap throws when the width or height is 0, which is the case before the
                 // first layout.
                 Bitmap bitmap = Bitmap.CreateBitmap(Convert.ToInt32(width), Convert.ToInt32(height), Bitmap.Config.Argb8888);
                 Canvas canvas = new Canvas(bitmap);
-                PlatformView.Draw(canvas);
+                platformView.Draw(canvas);
                 MemoryStream stream = new MemoryStream();
                 // PNG is lossless, so the quality value of 100 has no effect.
                 bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);

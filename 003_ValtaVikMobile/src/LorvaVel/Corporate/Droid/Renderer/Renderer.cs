@@ -20,7 +20,7 @@ namespace LorvaVel.Corporate.Droid.Renderer
         protected override AndroidX.AppCompat.Widget.AppCompatEditText CreatePlatformView()
         {
 
-            var editText = new AppCompatEditText(Context);
+            var editText = new AppCompatEditText(this.Context);
 
             editText.SetBackgroundColor(Android.Graphics.Color.Transparent);
             editText.SetTextColor(Android.Graphics.Color.Black);

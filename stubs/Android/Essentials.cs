@@ -1,0 +1,105 @@
+// Stand-in for the Android implementation of MAUI Essentials. The net10.0 build of
+// Microsoft.Maui.Essentials only throws NotImplementedInReferenceAssemblyException; on a phone
+// its Android build answers. MauiApplication installs, through Essentials' own SetCurrent hooks,
+// Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost), and MainThread
+// below replaces the Essentials class of that name in this program (compiler warning CS0436):
+// the main thread is the thread that created the Android application, as Android's main looper.
+using System.Reflection;
+using Microsoft.Maui.Devices;
+using Microsoft.Maui.Dispatching;
+
+namespace Microsoft.Maui.ApplicationModel
+{
+    public static class MainThread
+    {
+        static Thread _mainThread;
+        static IDispatcher _mainDispatcher;
+
+        /// <summary>Makes the calling thread the main thread (Android's main looper).</summary>
+        internal static void Prepare()
+        {
+            _mainThread = Thread.CurrentThread;
+            _mainDispatcher = DispatcherProvider.Current?.GetForCurrentThread();
+        }
+
+        public static bool IsMainThread => _mainThread == null || _mainThread == Thread.CurrentThread;
+
+        /// <summary>Runs the action now on the main thread, else queues it to the main thread's dispatcher.</summary>
+        public static void BeginInvokeOnMainThread(Action action)
+        {
+            if (IsMainThread || _mainDispatcher == null)
+                action();
+            else
+                _mainDispatcher.Dispatch(action);
+        }
+
+        public static Task InvokeOnMainThreadAsync(Func<Task> funcTask)
+        {
+            if (IsMainThread || _mainDispatcher == null)
+                return funcTask();
+            var done = new TaskCompletionSource();
+            _mainDispatcher.Dispatch(async () =>
+            {
+                try { await funcTask(); done.SetResult(); }
+                catch (Exception ex) { done.SetException(ex); }
+            });
+            return done.Task;
+        }
+    }
+}
+
+namespace Microsoft.Maui
+{
+    using Microsoft.Maui.ApplicationModel;
+
+    internal static class EssentialsOnAndroid
+    {
+        internal static void Install()
+        {
+            MainThread.Prepare();
+            SetCurrent(typeof(AppInfo), new AndroidAppInfo());
+            SetCurrent(typeof(DeviceInfo), new AndroidDeviceInfo());
+            SetCurrent(typeof(DeviceDisplay), new AndroidDeviceDisplay());
+        }
+
+        static void SetCurrent(Type facade, object implementation) =>
+            facade.GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)!.Invoke(null, new[] { implementation });
+
+        sealed class AndroidAppInfo : IAppInfo
+        {
+            public string PackageName => Android.AndroidHost.PackageName;
+            public string Name => Android.AndroidHost.AppName;
+            public string VersionString => Android.AndroidHost.VersionName;
+            public Version Version => Version.TryParse(VersionString, out var v) ? v : new Version(0, 0);
+            public string BuildString => Android.AndroidHost.VersionCode;
+            public void ShowSettingsUI() { }
+            public AppTheme RequestedTheme => AppTheme.Light;
+            public AppPackagingModel PackagingModel => AppPackagingModel.Packaged;
+            public LayoutDirection RequestedLayoutDirection => LayoutDirection.LeftToRight;
+        }
+
+        sealed class AndroidDeviceInfo : IDeviceInfo
+        {
+            public string Model => Android.AndroidHost.Model;
+            public string Manufacturer => Android.AndroidHost.Manufacturer;
+            public string Name => Android.AndroidHost.Model;
+            public string VersionString => Android.AndroidHost.Release;
+            public Version Version => Version.TryParse(VersionString, out var v) ? v : new Version(int.Parse(VersionString), 0);
+            public DevicePlatform Platform => DevicePlatform.Android;
+            public DeviceIdiom Idiom => DeviceIdiom.Phone;
+            public DeviceType DeviceType => DeviceType.Physical;
+        }
+
+        sealed class AndroidDeviceDisplay : IDeviceDisplay
+        {
+            public bool KeepScreenOn { get; set; }
+
+            public DisplayInfo MainDisplayInfo => new(Android.AndroidHost.WidthPixels, Android.AndroidHost.HeightPixels,
+                Android.AndroidHost.Density, DisplayOrientation.Portrait, DisplayRotation.Rotation0);
+
+#pragma warning disable CS0067 // the stand-in screen never turns or changes
+            public event EventHandler<DisplayInfoChangedEventArgs> MainDisplayInfoChanged;
+#pragma warning restore CS0067
+        }
+    }
+}
