@@ -166,6 +166,8 @@ namespace Android.Runtime
     /// <summary>Raised on a phone for exceptions thrown across the Java boundary; the stand-in has no such boundary.</summary>
     public static class AndroidEnvironment
     {
+#pragma warning disable CS0067
         public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+#pragma warning restore CS0067
     }
 }

@@ -2,15 +2,17 @@
 // Microsoft.Maui.Essentials only throws NotImplementedInReferenceAssemblyException; on a phone
 // its Android build answers. MauiApplication installs, through Essentials' own SetCurrent hooks,
 // Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost), and MainThread
-// below replaces the Essentials class of that name in this program (compiler warning CS0436):
-// the main thread is the thread that created the Android application, as Android's main looper.
+// below replaces the Essentials class of that name inside this assembly (compiler warning CS0436;
+// internal, so other assemblies still see Essentials' own): the main thread is the thread that
+// created the Android application, as Android's main looper, and work for it goes to the MAUI
+// dispatcher of that thread.
 using System.Reflection;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
 
 namespace Microsoft.Maui.ApplicationModel
 {
-    public static class MainThread
+    internal static class MainThread
     {
         static Thread _mainThread;
         static IDispatcher _mainDispatcher;

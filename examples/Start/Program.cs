@@ -1,0 +1,19 @@
+// The start example: does Android's part in starting the program and prints each page it shows.
+// Usage: dotnet run --project examples/Start [-- seconds]   (stops after that many quiet seconds, default 5)
+using Start;
+
+var quiet = TimeSpan.FromSeconds(args.Length > 0 && double.TryParse(args[0], out var s) ? s : 5);
+var dispatcher = StandInDispatcher.Install();
+
+// TODO(003): start from the app head once 003_ValtaVikMobile is in the build:
+// var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+// application.OnCreate();                       // calls CreateMauiApp()
+// var activity = new ValtaVik.Mobile.MainActivity();
+// activity.PerformCreate(new Android.OS.Bundle()); // MainActivity.OnCreate opens the App's window
+// dispatcher.RunOnce(TimeSpan.Zero);
+// var window = activity.MauiWindow as Window;
+var app = new Application();
+var window = new Window(new ContentPage { Title = "x", Content = new VerticalStackLayout { new Label { Text = "x" }, new Button { Text = "OK" } } });
+app.OpenWindow(window);
+
+PagePrinter.Follow(dispatcher, window, Console.Out, quiet, TimeSpan.FromMinutes(2));
