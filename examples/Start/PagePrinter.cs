@@ -54,10 +54,10 @@ public static class PagePrinter
                 yield return line;
     }
 
-    /// <summary>Drains the dispatcher and prints each page the window shows as it moves on, until
+    /// <summary>Drains the dispatcher and prints each page the window (once there is one) shows as it moves on, until
     /// nothing has happened for <paramref name="idle"/> or <paramref name="limit"/> has passed.
     /// Returns the pages shown, in order.</summary>
-    public static List<Page> Follow(StandInDispatcher dispatcher, Window window, TextWriter output, TimeSpan idle, TimeSpan limit)
+    public static List<Page> Follow(StandInDispatcher dispatcher, Func<Window> window, TextWriter output, TimeSpan idle, TimeSpan limit)
     {
         var shown = new List<Page>();
         var end = DateTime.UtcNow + limit;
@@ -66,7 +66,7 @@ public static class PagePrinter
         {
             if (dispatcher.RunOnce(TimeSpan.FromMilliseconds(50)))
                 quietSince = DateTime.UtcNow;
-            var page = Shown(window);
+            var page = Shown(window());
             if (page != null && !ReferenceEquals(page, shown.LastOrDefault()))
             {
                 shown.Add(page);

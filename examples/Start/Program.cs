@@ -10,10 +10,11 @@ var dispatcher = StandInDispatcher.Install();
 // application.OnCreate();                       // calls CreateMauiApp()
 // var activity = new ValtaVik.Mobile.MainActivity();
 // activity.PerformCreate(new Android.OS.Bundle()); // MainActivity.OnCreate opens the App's window
-// dispatcher.RunOnce(TimeSpan.Zero);
-// var window = activity.MauiWindow as Window;
+// Func<Window> window = () => activity.MauiWindow as Window;
+// Until then, a plain page in a plain application:
 var app = new Application();
-var window = new Window(new ContentPage { Title = "x", Content = new VerticalStackLayout { new Label { Text = "x" }, new Button { Text = "OK" } } });
-app.OpenWindow(window);
+var first = new Window(new ContentPage { Title = "x", Content = new VerticalStackLayout { new Label { Text = "x" }, new Button { Text = "OK" } } });
+app.OpenWindow(first);
+Func<Window> window = () => first;
 
 PagePrinter.Follow(dispatcher, window, Console.Out, quiet, TimeSpan.FromMinutes(2));
