@@ -11,6 +11,7 @@ namespace CommunityToolkit.Maui.Views
     public class Popup : ContentView
     {
         PopupPage host;
+        INavigation shownOn;
         TaskCompletionSource<IPopupResult> closed;
 
         /// <summary>Width and height of the popup in device-independent units; zero sizes it to its content.</summary>
@@ -19,11 +20,12 @@ namespace CommunityToolkit.Maui.Views
         /// <summary>Closes the popup; <paramref name="result"/> goes back to whoever showed it.</summary>
         public Task CloseAsync(object result = null) => CloseAsync(new PopupResult(result, false));
 
-        internal Task<IPopupResult> Open(PopupPage page)
+        internal Task<IPopupResult> Open(PopupPage page, INavigation navigation)
         {
             if (host is not null)
                 throw new InvalidOperationException("This popup is already showing.");
             host = page;
+            shownOn = navigation;
             closed = new TaskCompletionSource<IPopupResult>(TaskCreationOptions.RunContinuationsAsynchronously);
             return closed.Task;
         }
@@ -34,9 +36,9 @@ namespace CommunityToolkit.Maui.Views
             if (page is null)
                 return;
             host = null;
-            var modalStack = page.Navigation.ModalStack;
+            var modalStack = shownOn.ModalStack;
             if (modalStack.Count > 0 && modalStack[^1] == page)
-                await page.Navigation.PopModalAsync(false);
+                await shownOn.PopModalAsync(false);
             page.Content = null;
             closed.TrySetResult(result);
         }

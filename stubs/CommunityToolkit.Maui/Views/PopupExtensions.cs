@@ -16,7 +16,7 @@ namespace CommunityToolkit.Maui.Views
             ArgumentNullException.ThrowIfNull(page);
             ArgumentNullException.ThrowIfNull(popup);
             var host = new PopupPage(popup, options ?? new PopupOptions());
-            var closed = popup.Open(host);
+            var closed = popup.Open(host, page.Navigation);
             await page.Navigation.PushModalAsync(host, false);
             using (token.Register(() => _ = popup.CloseAsync(new PopupResult(null, false))))
                 return await closed;
