@@ -1,15 +1,12 @@
 // Stand-in for the Mopups package (namespace Mopups.Services), which the package registry does
-// not serve, in the form the parts call it (a static PopupNavigation.PopAsync()). Popups are
-// shown as modal pages here (see the CommunityToolkit.Maui stand-in), so PopAsync closes the top
-// modal page of the app's window; with none open it does nothing.
+// not serve, in the form the parts call it (a static PopupNavigation.PopAsync()). Mopups closes
+// the popup pages it opened itself; the parts open none through it (their authorisation and
+// confirmation popups are overlays inside the page, shown and hidden with IsVisible), so there is
+// never one to close and PopAsync completes at once.
 namespace Mopups.Services
 {
     public static class PopupNavigation
     {
-        public static Task PopAsync(bool animate = true)
-        {
-            var navigation = Application.Current?.Windows.FirstOrDefault()?.Page?.Navigation;
-            return navigation?.ModalStack.Count > 0 ? navigation.PopModalAsync(animate) : Task.CompletedTask;
-        }
+        public static Task PopAsync(bool animate = true) => Task.CompletedTask;
     }
 }
