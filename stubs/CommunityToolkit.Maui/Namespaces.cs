@@ -1,6 +1,8 @@
 // Stand-in for CommunityToolkit.Maui: the namespaces that the parts import but use nothing from
 // (about 170 files carry these usings). A using directive needs its namespace to exist, so each
-// holds one empty internal marker; none of them stands for a toolkit type.
+// holds one empty internal marker; none of them stands for a toolkit type. The XAML namespace
+// URL maps to the namespaces with the toolkit's XAML types. (CommunityToolkit.Maui.Markup is its
+// own package, also not served; three files import it and use nothing from it.)
 using Microsoft.Maui.Controls;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/dotnet/2022/maui/toolkit", "CommunityToolkit.Maui.Behaviors")]
