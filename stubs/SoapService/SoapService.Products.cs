@@ -1,0 +1,342 @@
+// Stand-in for the bank's back end (see SoapService.cs): bills and top-up, deposits, the loan, exchange rates.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Com.DraraRia.Common.Utils;
+
+namespace LorvaVel.Shared.Service;
+
+public partial class SoapService
+{
+    // ---- bills and top-up --------------------------------------------------------------------
+
+    IEnumerable<BFDictionary<string, string>> BillerRows(Func<Biller, bool> which)
+    {
+        foreach (var b in _seed.Billers.Where(which))
+        {
+            yield return Row(DeviceConstants.BILLER_DATA_BUNDLE, "1125", b.Name, "1126", b.Id, "1578", b.Category, "1579", b.Code, "1580", b.Account, "1105", "ACTIVE",
+                "2005", "", "2046", b.Name, "2047", b.Name, "2530", b.Name, "1043", b.Currency, "1577", "N");
+            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", "Invoice Number", "1142", "1", "1885", "Y",
+                "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number");
+            yield return Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE, "1126", b.Id, "1849", Amt(b.Min), "1878", Amt(b.Max), "1794", "", "1882", "ALPHANUMERIC",
+                "1877", "N", "1880", "Y", "1881", "", "1876", b.Prefix, "1806", b.Prefix.Length.ToString(), "1043", b.Currency);
+        }
+    }
+
+    List<BFDictionary<string, string>> BillScreenRows(Func<Biller, bool> which)
+    {
+        var rows = _seed.BillerCategories.Select(c => Row(DeviceConstants.BILLER_CATEGORY_DATA_BUNDLE, "1871", c.Id, "1872", c.Name)).ToList();
+        rows.AddRange(BillerRows(which));
+        rows.Add(ConfigRow());
+        rows.AddRange(LimitRows(_user));
+        rows.AddRange(PaymentAccountRows());
+        rows.Add(Row(DeviceConstants.EQUIVALENT_USD_AMOUNT_BUNDLE, "1585", Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)))));
+        return rows;
+    }
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveBillerCategoryAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => BillScreenRows(b => true));
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetBillPaymentAccountAndFieldDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => BillScreenRows(b => q["1578"] == "" || b.Category == q["1578"] || b.Id == q["1126"]));
+
+    /// <summary>An invoice (128) looked up by biller and number; unpaid ones only.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetInvoiceAdditionalDetailsByMerchantIdAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var inv = _seed.Invoices.FirstOrDefault(i => (q["1126"] == "" || i.Biller == q["1126"]) && i.Number.Equals(q["1200"], StringComparison.OrdinalIgnoreCase));
+            if (inv == null || inv.Paid)
+            {
+                var rows = Fail(ErrorNumbers.INVOICE_NOT_FOUND, inv == null ? "No unpaid invoice has this number." : "This invoice has already been paid.");
+                rows[0]["2249"] = inv == null ? "14" : "94";
+                return rows;
+            }
+            var paying = Dec(q["1036"]);
+            return Rows(Row("128", "2058", "00", "1983", "Invoice found", "1149", inv.CustomerName, "1980", Amt(inv.Amount), "2006", Amt(Math.Max(0, paying - inv.Amount)),
+                "1043", inv.Currency, "1036", Amt(inv.Amount), "1200", inv.Number, "1126", inv.Biller));
+        });
+
+    static readonly Dictionary<string, string> BillStatusTexts = new()
+    {
+        ["14"] = "The invoice number was not found.", ["94"] = "This invoice has already been paid.", ["05"] = "The biller declined the request.", ["84"] = "The biller is not available."
+    };
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveErrorCodeTextAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var text = BillStatusTexts.TryGetValue(q["2249"], out var t) ? t : "The biller returned code " + q["2249"] + ".";
+            return Rows(Row(DeviceConstants.ERROR_CODE_DESCRIPTION_DATA_BUNDLE, "2499", text, "2500", text, "2249", q["2249"]));
+        });
+
+    /// <summary>A bill payment: the 22 row gives the account, the 129 row the biller and amount, the 125 rows the invoice number.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBMaintainInstructionCreateBillPaymentAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, request =>
+        {
+            var merged = request.Bundles.Where(b => Req.Get(b, "1017") != "125").Select(b => b.Where(kv => kv.Key != "1017").ToDictionary(kv => kv.Key, kv => kv.Value));
+            var q = new Req(merged);
+            var invoice = request.Of("125").Select(r => Req.Get(r, "1195")).FirstOrDefault(v => v != "") ?? q["1991"];
+            q.Map["1200"] = invoice;
+            if (IsStepOne(q)) return Rows(AuthorisationRow(q, "PAYMENT"));
+            var biller = _seed.Billers.FirstOrDefault(b => b.Id == q["1126"] || b.Code == q["1579"]);
+            if (biller == null) return Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "The biller is not known to the bank.");
+            var amount = Dec(q["1171"] != "" ? q["1171"] : q["1036"]);
+            var currency = q["1216"] != "" ? q["1216"] : biller.Currency;
+            var inBillerCcy = RateOf(currency) == null ? 0 : Convert(amount, currency, biller.Currency);
+            if (inBillerCcy < biller.Min || inBillerCcy > biller.Max)
+                return Fail(ErrorNumbers.INVALID_INVOICE_PAYMENT_AMOUNT, $"{biller.Name} accepts {Amt(biller.Min)} to {Amt(biller.Max)} {biller.Currency}.");
+            q.Map["1216"] = currency;
+            q.Map["1036"] = Amt(amount);
+            var rows = CreatePayment(q, "PAYMENT", biller.Account, biller.Name, biller.Currency);
+            foreach (var r in rows.Where(r => r["1017"] == "50")) { r["1125"] = biller.Name; r["1991"] = invoice; }
+            return rows;
+        });
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBMobileNumberDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var rows = _seed.Billers.Where(b => b.Category == "TOPUP").Select(b => Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE,
+                "1807", b.Prefix, "1806", b.Prefix.Length.ToString(), "2018", b.Prefix.Length.ToString(), "1126", b.Id, "1125", b.Name, "1578", b.Category,
+                "1794", "1,2,5,10,20", "1849", Amt(b.Min), "1850", Amt(b.Max), "1579", b.Code)).ToList();
+            rows.Add(Row("TOPUP_OWN_MOBILE_PHONE", "1241", _user.Mobile, "1444", "TOPUP_OWN_MOBILE_PHONE", "1762", "", "1036", ""));
+            return rows;
+        });
+
+    // ---- deposits ----------------------------------------------------------------------------
+
+    decimal DepositRate(DepositProduct p, int term) =>
+        p.Rates.Where(r => r.Term <= term).OrderByDescending(r => r.Term).Select(r => r.Rate).FirstOrDefault(p.Rates.Min(r => r.Rate));
+
+    decimal PromoBonus(DepositProduct p, string code) =>
+        _seed.PromoCodes.FirstOrDefault(c => c.Code.Equals(code ?? "", StringComparison.OrdinalIgnoreCase) && c.Product == p.Id)?.Bonus ?? 0m;
+
+    DepositProduct Product(Req q) => _seed.DepositProducts.FirstOrDefault(p => p.Id == q["1789"]);
+
+    BFDictionary<string, string> ProductRow(DepositProduct p) => Row(p.Kind == "OPEN_FIXED_DEPOSIT" ? DeviceConstants.FIXED_DEPOSIT_PRODUCT_TYPE_DATA_BUNDLE : DeviceConstants.DEPOSIT_PRODUCT_LIST,
+        "1789", p.Id, "1791", p.Name, "1822", p.Code, "2103", p.Code, "1149", p.Name, "1161", "Y", "2066", "", "1801", "P,PI", "1264", p.Name);
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetAllFixedDepositProductTypeAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var rows = _seed.DepositProducts.Select(ProductRow).ToList();
+            rows.AddRange(_seed.DepositProducts.SelectMany(p => p.Currencies.Select(c => Row(DeviceConstants.DEPOSIT_PRODUCT_CURRENCY, "1789", p.Id, "1043", c))));
+            rows.AddRange(PaymentAccountRows());
+            return rows;
+        });
+
+    /// <summary>The rate table: every row carries term, currency and rate (the caller does not filter on 1017).</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetFixedDepositRateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => _seed.DepositProducts.Where(p => p.Kind == "OPEN_FIXED_DEPOSIT").SelectMany(p => p.Currencies.SelectMany(c => p.Rates.Select(r =>
+            Row(DeviceConstants.FIXED_DEPOSIT_RATE_DATA_BUNDLE, "1569", r.Term.ToString(), "1043", c, "1290", r.Rate.ToString("0.00", Inv), "1789", p.Id))))
+            .ToList(), needsSession: false);
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBReteiveDepositTermAndInterestRateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var products = _seed.DepositProducts.Where(p => (q["1789"] == "" ? p.Kind == "OPEN_FIXED_DEPOSIT" : p.Id == q["1789"]) && (q["1043"] == "" || p.Currencies.Contains(q["1043"])));
+            var ccy = q["1043"] != "" ? q["1043"] : _seed.BaseCurrency;
+            var rows = products.SelectMany(p => p.Rates.Select(r => Row(DeviceConstants.FIXED_DEPOSIT_RATE_DATA_BUNDLE, "1569", r.Term.ToString(), "1797", ccy,
+                "1798", r.Rate.ToString("0.00", Inv), "1801", "P,PI", "1796", Amt(Convert(p.MinUsd, _seed.BaseCurrency, ccy)), "1799", Amt(Convert(p.MaxUsd, _seed.BaseCurrency, ccy)),
+                "1789", p.Id))).ToList();
+            return rows.Count > 0 ? rows : Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "No deposit terms in " + ccy + ".");
+        });
+
+    /// <summary>Interest to maturity, withholding tax and maturity date (110) for a deposit of 1036 over 1569 months.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetFeeAndInterestRateForFixedDepositCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var product = Product(q) ?? _seed.DepositProducts.First(p => p.Kind == (q["1253"] == "OPEN_DEPOSIT_ACCOUNT" ? "OPEN_DEPOSIT_ACCOUNT" : "OPEN_FIXED_DEPOSIT"));
+            var term = (int)Dec(q["1569"]);
+            var rate = DepositRate(product, term) + PromoBonus(product, q["PROMO_CODE"]);
+            var amount = Dec(q["1036"]);
+            var interest = Math.Round(amount * rate / 100m * term / 12m, 2);
+            var tax = Math.Round(interest * _seed.WithholdingTaxPercent / 100m, 2);
+            return Rows(Row(DeviceConstants.FEE_DETAILS_DATA_BUNDLE, "1539", Amt(interest), "1213", "0.00", "1811", Amt(tax), "1478", "0.00", "1828", Day(DateTime.Today),
+                "1570", Day(DateTime.Today.AddMonths(term)), "1290", rate.ToString("0.00", Inv), "1816", Amt(amount + interest - tax)));
+        });
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetPromotionCodeDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var product = Product(q);
+            var bonus = product == null ? 0 : PromoBonus(product, q["PROMO_CODE"]);
+            return bonus > 0
+                ? Rows(Row(DeviceConstants.FIXED_DEPOSIT_DATA_BUNDLE, "FIXED_DEPOSIT_PERCENT_BONUS", bonus.ToString("0.00", Inv), "1331", ""))
+                : Fail(ErrorNumbers.PROMOTIONAL_LINKED_CODE_NOT_EXIST, "This promotion code is not valid for the product.");
+        });
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetDetailsForOpenDepositAccountAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var rows = _seed.DepositProducts.Where(p => q["1789"] == "" || p.Id == q["1789"]).Select(p => { var r = ProductRow(p); r["1017"] = "108"; return r; }).ToList();
+            rows.AddRange(PaymentAccountRows());
+            return rows;
+        });
+
+    /// <summary>Opening a deposit: funded from 1078/1031 in 1043/1216; the new account exists once processed.</summary>
+    IList<BFDictionary<string, string>> OpenDeposit(Req q, string type, string kindBundle)
+    {
+        if (IsStepOne(q)) return Rows(AuthorisationRow(q, type));
+        var product = Product(q) ?? _seed.DepositProducts.First(p => p.Kind == type);
+        var ccy = q["1043"] != "" ? q["1043"] : q["1216"];
+        if (!product.Currencies.Contains(ccy)) return Fail(ErrorNumbers.INVALID_ACCOUNT_CURRENCY, product.Name + " is not offered in " + ccy + ".");
+        var inBase = RateOf(ccy) == null ? 0 : Convert(Dec(q["1036"]), ccy, _seed.BaseCurrency);
+        if (inBase < product.MinUsd || inBase > product.MaxUsd)
+            return Fail(ErrorNumbers.INVALID_AMOUNT_SIZE, $"{product.Name} takes {Amt(product.MinUsd)} to {Amt(product.MaxUsd)} {_seed.BaseCurrency} or the equivalent.");
+        q.Map["1789"] = product.Id;
+        var source = q["1078"] != "" ? q["1078"] : q["1031"];
+        var rows = CreatePayment(q, type, "", product.Name, ccy, source);
+        if (rows[0]["1017"] == "50")
+        {
+            var kind = new BFDictionary<string, string>(rows[0]) { ["1017"] = kindBundle };
+            rows.Add(kind);
+        }
+        return rows;
+    }
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBCreateFixedDepositAccountAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => OpenDeposit(q, "OPEN_FIXED_DEPOSIT", DeviceConstants.OPEN_FIXED_DEPOSIT));
+
+    /// <summary>With 2010=IS_VALIDATE only checks the product; otherwise opens the account (1886, or 1664 for a fixed deposit).</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBCreateSavingAccountAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            if (q["2010"] == "IS_VALIDATE")
+                return Product(q) is { } p ? Ok(p.Name + " can be opened.", "1789", p.Id) : Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "The product is not offered.");
+            var type = q["1253"] == "OPEN_FIXED_DEPOSIT" ? "OPEN_FIXED_DEPOSIT" : "OPEN_DEPOSIT_ACCOUNT";
+            return OpenDeposit(q, type, type == "OPEN_FIXED_DEPOSIT" ? DeviceConstants.OPEN_FIXED_DEPOSIT : DeviceConstants.OPEN_DEPOSIT_ACCOUNT);
+        });
+
+    /// <summary>A deposit account's terms (109) and its postings (177); none → a bare 39 row.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveDepositDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var deposits = OwnAccounts.Where(a => a.ProductType == "Deposit" && (q["1031"] == "" || a.Number == q["1031"])).ToList();
+            if (deposits.Count == 0) return Rows(Row(DeviceConstants.EXCEPTION_DATA_BUNDLE, "1331", ErrorNumbers.FE_NO_RECORDS_FOUND, "1019", "You have no deposits."));
+            var rows = new List<BFDictionary<string, string>>();
+            foreach (var a in deposits)
+            {
+                var interest = Math.Round(a.Principal * a.Rate / 100m * a.Term / 12m, 2);
+                var tax = Math.Round(interest * _seed.WithholdingTaxPercent / 100m, 2);
+                rows.Add(Row(DeviceConstants.FIXED_DEPOSIT_DATA_BUNDLE, "1031", a.Number, "1789", a.ProductId, "1264", a.ProductName, "1043", a.Currency,
+                    "1570", a.Term > 0 ? Day(a.Opened.AddMonths(a.Term)) : "", "1809", Day(a.Opened), "2382", Day(a.Opened), "1818", a.Term.ToString(), "1539", Amt(interest),
+                    "1097", Amt(a.Balance), "1403", Amt(a.Balance), "1798", a.Rate.ToString("0.00", Inv), "1810", "", "1816", Amt(a.Principal + interest - tax),
+                    "1817", a.Rollover, "1819", Amt(tax), "1820", Amt(interest - tax), "1821", Amt(interest), "2383", Amt(interest), "2375", a.Type + " Account",
+                    "1105", "ACTIVE", "1149", a.ProductName));
+                rows.AddRange(_postings.Where(p => p.Account == a.Number).Select(p => Row(DeviceConstants.ACCOUNT_FINANCIAL_TRANSACTION_HISTORY_DATA_BUNDLE,
+                    "1622", p.ContraName ?? "", "1061", p.Id, "1171", Amt(p.Amount), "2407", p.Currency, "1070", Day(p.Date), "1031", a.Number)));
+            }
+            return rows;
+        });
+
+    // ---- the loan ----------------------------------------------------------------------------
+
+    /// <summary>The seed loan's annuity schedule: instalments falling due up to today count as paid.</summary>
+    List<(DateTime Due, decimal Principal, decimal Interest, decimal Balance, bool Paid)> LoanSchedule()
+    {
+        var l = _seed.Loan;
+        var r = l.Rate / 1200m;
+        var payment = Math.Round(l.Principal * r / (1 - (decimal)Math.Pow((double)(1 + r), -l.Months)), 2);
+        var start = DateTime.Today.AddMonths(-l.StartMonthsAgo);
+        var balance = l.Principal;
+        var list = new List<(DateTime, decimal, decimal, decimal, bool)>();
+        for (int i = 1; i <= l.Months; i++)
+        {
+            var interest = Math.Round(balance * r, 2);
+            var principal = i == l.Months ? balance : payment - interest;
+            balance -= principal;
+            var due = start.AddMonths(i);
+            list.Add((due, principal, interest, balance, due <= DateTime.Today));
+        }
+        return list;
+    }
+
+    decimal LoanOutstanding() => LoanSchedule().Where(s => s.Paid).Select(s => s.Balance).DefaultIfEmpty(_seed.Loan.Principal).Last();
+
+    IList<BFDictionary<string, string>> WithLoan(Req q, Func<Account, IList<BFDictionary<string, string>>> answer) =>
+        Own(q["1031"]) is { ProductType: "Loan" } a ? answer(a) : Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "This is not one of your loan accounts.");
+
+    BFDictionary<string, string> LoanRow(Account a)
+    {
+        var schedule = LoanSchedule();
+        var next = schedule.FirstOrDefault(s => !s.Paid);
+        var paid = schedule.Where(s => s.Paid).Sum(s => s.Principal + s.Interest);
+        var outstanding = LoanOutstanding();
+        return Row(DeviceConstants.LOAN_ACCOUNT_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency, "1101", Amt(a.Principal), "1102", Amt(outstanding), "1276", Amt(a.Principal),
+            "1290", a.Rate.ToString("0.00", Inv), "1297", a.Name, "1298", a.Nickname, "1589", a.ProductName, "1570", Day(a.Opened.AddMonths(a.Term)), "1934", Day(a.Opened.AddMonths(a.Term)),
+            "1629", "Monthly instalment", "1682", "Working capital", "1809", Day(a.Opened), "1860", "0.00", "1863", next.Due == default ? "" : Day(next.Due),
+            "2387", Amt(next.Principal), "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(paid),
+            "2391", Amt(outstanding), "2392", Amt(a.Principal), "2393", "0.00", "2394", a.Term.ToString(), "2395", "0", "2536", Amt(paid));
+    }
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanPaymentScheduleAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => WithLoan(q, a =>
+        {
+            var rows = Rows(LoanRow(a), AccountRow(a));
+            rows.AddRange(LoanSchedule().Select(s => Row(DeviceConstants.LOAN_DISBURSEMENT_PAYMENT_DETAILS_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency,
+                "2416", s.Due.ToString("dd MMM yyyy", Inv), "2409", Amt(s.Principal), "2410", Amt(s.Interest), "2411", Amt(s.Principal + s.Interest),
+                "2412", s.Paid ? Amt(s.Principal + s.Interest) : "0.00", "2413", Amt(s.Balance), "2414", "0.00", "1105", s.Paid ? "PAID" : "DUE", "2250", s.Paid ? "PAID" : "DUE")));
+            return rows;
+        }));
+
+    /// <summary>Without 2002 the schedule; with 2002=TRUE the loan's history (177): the disbursement and each paid instalment.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanTransactionsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        LoanHistoryOrSchedule(requestList);
+
+    Task<IList<BFDictionary<string, string>>> LoanHistoryOrSchedule(ObservableCollection<Dictionary<string, string>> requestList)
+    {
+        var isHistory = new Req(requestList)["2002"].Equals("TRUE", StringComparison.OrdinalIgnoreCase);
+        if (!isHistory) return NativeMBGetLoanPaymentScheduleAsync(requestList);
+        return Serve(requestList, q => WithLoan(q, a =>
+        {
+            var rows = Rows(LoanRow(a));
+            var history = new List<(DateTime When, decimal Amount, string Dc, string Text)> { (a.Opened, a.Principal, "D", "Loan disbursement") };
+            history.AddRange(LoanSchedule().Where(s => s.Paid).Select(s => (s.Due, s.Principal + s.Interest, "C", "Instalment payment")));
+            rows.AddRange(history.OrderByDescending(h => h.When).Select((h, i) => Row(DeviceConstants.ACCOUNT_FINANCIAL_TRANSACTION_HISTORY_DATA_BUNDLE,
+                "1031", a.Number, "1043", a.Currency, "1061", a.Number + "-" + h.When.ToString("yyyyMMdd"), "1067", h.Text, "1070", Day(h.When), "1171", Amt(h.Amount),
+                "1621", h.When.ToString("dd MMM yyyy", Inv), "1726", Day(h.When), "2399", h.Dc, "2400", a.ProductName)));
+            return rows;
+        }));
+    }
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanScheduleDownloadAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => WithLoan(q, a =>
+        {
+            var text = new StringBuilder($"{_seed.BankName} - repayment schedule of loan {a.Number} ({a.Currency})\n{_customer.Name}\n\nDue date     Principal     Interest     Total     Balance  Status\n");
+            foreach (var s in LoanSchedule())
+                text.AppendLine($"{Day(s.Due)} {Amt(s.Principal),10} {Amt(s.Interest),10} {Amt(s.Principal + s.Interest),10} {Amt(s.Balance),11}  {(s.Paid ? "PAID" : "DUE")}");
+            return File($"LoanSchedule_{a.Number}.txt", text.ToString());
+        }));
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanApplicationDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var rows = _seed.LoanProducts.Select(p => Row(DeviceConstants.LOAN_TYPE_DATA_BUNDLE, "1920", p.Id, "1822", p.Code, "1148", p.Id, "1149", p.Name, "1043", p.Currency,
+                "1849", Amt(p.Min), "1878", Amt(p.Max), "1918", p.MinMonths + "-" + p.MaxMonths, "2403", p.MinMonths.ToString(), "2404", p.MaxMonths.ToString(),
+                "2405", p.MinRate.ToString("0.00", Inv), "2406", p.MaxRate.ToString("0.00", Inv))).ToList();
+            rows.AddRange(new[] { "Mr", "Mrs", "Ms" }.Select(t => Row(DeviceConstants.APPLICANT_TITLE_ARRAY_DATA_BUNDLE, "1149", t)));
+            rows.AddRange(_seed.Countries.Select(c => Row(DeviceConstants.COUNTRY_DATA_BUNDLE, "1735", c.Name, "1734", c.Code)));
+            return rows;
+        }, needsSession: false);
+
+    // ---- exchange rates ----------------------------------------------------------------------
+
+    IEnumerable<BFDictionary<string, string>> RateRows() => _seed.ExchangeRates.Where(r => r.Currency != _seed.BaseCurrency).Select(r =>
+        Row(DeviceConstants.EXCHANGE_RATE_DATA_BUNDLE, "1043", r.Currency, "2517", r.Buy.ToString("0.####", Inv), "2516", r.Sell.ToString("0.####", Inv),
+            "1044", r.Buy.ToString("0.####", Inv), "1045", r.Sell.ToString("0.####", Inv), "1046", DateTime.Today.ToString("dd MMM yyyy", Inv), "1192", _seed.BaseCurrency));
+
+    List<BFDictionary<string, string>> RateTable()
+    {
+        var rows = RateRows().ToList();
+        rows.Add(Row(DeviceConstants.GENERIC_DATA_DATA_BUNDLE, "1046", DateTime.Today.ToString("dd MMM yyyy", Inv)));
+        return rows;
+    }
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetExchangeRateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => RateTable(), needsSession: false);
+
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetCommercialExchangeRatesAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q => RateTable());
+}
