@@ -21,14 +21,14 @@ public partial class SoapService
             "1403", Amt(a.Balance), "1297", a.Name, "1298", a.Nickname, "1032", a.ProductType, "1082", a.Type, "1264", a.ProductName, "2375", a.Type + " Account",
             "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
             "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
-            "1282", "", "2451", "0.00", "1132", Amt(a.Balance));
+            "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "");
     }
 
     /// <summary>Configuration row (52): base currency, currency order, page sizes and limits callers read.</summary>
     BFDictionary<string, string> ConfigRow() => Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE,
         "1192", _seed.BaseCurrency, "1848", string.Join(",", OwnAccounts.Select(a => a.Currency).Distinct()), "1499", "10,20,50", "2015", "", "1996", PageSize.ToString(),
         "2487", "30", "2488", "30", "2369", "10000", "2371", "pdf,jpg,png", "2372", "5", "2525", "140", "1093", DateTime.Today.ToString("yyyyMMdd"),
-        "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", "TOPUP", "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", "UTIL");
+        "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", "TOPUP", "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", "UTIL");
 
     /// <summary>Accounts (44) with the totals (4), configuration (52), privileges (42), limits (6, 84) and rates (46) that go with them.</summary>
     List<BFDictionary<string, string>> AccountSummaryRows(User u)
@@ -48,7 +48,7 @@ public partial class SoapService
         var privileges = Row(DeviceConstants.PRIVILEGE_DATA_BUNDLE, "2024", "Y");
         for (int k = 1955; k <= 1969; k++) privileges[k.ToString()] = "Y";
         yield return privileges;
-        yield return Row(DeviceConstants.DAILY_LIMIT_APPLICABLE_FOR_SERVICE_DATA_BUNDLE, "1635", "TRUE");
+        yield return Row(DeviceConstants.DAILY_LIMIT_APPLICABLE_FOR_SERVICE_DATA_BUNDLE, "1635", "Y");
         yield return Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency);
     }
 

@@ -147,7 +147,7 @@ public partial class SoapService
             "1439", ins.Id, "1440", ins.Id, "1441", ins.History.Count.ToString(), "1444", ins.Type, "1442", ins.Created.ToString("dd/MM/yyyy HH:mm", Inv),
             "INSTRUCTION_SET_UP_DATE_TICKS", ins.Created.Ticks.ToString(), "1066", ins.Status, "1473", ins.Status, "1445", ins.Status == WaitingForChecker ? "1" : "",
             "1060", ins.Reference, "1061", ins.Reference, "1334", ins.Reference, "1078", ins.Source ?? Req.Get(m, "1078"), "1435", _customer.Name, "1754", ins.SourceCurrency ?? "",
-            "1058", ins.Destination, "1051", ins.DestinationName, "1294", ins.DestinationName, "1077", ins.DestinationCurrency, "1036", Amt(ins.Amount), "1171", Amt(ins.Amount),
+            "1058", ins.Destination, "1051", ins.DestinationName, "1077", ins.DestinationCurrency, "1036", Amt(ins.Amount), "1171", Amt(ins.Amount),
             "1216", ins.Currency, "1043", ins.Currency, "1064", ins.SourceCurrency ?? "", "1072", Amt(ins.Debit), "1085", ins.SourceCurrency ?? "", "1073", Amt(ins.Credit),
             "1086", ins.DestinationCurrency, "1213", Amt(ins.Fee), "1756", Amt(ins.Fee), "1461", Amt(Convert(ins.Amount, ins.Currency, _seed.BaseCurrency)),
             "1071", ins.Debit > 0 ? (ins.Credit / ins.Debit).ToString("0.######", Inv) : "1", "1239", Req.Get(m, "1239"), "1067", Req.Get(m, "1067"), "2305", Req.Get(m, "2305"),
@@ -156,10 +156,11 @@ public partial class SoapService
             "1460", Req.Get(m, "1460"), "1054", Req.Get(m, "1054"), "1317", Req.Get(m, "1317"), "1844", Req.Get(m, "1844"), "2356", Req.Get(m, "2356"),
             "1453", Req.Get(m, "1453"), "1462", ins.Maker.ActorId, "1463", ins.Maker.Name, "1550", ins.Created.ToString("yyyyMMddHHmmss"), "1551", "", "1552", "N",
             "1553", ins.DestinationName, "1554", "", "1392", ins.Reason, "1549", ins.Reason, "1547", selected, "1125", Req.Get(m, "1125"), "1126", Req.Get(m, "1126"),
-            "1990", "", "2005", "", "1105", ins.Status, "1436", Req.Get(m, "1436"), "1912", Req.Get(m, "1912"), "1930", ins.Source ?? "", "1975", Req.Get(m, "1975"),
+            "2005", "", "1105", ins.Status, "1436", Req.Get(m, "1436"), "1912", Req.Get(m, "1912"), "1930", ins.Source ?? "", "1975", Req.Get(m, "1975"),
             "1847", ins.Type.StartsWith("OPEN_") ? ins.Destination : "", "1031", ins.Type.StartsWith("OPEN_") ? ins.Destination : ins.Source ?? "", "1297", ins.DestinationName,
             "1818", Req.Get(m, "1569"), "1569", Req.Get(m, "1569"), "1276", Amt(ins.Credit), "1809", Day(ins.Created), "1570", ins.Type.StartsWith("OPEN_") ? Maturity(ins) : "",
-            "1315", Req.Get(m, "1054"), "1316", Req.Get(m, "1055"), "1469", Req.Get(m, "1386"), "1470", "", "2264", "", "1930", ins.Source ?? "");
+            "1315", Req.Get(m, "1054"), "1316", Req.Get(m, "1055"), "1469", Req.Get(m, "1386"), "1470", "", "2264", "",
+            "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N");
         return row;
     }
 

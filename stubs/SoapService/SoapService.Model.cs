@@ -10,6 +10,7 @@ public partial class SoapService
         public string BankName { get; set; }
         public string BankCode { get; set; }
         public string SwiftBic { get; set; }
+        public string FinancialInstitutionId { get; set; }
         public string BaseCurrency { get; set; }
         public int OtpLifetimeSeconds { get; set; }
         public decimal DailyLimit { get; set; }

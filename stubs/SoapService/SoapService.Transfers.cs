@@ -22,7 +22,7 @@ public partial class SoapService
         if (IsStepOne(q)) return Rows(AuthorisationRow(q, type));
         var error = CheckAuthentication(q);
         if (error != null) return error;
-        var amount = Dec(q["1036"] != "" ? q["1036"] : q["1171"] != "" ? q["1171"] : q["1515"]);
+        var amount = Dec(q["1515"] != "" ? q["1515"] : q["1036"] != "" ? q["1036"] : q["1171"]);
         var src = source ?? (q["1078"] != "" ? q["1078"] : q["1930"] != "" ? q["1930"] : q["1031"]);
         var currency = q["1216"] != "" ? q["1216"] : q["1043"] != "" ? q["1043"] : Own(src)?.Currency;
         destinationCurrency ??= Find(destination)?.Currency ?? (q["1077"] != "" ? q["1077"] : currency);
@@ -270,7 +270,7 @@ public partial class SoapService
 
     // ---- standing orders and recurring payments ---------------------------------------------
 
-    IEnumerable<Instruction> Recurring() => _instructions.Where(i => Req.Get(i.Map, "1063") == "Recurring" || Req.Get(i.Map, "1309") == "Y")
+    IEnumerable<Instruction> Recurring() => _instructions.Where(i => Req.Get(i.Map, "1063") == "Recurring" || Req.Get(i.Map, "1309") is "Y" or "TRUE")
         .Where(i => i.Status != "Removed" && i.Status != "Cancelled");
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetTransferStandingOrdersforCustomerAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
