@@ -120,7 +120,7 @@ public partial class SoapService
             if (error != null) return error;
             foreach (var ins in targets)
             {
-                ins.Reason = q.Of("22").Select(r => Req.Get(r, "1549")).FirstOrDefault(r => r != "") ?? "";
+                ins.Reason = q["1549"] != "" ? q["1549"] : q.Of("22").Select(r => Req.Get(r, "1549")).FirstOrDefault(r => r != "") ?? "";
                 ins.Status = "Rejected";
                 ins.History.Add((DateTime.Now, "Rejected", _user.UserName, ins.Reason));
             }

@@ -151,7 +151,7 @@ public partial class SoapService
             "1216", ins.Currency, "1043", ins.Currency, "1064", ins.SourceCurrency ?? "", "1072", Amt(ins.Debit), "1085", ins.SourceCurrency ?? "", "1073", Amt(ins.Credit),
             "1086", ins.DestinationCurrency, "1213", Amt(ins.Fee), "1756", Amt(ins.Fee), "1461", Amt(Convert(ins.Amount, ins.Currency, _seed.BaseCurrency)),
             "1071", ins.Debit > 0 ? (ins.Credit / ins.Debit).ToString("0.######", Inv) : "1", "1239", Req.Get(m, "1239"), "1067", Req.Get(m, "1067"), "2305", Req.Get(m, "2305"),
-            "1062", "", "1726", Day(ins.Created), "1070", Req.Get(m, "1070") != "" ? Req.Get(m, "1070") : ins.Created.ToString("yyyyMMdd"), "1035", ins.Created.ToString("ddMMyyyy"),
+            "1062", ins.Result, "1726", Day(ins.Created), "1070", Req.Get(m, "1070") != "" ? Req.Get(m, "1070") : ins.Created.ToString("yyyyMMdd"), "1035", ins.Created.ToString("ddMMyyyy"),
             "1046", Day(ins.Created), "1063", Req.Get(m, "1063") != "" ? Req.Get(m, "1063") : "Immediate", "1055", Req.Get(m, "1055"), "1459", Req.Get(m, "1459"),
             "1460", Req.Get(m, "1460"), "1054", Req.Get(m, "1054"), "1317", Req.Get(m, "1317"), "1844", Req.Get(m, "1844"), "2356", Req.Get(m, "2356"),
             "1453", Req.Get(m, "1453"), "1462", ins.Maker.ActorId, "1463", ins.Maker.Name, "1550", ins.Created.ToString("yyyyMMddHHmmss"), "1551", "", "1552", "N",

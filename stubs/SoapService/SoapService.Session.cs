@@ -61,6 +61,7 @@ public partial class SoapService
                 rsList[0]["1527"] = System.Convert.ToBase64String(_rsa.ExportSubjectPublicKeyInfo());
                 rsList[0]["1093"] = DateTime.Today.ToString("yyyyMMdd");
                 rsList[0]["1192"] = _seed.BaseCurrency;
+                rsList[0]["1315"] = _seed.SwiftBic;
             }
         }
         return Task.CompletedTask;
@@ -89,7 +90,8 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             if (Own(q["1031"]) == null) return Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "The account number is not known to the bank.");
-            var user = _seed.Users.FirstOrDefault(u => Digits(u.Mobile).EndsWith(Digits(q["1598"])) && Digits(q["1598"]).Length >= 8);
+            var phone = Digits(q["1598"]).TrimStart('0');
+            var user = phone.Length >= 8 ? _seed.Users.FirstOrDefault(u => Digits(u.Mobile).EndsWith(phone)) : null;
             if (user == null) return Fail(ErrorNumbers.SMA_USER_NOT_EXISTS, "No user of this company has that phone number.");
             var otp = IssueOtp(user, "ACTIVATION");
             return Ok("A code has been sent to your phone.", "1023", _customer.CustomerId, "1232", otp.Id, "1598", user.Mobile, "1926", "30", "2032", NextId("HS"), "1989", _seed.Helpline.Hotline);

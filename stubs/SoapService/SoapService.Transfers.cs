@@ -105,7 +105,7 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBPerformBakongTransferForCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => CreatePayment(q, "BAKONG_TRANSFER", q["1058"], q["2294"] != "" ? q["2294"] : q["1051"]));
 
-    /// <summary>Philippines transfer: the bank issues the MTCN (1062) when it is processed.</summary>
+    /// <summary>Philippines transfer: the bank issues the MTCN (1062) with the instruction.</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBPerformPhilippinesPaymentForCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
