@@ -47,6 +47,9 @@ public partial class SoapService
     {
         var privileges = Row(DeviceConstants.PRIVILEGE_DATA_BUNDLE, "2024", "Y");
         for (int k = 1955; k <= 1969; k++) privileges[k.ToString()] = "Y";
+        // Per-account privileges: the accounts each account action applies to.
+        var accounts = string.Join(",", OwnAccounts.Where(a => a.ProductType != "Loan").Select(a => a.Number));
+        foreach (var list in new[] { "2069", "2070", "2073", "2074", "2090", "2169" }) privileges[list] = accounts;
         yield return privileges;
         yield return Row(DeviceConstants.DAILY_LIMIT_APPLICABLE_FOR_SERVICE_DATA_BUNDLE, "1635", "Y");
         yield return Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency);
