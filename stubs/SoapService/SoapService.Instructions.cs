@@ -182,9 +182,15 @@ public partial class SoapService
             .OrderByDescending(i => i.Created);
     }
 
-    /// <summary>The 1107/1108 tick range of a request (either may be empty).</summary>
+    /// <summary>The 1107/1108 tick range of a request, or 1035 as ddMMyyyy|±|ddMMyyyy (any part may be empty).</summary>
     static bool InRange(DateTime when, Req q)
     {
+        var span = q["1035"].Split("|±|");
+        if (span.Length == 2)
+        {
+            if (DateTime.TryParseExact(span[0], "ddMMyyyy", Inv, System.Globalization.DateTimeStyles.None, out var start) && when < start) return false;
+            if (DateTime.TryParseExact(span[1], "ddMMyyyy", Inv, System.Globalization.DateTimeStyles.None, out var end) && when >= end.AddDays(1)) return false;
+        }
         if (long.TryParse(q["1107"], out var from) && from > 0 && when < new DateTime(from).Date) return false;
         if (long.TryParse(q["1108"], out var to) && to > 0 && when >= new DateTime(to).Date.AddDays(1)) return false;
         return true;

@@ -61,7 +61,7 @@ public partial class SoapService
         public Dictionary<string, string> Biometrics { get; } = new();
         public string AutoLogout { get; set; } = "5";
         public string Dashboard { get; set; } = "";
-        public string LogonKey(Customer c) => UserName + "_" + c.CompanyId;
+        public string LogonKey(Customer c) => UserName + "_" + c.CorporateId;
     }
 
     sealed class Account

@@ -20,8 +20,8 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             var user = FindUser(q["2302"] != "" ? q["2302"] : q["1025"]);
-            var company = q["1628"];
-            if (user == null || (company != "" && !company.Equals(_customer.CompanyId, StringComparison.OrdinalIgnoreCase)))
+            var company = q["1628"] != "" ? q["1628"] : q["1916"];
+            if (user == null || (company != "" && !IsCompany(company)))
                 return Fail(ErrorNumbers.ACTOR_AUTHENTICATION_FAILED, "The user id or password is not correct.");
             var mech = q["1233"] == "" ? DeviceConstants.AUTHENTICATION_TYPE_DRARARIA : q["1233"];
             var secret = q["1080"];
@@ -138,12 +138,12 @@ public partial class SoapService
     User PasswordUser(Req q)
     {
         var user = FindUser(q["1025"] != "" ? q["1025"] : q["2302"]);
-        return user != null && q["1080"] == user.Password ? user : null;
+        return user != null && q["1080"] == user.Password && (q["1916"] == "" || IsCompany(q["1916"])) ? user : null;
     }
 
     BFDictionary<string, string> ContractRow(User u) => Row(DeviceConstants.CUSTOMER_DATA_BUNDLE,
         "1023", _customer.CustomerId, "1916", _customer.CorporateId, "1628", _customer.CompanyId, "1022", _customer.Name, "2569", _customer.Name,
-        "2567", u.LogonKey(_customer), "1025", u.LogonKey(_customer), "1777", "", "2570", "true", "2066", "", "2573", "false");
+        "2567", u.UserName, "1025", u.LogonKey(_customer), "1777", "#1E88E5", "2570", "true", "2066", "", "2573", "false");
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetLinkedUserListAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => PasswordUser(q) is { } u ? Rows(ContractRow(u)) : Fail(ErrorNumbers.INVALID_PASSWORD, "The user id or password is not correct."), needsSession: false);

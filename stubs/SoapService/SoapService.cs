@@ -118,10 +118,12 @@ public partial class SoapService : ISoapService
     User FindUser(string nameOrKey)
     {
         var name = (nameOrKey ?? "").Trim().ToLowerInvariant();
-        var suffix = "_" + _customer.CompanyId.ToLowerInvariant();
-        if (name.EndsWith(suffix)) name = name[..^suffix.Length];
+        foreach (var id in new[] { _customer.CorporateId, _customer.CompanyId })
+            if (name.EndsWith("_" + id.ToLowerInvariant())) name = name[..^(id.Length + 1)];
         return _seed.Users.FirstOrDefault(u => u.UserName.Equals(name, StringComparison.OrdinalIgnoreCase));
     }
+
+    bool IsCompany(string id) => new[] { _customer.CompanyId, _customer.CorporateId, _customer.CustomerId }.Contains(id ?? "", StringComparer.OrdinalIgnoreCase);
 
     Account Find(string number) => _accounts.FirstOrDefault(a => a.Number == (number ?? "").Replace(" ", "").Replace("-", ""));
     Account Own(string number) => Find(number) is { Own: true } a ? a : null;
