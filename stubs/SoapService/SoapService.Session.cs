@@ -58,7 +58,7 @@ public partial class SoapService
         {
             if (rsList is { Length: > 0 } && rsList[0] != null)
             {
-                rsList[0]["1527"] = System.Convert.ToBase64String(_rsa.ExportSubjectPublicKeyInfo());
+                rsList[0]["1527"] = System.Convert.ToBase64String(_rsa.Value.ExportSubjectPublicKeyInfo());
                 rsList[0]["1093"] = DateTime.Today.ToString("yyyyMMdd");
                 rsList[0]["1192"] = _seed.BaseCurrency;
                 rsList[0]["1315"] = _seed.SwiftBic;

@@ -33,7 +33,7 @@ public partial class SoapService : ISoapService
     readonly List<Template> _templates = new();
     readonly Dictionary<string, Otp> _otps = new();
     readonly Dictionary<string, int> _queueNumbers = new();
-    readonly RSA _rsa = RSA.Create(2048);
+    readonly Lazy<RSA> _rsa = new(() => RSA.Create(2048));
     int _counter = 1000;
     User _user;
 
