@@ -42,6 +42,16 @@ namespace LorvaVel.Shared.Contracts
             bool blur = true,
             bool isLightDismissEnabled = true, ContentPage cp = null, string fromScreen = "");
 
+        /// <summary>The platform's name for ShowBankflexAlert: the same alert.</summary>
+        Task ShowDrarariaAlert(string headerText,
+            string contentText,
+            string buttonText = null,
+            Request r = null,
+            Action<Request> methodToCall = null,
+            bool blur = true,
+            bool isLightDismissEnabled = true, ContentPage cp = null, string fromScreen = "")
+            => ShowBankflexAlert(headerText, contentText, buttonText, r, methodToCall, blur, isLightDismissEnabled, cp, fromScreen);
+
         void HideBankflexAlert();
         void CloseApp();
         /// <summary>

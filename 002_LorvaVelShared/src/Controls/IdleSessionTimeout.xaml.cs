@@ -1,3 +1,4 @@
+using CommunityToolkit.Mvvm.Messaging;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Resources;
 
@@ -30,7 +31,7 @@ public partial class IdleSessionTimeout : ContentPage, ISessionExpiration
     private void Button_Clicked(object sender, EventArgs e)
     {
         AppUtility.IsSessionExpiredPopupOpned = false;
-        MessagingCenter.Send((ISessionExpiration)this, "CheckForBiometric");
+        WeakReferenceMessenger.Default.Send<ISessionExpiration, string>(this, "CheckForBiometric");
         ((NavigableElement)AppUtility.AppShell).Navigation.PopModalAsync();
     }
 }

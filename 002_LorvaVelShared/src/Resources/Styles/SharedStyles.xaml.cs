@@ -1,0 +1,9 @@
+namespace LorvaVel.Shared.Resources.Styles;
+
+public partial class SharedStyles : ResourceDictionary
+{
+    public SharedStyles()
+    {
+        InitializeComponent();
+    }
+}
