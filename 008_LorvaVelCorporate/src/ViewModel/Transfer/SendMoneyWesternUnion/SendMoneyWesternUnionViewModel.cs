@@ -10,7 +10,7 @@ using LorvaVel.Shared.ViewModels;
 using Microsoft.Maui.Controls.Xaml;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using static LorvaVel.Corporate.AppConstants;
+using static LorvaVel.Shared.AppConstants;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer.SendMoneyWesternUnion;
 /// <summary>
