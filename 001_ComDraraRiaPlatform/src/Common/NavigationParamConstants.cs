@@ -259,9 +259,15 @@ namespace Com.DraraRia.Platform.Common
         /// </summary>
         public const string bulkList = "205";
         public const string Username = "206";
-        /// <summary>
-        /// This is the last key in use. Its value "207" is the highest number assigned so far.
-        /// </summary>
         public const string DisplayName = "207";
+        public const string DropDownViewModel = "208";
+        public const string SelectedAccounts = "209";
+        public const string CategoryDropDownModel = "210";
+        public const string TypeDropDownModel = "211";
+        public const string TransferType = "212";
+        /// <summary>
+        /// This is the last key in use. Its value "213" is the highest number assigned so far.
+        /// </summary>
+        public const string IsInterBankingEnabled = "213";
     }
 }

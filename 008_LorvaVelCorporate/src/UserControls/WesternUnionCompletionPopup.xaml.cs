@@ -8,6 +8,7 @@ using LorvaVel.Shared.Resources;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls;
 using static LorvaVel.Shared.AppUtility;
+using DownloadType = Com.DraraRia.Platform.Enums.DownloadFormat;
 
 namespace LorvaVel.Corporate.UserControls;
 

@@ -12,6 +12,7 @@ using LorvaVel.Corporate.Views.UserControls;
 using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Views;
 using System.ComponentModel;
+using NavigationParameterConstants = Com.DraraRia.Platform.Common.NavigationParamConstants;
 
 namespace LorvaVel.Corporate.Views.Favorites;
 

@@ -21,6 +21,7 @@ using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Managers;
 using LorvaVel.Corporate.Model;
+using static LorvaVel.Base.Common.GlobalSettings;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class Settings : ContentPage, IQueryAttributable
