@@ -1,0 +1,374 @@
+using System.Collections.ObjectModel;
+using System.Globalization;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
+using LorvaVel.Shared.Resources;
+
+namespace LorvaVel.Corporate.Common
+{
+    /// <summary>
+    /// The screens' shared handling of back-end answers (the error gate, statuses, cached
+    /// answers), the logon call, and small alert and text helpers.
+    /// </summary>
+    public static class Utility
+    {
+        private const string BundleName = "1017";
+        private const string ExceptionDataBundle = "39";
+        private const string Exception = "1018";
+        private const string ErrorNumber = "1331";
+        private const string Message = "1019";
+
+        #region Error gate
+
+        /// <summary>The back end's error row of the answer ("1017" = "39" or "1018"), or null.</summary>
+        public static BFDictionary<string, string> GetExceptionRow(IList<BFDictionary<string, string>> response)
+        {
+            return response?.FirstOrDefault(row => row != null && row.TryGetValue(BundleName, out var bundle)
+                && (ExceptionDataBundle.Equals(bundle) || Exception.Equals(bundle)));
+        }
+
+        /// <summary>
+        /// True when the answer holds no error row. Otherwise shows the row's message (1019) in the
+        /// bank's alert over the page — unless isSilent — and returns false; the alert's callback
+        /// gets the error number (1331) and message.
+        /// </summary>
+        public static bool CheckForException(IList<BFDictionary<string, string>> response, ContentPage page = null,
+            string headerText = "", string buttonText = "", bool isSilent = false, Action<Request> methodToCall = null,
+            bool blur = true, bool isLightDismissEnabled = true)
+        {
+            var error = GetExceptionRow(response);
+            if (error == null)
+            {
+                return true;
+            }
+            if (!isSilent)
+            {
+                var request = new Request
+                {
+                    ErrorNumber = error.GetValueOrDefault(ErrorNumber),
+                    ErrorMessage = error.GetValueOrDefault(Message),
+                };
+                var title = string.IsNullOrEmpty(headerText) ? AppUtility.GetResouceValueForChannel("bankflex") : headerText;
+                var button = string.IsNullOrEmpty(buttonText) ? BankFlexResx.btnOk : buttonText;
+                AppUtility.BankflexUtilityImpl?.HideLoader();
+                MainThread.BeginInvokeOnMainThread(async () =>
+                {
+                    if (AppUtility.BankflexUtilityImpl != null)
+                    {
+                        await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(title, request.ErrorMessage, button, request, methodToCall, blur, isLightDismissEnabled, page);
+                    }
+                });
+            }
+            return false;
+        }
+
+        /// <summary>The error gate with the alert shown only when <paramref name="showAlert"/>.</summary>
+        public static bool CheckForException(IList<BFDictionary<string, string>> response, ContentPage page, bool showAlert)
+        {
+            return CheckForException(response, page, isSilent: !showAlert);
+        }
+
+        /// <summary>The message of the answer's error row, or empty when it has none; no alert.</summary>
+        public static string GetMessageFromException(IList<BFDictionary<string, string>> response, ContentPage page = null)
+        {
+            return GetExceptionRow(response)?.GetValueOrDefault(Message) ?? string.Empty;
+        }
+
+        #endregion
+
+        #region Logon
+
+        /// <summary>
+        /// Logs on with the chosen mechanism (actorId: 1231 password/PIN, 1332 fingerprint, 1651
+        /// face, 1652 biometric). The logon key is "user_company" when a company is given
+        /// (metthodname). On an error row the action gets the error; otherwise the user's data is
+        /// kept and the home opens.
+        /// </summary>
+        public static async void InvokeLogon(string actorId, string userName, string phoneNumber, string password, string pinPassword,
+            string otp, string acceptLang, string authenticationType, byte flag, object source, Action<Request> action, Page pageInstance,
+            string metthodname = null, string screenName = null)
+        {
+            var logonKey = string.IsNullOrEmpty(metthodname) ? userName : userName + "_" + metthodname;
+            var secret = string.IsNullOrEmpty(password) ? pinPassword : password;
+            var request = new Dictionary<string, string>
+            {
+                [BundleName] = "62",
+                ["1025"] = logonKey,
+                ["1628"] = metthodname ?? string.Empty,
+                ["1080"] = AppUtility.EncryptForTransport(secret ?? string.Empty, "1080"),
+                ["1233"] = string.IsNullOrEmpty(authenticationType) ? actorId : authenticationType,
+                ["1529"] = AppUtility.DeviceId ?? string.Empty,
+                ["1092"] = string.IsNullOrEmpty(acceptLang) ? AppUtility.DEVICE_CULTURE.TwoLetterISOLanguageName : acceptLang,
+                ["1598"] = phoneNumber ?? string.Empty,
+                ["1084"] = otp ?? string.Empty,
+            };
+            switch (actorId)
+            {
+                case "1332":
+                    request["1496"] = AppUtility.UserFingerprintHashKey ?? string.Empty;
+                    break;
+                case "1651":
+                    request["1654"] = AppUtility.UserFaceIdHashKey ?? string.Empty;
+                    break;
+                case "1652":
+                    request["1653"] = AppUtility.UserBiometricHashKey ?? string.Empty;
+                    break;
+            }
+
+            AppUtility.BankflexUtilityImpl?.ShowLoader();
+            IList<BFDictionary<string, string>> response;
+            try
+            {
+                response = await AppUtility.WebServiceManager.NativeMBLogonAsync(new ObservableCollection<Dictionary<string, string>> { request }, false);
+            }
+            finally
+            {
+                AppUtility.BankflexUtilityImpl?.HideLoader();
+            }
+
+            var error = GetExceptionRow(response);
+            if (error != null)
+            {
+                action?.Invoke(new Request { ErrorNumber = error.GetValueOrDefault(ErrorNumber), ErrorMessage = error.GetValueOrDefault(Message) });
+                return;
+            }
+
+            var actor = response.FirstOrDefault(r => "21".Equals(r.GetValueOrDefault(BundleName)));
+            AppUtility.LogonKey = actor?.GetValueOrDefault("1025") ?? logonKey;
+            AppUtility.UserName = userName;
+            AppUtility.UserContext = actor ?? new BFDictionary<string, string>();
+            AppUtility.CustomerName = actor?.GetValueOrDefault("1022");
+            AppUtility.EmailAddress = actor?.GetValueOrDefault("1240");
+            AppUtility.CustomerPhoneNum = actor?.GetValueOrDefault("1241");
+            AppUtility.Privileges = response.SelectMany(r => r)
+                .Where(kv => kv.Value == "Y" || kv.Value == "N")
+                .GroupBy(kv => kv.Key).Select(g => g.First()).ToList();
+            AppUtility.IsUserLoggedIn = true;
+            AppUtility.BankflexUtilityImpl?.PushOpenHome(response, false);
+        }
+
+        #endregion
+
+        #region Statuses and texts
+
+        /// <summary>
+        /// How the authorisation list names an instruction status (1066/1105): "Waiting for
+        /// Approval" with the next approval level (1445) when there is one, "Reverted back",
+        /// "Declined", or the status itself.
+        /// </summary>
+        public static string GetInstructionStatusForAuthorizationListAndView(string status, string nextAuthorisationLevel)
+        {
+            switch ((status ?? string.Empty).Trim().ToUpperInvariant())
+            {
+                case "WAITING FOR CHECKER":
+                case "WAITING FOR APPROVAL":
+                case "PENDING":
+                    return string.IsNullOrWhiteSpace(nextAuthorisationLevel) || nextAuthorisationLevel.Trim() == "0"
+                        ? "Waiting for Approval"
+                        : "Waiting for Approval " + nextAuthorisationLevel.Trim();
+                case "DEAUTHORISED":
+                case "REVERTED BACK":
+                    return "Reverted back";
+                case "REJECTED":
+                case "DECLINED":
+                    return "Declined";
+                case "EXPIRED":
+                    return "Expired";
+                default:
+                    return status ?? string.Empty;
+            }
+        }
+
+        /// <summary>The colour (hex) of an instruction status text as the authorisation list shows it.</summary>
+        public static string GetInstructionStatusForAuthorizationListColor(string status)
+        {
+            switch ((status ?? string.Empty).Trim().ToUpperInvariant())
+            {
+                case "WAITING FOR CHECKER":
+                case "WAITING FOR APPROVAL":
+                    return "#4A90E2";
+                case "DEAUTHORISED":
+                case "REVERTED BACK":
+                    return "#ef5350";
+                case "REJECTED":
+                case "DECLINED":
+                    return "#ee5351";
+                case "EXPIRED":
+                    return "#515149";
+                default:
+                    return "#72c11a";
+            }
+        }
+
+        /// <summary>The text of a recurring frequency code from AppUtility.RecurringFrequency ("CODE=text;...").</summary>
+        public static string getFrequencyDetails(string frequencyCode)
+        {
+            foreach (var pair in (AppUtility.RecurringFrequency ?? string.Empty).Split(';'))
+            {
+                var parts = pair.Split('=');
+                if (parts.Length == 2 && parts[0].Trim() == frequencyCode)
+                {
+                    return parts[1].Trim();
+                }
+            }
+            return string.Empty;
+        }
+
+        /// <summary>The first mechanism of the user's list (1016, ";" or "," separated).</summary>
+        public static string GetAuthorisationMechanism(string mechanisms)
+        {
+            return (mechanisms ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(m => m.Trim()).FirstOrDefault() ?? string.Empty;
+        }
+
+        /// <summary>True when this device's model is in the ","-separated list (or the list says ALL).</summary>
+        public static bool ChecksToApply(string modelsToExclude)
+        {
+            var models = (modelsToExclude ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(m => m.Trim());
+            return models.Any(m => m.Equals("ALL", StringComparison.OrdinalIgnoreCase)
+                || m.Equals(AppUtility.PhoneModelName ?? string.Empty, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>The text with all but the first and last characters masked ("1234567890", 4, 4, 'X' gives "1234XX7890").</summary>
+        public static string MaskedNumber(string text, int visibleStart, int visibleEnd, char mask)
+        {
+            if (string.IsNullOrEmpty(text) || text.Length <= visibleStart + visibleEnd)
+            {
+                return text;
+            }
+            return text.Substring(0, visibleStart) + new string(mask, text.Length - visibleStart - visibleEnd) + text.Substring(text.Length - visibleEnd);
+        }
+
+        /// <summary>An amount typed with the device's separators, as an invariant number ("1.234,5" on a "," device gives "1234.5").</summary>
+        public static string ConvertToCultureInvariantAmount(string amount)
+        {
+            if (string.IsNullOrWhiteSpace(amount))
+            {
+                return amount;
+            }
+            var text = amount.Replace(AppUtility.DeviceGroupSeparator ?? ",", string.Empty);
+            if (!string.IsNullOrEmpty(AppUtility.DeviceDecimalSeparator) && AppUtility.DeviceDecimalSeparator != ".")
+            {
+                text = text.Replace(AppUtility.DeviceDecimalSeparator, ".");
+            }
+            return decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var value)
+                ? value.ToString(CultureInfo.InvariantCulture)
+                : amount;
+        }
+
+        /// <summary>The row's values as objects (navigation parameters).</summary>
+        public static BFDictionary<string, object> ConvertStringToObjectDictionary(BFDictionary<string, string> row)
+        {
+            var result = new BFDictionary<string, object>();
+            foreach (var kv in row)
+            {
+                result[kv.Key] = kv.Value;
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Cached answers
+
+        /// <summary>True when an answer is kept in the local database under the key.</summary>
+        public static bool AppLocalCacheExists(string key)
+        {
+            return !string.IsNullOrEmpty(AppUtility.Database?.CheckAndRetrieveAppProperty(key, nameof(AppLocalCacheExists)));
+        }
+
+        /// <summary>Keeps the answer in the local database under the key (read back by GetDeviceServiceResponseFromLocalDatabase).</summary>
+        public static void StoreDeviceServiceResponseInAppCache(IList<BFDictionary<string, string>> response, string key)
+        {
+            var rows = response.Select(r => new Dictionary<string, string>(r)).ToList();
+            AppUtility.Database?.CheckAndCreateOrUpdateAppProperty(key, Convert.ToBase64String(AppUtility.Serialize(rows)), nameof(StoreDeviceServiceResponseInAppCache));
+        }
+
+        /// <summary>The answer kept under the key, or null.</summary>
+        public static IList<BFDictionary<string, string>> GetDeviceServiceResponseFromLocalDatabase(string key, bool isBFDictionary = true)
+        {
+            return AppUtility.GetDeviceServiceResponseFromLocalDatabase(key, isBFDictionary);
+        }
+
+        /// <summary>
+        /// After a payment the cached balances and customer data are out of date: they are dropped
+        /// so the next screen fetches them anew.
+        /// </summary>
+        public static void UpdateCustomerRelatedLocalCacheForService(IList<BFDictionary<string, string>> response, string serviceName)
+        {
+            AppUtility.ResetGetAccountWithBalanceAndRetrieveBillPaymentCustomerRelatedDetailsForCaching();
+            AppUtility.Database?.CheckAndRemoveAppProperty("CUSTOMER_RELATED_CACHED_DATA", nameof(UpdateCustomerRelatedLocalCacheForService));
+        }
+
+        #endregion
+
+        #region Alerts and pages
+
+        /// <summary>The page on top of the navigation stack (the current page of the shell).</summary>
+        public static Page GetPageForNavigationStack()
+        {
+            if (AppUtility.AppShell is Shell shell)
+            {
+                return shell.CurrentPage;
+            }
+            var navigation = (AppUtility.AppShell as NavigableElement)?.Navigation;
+            return navigation?.ModalStack.LastOrDefault() ?? navigation?.NavigationStack.LastOrDefault();
+        }
+
+        /// <summary>Opens the app's page in the device settings (after a permission was refused).</summary>
+        public static void GoToSetting()
+        {
+            AppUtility.AppImpl?.OpenAppSettings();
+        }
+
+        /// <summary>A two-button question over the page; the accept button runs <paramref name="onAccept"/>.</summary>
+        public static async void ShowConfirmPopup(ContentPage page, string title, string message, string acceptText, string cancelText, Action onAccept, bool isCancelable = true)
+        {
+            page ??= GetPageForNavigationStack() as ContentPage;
+            if (page == null)
+            {
+                return;
+            }
+            if (await page.DisplayAlert(title, message, acceptText, cancelText))
+            {
+                onAccept?.Invoke();
+            }
+        }
+
+        /// <summary>A one-button alert over the current page.</summary>
+        public static Task ShowAlert(string title, string message, string cancelText)
+        {
+            var page = GetPageForNavigationStack();
+            return page == null ? Task.CompletedTask : page.DisplayAlert(title, message, cancelText);
+        }
+
+        /// <summary>Tells the user the menu is not there yet.</summary>
+        public static void DisplayComingSoonAlert()
+        {
+            MainThread.BeginInvokeOnMainThread(async () =>
+                await ShowAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.label_coming_soon, BankFlexResx.btnOk));
+        }
+
+        #endregion
+
+        #region Menu tile colours
+
+        public static Random rnd { get; set; }
+        public static Color actualColor { get; set; }
+        public static Color randomColor { get; set; }
+        /// <summary>The colours the menu tiles take turns in.</summary>
+        public static Color[] colors { get; } =
+        {
+            Color.FromArgb("#0A3B7D"), Color.FromArgb("#25A8E0"), Color.FromArgb("#008000"),
+            Color.FromArgb("#FF7318"), Color.FromArgb("#EF3A36"), Color.FromArgb("#FECF20"),
+        };
+
+        /// <summary>The amount entry being edited, whose text is cleared when the session times out.</summary>
+        public static Entry SelectedFormattedAmountEntry { get; set; }
+
+        #endregion
+
+        /// <summary>Resource text of the key (see AppUtility.GetResource).</summary>
+        public static string GetResource(string key) => AppUtility.GetResource(key);
+    }
+}
