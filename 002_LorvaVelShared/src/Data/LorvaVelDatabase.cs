@@ -21,6 +21,8 @@ namespace LorvaVel.Shared.Data
             Directory.CreateDirectory(Path.GetDirectoryName(databasePath));
             connection = new SQLiteConnection(databasePath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex);
             connection.CreateTable<AppProperty>();
+            connection.CreateTable<Notification>();
+            connection.CreateTable<PromotionalBanner>();
         }
 
         /// <summary>The stored value of the property, or null when it is not stored.</summary>
@@ -50,6 +52,64 @@ namespace LorvaVel.Shared.Data
                 connection.Delete<AppProperty>(name);
             }
             return Task.CompletedTask;
+        }
+
+        /// <summary>Keeps the notifications, each replacing a stored one with the same id.</summary>
+        public void Add(IList<Notification> notifications)
+        {
+            lock (gate)
+            {
+                connection.RunInTransaction(() =>
+                {
+                    foreach (var notification in notifications)
+                    {
+                        AddLocked(notification);
+                    }
+                });
+            }
+        }
+
+        /// <summary>Keeps the notification, replacing a stored one with the same id.</summary>
+        public void Add(Notification notification)
+        {
+            lock (gate)
+            {
+                AddLocked(notification);
+            }
+        }
+
+        private void AddLocked(Notification notification)
+        {
+            var id = notification.NotificationId;
+            connection.Table<Notification>().Delete(n => n.NotificationId == id);
+            connection.Insert(notification);
+        }
+
+        /// <summary>The stored notifications, newest (highest id) first.</summary>
+        public IList<Notification> GetNotificationList()
+        {
+            lock (gate)
+            {
+                return connection.Table<Notification>().OrderByDescending(n => n.NotificationId).ToList();
+            }
+        }
+
+        /// <summary>The stored promotional banners.</summary>
+        public IList<PromotionalBanner> GetAllPromotionalBanners()
+        {
+            lock (gate)
+            {
+                return connection.Table<PromotionalBanner>().ToList();
+            }
+        }
+
+        /// <summary>Deletes every stored row of the table.</summary>
+        public int Delete<T>() where T : new()
+        {
+            lock (gate)
+            {
+                return connection.DeleteAll<T>();
+            }
         }
     }
 

@@ -50,14 +50,12 @@ namespace LorvaVel.Corporate.Common
                 };
                 var title = string.IsNullOrEmpty(headerText) ? AppUtility.GetResouceValueForChannel("bankflex") : headerText;
                 var button = string.IsNullOrEmpty(buttonText) ? BankFlexResx.btnOk : buttonText;
-                AppUtility.BankflexUtilityImpl?.HideLoader();
-                MainThread.BeginInvokeOnMainThread(async () =>
+                var alerts = AppUtility.BankflexUtilityImpl;
+                if (alerts != null)
                 {
-                    if (AppUtility.BankflexUtilityImpl != null)
-                    {
-                        await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(title, request.ErrorMessage, button, request, methodToCall, blur, isLightDismissEnabled, page);
-                    }
-                });
+                    alerts.HideLoader();
+                    _ = alerts.ShowBankflexAlert(title, request.ErrorMessage, button, request, methodToCall, blur, isLightDismissEnabled, page);
+                }
             }
             return false;
         }
@@ -345,8 +343,7 @@ namespace LorvaVel.Corporate.Common
         /// <summary>Tells the user the menu is not there yet.</summary>
         public static void DisplayComingSoonAlert()
         {
-            MainThread.BeginInvokeOnMainThread(async () =>
-                await ShowAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.label_coming_soon, BankFlexResx.btnOk));
+            _ = ShowAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.label_coming_soon, BankFlexResx.btnOk);
         }
 
         #endregion
