@@ -1,0 +1,15 @@
+namespace DraraRia.Core.Constants
+{
+    /// <summary>
+    /// Authorisation actions and the texts of the "nothing selected" alert of the authorisation
+    /// list.
+    /// </summary>
+    public static class Constants
+    {
+        public const string APPROVE = "APPROVE";
+        public const string DECLINE = "DECLINE";
+        public const string WITHDRAW = "WITHDRAW";
+        public const string ALERT_TITILE_TEXT = "Alert";
+        public const string ALERT_BUTTON_TEXT = "OK";
+    }
+}
