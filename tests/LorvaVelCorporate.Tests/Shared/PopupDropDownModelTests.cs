@@ -24,7 +24,6 @@ namespace LorvaVelCorporate.Tests.Shared
             var biller = PopupDropDownModel.GetObj(billerRow);
             Assert.Equal("77", biller.OptionValue);
             Assert.Equal("City Water", biller.OptionText);
-
         }
     }
 }
