@@ -33,12 +33,12 @@ public static partial class AppUtility
         MainThread.BeginInvokeOnMainThread(() => shell.Navigation.PushModalAsync(new IdleSessionTimeout()));
     }
 
-    /// <summary>Ends the session on the device: stops the countdown and forgets the user's data.</summary>
+    /// <summary>Ends the session on the device: stops the countdown, forgets the user's data and opens the logon page.</summary>
     public static void Logout()
     {
         SessionManager.SessionManager.Instance.EndTrackSession();
         ResetAtLogout();
-        BankflexUtilityImpl?.PushOpenHomeGuest();
+        BankflexUtilityImpl?.NavigateToLogin();
     }
 
     /// <summary>Forgets what belongs to the logged-on user, so the next logon starts clean.</summary>

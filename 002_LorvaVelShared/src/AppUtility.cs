@@ -47,17 +47,23 @@ public static partial class AppUtility
 
     public static bool IsDatabaseAvailable { get; set; }
 
+    private static readonly object databaseGate = new object();
+
     /// <summary>
-    /// Hands back the local database once the host has created it and set IsDatabaseAvailable;
-    /// until then it waits. The caller's name and line only go to the log.
+    /// The local database: the one the host created at start, or, when the host has not made one
+    /// yet, one opened now in the app's data folder. The caller's name and line only go to the log.
     /// </summary>
-    public static async Task<LorvaVelDatabase> GetDatabaseAsync(string callerName = null, int callerLine = 0)
+    public static Task<LorvaVelDatabase> GetDatabaseAsync(string callerName = null, int callerLine = 0)
     {
-        while (!IsDatabaseAvailable || Database == null)
+        lock (databaseGate)
         {
-            await Task.Delay(50).ConfigureAwait(false);
+            if (Database == null)
+            {
+                Database = new LorvaVelDatabase();
+                IsDatabaseAvailable = true;
+            }
+            return Task.FromResult(Database);
         }
-        return Database;
     }
 
     #endregion
