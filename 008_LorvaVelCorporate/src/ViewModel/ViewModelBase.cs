@@ -75,6 +75,18 @@ namespace LorvaVel.Corporate.ViewModel
         private bool isCompletionScreen;
         public bool IsCompletionScreen { get => isCompletionScreen; set => SetProperty(ref isCompletionScreen, value); }
 
+        private bool isSettingIconVisible;
+        public bool IsSettingIconVisible { get => isSettingIconVisible; set => SetProperty(ref isSettingIconVisible, value); }
+
+        private bool is3DotsVisible;
+        public bool Is3DotsVisible { get => is3DotsVisible; set => SetProperty(ref is3DotsVisible, value); }
+
+        private bool isContactUsVisible;
+        public bool IsContactUsVisible { get => isContactUsVisible; set => SetProperty(ref isContactUsVisible, value); }
+
+        private bool isSwapContract;
+        public bool IsSwapContract { get => isSwapContract; set => SetProperty(ref isSwapContract, value); }
+
         /// <summary>What the bar's back button does; set by the page.</summary>
         public Action NavigationAction { get; set; }
 
