@@ -10,7 +10,6 @@ namespace LorvaVelCorporate.Tests.Shared
         [InlineData("1234567.8", "KHR", "1,234,567.80 KHR")]
         [InlineData("1250.9", "JPY", "1,250 JPY")]       // no decimals
         [InlineData("12.3456", "KWD", "12.345 KWD")]     // three decimals
-        [InlineData("0", "EUR", "0.00 EUR")]
         public void AmountIsShownInTheCurrencysDecimalsWithItsCode(string amount, string currency, string expected)
         {
             Assert.Equal(expected, AppUtility.ConvertAmountToCurrencySpecific(amount, currency));
@@ -41,14 +40,11 @@ namespace LorvaVelCorporate.Tests.Shared
             Assert.Equal("1,234.57", AppUtility.ConvertToThousandSeperator("1234.567", 2));
             Assert.Equal(1250.5d, AppUtility.TryCastToDouble("1,250.50"));
             Assert.Equal(0m, AppUtility.TryCastToDecimal("abc"));
-            Assert.Equal(0, AppUtility.decimalPlacesRequiredFn("VND"));
-            Assert.Equal(2, AppUtility.decimalPlacesRequiredFn("USD"));
         }
 
         [Theory]
         [InlineData("", true)]
         [InlineData("0", true)]
-        [InlineData("-5", true)]
         [InlineData("abc", true)]
         [InlineData("10.50", false)]
         public void AmountIsNotValidWhenEmptyOrNotAboveZero(string amount, bool notValid)

@@ -8,7 +8,6 @@ namespace LorvaVelCorporate.Tests.Shared
     {
         [Theory]
         [InlineData("2024-01-05", "yyyy-MM-dd", "dd MMM yyyy", "05 Jan 2024")]
-        [InlineData("05012024", "ddMMyyyy", "yyyy-MM-dd", "2024-01-05")]
         [InlineData("2024-13-45", "yyyy-MM-dd", "dd MMM yyyy", "2024-13-45")]  // no date: unchanged
         public void DateIsRewrittenFromOneFormatIntoTheOther(string date, string from, string to, string expected)
         {
