@@ -1,5 +1,6 @@
 using System.Globalization;
 using LorvaVel.Shared.Resources;
+using LorvaVel.Shared;
 using Bank_FlexApp.Base;
 using Bank_FlexApp.Base.DatabaseEngine;
 using Bank_FlexApp.Base.Models;

@@ -132,7 +132,7 @@ namespace LorvaVel.Corporate.CustomControl
             // A DatePicker always holds a date, so choosing today's date raises no Date change;
             // losing focus while the date is still today is treated as that pick and copied into
             // NullableDate.
-            if (propertyName == DateProperty.PropertyName || (propertyName == IsFocusedProperty.PropertyName && IsFocused == false && Date.ToString(Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture) == DateTime.Now.ToString(Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture)))
+            if (propertyName == DateProperty.PropertyName || (propertyName == IsFocusedProperty.PropertyName && IsFocused == false && Date.ToString(DraraRia.Core.Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture) == DateTime.Now.ToString(DraraRia.Core.Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture)))
             {
                 AssignValue();
             }

@@ -11,6 +11,7 @@ using LorvaVel.Shared.Common.Enums;
 using LorvaVel.Shared.Enum;
 using LorvaVel.Shared.HelperClasses;
 using LorvaVel.Shared.Models;
+using LorvaVel.Shared;
 
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
 

@@ -1,8 +1,8 @@
 namespace DraraRia.Core.Constants
 {
     /// <summary>
-    /// Authorisation actions and the texts of the "nothing selected" alert of the authorisation
-    /// list.
+    /// Authorisation actions, the texts of the "nothing selected" alert of the authorisation
+    /// list, and the day-precision format the date picker compares dates in.
     /// </summary>
     public static class Constants
     {
@@ -11,5 +11,6 @@ namespace DraraRia.Core.Constants
         public const string WITHDRAW = "WITHDRAW";
         public const string ALERT_TITILE_TEXT = "Alert";
         public const string ALERT_BUTTON_TEXT = "OK";
+        public const string SupportedDateFormat = "dd/MM/yyyy";
     }
 }
