@@ -1,0 +1,15 @@
+namespace LorvaVel.Shared
+{
+    /// <summary>Enumerations shared by the screens.</summary>
+    public static class AppEnums
+    {
+        /// <summary>
+        /// Which flow a completion screen closes back to; its name travels as navigation value
+        /// "74".
+        /// </summary>
+        public enum CloseNavigationIdentifier
+        {
+            ownaccounttransfer
+        }
+    }
+}
