@@ -1,4 +1,3 @@
-using CommunityToolkit.Mvvm.Messaging;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Resources;
 
@@ -31,7 +30,7 @@ public partial class IdleSessionTimeout : ContentPage, ISessionExpiration
     private void Button_Clicked(object sender, EventArgs e)
     {
         AppUtility.IsSessionExpiredPopupOpned = false;
-        WeakReferenceMessenger.Default.Send<ISessionExpiration, string>(this, "CheckForBiometric");
+        MessagingCenter.Send((ISessionExpiration)this, "CheckForBiometric");
         ((NavigableElement)AppUtility.AppShell).Navigation.PopModalAsync();
     }
 }
