@@ -11,5 +11,11 @@ namespace LorvaVel.Shared
         {
             ownaccounttransfer
         }
+
+        /// <summary>The level that leads a message sent to the server's device log.</summary>
+        public enum LogLevelType
+        {
+            APP_EXCEPTION
+        }
     }
 }

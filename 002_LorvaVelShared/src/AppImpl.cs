@@ -61,7 +61,12 @@ public class AppImpl : IApp
         }
     }
 
-    public DeviceLocale GetDeviceLocaleDetail() => new DeviceLocale();
+    /// <summary>The device's number separators, from its current culture.</summary>
+    public DeviceLocale GetDeviceLocaleDetail() => new DeviceLocale
+    {
+        DecimalSeperator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator,
+        GroupingSeperator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator,
+    };
 
     public double GetHeaderHeight() => 0;
 

@@ -149,10 +149,16 @@ public static partial class AppUtility
 
     /// <summary>
     /// Sends the hello; the service writes its answer into the same rows, from which the
-    /// server's public key (1527) and business date (1093) are kept.
+    /// server's public key (1527) and business date (1093) are kept. Then leaves the first page.
     /// </summary>
     public static async Task InvokeSayHello(Dictionary<string, string>[] request)
     {
+        // At start the proxy is made on another task (MainActivity.OnCreate); wait for it as the
+        // start waits for the database, up to 15 s in 200 ms steps.
+        for (var waited = 0; WebServiceManager == null && waited < 15000; waited += 200)
+        {
+            await Task.Delay(200);
+        }
         await WebServiceManager.NativeMBGetAppInfoAsync(IsInternetAvailable, request);
         foreach (var row in request)
         {
@@ -165,6 +171,8 @@ public static partial class AppUtility
                 CurrentDate = date;
             }
         }
+        // Past the greeting the start goes on: the log-on page for a registered user, else the welcome guide.
+        RedirectToWelcomeOrPinVerificationPage();
     }
 
     /// <summary>Makes the culture the app's: threads, resources and DEVICE_CULTURE.</summary>

@@ -36,8 +36,8 @@ public static partial class AppUtility
     /// <summary>Device and platform services.</summary>
     public static IApp AppImpl { get; set; }
 
-    /// <summary>The shell the pages are pushed on; callers cast it to NavigableElement or Page.</summary>
-    public static object AppShell { get; set; }
+    /// <summary>The shell the pages are pushed on (App sets it to its AppShell).</summary>
+    public static Shell AppShell { get; set; }
 
     #endregion
 
@@ -176,10 +176,10 @@ public static partial class AppUtility
 
     private const int LoggingBackupSize = 500;
 
-    /// <summary>Writes an info line "[tag.method] message" to the debug output and the backup.</summary>
-    public static void LoggingInfo(string message, string tag = null, string methodName = null)
+    /// <summary>Writes an info line "[tag.method] message" (with the caller's line when given) to the debug output and the backup.</summary>
+    public static void LoggingInfo(string message, string tag = null, string methodName = null, int callerLine = 0)
     {
-        WriteLog("INFO", message, tag, methodName, null);
+        WriteLog("INFO", message, tag, callerLine > 0 ? $"{methodName}:{callerLine}" : methodName, null);
     }
 
     /// <summary>Writes an error line with the exception to the debug output and the backup.</summary>

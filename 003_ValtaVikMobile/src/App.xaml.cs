@@ -9,7 +9,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Maui.ApplicationModel;
+#if PARTS_PENDING // 007: TransferStandingOrder.OrderDetails
 using OrderDetails = LorvaVel.Corporate.Views.Transfer.TransferStandingOrder.OrderDetails;
+#endif
 
 namespace ValtaVik.Mobile;
 
@@ -73,11 +75,14 @@ public partial class App : Application
 
         // Fast repeated taps on the same image are ignored, so the option menu is not opened
         // twice.
+        #if PARTS_PENDING // 008: Common/EventDebouncer
         if (!EventDebouncer.ShouldBounce(id))
         {
             return;
         }
+        #endif
 
+        #if PARTS_PENDING // 007: TransferStandingOrder.OrderDetails
         if (AppUtility.OrderDetails != null)
         {
             // The menu is only opened when the stored order-details reference really is an
@@ -88,6 +93,7 @@ public partial class App : Application
                 ((OrderDetails)currentPage).LaunchOptionMenu();
             }
         }
+        #endif
     }
 
     /// <summary>

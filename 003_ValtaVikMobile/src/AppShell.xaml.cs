@@ -37,16 +37,23 @@ namespace ValtaVik.Mobile
             // Types come from two namespace roots, aliased here as Views and Corporate. Pick the
             // alias that matches the page's actual namespace, because same-named folders exist
             // under both.
+            #if PARTS_PENDING // 004: CustomDialogBox, Personalization, PinVerification
             Routing.RegisterRoute("CustomDialogBox", typeof(Views.DialogBox.CustomDialogBox));
             Routing.RegisterRoute("Personalization", typeof(Views.Personalization.Personalization));
             Routing.RegisterRoute("PinVerification", typeof(Views.PinPad.PinVerification));
+            #endif
             // This type is also the root ShellContent in XAML. Registering it as a route lets it
             // be pushed again as a fresh page on top of the stack.
             Routing.RegisterRoute("EmptyPageToStart", typeof(Corporate.Views.EmptyPageToStart));
+            #if PARTS_PENDING // 004: More
             Routing.RegisterRoute("More", typeof(More));
+            #endif
             Routing.RegisterRoute("App", typeof(App));
+            #if PARTS_PENDING // 004: LeftDrawer
             Routing.RegisterRoute("LeftDrawer", typeof(LeftDrawer));
             Routing.RegisterRoute("LeftDrawer", typeof(LeftDrawer));
+            #endif
+            #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             Routing.RegisterRoute("AccountBalanceIn", typeof(Views.Account.AccountBalanceIn));
             Routing.RegisterRoute("AccountDetails", typeof(Views.Account.AccountDetails));
             Routing.RegisterRoute("AccountSummary", typeof(Views.Account.AccountSummary));
@@ -64,7 +71,11 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("InstructionAuthorisationHistory", typeof(Corporate.Authorization.InstructionAuthorisationHistory));
             Routing.RegisterRoute("InstructionSummary", typeof(Corporate.Authorization.InstructionSummary));
             Routing.RegisterRoute("MaintainAuthorization", typeof(Corporate.Authorization.MaintainAuthorization));
+            #endif
+            #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             Routing.RegisterRoute("BillPaymentFPSchedule", typeof(Views.BillPayment.BillPaymentFPSchedule));
+            #endif
+            #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             Routing.RegisterRoute("BillPaymentList", typeof(Views.BillPayment.BillPaymentList));
             Routing.RegisterRoute("BillPaymentMerchantInfo", typeof(Views.BillPayment.BillPaymentMerchantInfo));
             Routing.RegisterRoute("BillPaymentMerchantList", typeof(Views.BillPayment.BillPaymentMerchantList));
@@ -74,12 +85,22 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("VirtualCardSettings", typeof(Views.Cards.VirtualCardSettings));
             Routing.RegisterRoute("RequestChequeBookView", typeof(Corporate.Cheque.RequestChequeBookView));
             Routing.RegisterRoute("PayrollView", typeof(Corporate.Payroll.PayrollView));
+            #endif
+            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             Routing.RegisterRoute("DepositList", typeof(Corporate.DepositAccount.DepositList));
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
+            #endif
+            #if PARTS_PENDING // absent from the tree: EWalletInput
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
+            #endif
+            #if PARTS_PENDING // 006: EWalletReview
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
+            #endif
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
             Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
+            #endif
+            #if PARTS_PENDING // 006: BeneficiaryList, BeneficiaryView, FavoritesList, NewBeneficiary, NewFavourite...
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));
@@ -94,14 +115,22 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
             Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
+            #endif
+            #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
+            #endif
+            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("Help", typeof(Views.Help.Help));
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             Routing.RegisterRoute("ApplyForLoanView", typeof(Corporate.Loan.ApplyForLoanView));
             Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
+            #endif
+            #if PARTS_PENDING // absent from the tree: LoanForm02
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
+            #endif
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
@@ -113,37 +142,63 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
+            #endif
+            #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));
             Routing.RegisterRoute("BranchQueueRequest", typeof(Corporate.QueueRequest.BranchQueueRequest));
             Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
+            #endif
+            #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
+            #endif
+            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
             Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
             Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
+            #endif
+            #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             Routing.RegisterRoute("LogOff", typeof(Corporate.SecurityTips.LogOff));
             Routing.RegisterRoute("PasswordPIN", typeof(Corporate.SecurityTips.PasswordPIN));
+            #endif
+            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("SecurityTipsList", typeof(Corporate.SecurityTips.SecurityTipsList));
             Routing.RegisterRoute("ChequeBookRequest", typeof(Corporate.ServiceRequest.ChequeBook.ChequeBookRequest));
+            #endif
+            #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             Routing.RegisterRoute("MaintainServiceList", typeof(Corporate.ServiceRequest.MaintainServiceList));
             Routing.RegisterRoute("ServiceRequest", typeof(Views.ServiceRequest.ServiceRequest));
+            #endif
             // This type sits one folder deeper than the other settings pages, under
             // Setting.SettingList.
+            #if PARTS_PENDING // 007: Languages
             Routing.RegisterRoute("Languages", typeof(Views.Setting.SettingList.Languages));
+            #endif
+            #if PARTS_PENDING // absent from the tree: ChangePassword
             Routing.RegisterRoute("ChangePassword", typeof(Corporate.Setting.ChangePassword));
+            #endif
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("ContactDetails", typeof(Corporate.Setting.ContactDetails));
             Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
+            #endif
+            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
             Routing.RegisterRoute("TopUpList", typeof(Views.TopUp.TopUpList));
             Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
             Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
+            #endif
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.
+            #if PARTS_PENDING // 007: BakongTransfer
             Routing.RegisterRoute("BakongTransfer", typeof(Views.Transfer.BakongTransfer.BakongTransfer));
+            #endif
+            #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             Routing.RegisterRoute("BakongTransferDestination", typeof(Views.Transfer.BakongTransfer.BakongTransferDestination));
+            #endif
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
             Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
             Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
@@ -155,10 +210,18 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferOversea03", typeof(Views.Transfer.Transfer_Overseas.TransferOversea03));
             Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
             Routing.RegisterRoute("TransferOverseas", typeof(Views.Transfer.Transfer_Overseas.TransferOverseas));
+            #endif
+            #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             Routing.RegisterRoute("TransferOverseasReview", typeof(Views.Transfer.Transfer_Overseas.TransferOverseasReview));
+            #endif
+            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             Routing.RegisterRoute("TransferOverseasView", typeof(Corporate.Transfer.Transfer_Overseas.TransferOverseasView));
             Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
+            #endif
+            #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             Routing.RegisterRoute("TransferDomesticBankDestination", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination));
+            #endif
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
@@ -168,33 +231,58 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
+            #endif
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
             Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
             Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
             Routing.RegisterRoute("TransferStandingOrderOptionList", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList));
             Routing.RegisterRoute("TransferToDalnevanView", typeof(Corporate.Transfer.TransferToSeltelixAcc.TransferToDalnevanView));
+            #endif
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
+            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
+            #endif
+            #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
+            #endif
+            #if PARTS_PENDING // 007: WalletPayment, WalletReview
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));
             Routing.RegisterRoute("WalletReview", typeof(Views.eWallet.WalletReview));
+            #endif
+            #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
+            #endif
+            #if PARTS_PENDING // 007: SelectLanguage, SetupGuide
             Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
             Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
+            #endif
+            #if PARTS_PENDING // absent from the tree: WelcomeOne, OnlineAccountView
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
+            #endif
+            #if PARTS_PENDING // 008: BankFlexModalPopup
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
+            #endif
+            #if PARTS_PENDING // 005: BillPaymentReview
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
+            #endif
+            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
+            #endif
+            #if PARTS_PENDING // 005: BiometricRegistration, BiometricRegistrationCompletion
             Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
             Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
+            #endif
+            #if PARTS_PENDING // 006: TestPage
             Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
+            #endif
         }
     }
 }

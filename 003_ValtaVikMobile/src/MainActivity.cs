@@ -23,7 +23,6 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
 using LorvaVel.Base;
 using LorvaVel.Corporate;
-using LorvaVel.Corporate.Resources.Strings;
 using LorvaVel.Corporate.Common;
 
 using Plugin.Permissions;
@@ -40,7 +39,6 @@ using Acr.UserDialogs;
 using Button = Android.Widget.Button;
 using Application = Android.App.Application;
 using AndroidX.Activity;
-using ValtaVik.Common.Models;
 using CommunityToolkit.Maui.Views;
 
 namespace ValtaVik.Mobile;
@@ -292,7 +290,7 @@ public class MainActivity : MauiAppCompatActivity
                 if (database != null)
                 {
                     AppUtility.IsUserRegistered = !string.IsNullOrEmpty(database.CheckAndRetrieveAppProperty("2302", nameof(OnCreate)));
-                    username = database.CheckAndRetrieveAppProperty("2302", nameof(OnCreate)).Trim().ToLower();
+                    username = (database.CheckAndRetrieveAppProperty("2302", nameof(OnCreate)) ?? string.Empty).Trim().ToLower();
                     // This writes the username under "username", while the preference read earlier
                     // uses "user_name".
                     keyValueDict["username"] = username;
@@ -950,6 +948,7 @@ public class MainActivity : MauiAppCompatActivity
         {
             Entry amountEntry = LorvaVel.Corporate.Common.Utility.SelectedFormattedAmountEntry;
 
+            #if PARTS_PENDING // absent from the tree (Behaviors.AmountWithDecimalPlacesBehaviorNew; 005-007 pages use it too)
             LorvaVel.Corporate.Behaviors.AmountWithDecimalPlacesBehaviorNew behaviorNew = null;
             if (amountEntry != null && amountEntry.Behaviors != null)
             {
@@ -967,6 +966,7 @@ public class MainActivity : MauiAppCompatActivity
                     amountEntry.Behaviors.Remove(behaviorNew);
                 }
             }
+            #endif
 
             amountEntry.Unfocus();
             AppUtility.ShowSessionExpirationPopup();

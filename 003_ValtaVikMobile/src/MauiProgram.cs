@@ -1,14 +1,17 @@
 using LorvaVel.Corporate;
+#if PARTS_PENDING // 008: CustomControl, Renderer (the controls these handlers draw)
 using LorvaVel.Corporate.CustomControl;
+#endif
 using LorvaVel.Corporate.Droid.Renderer;
+#if PARTS_PENDING // 008: CustomControl, Renderer (the controls these handlers draw)
 using LorvaVel.Corporate.Renderer;
+#endif
 using LorvaVel.Shared;
 using CommunityToolkit.Maui;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Handlers;
 using ValtaVik.Mobile.Platforms.Renderer;
-using CE.iPayLibrary;
 using static Android.Graphics.ColorSpace;
 
 namespace ValtaVik.Mobile
@@ -39,6 +42,7 @@ namespace ValtaVik.Mobile
             .ConfigureMauiHandlers(handlers =>
             {
                 // handler
+                #if PARTS_PENDING // 008: CustomControl, Renderer (the controls these handlers draw)
                 handlers.AddHandler<CustomEntry, CustomEntryRenderer>();
                 handlers.AddHandler<CustomEntryTransparent, CustomEntryRendererTransparent>();
                 handlers.AddHandler<CustomEditor, CustomEditorRenderer>();
@@ -51,6 +55,7 @@ namespace ValtaVik.Mobile
                 handlers.AddHandler<MyView, MyViewRenderer>();
 
                 CustomSearchBarHandler.RemoveUnderLine();
+                #endif
             });
 
 #if __ANDROID__

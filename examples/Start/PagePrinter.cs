@@ -16,7 +16,9 @@ public static class PagePrinter
 
     static Page Innermost(Page page) => page switch
     {
-        Shell shell when shell.CurrentPage != null => Innermost(shell.CurrentPage),
+        // As the phone's shell renderer does, the shell's current content is made when it is shown.
+        Shell shell when (shell.CurrentPage ?? (shell.CurrentItem?.CurrentItem?.CurrentItem as IShellContentController)?.GetOrCreateContent()) is Page shown
+            => Innermost(shown),
         NavigationPage navigation when navigation.CurrentPage != null => Innermost(navigation.CurrentPage),
         FlyoutPage flyout when flyout.Detail != null => Innermost(flyout.Detail),
         TabbedPage tabbed when tabbed.CurrentPage != null => Innermost(tabbed.CurrentPage),

@@ -5,16 +5,10 @@ using Start;
 var quiet = TimeSpan.FromSeconds(args.Length > 0 && double.TryParse(args[0], out var s) ? s : 5);
 var dispatcher = StandInDispatcher.Install();
 
-// TODO(003): start from the app head once 003_ValtaVikMobile is in the build:
-// var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-// application.OnCreate();                       // calls CreateMauiApp()
-// var activity = new ValtaVik.Mobile.MainActivity();
-// activity.PerformCreate(new Android.OS.Bundle()); // MainActivity.OnCreate opens the App's window
-// Func<Window> window = () => activity.MauiWindow as Window;
-// Until then, a plain page in a plain application:
-var app = new Application();
-var first = new Window(new ContentPage { Title = "x", Content = new VerticalStackLayout { new Label { Text = "x" }, new Button { Text = "OK" } } });
-app.OpenWindow(first);
-Func<Window> window = () => first;
+var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+application.OnCreate();                       // calls CreateMauiApp()
+var activity = new ValtaVik.Mobile.MainActivity();
+activity.PerformCreate(new Android.OS.Bundle()); // MainActivity.OnCreate opens the App's window
+Func<Window> window = () => activity.MauiWindow as Window;
 
 PagePrinter.Follow(dispatcher, window, Console.Out, quiet, TimeSpan.FromMinutes(2));

@@ -1,7 +1,8 @@
 // Stand-in for the Android implementation of MAUI Essentials. The net10.0 build of
 // Microsoft.Maui.Essentials only throws NotImplementedInReferenceAssemblyException; on a phone
 // its Android build answers. MauiApplication installs, through Essentials' own SetCurrent hooks,
-// Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost), and MainThread
+// Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost) and Preferences
+// (Android's shared preferences, held in memory: each run starts as a fresh install), and MainThread
 // below replaces the Essentials class of that name inside this assembly (compiler warning CS0436;
 // internal, so other assemblies still see Essentials' own): the main thread is the thread that
 // created the Android application, as Android's main looper, and work for it goes to the MAUI
@@ -62,10 +63,23 @@ namespace Microsoft.Maui
             SetCurrent(typeof(AppInfo), new AndroidAppInfo());
             SetCurrent(typeof(DeviceInfo), new AndroidDeviceInfo());
             SetCurrent(typeof(DeviceDisplay), new AndroidDeviceDisplay());
+            SetCurrent(typeof(Microsoft.Maui.Storage.Preferences), new AndroidPreferences());
         }
 
         static void SetCurrent(Type facade, object implementation) =>
-            facade.GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)!.Invoke(null, new[] { implementation });
+            (facade.GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+             ?? facade.GetMethod("SetDefault", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))!.Invoke(null, new[] { implementation });
+
+        sealed class AndroidPreferences : Microsoft.Maui.Storage.IPreferences
+        {
+            readonly Dictionary<(string, string), object> _values = new();
+
+            public bool ContainsKey(string key, string sharedName = null) { lock (_values) return _values.ContainsKey((sharedName, key)); }
+            public void Remove(string key, string sharedName = null) { lock (_values) _values.Remove((sharedName, key)); }
+            public void Clear(string sharedName = null) { lock (_values) foreach (var k in _values.Keys.Where(k => k.Item1 == sharedName).ToList()) _values.Remove(k); }
+            public void Set<T>(string key, T value, string sharedName = null) { lock (_values) _values[(sharedName, key)] = value; }
+            public T Get<T>(string key, T defaultValue, string sharedName = null) { lock (_values) return _values.TryGetValue((sharedName, key), out var v) && v is T t ? t : defaultValue; }
+        }
 
         sealed class AndroidAppInfo : IAppInfo
         {

@@ -47,8 +47,25 @@ namespace Microsoft.Maui
             base.OnCreate(savedInstanceState);
             Microsoft.Maui.ApplicationModel.AndroidPlatform.Activity = this;
             var application = MauiApplication.Current;
-            MauiWindow = application.Application.CreateWindow(new ActivationState(new MauiContext(application.Services)));
+            var mauiContext = new MauiContext(application.Services);
+            MauiWindow = application.Application.CreateWindow(new ActivationState(mauiContext));
+            MauiWindow.Handler = new WindowHandlerOnAndroid(mauiContext);
         }
+    }
+
+    /// <summary>The window's handler on the activity: it gives the window's pages the MAUI context
+    /// (the app's services), through which Shell makes the pages of its ShellContents.</summary>
+    sealed class WindowHandlerOnAndroid(IMauiContext mauiContext) : Microsoft.Maui.Handlers.IWindowHandler
+    {
+        public IMauiContext MauiContext => mauiContext;
+        public IWindow VirtualView { get; private set; }
+        IElement IElementHandler.VirtualView => VirtualView;
+        public object PlatformView => null;
+        public void SetMauiContext(IMauiContext context) { }
+        public void SetVirtualView(IElement view) => VirtualView = (IWindow)view;
+        public void UpdateValue(string property) { }
+        public void Invoke(string command, object args = null) { }
+        public void DisconnectHandler() => VirtualView = null;
     }
 
     public static class MauiContextAndroidExtensions

@@ -17,7 +17,7 @@ namespace LorvaVel.Shared.Data
         /// <summary>Opens (and creates when new) the database file; by default in the app's data folder.</summary>
         public LorvaVelDatabase(string databasePath = null)
         {
-            databasePath ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), DatabaseFileName);
+            databasePath ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), DatabaseFileName);
             Directory.CreateDirectory(Path.GetDirectoryName(databasePath));
             connection = new SQLiteConnection(databasePath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex);
             connection.CreateTable<AppProperty>();

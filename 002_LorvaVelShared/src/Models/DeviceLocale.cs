@@ -5,5 +5,8 @@ namespace LorvaVel.Shared.Models
     /// </summary>
     public class DeviceLocale
     {
+        public string DecimalSeperator { get; set; }
+
+        public string GroupingSeperator { get; set; }
     }
 }

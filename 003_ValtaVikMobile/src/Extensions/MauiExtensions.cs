@@ -1,15 +1,14 @@
 using Microsoft.Extensions.DependencyInjection;
 
+#if PARTS_PENDING // 007: Views.Welcome
 using LorvaVel.Corporate.Views.Welcome;
-using ValtaVik.Common.Bases;
-using ValtaVik.Common.Extensions;
-using ValtaVik.Common.Models.OpenApi;
+#endif
 using ViewModel=LorvaVel.Corporate.ViewModel;
 using Views = LorvaVel.Corporate.Views;
 using View = LorvaVel.Corporate;
+#if PARTS_PENDING // 005: BiometricRegistration
 using BiometricRegistration = LorvaVel.Corporate.BiometricRegistration;
-using Display = LorvaVel.Corporate.Display;
-using ValtaVik.Mobile.Views.Home;
+#endif
 
 namespace ValtaVik.Mobile.Extensions
 {
@@ -43,21 +42,30 @@ namespace ValtaVik.Mobile.Extensions
             // Registration order inside this method does not matter for resolution, except that
             // when a type is registered twice, the later registration is the one that a single
             // resolution returns.
+            #if PARTS_PENDING // 006: Login
             services.AddTransient<View.Views.Login.Login>();
+            #endif
+            #if PARTS_PENDING // 004: CustomDialogBox, Personalization, PinVerification
             services.AddTransient<View.Views.DialogBox.CustomDialogBox>();
             services.AddTransient<View.Views.Personalization.Personalization>();
 
             services.AddTransient<View.Views.PinPad.PinVerification>();
+            #endif
             services.AddTransient<View.Views.EmptyPageToStart>();
+            #if PARTS_PENDING // 004: More
             services.AddTransient<View.Views.More>();
+            #endif
             // App is registered as transient here too. Each resolution through the container
             // builds a new App instance, so code that expects one shared App must not resolve it
             // again through this registration.
             services.AddTransient<App>();
             // The drawer is transient, so each request gets its own instance along with its own
             // LeftDrawerViewModel when that is constructor-injected.
+            #if PARTS_PENDING // 004: LeftDrawer
             services.AddTransient<View.LeftDrawer>();
+            #endif
 
+            #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             services.AddTransient<View.Views.Account.AccountBalanceIn>();
             services.AddTransient<View.Views.Account.AccountDetails>();
             services.AddTransient<View.Views.Account.AccountSummary>();
@@ -75,8 +83,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Authorization.InstructionAuthorisationHistory>();
             services.AddTransient<View.Authorization.InstructionSummary>();
             services.AddTransient<View.Authorization.MaintainAuthorization>();
+            #endif
 
+            #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             services.AddTransient<View.Views.BillPayment.BillPaymentFPSchedule>();
+            #endif
+            #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             services.AddTransient<View.Views.BillPayment.BillPaymentList>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantInfo>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantList>();
@@ -89,15 +101,25 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Cheque.RequestChequeBookView>();
             
             services.AddTransient<View.Payroll.PayrollView>();
+            #endif
 
+            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             services.AddTransient<View.DepositAccount.DepositList>();
             services.AddTransient<View.Views.DepositAccount.OpenDeposit>();
+            #endif
 
+            #if PARTS_PENDING // absent from the tree: EWalletInput
             services.AddTransient<View.EWallet.EWalletInput>();
+            #endif
+            #if PARTS_PENDING // 006: EWalletReview
             services.AddTransient<View.EWallet.EWalletReview>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
             services.AddTransient<View.EWallet.EWalletSecretQuestion>();
             services.AddTransient<View.EWallet.EWalletSuccess>();
+            #endif
 
+            #if PARTS_PENDING // 006: BeneficiaryList, BeneficiaryView, FavoritesList, NewBeneficiary, NewFavourite...
             services.AddTransient<View.Favorites.BeneficiaryList>();
             services.AddTransient<View.Favorites.BeneficiaryView>();
             services.AddTransient<View.Views.Favorites.FavoritesList>();
@@ -114,8 +136,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
 
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
+            #endif
 
+            #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();
+            #endif
+            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             services.AddTransient<View.Views.Help.Help>();
 
             services.AddTransient<View.Views.Home.Home>();
@@ -124,7 +150,11 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<View.Loan.ApplyForLoanView>();
             services.AddTransient<View.Views.Loan.LoanForm01>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: LoanForm02
             services.AddTransient<View.Views.Loan.LoanForm02>();
+            #endif
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Loan.LoanSummary>();
             services.AddTransient<View.Loan.LoanTransactions>();
@@ -146,25 +176,43 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<View.Views.Promotions.Promotion>();
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
+            #endif
+            #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
             services.AddTransient<View.QueueRequest.BranchQueueRequest>();
 
             services.AddTransient<View.Views.Rates.ExchangeRate>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
+            #endif
+            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.Schedule.Schedule>();
 
             services.AddTransient<View.SecurityTips.DevicePhone>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
+            #endif
+            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
 
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
+            #endif
+            #if PARTS_PENDING // 007: Languages
             services.AddTransient<View.Views.Setting.SettingList.Languages>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: ChangePassword
             services.AddTransient<View.Setting.ChangePassword>();
+            #endif
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Setting.ContactDetails>();
             services.AddTransient<View.Views.Setting.Settings>();
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
@@ -173,12 +221,20 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
 
             services.AddTransient<View.Views.TopUp.TopUp01>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
             services.AddTransient<View.Views.TopUp.TopUpList>();
             services.AddTransient<View.Views.TopUp.TopUpOther>();
             services.AddTransient<View.Views.TopUp.TopUpReview>();
+            #endif
 
+            #if PARTS_PENDING // 007: BakongTransfer
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransfer>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferDestination>();
+            #endif
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
 
@@ -193,11 +249,19 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
             services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseas>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseasReview>();
+            #endif
+            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
 
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
+            #endif
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
 
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
@@ -207,10 +271,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingOrder>();
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
+            #endif
+            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
 
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
@@ -218,26 +286,47 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferList>();
 
             services.AddTransient<View.Views.eWallet.Wallet>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: WalletNumber
             services.AddTransient<View.Views.eWallet.WalletNumber>();
+            #endif
+            #if PARTS_PENDING // 007: WalletPayment, WalletReview
             services.AddTransient<View.Views.eWallet.WalletPayment>();
             services.AddTransient<View.Views.eWallet.WalletReview>();
+            #endif
             
 
+            #if PARTS_PENDING // absent from the tree: OnlineAccountView
             services.AddTransient<View.Views.Welcome.OnlineAccountView>();
+            #endif
+            #if PARTS_PENDING // 007: SelectLanguage, SetupGuide
             services.AddTransient<View.Welcome.SelectLanguage>();
             services.AddTransient<View.Views.Welcome.SetupGuide>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
+            #endif
+            #if PARTS_PENDING // 008: BankFlexModalPopup
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
+            #endif
+            #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
+            #endif
+            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             services.AddTransient<View.Views.BranchATM.Locate2>();
             services.AddTransient<View.Views.Login.LoginSwapContract>();
+            #endif
 
+            #if PARTS_PENDING // 005: BiometricRegistration, BiometricRegistrationCompletion
             services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
             services.AddTransient<View.BiometricRegistration.BiometricRegistrationCompletion>();
+            #endif
 
             // Registered like any other page, so it can be resolved in any build that calls
             // ConfigureDependencies.
+            #if PARTS_PENDING // 006: TestPage
             services.AddTransient<View.Views.Login.TestPage.TestPage>();
+            #endif
 
             
         }
@@ -249,6 +338,7 @@ namespace ValtaVik.Mobile.Extensions
         /// </summary>
         private static void InjectVMs(IServiceCollection services)
         {
+            #if PARTS_PENDING // 008: LoginViewModel, PersonalizationViewModel, PinChangeViewModel, PinVerification...
             services.AddTransient<ViewModel.Login.LoginViewModel>();
             // Personalization has a page and a view model registered in separate methods.
             // Injecting one into the other depends only on both being present when the provider is
@@ -259,10 +349,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Favourite.PinChangeViewModel>();
             services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
             services.AddTransient<ViewModel.More.MoreViewModel>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: LeftDrawerViewModel
             services.AddTransient<ViewModel.LeftDrawerViewModel>();
+            #endif
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.
+            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
@@ -287,8 +381,12 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: BillPaymentMerchantInfoViewModel, BillPaymentMerchantListViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
+            #endif
+            #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
             services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
@@ -361,10 +459,18 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Promotions.VmPromotion>();
             services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
+            #endif
+            #if PARTS_PENDING // 008: BranchQueueRequestReviewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestReviewViewModel>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
+            #endif
 
+            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
@@ -391,8 +497,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
             services.AddTransient<ViewModel.TopUp.VMTopupOther>();
             services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
+            #endif
 
+            #if PARTS_PENDING // absent from the tree: VMBakongTransferBank
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
+            #endif
+            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
@@ -424,7 +534,11 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
+            #endif
+            #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
@@ -435,24 +549,42 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
+            #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
+            #if PARTS_PENDING // absent from the tree: MWalletViewModel
             services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
+            #endif
+            #if PARTS_PENDING // 008: VMWalletNumber, VMWalletPayment, VMWalletReview
             services.AddTransient<ViewModel.eWallet.VMWalletNumber>();
             services.AddTransient<ViewModel.eWallet.VMWalletPayment>();
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
+            #endif
 
+            #if PARTS_PENDING // absent from the tree: SelectLanguageViewModel
             services.AddTransient<ViewModel.Welcome.SelectLanguageViewModel>();
+            #endif
+            #if PARTS_PENDING // 008: SetupGuideViewModel
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: WelcomeOneViewModel
             services.AddTransient<ViewModel.Welcome.WelcomeOneViewModel>();
+            #endif
             // This registers a page type from the View namespace inside the view model method. The
             // container does not care which method adds a descriptor, so Payment still resolves as
             // a transient page, but it will not be found among the page registrations.
+            #if PARTS_PENDING // 007: Payment
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
+            #endif
             
+            #if PARTS_PENDING // 008: BankFlexModalPopupViewModel
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
+            #endif
+            #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
+            #endif
 
+            #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();
 
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
@@ -460,6 +592,7 @@ namespace ValtaVik.Mobile.Extensions
             // This is the second registration of TestPageViewModel. Removing either one leaves
             // resolution unchanged.
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
+            #endif
 
         }
     }

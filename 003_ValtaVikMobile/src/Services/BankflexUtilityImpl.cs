@@ -1,17 +1,36 @@
 using Acr.UserDialogs;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Common;
+#if PARTS_PENDING // 007: Setting
 using LorvaVel.Corporate.Setting;
+#endif
+#if PARTS_PENDING // 008: UserControls
 using LorvaVel.Corporate.UserControls;
+using LorvaVel.Corporate.Views.UserControls;
+#endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
+#if PARTS_PENDING // 005: Views.Activate
 using LorvaVel.Corporate.Views.Activate;
+#endif
+#if PARTS_PENDING // 006: Views.FixedDeposit
 using LorvaVel.Corporate.Views.FixedDeposit;
+#endif
+#if PARTS_PENDING // 006: Views.FixedDepositSavings
 using LorvaVel.Corporate.Views.FixedDepositSavings;
+#endif
+#if PARTS_PENDING // 006: Views.Loan
 using LorvaVel.Corporate.Views.Loan;
+#endif
+#if PARTS_PENDING // 004: Views.PinPad
 using LorvaVel.Corporate.Views.PinPad;
+#endif
+#if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;
+#endif
+#if PARTS_PENDING // 007: Views.Welcome
 using LorvaVel.Corporate.Views.Welcome;
+#endif
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Data;
@@ -183,12 +202,16 @@ namespace ValtaVik.Mobile.Services
         // CQOPS:Added to Bug 650 Fix
         public void ResetLeftDrawerLabels()
         {
+            #if PARTS_PENDING // 004: LeftDrawer
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 leftDrawerPage.SetLabelLocalizedText();
             }
+            #endif
         }
+
+        public BFDictionary<string, string>[] Deserialize(byte[] rawDataAr) => AppUtility.Deserialize(rawDataAr)?.ToArray();
 
         public byte[] Serialize<T>(T value)
         {
@@ -275,7 +298,8 @@ namespace ValtaVik.Mobile.Services
                 AbsoluteLayout al = page.FindByName("AbsoluteMainLayout") as AbsoluteLayout;
                 if (al != null)
                 {
-                    BankFlexAlertPopUp ap = new BankFlexAlertPopUp(methodToCall, r);
+                    #if PARTS_PENDING // 008: Views.UserControls.AlertPopUp
+                    AlertPopUp ap = new AlertPopUp(methodToCall, r);
 
                     if (blur)
                     {
@@ -307,6 +331,7 @@ namespace ValtaVik.Mobile.Services
                     al.Children.Add(ap);
 
                     ap.IsVisible = true;
+                    #endif
                 }
             }
             else
@@ -349,10 +374,12 @@ namespace ValtaVik.Mobile.Services
                             {
                                 foreach (var item in ap.Children)
                                 {
-                                    if (item is BankFlexAlertPopUp)
+                                    #if PARTS_PENDING // 008: Views.UserControls.AlertPopUp
+                                    if (item is AlertPopUp)
                                     {
-                                        (item as BankFlexAlertPopUp).IsVisible = false;
+                                        (item as AlertPopUp).IsVisible = false;
                                     }
+                                    #endif
                                 }
                             }
                         }
@@ -422,6 +449,7 @@ namespace ValtaVik.Mobile.Services
         {
             AppUtility.LoggingInfo("AppImpl-ParseAccountBalanceResponse...1", TAG, "ParseAccountBalanceResponse");
             Shell sp = Shell.Current.CurrentPage as Shell;
+            #if PARTS_PENDING // 006: Home
             LorvaVel.Corporate.Views.Home.Home h = Shell.Current.CurrentPage as LorvaVel.Corporate.Views.Home.Home;
             if (h == null && sp != null)
             {
@@ -441,9 +469,11 @@ namespace ValtaVik.Mobile.Services
                     }
                 }
             }
+            #endif
 
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                #if PARTS_PENDING // 006: Home
                 if (h != null)
                 {
                     if (updateTotal)
@@ -451,11 +481,14 @@ namespace ValtaVik.Mobile.Services
                         h.IsBeingUpdated = true;
                     }
                 }
+                #endif
 
                 if (updateTotal)
                     AppUtility.IsBeingUpdated = true;
 
+                #if PARTS_PENDING // absent from the tree: Utility.LoadAccountWithBalanceResponse (008 Common/Utility.cs)
                 Utility.LoadAccountWithBalanceResponse(parsedResponse, updateTotal);
+                #endif
 
                 AppUtility.LoggingInfo("AppImpl-ParseAccountBalanceResponse...3", TAG, "ParseAccountBalanceResponse");
             });
@@ -583,10 +616,12 @@ namespace ValtaVik.Mobile.Services
                             p = AppUtility.AppShell.Navigation.ModalStack[i];
                             AppUtility.LoggingInfo($"AppImpl-RefreshPinVerificationAfterDisplayAlert...{p}", TAG, "RefreshPinVerificationAfterDisplayAlert");
                         }
+                        #if PARTS_PENDING // 004: PinVerification
                         if (p is PinVerification)
                         {
                             break;
                         }
+                        #endif
                     }
                 });
         }
@@ -615,11 +650,13 @@ namespace ValtaVik.Mobile.Services
         public void UpdateLogoutButtonStatus()
         {
             AppUtility.LoggingInfo("AppImpl-UpdateLogoutButtonStatus...1", TAG, "UpdateLogoutButtonStatus");
+            #if PARTS_PENDING // 004: LeftDrawer, LeftDrawerViewModel
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 (leftDrawerPage.BindingContext as LeftDrawerViewModel).IsLogoutNotVisible = AppUtility.IsFakeEnabled == -1;
             }
+            #endif
         }
 
         public void DisplayProgressBarAfterDelay(string message, MaskType maskType = MaskType.Black, bool showProgressBarMessage = true)
@@ -641,7 +678,9 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenPhysicalCard...1", TAG, "PushHomeTopIconBarTapped");
             MainThread.BeginInvokeOnMainThread(async () =>
                 {
+                    #if PARTS_PENDING // 004: LeftDrawer
                     App.GetLeftDrawerPage().InvokeHomeTopBarMenuTapped(sender, e);
+                    #endif
                 });
         }
 
@@ -650,6 +689,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-TimeoutAlert...1", TAG, "TimeoutAlert");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
+                #if PARTS_PENDING // 004, 008: TimeOutAlert, LeftDrawer
                 TimeOutAlert ab = new TimeOutAlert();
                 ab.PopupHeaderText = BankFlexResx.label_timeout;
                 ab.PopupContent = BankFlexResx.autologout_message;
@@ -666,6 +706,7 @@ namespace ValtaVik.Mobile.Services
                 {
                     await AppUtility.AppShell.Navigation.PushAsync(ab);
                 }
+                #endif
             });
         }
 
@@ -673,6 +714,7 @@ namespace ValtaVik.Mobile.Services
         {
             AppUtility.LoggingInfo("AppImpl-UpdateHomeMenuTapped...1", TAG, "UpdateHomeMenuTapped");
             Shell sp = Application.Current.MainPage as Shell;
+            #if PARTS_PENDING // 006: Home
             LorvaVel.Corporate.Views.Home.Home h = Application.Current.MainPage as LorvaVel.Corporate.Views.Home.Home;
             if (h == null && sp != null)
             {
@@ -700,6 +742,7 @@ namespace ValtaVik.Mobile.Services
                     h.IsMenuTapped = isMenuTapped;
                 });
             }
+            #endif
         }
 
         public void PushOpenOverDraftView(BFDictionary<string, string> ema = null)
@@ -707,6 +750,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenOverDraftView...1", TAG, "PushOpenOverDraftView");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
+                #if PARTS_PENDING // 004: LeftDrawer
                 if (App.GetLeftDrawerPage().CurrentPage is Shell)
                 {
                     var param = new Dictionary<string, object>
@@ -717,6 +761,7 @@ namespace ValtaVik.Mobile.Services
                     NavigateToAsync("OverdraftAccountView", param, "PushOpenOverDraftView");
                 }
                 else
+                #endif
                 {
                     var param = new Dictionary<string, object>
                  {
@@ -737,14 +782,18 @@ namespace ValtaVik.Mobile.Services
 
             var response = await AppUtility.WebServiceManager.NativeMBFakeServerCallAsync(determinedOBS);
 
+            #if PARTS_PENDING // absent from the tree: Utility.NativeMBFakeServerCallCompletedResult (008 Common/Utility.cs)
             Utility.NativeMBFakeServerCallCompletedResult(response);
+            #endif
         }
 
         public void SetMoreAsMainPage(IList<BFDictionary<string, string>> data, bool usingStoredLogonResponse)
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
+                #if PARTS_PENDING // 004: LeftDrawer
                 App.GetLeftDrawerPage();
+                #endif
                 var param = new Dictionary<string, object>
                 {
                     { "5", data },
@@ -758,11 +807,13 @@ namespace ValtaVik.Mobile.Services
         public Page GetCurrentNavigationPage()
         {
             Page cp = null;
+            #if PARTS_PENDING // 004: LeftDrawer
             Shell sp = App.GetLeftDrawerPage().CurrentPage as Shell;
             if (sp != null)
             {
                 cp = sp.CurrentPage;
             }
+            #endif
 
             return cp;
         }
@@ -771,6 +822,7 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
@@ -803,6 +855,7 @@ namespace ValtaVik.Mobile.Services
                     h.PopulateTotalBalance(data);
                     h.IsBeingUpdated = false;
                 }
+                #endif
 
                 AppUtility.IsBeingUpdated = true;
             });
@@ -813,6 +866,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenMore...1", TAG, "PushOpenMore");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
+                #if PARTS_PENDING // 004: LeftDrawer, More
                 Microsoft.Maui.Controls.Shell backNavigationPage = (Microsoft.Maui.Controls.Shell)App.GetLeftDrawerPage();
                 Shell sp = backNavigationPage.CurrentPage as Shell;
                 More m = backNavigationPage.CurrentPage as More;
@@ -834,6 +888,7 @@ namespace ValtaVik.Mobile.Services
                 {
                     m.UpdateModel(data);
                 }
+                #endif
             });
         }
 
@@ -853,11 +908,13 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-SetHomeAsMainPage...1", TAG, "SetHomeAsMainPage");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
+                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
                 var leftDrawerPage = App.GetLeftDrawerPage();
                 leftDrawerPage.CurrentItem = new LorvaVel.Corporate.Views.Home.Home(data, usingStoredLogonResponse)
                 {
                     IsBeingUpdated = true
                 };
+                #endif
             });
         }
 
@@ -897,10 +954,12 @@ namespace ValtaVik.Mobile.Services
 
         public bool isPinVerificationPageOpen(ContentPage cp)
         {
+            #if PARTS_PENDING // 004: PinVerification
             if (cp is PinVerification)
             {
                 return true;
             }
+            #endif
 
             return false;
         }
@@ -919,7 +978,9 @@ namespace ValtaVik.Mobile.Services
         {
             var parsedResponse = resp;
             AppUtility.BankflexUtilityImpl?.HideLoader();
+            #if PARTS_PENDING // 004: LeftDrawer
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
+            #endif
             if (parsedResponse.Any(x => "39".Equals(x["1017"])))
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
@@ -936,6 +997,7 @@ namespace ValtaVik.Mobile.Services
 
             if (Utility.CheckForException(parsedResponse))
             {
+                #if PARTS_PENDING // 008: ViewModel/FD.cs StandardFD
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     StandardFD sd = new StandardFD();
@@ -1042,6 +1104,7 @@ namespace ValtaVik.Mobile.Services
                         }
                     }
                 });
+                #endif
             }
         }
 
@@ -1440,11 +1503,13 @@ namespace ValtaVik.Mobile.Services
                         if (!usingStoredLogonResponse)
                         {
                             AppUtility.IsFakeEnabled = 1;
+                            #if PARTS_PENDING // 004: LeftDrawer; absent from the tree: Utility.SetMainPage
                             LeftDrawer leftDrawerPage = new LeftDrawer(data, usingStoredLogonResponse);
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
                                 Utility.SetMainPage<LeftDrawer>(leftDrawerPage);
                             });
+                            #endif
                         }
                     }
                     else
@@ -1452,11 +1517,13 @@ namespace ValtaVik.Mobile.Services
                         if (!AppUtility.IsAuthenticationPageDisplayed || AppUtility.IsFakeEnabled != -1)
                         {
                             AppUtility.IsFakeEnabled = 1;
+                            #if PARTS_PENDING // 004: LeftDrawer; absent from the tree: Utility.SetMainPage
                             LeftDrawer leftDrawerPage = new LeftDrawer(data, usingStoredLogonResponse);
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
                                 Utility.SetMainPage<LeftDrawer>(leftDrawerPage);
                             });
+                            #endif
                         }
                     }
                 }
@@ -2028,7 +2095,9 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(() =>
                 {
+                    #if PARTS_PENDING // 006: Home; absent from the tree: Utility.SetMainPage
                     Utility.SetMainPage<LorvaVel.Corporate.Views.Home.Home>(new LorvaVel.Corporate.Views.Home.Home(null, false));
+                    #endif
                 });
         }
 
@@ -2075,11 +2144,13 @@ namespace ValtaVik.Mobile.Services
                 {
                     epts.PopulateDetails(alertMessage, openStore);
                 }
+                #if PARTS_PENDING // absent from the tree: Utility.DisplayAlert (008 Common/Utility.cs)
                 else if (!string.IsNullOrWhiteSpace(alertMessage))
                 {
                     await Utility.DisplayAlert(null, BankFlexResx.label_information, alertMessage, BankFlexResx.btnOk,
                         null, CloseApplicationOnError);
                 }
+                #endif
             });
         }
 
@@ -2292,6 +2363,7 @@ namespace ValtaVik.Mobile.Services
             }
             else
             {
+                #if PARTS_PENDING // absent from the tree: Utility.PrepareTransferScreenFromCache (008 Common/Utility.cs)
                 var parsedResponse = Utility.PrepareTransferScreenFromCache("OPEN_SAVING_ACCOUNT");
 
                 if (parsedResponse.Any(x => "154".Equals(x["1017"])))
@@ -2306,6 +2378,7 @@ namespace ValtaVik.Mobile.Services
                         GetAllFixedDepositProductType();
                     }
                 }
+                #endif
             }
         }
 
@@ -2509,21 +2582,25 @@ namespace ValtaVik.Mobile.Services
         public bool IsCurrentPagePinVerification()
         {
             Microsoft.Maui.Controls.Page currentPage = Shell.Current.CurrentPage;
+            #if PARTS_PENDING // 004: PinVerification
             if (currentPage != null && currentPage is PinVerification)
             {
                 return true;
             }
+            #endif
 
             return false;
         }
 
         public void SetLeftDrawerPresented(bool isPresented = true)
         {
+            #if PARTS_PENDING // 004: LeftDrawer, LeftDrawerViewModel
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 (leftDrawerPage.BindingContext as LeftDrawerViewModel).IsFlyoutPresented = isPresented;
             }
+            #endif
         }
 
         public void GoBack()
@@ -2537,6 +2614,7 @@ namespace ValtaVik.Mobile.Services
         public byte IsFixedDepositNewOrVerifyPhone(ContentPage parentPage, string FromScreen = null)
         {
             byte InvokeSendSMSCallFrom = byte.MaxValue; //NOT_SET = 255
+            #if PARTS_PENDING // 005, 006, 007: VerifyPhone, FixedDepositNew, FDSavingsNew, SetupGuide, TransferList (absent from the tree: LoanForm02)
             if (parentPage is FixedDepositNew)
             {
                 if ((parentPage as FixedDepositNew).vm.DepositID == Convert.ToString(6600))
@@ -2576,6 +2654,7 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 9;
             }
+            #endif
 
             return InvokeSendSMSCallFrom;
         }
@@ -2612,11 +2691,13 @@ namespace ValtaVik.Mobile.Services
 
         public bool IsChangePassword(ContentPage cp)
         {
+            #if PARTS_PENDING // absent from the tree: ChangePassword
             if (cp is ChangePassword)
             {
                 return true;
             }
             else
+            #endif
             {
                 return false;
             }
@@ -2695,6 +2776,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo($"## {DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss.FFF", CultureInfo.InvariantCulture)} ######## AppImpl-UpdateHomeModel...1", TAG, "UpdateHomeModel");
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
@@ -2727,15 +2809,18 @@ namespace ValtaVik.Mobile.Services
                     h.IsBeingUpdated = true;
                     h.UpdateModel(data, updateTotal);
                 }
+                #endif
 
                 AppUtility.IsBeingUpdated = true;
 
                 AppUtility.GetDatabaseAsync().Result.CheckAndRemoveAppProperty("UPDATE_HOME_BINDING_CONTEXT_2", "UpdateHomeModel", 2514);
 
+                #if PARTS_PENDING // 006: Home
                 if (h != null)
                 {
                     h.IsBeingUpdated = false;
                 }
+                #endif
 
                 AppUtility.IsBeingUpdated = false;
 

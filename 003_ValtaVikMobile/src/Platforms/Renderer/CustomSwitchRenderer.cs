@@ -1,9 +1,10 @@
 using Android.Content;
+#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
+#endif
 using Microsoft.Maui.Controls.Compatibility.Platform.Android.AppCompat;
 using Microsoft.Maui.Controls.Platform;
 using System.ComponentModel;
-using ValtaVik.Common;
 
 namespace ValtaVik.Mobile.Platforms.Renderer
 {

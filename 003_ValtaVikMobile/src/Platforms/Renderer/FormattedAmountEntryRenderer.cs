@@ -1,11 +1,17 @@
 using Android.Text;
 using LorvaVel.Corporate;
+#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
+#endif
+#if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 using LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
+#endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared;
+#if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
+#endif
 using LorvaVel.Corporate.Common;
 
 namespace ValtaVik.Mobile.Platforms.Renderer
@@ -39,6 +45,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         {
             var nativeEditText = sender as AndroidX.AppCompat.Widget.AppCompatEditText;
 
+            #if PARTS_PENDING // 008: CustomControl (CustomEntry, FormattedAmountEntry)
             var element = VirtualView as CustomEntry;
 
             if (nativeEditText != null)
@@ -50,6 +57,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                 // as typing rather than a focus change.
                 nativeEntry.Text = nativeEditText.Text;
             }
+            #endif
         }
 
         /// <summary>
@@ -74,6 +82,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         {
             var nativeEditText = sender as AndroidX.AppCompat.Widget.AppCompatEditText;
 
+            #if PARTS_PENDING // 008: CustomControl (CustomEntry, FormattedAmountEntry)
             var element = VirtualView as CustomEntry;
 
             if (nativeEditText != null)
@@ -121,6 +130,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     }
                 }
             }
+            #endif
 
 
         }
@@ -129,6 +139,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         {
             var nativeEditText = sender as AndroidX.AppCompat.Widget.AppCompatEditText;
 
+            #if PARTS_PENDING // 008: CustomControl (CustomEntry, FormattedAmountEntry)
             var element = VirtualView as CustomEntry;
 
             if (nativeEditText != null)
@@ -187,6 +198,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     InvokeEvents();
                 }
             }
+            #endif
         }
 
         /// <summary>
@@ -241,6 +253,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                         treeModel.ButtonColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["whiteThree"];
                     }
                 }
+                #if PARTS_PENDING // 005, 006, 007: the pages that follow an amount change (LoanForm02 is absent from the tree)
                 // These first two checks are independent ifs, so they are evaluated together with
                 // the else-if chain that follows.
                 if (shell.CurrentPage is TransferOversea01)
@@ -358,6 +371,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     var BakongTransfer = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.BakongTransfer.BakongTransfer;
                     BakongTransfer?.GetCommissionAndEquivalentAmount();
                 }
+                #endif
             }
             // The selection is cleared even when the main page is not a Shell.
             Utility.SelectedFormattedAmountEntry = null;
