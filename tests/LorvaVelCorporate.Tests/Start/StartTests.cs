@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Threading;
+using LorvaVel.Corporate.Views;
+using LorvaVel.Shared;
+using Microsoft.Maui.Controls;
+using Start;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Start
+{
+    [CollectionDefinition(nameof(StartCollection), DisableParallelization = true)]
+    public class StartCollection
+    {
+    }
+
+    /// <summary>Starts the program as examples/Start does: MainApplication, CreateMauiApp, MainActivity.OnCreate, the App's window.</summary>
+    [Collection(nameof(StartCollection))]
+    public class StartTests
+    {
+        // Part 007's SetupGuide is not in the build yet: until AppShell registers it, this page
+        // stands in under its route.
+        private sealed class SetupGuide : ContentPage
+        {
+        }
+
+        [Fact]
+        public void NewUserSeesTheStartPageThenTheSetupGuide()
+        {
+            var context = SynchronizationContext.Current;
+            var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            // A fresh install: an empty data folder (the local database) and no key from an earlier greeting.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N")));
+            AppUtility.PublicKey = null;
+            try
+            {
+                var dispatcher = StandInDispatcher.Install();
+                var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+                application.OnCreate();
+                try
+                {
+                    Routing.RegisterRoute("SetupGuide", typeof(SetupGuide));
+                }
+                catch (ArgumentException)
+                {
+                    // AppShell registered the real page (part 007 is in).
+                }
+                var activity = new ValtaVik.Mobile.MainActivity();
+                activity.PerformCreate(new Android.OS.Bundle());
+
+                var shown = PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(3), TimeSpan.FromMinutes(1));
+
+                Assert.True(shown.Count >= 2, $"pages shown: {string.Join(", ", shown)}");
+                Assert.IsType<EmptyPageToStart>(shown[0]);
+                Assert.Equal("SetupGuide", shown[1].GetType().Name);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+            }
+        }
+    }
+}
