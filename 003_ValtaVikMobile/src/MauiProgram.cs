@@ -12,6 +12,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Handlers;
 using ValtaVik.Mobile.Platforms.Renderer;
+using ValtaVik.Mobile.Extensions;
 using static Android.Graphics.ColorSpace;
 
 namespace ValtaVik.Mobile
@@ -74,6 +75,9 @@ namespace ValtaVik.Mobile
 #if DEBUG
             builder.Logging.AddDebug();
 #endif
+
+            // The pages and view models that Shell's routes make (MauiExtensions).
+            builder.Services.ConfigureDependencies();
 
             var mauiApp = builder.Build();
             Context = mauiApp.Services.GetService<IMauiContext>();

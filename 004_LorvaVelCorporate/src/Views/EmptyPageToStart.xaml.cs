@@ -18,6 +18,11 @@ public partial class EmptyPageToStart : ContentPage
 
     private static readonly string TAG = typeof(EmptyPageToStart).Name;
 
+    public EmptyPageToStart()
+    {
+        InitializeComponent();
+    }
+
     private void VersionMismatchCallback(Request r)
     {
         MainThread.BeginInvokeOnMainThread(async () =>
