@@ -561,8 +561,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
             #endif
 
-            #if PARTS_PENDING // absent from the tree: SelectLanguageViewModel
-            services.AddTransient<ViewModel.Welcome.SelectLanguageViewModel>();
+            #if PARTS_PENDING // 008: SelectLanguageViewModel (in ViewModel.Setting)
+            services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
             #endif
             #if PARTS_PENDING // 008: SetupGuideViewModel
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
