@@ -6,7 +6,6 @@ using LorvaVel.Corporate.Setting;
 #endif
 #if PARTS_PENDING // 008: UserControls
 using LorvaVel.Corporate.UserControls;
-using LorvaVel.Corporate.Views.UserControls;
 #endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
@@ -298,8 +297,8 @@ namespace ValtaVik.Mobile.Services
                 AbsoluteLayout al = page.FindByName("AbsoluteMainLayout") as AbsoluteLayout;
                 if (al != null)
                 {
-                    #if PARTS_PENDING // 008: Views.UserControls.AlertPopUp
-                    AlertPopUp ap = new AlertPopUp(methodToCall, r);
+                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
+                    DraraRiaAlertPopUp ap = new DraraRiaAlertPopUp(methodToCall, r);
 
                     if (blur)
                     {
@@ -374,10 +373,10 @@ namespace ValtaVik.Mobile.Services
                             {
                                 foreach (var item in ap.Children)
                                 {
-                                    #if PARTS_PENDING // 008: Views.UserControls.AlertPopUp
-                                    if (item is AlertPopUp)
+                                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
+                                    if (item is DraraRiaAlertPopUp)
                                     {
-                                        (item as AlertPopUp).IsVisible = false;
+                                        (item as DraraRiaAlertPopUp).IsVisible = false;
                                     }
                                     #endif
                                 }
