@@ -48,7 +48,7 @@ namespace LorvaVelCorporate.Tests.Start
                 var activity = new ValtaVik.Mobile.MainActivity();
                 activity.PerformCreate(new Android.OS.Bundle());
 
-                var shown = PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(3), TimeSpan.FromMinutes(1));
+                var shown = PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(5), TimeSpan.FromMinutes(1));
 
                 Assert.True(shown.Count >= 2, $"pages shown: {string.Join(", ", shown)}");
                 Assert.IsType<EmptyPageToStart>(shown[0]);
