@@ -9,5 +9,6 @@ namespace Com.DraraRia.Platform.Enum
         BALANCE = 1,
         NEWS = 2,
         PROMO = 3,
+        INBOX = 4,
     }
 }

@@ -18,7 +18,7 @@ namespace LorvaVel.Shared.Contracts
         /// InvokePostAuthenticationInvokeFunction takes no arguments, so whatever it runs has to be
         /// supplied here first, before authentication finishes.
         /// </summary>
-        void SetPostAuthenticationInvokeFunction(Action<object> showBalanceFunction, object[] showBalanceParameters);
+        void SetPostAuthenticationInvokeFunction(Action<object> showBalanceFunction, params object[] showBalanceParameters);
         void InvokePostAuthenticationInvokeFunction();
 
         void NavigateToTermsAndConditions(ContentPage ParentPage, string fromScreen, IList<BFDictionary<string, string>> parsedResponse = null, IList<BFDictionary<string, string>> productList = null);

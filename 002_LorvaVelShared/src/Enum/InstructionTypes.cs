@@ -18,6 +18,11 @@ namespace LorvaVel.Shared.Enum
         AWAITINGOTP = (char)(9),
         ACTIVE = (char)(10),
         STOPPED = (char)(11),
-	    COMPLETED = (char)(12)
+	    COMPLETED = (char)(12),
+	    ERROR = (char)(13),
+	    FAILED = (char)(14),
+	    IN_AUTHORISATION = (char)(15),
+	    SUCCESS = (char)(16),
+	    WAITING_FOR_AUTHORISATION = (char)(17)
     }
 }

@@ -16,6 +16,19 @@ namespace LorvaVel.Corporate.ViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public ViewModelBase()
+        {
+        }
+
+        /// <summary>For view models made by their page: the page and the navigation it was pushed on.</summary>
+        public ViewModelBase(INavigation navigation, ContentPage page)
+        {
+            pageNavigation = navigation;
+            ContentPage = page;
+        }
+
+        private readonly INavigation pageNavigation;
+
         public static readonly Color DefaultBrushColor = Color.FromArgb("#0A3B7D");
         public static readonly Color DefaultTextColor = Colors.White;
 
@@ -94,7 +107,7 @@ namespace LorvaVel.Corporate.ViewModel
         public ContentPage ContentPage { get; set; }
 
         /// <summary>The navigation of the shell the pages are pushed on.</summary>
-        public INavigation Navigation => (AppUtility.AppShell as NavigableElement)?.Navigation ?? ContentPage?.Navigation;
+        public INavigation Navigation => (AppUtility.AppShell as NavigableElement)?.Navigation ?? pageNavigation ?? ContentPage?.Navigation;
 
         /// <summary>Back to the home screen.</summary>
         public void GoToHome()
@@ -134,6 +147,9 @@ namespace LorvaVel.Corporate.ViewModel
 
         private string accountNumberforDisplay;
         public string AccountNumberforDisplay { get => accountNumberforDisplay; set => SetProperty(ref accountNumberforDisplay, value); }
+
+        /// <summary>The back end's equivalent-amount rows (1043 currency, 1036 amount) for the payment currency.</summary>
+        public List<BFDictionary<string, string>> EquivalentDataBundle { get; set; } = new List<BFDictionary<string, string>>();
 
         #endregion
 

@@ -4,28 +4,16 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using LorvaVel.Corporate.ViewModel.SelectAccount;
-using LorvaVel.Corporate.XControls.ListView;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Controls;
-using LorvaVel.Shared.Drawing;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Common.Services;
-using LorvaVel.Shared.Views;
-using PClEncryptionHandler;
-using LorvaVel.Shared.Services;
 
-using LorvaVel.Shared.Services.Cache;
 using LorvaVel.Corporate.ValueConverters;
 
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using LorvaVel.CoreLib.Data;
 
-using LorvaVel.CoreLib.Services;
-using LorvaVel.Common.Models;
-using LorvaVel.Corporate.ViewModel.Dashboard;
 
 namespace LorvaVel.Corporate.ViewModel.Account
 {

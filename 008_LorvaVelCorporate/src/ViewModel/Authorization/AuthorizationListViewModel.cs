@@ -9,7 +9,6 @@ using LorvaVel.Shared.Enum;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System.Runtime.CompilerServices;
-using LorvaVel.Shared.ViewModels;
 namespace LorvaVel.Corporate.ViewModel.Authorization
 {
     /// <summary>

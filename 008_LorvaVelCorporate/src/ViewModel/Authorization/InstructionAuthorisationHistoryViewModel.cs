@@ -1,24 +1,17 @@
 using System.Collections.ObjectModel;
-using LorvaVel.Corporate.Views.Authorization;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Repository;
 using LorvaVel.Shared.Service;
 using static LorvaVel.Corporate.ViewModel.Authorization.AuthorizationListViewModel;
-using static LorvaVel.Corporate.ViewModel.ChequeBooking.RequestChequeViewModel;
-using LorvaVel.Corporate.ViewModel.Base;
 using System.Timers;
-using LorvaVel.Shared.ViewModel.Utilities;
-using LorvaVel.Utilities.Biometric;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui.Graphics;
-using Bank_FlexApp.Base.Services;
 
 namespace LorvaVel.Corporate.ViewModel.Authorization
 {
     /// <summary>
     /// Holds the rows for the approved-instruction history screen and sets its heading.
     /// </summary>
-    public class InstructionAuthorisationHistoryViewModel : Base.ViewModelBase
+    public class InstructionAuthorisationHistoryViewModel : ViewModelBase
     {
         /// <summary>
         /// The list starts empty rather than null, so a bound view has something to show before any

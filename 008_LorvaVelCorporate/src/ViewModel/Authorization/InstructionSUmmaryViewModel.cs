@@ -1,11 +1,6 @@
 using System.Windows.Input;
-using LorvaVel.Corporate.ViewModel.Base;
-using LorvaVel.Corporate.Views.Authorization;
-using LorvaVel.Corporate.Views.CardlessWithdrawal;
-using LorvaVel.Shared.InputInfoModel;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ViewModel.Utilities;
 using CommunityToolkit.Maui.Core.Extensions;
 
 namespace LorvaVel.Corporate.ViewModel.Authorization

@@ -1,14 +1,8 @@
 using LorvaVel.Shared;
-using LorvaVel.Shared.Services;
-using LorvaVel.Shared.Utilities;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Shared.Services.IModalNavigationService;
-using LorvaVel.Corporate.Views.Account;
 using Microsoft.Maui.Graphics;
-using LorvaVel.Corporate.Services;
 using Microsoft.Maui.Controls;
-using LorvaVel.Shared.Model01;
 
 namespace LorvaVel.Corporate.ViewModel.BankFlexModalPopup
 {

@@ -1,11 +1,8 @@
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Views;
-using LorvaVel.Corporate.Views.Animation;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-using LorvaVel.Shared.CoreConnection.CorptBanking.Requests.MicroService.BillPayment;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.SessionManager;
@@ -121,7 +118,7 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
                     {
                         // A snapshot of the current screen is handed to the popup before it
                         // becomes visible, presumably as its backdrop image.
-                        var screenShot = await AppUtility.AppImpl?.CaptureScreenAsync(hardwareType: true);
+                        var screenShot = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                         parsedFlex.ImgBAr = screenShot;
                         parsedFlex.IsVisible = true;
                     }
@@ -189,7 +186,7 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
                 _payFromItemsSource = value;
                 // Popup height is recomputed whenever the list is replaced, which
                 // UpdatePayFromList does on each selection.
-                PayFromPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_ACCOUNT_DROPDOWN");
+                PayFromPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_ACCOUNT_DROPDOWN");
                 OnPropertyChanged("PayFromItemsSource");
             }
         }

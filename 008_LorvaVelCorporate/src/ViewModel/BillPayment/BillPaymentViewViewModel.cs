@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Input;
-using LorvaVel.Corporate.DataModels;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Shared.Services;
-using LorvaVel.Shared.Services.IModalNavigationService;
-using LorvaVel.UserControls.Views.UserControls;
 using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;

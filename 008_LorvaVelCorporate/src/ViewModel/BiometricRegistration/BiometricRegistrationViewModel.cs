@@ -1,10 +1,7 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Views;
-using LorvaVel.Corporate.Views.Animation;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-using LorvaVel.Shared.CoreConnection.CorptBanking.Requests.MicroService.Biometric;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.SessionManager;

@@ -1,5 +1,3 @@
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Services.APIServices;
 using LorvaVel.Shared.Resources;
 
 

@@ -1,6 +1,4 @@
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Services.APIServices;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui.Controls;
@@ -16,7 +14,6 @@ using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls.Shapes;
 using LorvaVel.Corporate.Views.UserControls;
 using Microsoft.Maui.ApplicationModel;
-using LorvaVel.Corporate.Resources;
 
 #if MACCATALYST || IOS
 using PropertyAlertmgr = LorvaVel.Corporate.PropertyAlertManager;
@@ -29,6 +26,9 @@ namespace LorvaVel.Corporate.ViewModel.Cards
         public ICommand EntryTappedCommand { get; private set; }
         private bool _IsShowCvv;
         private bool _isPhysicalVisibleCard;
+
+        /// <summary>Which card the carousel shows: set by the page, handed on as parameter "202".</summary>
+        public bool isPhysicalCard { get; set; }
         private bool _isSlider = true;
         private bool _isVirtual = true;
         private string _DailyLimitPhysicalCard;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Services.APIServices;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 

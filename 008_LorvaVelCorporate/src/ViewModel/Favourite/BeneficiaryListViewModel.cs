@@ -19,7 +19,6 @@ using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.ViewModel.Accounts;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared.Models;
 

@@ -9,7 +9,6 @@ using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.ViewModel.Base;
 using Microsoft.Maui.ApplicationModel;
 using System.Windows.Input;
 using Microsoft.Maui.Controls;
@@ -98,7 +97,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                         // including the replacement made by UpdateBeneficiaryBankList. Adding
                         // items to the existing collection in place does not run this setter, so
                         // the height would not follow.
-                        this.BeneficiaryBankPopupHeight = AppUtility.GetDropDownHeight(value,"POPUP_DROPDOWN");
+                        this.BeneficiaryBankPopupHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 
                 OnPropertyChanged("BeneficiaryBankItemsSource");
             }
@@ -179,7 +178,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                 _countryItemsSource = value;
                 // As with the bank list, the height is recomputed only when a whole new collection
                 // is assigned.
-                this.CountryDropdownHeight = AppUtility.GetDropDownHeight(value,"POPUP_DROPDOWN");
+                this.CountryDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged("CountryItemsSource");
             }
         }
@@ -290,7 +289,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             set
             {
                 _BankSwiftItemsSource = value;
-                this.BankSwiftDropdownHeight = AppUtility.GetDropDownHeight(value,"POPUP_DROPDOWN");
+                this.BankSwiftDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 
                 OnPropertyChanged("BankSwiftItemsSource");
             }
@@ -426,7 +425,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             set
             {
                 _IntermediaryBankSwiftItemsSource = value;
-                this.IntermediaryBankSwiftDropdownHeight = AppUtility.GetDropDownHeight(value,"POPUP_DROPDOWN");
+                this.IntermediaryBankSwiftDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 
                 OnPropertyChanged("IntermediaryBankSwiftItemsSource");
             }

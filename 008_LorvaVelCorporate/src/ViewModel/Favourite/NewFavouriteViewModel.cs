@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using LorvaVel.Corporate.Constants;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Views.UserControls;
@@ -8,7 +7,6 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Behaviours;
 using CommunityToolkit.Maui.Core.Extensions;
 
 namespace LorvaVel.Corporate.ViewModel.Favourite
@@ -199,7 +197,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                         {
                             // If AppImpl is null, the null-conditional produces a null task and
                             // awaiting it throws inside this callback.
-                            var b = await AppImpl?.CaptureScreenAsync(true);
+                            var b = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                             lp.ImgBAr = b;
                             lp.IsVisible = true;
                             lp.BlurImage = true;
@@ -251,7 +249,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
-                            var b = await AppImpl?.CaptureScreenAsync(true);
+                            var b = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                             st.ImgBAr = b;
                             st.IsVisible = true;
                             st.BlurImage = true;
@@ -276,7 +274,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
-                            var b = await AppImpl?.CaptureScreenAsync(true);
+                            var b = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                             sp.ImgBAr = b;
                             sp.IsVisible = true;
                             sp.BlurImage = true;
@@ -393,7 +391,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                     // the page.
                     if (pFrom != null)
                     {
-                        var b = await AppImpl?.CaptureScreenAsync(true);
+                        var b = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                         pFrom.ImgBAr = b;
                         pFrom.IsVisible = true;
                     }
@@ -416,7 +414,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
-                            var b = await AppImpl?.CaptureScreenAsync(true);
+                            var b = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                             pap.ImgBAr = b;
                             pap.IsVisible = true;
                             pap.BlurImage = true;
@@ -430,7 +428,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                     // ddlCurrency control throws only after the popup is already visible.
                     if (curr != null)
                     {
-                        var b = await AppImpl?.CaptureScreenAsync(true);
+                        var b = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                         curr.ImgBAr = b;
                         curr.IsVisible = true;
                         curr.BlurImage = true;
@@ -540,7 +538,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
                 _transferItemsSource = value;
                 // Every replacement of the list, including the one made during selection,
                 // recomputes the popup height from the new items.
-                TransferTypeDropdownHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                TransferTypeDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged(nameof(TransferItemsSource));
             }
         }
@@ -717,7 +715,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             set
             {
                 _ServiceItemsSource = value;
-                ServiceTypeDropdownHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                ServiceTypeDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged(nameof(ServiceItemsSource));
             }
         }
@@ -774,7 +772,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             set
             {
                 _ServiceProviderItemsSource = value;
-                ServiceProviderDropdownHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                ServiceProviderDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged(nameof(ServiceProviderItemsSource));
             }
         }
@@ -1570,7 +1568,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             set
             {
                 _CurrencyItemsSource = value;
-                CurrencyDropdownHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                CurrencyDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged(nameof(CurrencyItemsSource));
             }
         }
@@ -1620,7 +1618,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             set
             {
                 _PredefinedAmountItemsSource = value;
-                PredefinedAmountListPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                PredefinedAmountListPopupHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged(nameof(PredefinedAmountItemsSource));
             }
         }

@@ -1,6 +1,4 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Services.APIServices;
 using System.Collections.Generic;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Shared;

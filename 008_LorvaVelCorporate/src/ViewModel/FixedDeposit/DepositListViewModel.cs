@@ -1,4 +1,3 @@
-using LorvaVel.Corporate.Service;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 

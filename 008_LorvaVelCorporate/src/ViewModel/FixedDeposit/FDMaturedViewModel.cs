@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using LorvaVel.Corporate.Interfaces;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.ViewModel.OwnTransferContinued;
 using Microsoft.Maui.Graphics;
 
 namespace LorvaVel.Corporate.ViewModel.FixedDeposit

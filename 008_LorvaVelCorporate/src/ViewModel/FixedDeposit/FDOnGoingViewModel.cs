@@ -3,10 +3,7 @@ using System.Collections.ObjectModel;
 
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using LorvaVelWeb;
 using Microsoft.Maui.Controls;
-using LorvaVel.Builders;
-using Bank_FlexApp.Base.Utility;
 
 namespace LorvaVel.Corporate.ViewModel.FixedDeposit
 {

@@ -3,8 +3,6 @@ using Microsoft.Maui.Controls;
 
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Builders;
-using LorvaVelWeb;
 
 namespace LorvaVel.Corporate.ViewModel.FixedDeposit
 {

@@ -3,8 +3,6 @@ using System.Collections.ObjectModel;
 
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using LorvaVelWeb;
-using LorvaVel.Builders;
 
 namespace LorvaVel.Corporate.ViewModel.FixedDeposit
 {

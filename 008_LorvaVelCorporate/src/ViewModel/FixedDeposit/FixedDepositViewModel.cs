@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Bank_FlexApp.Base.UIControl;
-using LorvaVel.Builders;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using LorvaVelWeb;
 using Microsoft.Maui.Controls;
 
 namespace LorvaVel.Corporate.ViewModel.FixedDeposit

@@ -5,13 +5,11 @@ using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using DraraRia.Model;
 using Microsoft.Maui.Controls;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using LorvaVel.Corporate.Views.FixedDepositWedding;
 
 namespace LorvaVel.Corporate.ViewModel.FixedDepositWedding
     {
@@ -257,7 +255,7 @@ namespace LorvaVel.Corporate.ViewModel.FixedDepositWedding
                 _PaymentCurrencyItemsSource = value;
                 // Popup height follows the number of items, so it is recalculated whenever the
                 // list is replaced.
-                CurrenyHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                CurrenyHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged("PaymentCurrencyItemsSource");
                 }
             }
@@ -959,7 +957,7 @@ namespace LorvaVel.Corporate.ViewModel.FixedDepositWedding
                 {
                 _depositTermItemsSource = value;
                 // Same height rule as the currency list, using the plain dropdown style.
-                DepositTermDropdownHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
+                DepositTermDropdownHeight = (int)AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
                 OnPropertyChanged("DepositTermItemsSource");
                 }
             }

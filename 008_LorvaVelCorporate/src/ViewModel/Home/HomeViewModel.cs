@@ -5,13 +5,11 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Input;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Service;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Security;
 using LorvaVel.Shared.Service;
 using Microsoft.Maui.ApplicationModel;
 

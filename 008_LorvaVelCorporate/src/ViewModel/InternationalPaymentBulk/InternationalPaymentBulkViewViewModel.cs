@@ -7,7 +7,6 @@ using System.Windows.Input;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.Models;
-using LorvaVel.Corporate.ViewModel.Payments;
 
 namespace LorvaVel.Corporate.ViewModel.InternationalPaymentBulk
 {

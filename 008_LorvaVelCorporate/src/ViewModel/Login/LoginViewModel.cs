@@ -266,7 +266,7 @@ namespace LorvaVel.Corporate.ViewModel.Login
             // unchanged.
             switch (LorvaVel.Shared.AppUtility.DeviceSupportedBiometricType)
             {
-                case 7:
+                case "7":
                     // The token match is a case-insensitive substring test, done by upper-casing
                     // the list.
                     if (LorvaVel.Shared.AppUtility.ApplicableAuthenticationMechanisms.ToUpper().Contains("FP"))
@@ -279,7 +279,7 @@ namespace LorvaVel.Corporate.ViewModel.Login
                     BiometricButtonText = LorvaVel.Shared.Resources.DraraRiaResx.login_with_fingerprint;
                     BiometricImage = "!";
                     break;
-                case 8:
+                case "8":
                     if (LorvaVel.Shared.AppUtility.ApplicableAuthenticationMechanisms.ToUpper().Contains("FACE"))
                     {
                         SupportedBiometricType = "1651";
@@ -287,7 +287,7 @@ namespace LorvaVel.Corporate.ViewModel.Login
                     BiometricButtonText = LorvaVel.Shared.Resources.DraraRiaResx.login_with_faceid;
                     BiometricImage = @"""";
                     break;
-                case 9:
+                case "9":
                     if (LorvaVel.Shared.AppUtility.ApplicableAuthenticationMechanisms.ToUpper().Contains("BM"))
                     {
                         SupportedBiometricType = "1652";

@@ -1,4 +1,3 @@
-using Com.DraraRia.Platform.CommonModels;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
 using Microsoft.Maui.ApplicationModel;

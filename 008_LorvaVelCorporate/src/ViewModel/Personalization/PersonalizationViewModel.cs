@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using LorvaVel.Corporate.Common;
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Control;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
@@ -64,7 +63,7 @@ namespace LorvaVel.Corporate.ViewModel.Personalization
             {
                 // The alert is awaited inside a main-thread block because it is a UI call. The
                 // title comes from the channel-specific resource "main_application_label_name".
-                if (await LorvaVel.Shared.AppUtility.AppShell.DisplayAlert(AppUtility.GetResouceValueForChannel("main_application_label_name"), BankFlexResx.logout_message,
+                if (await ((Page)LorvaVel.Shared.AppUtility.AppShell).DisplayAlert(AppUtility.GetResouceValueForChannel("main_application_label_name"), BankFlexResx.logout_message,
                     BankFlexResx.label_yes, BankFlexResx.label_no))
                 {
                     // Blocks on .Result until the database is ready, before PIN verification is

@@ -1,6 +1,4 @@
 using LorvaVel.Shared;
-using LorvaVel.Shared.Base;
-using LorvaVel.Shared.Interfaces;
 using LorvaVel.Shared.Resources;
 using System.Windows.Input;
 using LorvaVel.Corporate.Common;

@@ -298,7 +298,7 @@ namespace LorvaVel.Corporate.ViewModel.Pin
             {
                 ClearPin();
                 AppUtility.BankflexUtilityImpl?.HideLoader();
-                await AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(BankFlexResx.msg_wrong_new_PIN_confirm, BankFlexResx.msg_PIN_is_different, BankFlexResx.label_try_again , contentPage: ContentPage,cta: "USER_PIN");
+                await AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(BankFlexResx.msg_wrong_new_PIN_confirm, BankFlexResx.msg_PIN_is_different, BankFlexResx.label_try_again , cp: ContentPage, fromScreen: "USER_PIN");
             });
         }
 		#endregion

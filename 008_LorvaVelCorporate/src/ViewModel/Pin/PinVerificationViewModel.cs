@@ -163,7 +163,7 @@ namespace LorvaVel.Corporate.ViewModel.Pin
             }
         }
 
-        BiometricType _biometricType = BiometricType.Unknown;
+        BiometricType _biometricType = BiometricType.None;
 
         public BiometricType BiometricType
         {

@@ -16,7 +16,6 @@ using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using LorvaVel.Shared.DTO;
 
 namespace LorvaVel.Corporate.ViewModel.QRCode
 {
@@ -91,7 +90,7 @@ namespace LorvaVel.Corporate.ViewModel.QRCode
                 {
                     // A screenshot of the current screen becomes the popup's background image,
                     // with BlurImage set so the page behind appears blurred.
-                    byte[] hideView = await AppImpl?.CaptureScreenAsync(true);
+                    byte[] hideView = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                     popup.BGColor = (Color)AppUtility.MergedDictionaries["Colors"]["black-with-opacity"];
                     popup.ImgBAr = hideView;
                     popup.BlurImage = true;

@@ -1,27 +1,12 @@
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Helpers;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Models.ManageBeneficiaries;
-using LorvaVel.Corporate.Models.Menu;
-using LorvaVel.Corporate.Models.PaymentCodes;
-using LorvaVel.Corporate.Models.Receipients;
-using LorvaVel.Corporate.Models.Sgqr;
-using LorvaVel.Corporate.ModelsFX;
-using LorvaVel.Corporate.View.BatchProcessing;
-using LorvaVel.Corporate.View.SmartSearch;
-using LorvaVel.Corporate.View.Transaction;
-using LorvaVel.Utilities;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Helpers;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using BankFlexMobileCSharpLib.ServiceImporter;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using PropertyChanged;
 using System;
-using LorvaVel.Shared.ApiModels.SchedulePayment;
-using LorvaVel.Corporate.ViewModel.MultiTransfer;
 
 namespace LorvaVel.Corporate.ViewModel.QueueRequest
 {

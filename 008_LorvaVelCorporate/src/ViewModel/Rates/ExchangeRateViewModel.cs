@@ -1,5 +1,3 @@
-using LorvaVel.Corporate.Resx.PReg;
-using LorvaVel.Corporate.Resx.Transactions;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using Microsoft.Maui.Controls;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Helpers.API;
-using LorvaVel.Corporate.Resources;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Shared.Resources;
 
 namespace LorvaVel.Corporate.ViewModel.SecurityTips

@@ -1,15 +1,10 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Helpers.API;
-using LorvaVel.Corporate.Helpers.Utility;
-using LorvaVel.Corporate.Resources;
-using LorvaVel.Corporate.Services.Secure;
 using LorvaVel.Corporate.ViewModel;
 using System.Threading.Tasks;
 using Microsoft.Maui.Media;
 using Microsoft.Maui.Devices;
-using LorvaVel.Corporate.Models.SecurityTips;
 using Microsoft.Maui.ApplicationModel;
 using static System.Collections.Specialized.BitVector32;
 using Application = Microsoft.Maui.Controls.Application;

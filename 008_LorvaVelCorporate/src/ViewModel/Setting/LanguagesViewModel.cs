@@ -1,8 +1,6 @@
-using LorvaVel.Corporate.ViewModel.General;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Services;
 using System.Collections.Generic;
 using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.Models;

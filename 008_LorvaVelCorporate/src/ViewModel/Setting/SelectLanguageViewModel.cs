@@ -1,6 +1,4 @@
-using LorvaVel.Corporate.ViewModel.General;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Services;
 using Microsoft.Maui.Controls;
 using System.Globalization;
 using System.Windows.Input;

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Models.Interface;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.SessionManager;
 using LorvaVel.Corporate.Views.UserControls;

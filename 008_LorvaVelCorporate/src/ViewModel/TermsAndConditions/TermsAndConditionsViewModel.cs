@@ -1,12 +1,9 @@
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Models.Local;
-using LorvaVel.Corporate.ViewModel.General;
 using LorvaVel.Corporate.ViewModel.TermsAndConditions;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Services;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls;
 using System.Collections.Generic;

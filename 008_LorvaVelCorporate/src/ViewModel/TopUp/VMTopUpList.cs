@@ -1,6 +1,4 @@
-using LorvaVel.Corporate.ViewModel.Shared;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Messages;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System.Collections.ObjectModel;

@@ -1,9 +1,7 @@
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.ViewModel.Shared;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Messages;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System.Collections.ObjectModel;

@@ -1,6 +1,3 @@
-using Bank_FlexApp.Base.Common;
-using Bank_FlexApp.Base.ViewModels;
-using LorvaVel.Corporate.Ressources.Values;
 
 namespace LorvaVel.Corporate.ViewModel.Welcome
 {

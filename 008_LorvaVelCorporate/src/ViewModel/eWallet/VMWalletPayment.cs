@@ -175,7 +175,7 @@ namespace LorvaVel.Corporate.ViewModel.eWallet
                             // The screen is captured before the popup is shown so the popup can
                             // use the image as its blurred background. IsPopUpDropDownOpen is set
                             // only after the capture finishes.
-                            var byteImage = await AppImpl?.CaptureScreenAsync(true);
+                            var byteImage = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                             cPop.ImgBAr = byteImage;
                             cPop.IsVisible = true;
                             cPop.BlurImage = true;
@@ -225,7 +225,7 @@ namespace LorvaVel.Corporate.ViewModel.eWallet
                     {
                         MainThread.BeginInvokeOnMainThread(async () =>
                         {
-                            var byteImage = await AppImpl?.CaptureScreenAsync(true);
+                            var byteImage = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                             // Unlike the currency popup, this one gets the captured image without
                             // BlurImage being set.
                             tPop.ImgBAr = byteImage;

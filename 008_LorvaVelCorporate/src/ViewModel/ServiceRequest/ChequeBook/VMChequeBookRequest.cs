@@ -5,22 +5,13 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Helpers.API;
-using LorvaVel.Corporate.Resources;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Models;
 
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using System.Linq;
-using LorvaVel.Shared.API.ModelUtility;
-using LorvaVel.Shared.API.DTO;
 using LorvaVel.Shared.Models;
-using LorvaVel.CorporateUtility;
-using LorvaVel.API.Corporate;
-using LorvaVel.Models;
-using LorvaVel.Corporate.Views.UserControls.ShortUserControls;
 using System.Windows.Input;
 
 namespace LorvaVel.Corporate.ViewModel.ServiceRequest.ChequeBook
