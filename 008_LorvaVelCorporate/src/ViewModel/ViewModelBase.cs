@@ -158,6 +158,81 @@ namespace LorvaVel.Corporate.ViewModel
         private bool isPopUpDropDownOpen;
         public bool IsPopUpDropDownOpen { get => isPopUpDropDownOpen; set => SetProperty(ref isPopUpDropDownOpen, value); }
 
+        /// <summary>Set by the page once its first appearance has built the screen, so a return to it doesn't build it again.</summary>
+        public bool IsLoadedFirstTime { get; set; }
+
+        /// <summary>Lets the page draw under the iOS safe area (its header paints the status bar's strip).</summary>
+        public void RemoveSafeAreaInset(BindableObject page)
+        {
+            if (page is Page p)
+            {
+                Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(p, false);
+            }
+        }
+
+        private bool isInputTransparent;
+        /// <summary>True while a request or authorisation is under way: the page takes no input.</summary>
+        public bool IsInputTransparent { get => isInputTransparent; set => SetProperty(ref isInputTransparent, value); }
+
+        #endregion
+
+        #region Authorisation
+
+        /// <summary>What the page does when the back end's answer is an error (set by the page, run by the call's callback).</summary>
+        public Action OnError { get; set; }
+
+        /// <summary>The mechanism code the user authorises with (1301 PIN, 1332 fingerprint, 1651 face, 1652 biometric, OTP...), sent as field 1233.</summary>
+        public string SelectedAuthenticationType { get; set; } = string.Empty;
+
+        /// <summary>The mechanism the authorisation pop-up shows as chosen.</summary>
+        public string CurrentAuthorisationMechanism { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Asks the device's biometric sensor to confirm the user. The caller has picked the
+        /// mechanism and the stored hash key it will send; a sensor that isn't ready or enrolled
+        /// shows the not-enrolled alert. True only when the user was confirmed.
+        /// </summary>
+        public async Task<bool> PerformFingerprintAuthentication(string authorisationMechanism, string biometricHashKey = null)
+        {
+            var biometric = Plugin.Maui.Biometric.BiometricAuthenticationService.Default;
+            if (await biometric.GetAuthenticationStatusAsync(Plugin.Maui.Biometric.AuthenticatorStrength.Strong) != Plugin.Maui.Biometric.BiometricHwStatus.Success)
+            {
+                AppUtility.BankflexUtilityImpl?.HideLoader();
+                var alert = AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(LorvaVel.Shared.Resources.DraraRiaResx.error + "!", LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled);
+                if (alert != null)
+                {
+                    await alert;
+                }
+                return false;
+            }
+            var request = new Plugin.Maui.Biometric.AuthenticationRequest
+            {
+                Title = AppUtility.GetResouceValueForChannel("main_application_label_name"),
+                Description = LorvaVel.Shared.Resources.DraraRiaResx.label_use_fingerprint,
+                AllowPasswordAuth = false,
+            };
+            var response = await biometric.AuthenticateAsync(request, CancellationToken.None);
+            if (response.Status != Plugin.Maui.Biometric.BiometricResponseStatus.Success)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        #endregion
+
+        #region Menus
+
+        /// <summary>A menu works unless the bank lists its code in AppUtility.MenusDisabled (comma-separated).</summary>
+        public bool IsMenuFunctional(string menuCode)
+        {
+            if (string.IsNullOrEmpty(menuCode) || string.IsNullOrEmpty(AppUtility.MenusDisabled))
+            {
+                return true;
+            }
+            return !AppUtility.MenusDisabled.Split(',').Any(m => m.Trim().Equals(menuCode, StringComparison.OrdinalIgnoreCase));
+        }
+
         private bool isFieldLabelVisible;
         public bool IsFieldLabelVisible { get => isFieldLabelVisible; set => SetProperty(ref isFieldLabelVisible, value); }
 
@@ -230,6 +305,12 @@ namespace LorvaVel.Corporate.ViewModel
         public bool HasException(IList<BFDictionary<string, string>> response)
         {
             return Utility.GetExceptionRow(response) != null;
+        }
+
+        /// <summary>True when the answer marks the transaction facility as locked (see AppUtility).</summary>
+        public bool IsTransactionFacilityLockedIndicator(IList<BFDictionary<string, string>> response)
+        {
+            return AppUtility.IsTransactionFacilityLockedIndicator(response);
         }
 
         /// <summary>How the authorisation list names the status (see Utility).</summary>
