@@ -239,6 +239,18 @@ namespace LorvaVel.Corporate.ViewModel
         private bool isButtonEnable;
         public bool IsButtonEnable { get => isButtonEnable; set => SetProperty(ref isButtonEnable, value); }
 
+        private bool isFormValid;
+        /// <summary>True when every required field of the form holds a valid value (set by the page's checks).</summary>
+        public bool IsFormValid { get => isFormValid; set => SetProperty(ref isFormValid, value); }
+
+        private bool isRecurringTransfer;
+        /// <summary>The payment repeats on a schedule (frequency, start and end dates).</summary>
+        public bool IsRecurringTransfer { get => isRecurringTransfer; set => SetProperty(ref isRecurringTransfer, value); }
+
+        private bool isFutureDated;
+        /// <summary>The payment is made once, on a later date.</summary>
+        public bool IsFutureDated { get => isFutureDated; set => SetProperty(ref isFutureDated, value); }
+
         private Color buttonColor = DefaultBrushColor;
         public Color ButtonColor { get => buttonColor; set => SetProperty(ref buttonColor, value); }
 
@@ -311,6 +323,32 @@ namespace LorvaVel.Corporate.ViewModel
         public bool IsTransactionFacilityLockedIndicator(IList<BFDictionary<string, string>> response)
         {
             return AppUtility.IsTransactionFacilityLockedIndicator(response);
+        }
+
+        /// <summary>Whether the bank's processing status of the last instruction passed to GetInstructionStatusFromBank is shown.</summary>
+        public bool TransactionStatusToShow { get; set; }
+
+        /// <summary>The bank's processing status of that instruction, as the user reads it.</summary>
+        public string MessageFromBank { get; set; }
+
+        /// <summary>The colour (hex) of that status's badge.</summary>
+        public string InstructionStatusBackgroundColor { get; set; }
+
+        /// <summary>
+        /// Reads the bank's processing status of an instruction (field 1547) and leaves it in
+        /// MessageFromBank, InstructionStatusBackgroundColor and TransactionStatusToShow for the
+        /// caller to copy. It is shown only once the instruction has left the company's
+        /// authorisation (instructionStatus, field 2324/1066, no longer waiting, declined,
+        /// reverted or expired) and the bank has said something.
+        /// </summary>
+        public string GetInstructionStatusFromBank(string instructionStatus, string bankStatus)
+        {
+            MessageFromBank = AppUtility.GetTransactionStatus(bankStatus, false) ?? string.Empty;
+            InstructionStatusBackgroundColor = AppUtility.GetTransactionStatusColor(bankStatus);
+            var state = (instructionStatus ?? string.Empty).Trim().ToUpperInvariant();
+            bool withCompany = state.StartsWith("WAITING") || state is "PENDING" or "REJECTED" or "DECLINED" or "DEAUTHORISED" or "REVERTED BACK" or "EXPIRED";
+            TransactionStatusToShow = !withCompany && !string.IsNullOrEmpty(MessageFromBank);
+            return MessageFromBank;
         }
 
         /// <summary>How the authorisation list names the status (see Utility).</summary>
