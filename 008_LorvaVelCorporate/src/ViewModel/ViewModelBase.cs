@@ -16,6 +16,19 @@ namespace LorvaVel.Corporate.ViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public ViewModelBase()
+        {
+        }
+
+        /// <summary>For view models made by their page: the page and the navigation it was pushed on.</summary>
+        public ViewModelBase(INavigation navigation, ContentPage page)
+        {
+            pageNavigation = navigation;
+            ContentPage = page;
+        }
+
+        private readonly INavigation pageNavigation;
+
         public static readonly Color DefaultBrushColor = Color.FromArgb("#0A3B7D");
         public static readonly Color DefaultTextColor = Colors.White;
 
@@ -94,7 +107,7 @@ namespace LorvaVel.Corporate.ViewModel
         public ContentPage ContentPage { get; set; }
 
         /// <summary>The navigation of the shell the pages are pushed on.</summary>
-        public INavigation Navigation => (AppUtility.AppShell as NavigableElement)?.Navigation ?? ContentPage?.Navigation;
+        public INavigation Navigation => (AppUtility.AppShell as NavigableElement)?.Navigation ?? pageNavigation ?? ContentPage?.Navigation;
 
         /// <summary>Back to the home screen.</summary>
         public void GoToHome()
@@ -135,6 +148,9 @@ namespace LorvaVel.Corporate.ViewModel
         private string accountNumberforDisplay;
         public string AccountNumberforDisplay { get => accountNumberforDisplay; set => SetProperty(ref accountNumberforDisplay, value); }
 
+        /// <summary>The back end's equivalent-amount rows (1043 currency, 1036 amount) for the payment currency.</summary>
+        public List<BFDictionary<string, string>> EquivalentDataBundle { get; set; } = new List<BFDictionary<string, string>>();
+
         #endregion
 
         #region Form state
@@ -142,11 +158,98 @@ namespace LorvaVel.Corporate.ViewModel
         private bool isPopUpDropDownOpen;
         public bool IsPopUpDropDownOpen { get => isPopUpDropDownOpen; set => SetProperty(ref isPopUpDropDownOpen, value); }
 
+        /// <summary>Set by the page once its first appearance has built the screen, so a return to it doesn't build it again.</summary>
+        public bool IsLoadedFirstTime { get; set; }
+
+        /// <summary>Lets the page draw under the iOS safe area (its header paints the status bar's strip).</summary>
+        public void RemoveSafeAreaInset(BindableObject page)
+        {
+            if (page is Page p)
+            {
+                Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(p, false);
+            }
+        }
+
+        private bool isInputTransparent;
+        /// <summary>True while a request or authorisation is under way: the page takes no input.</summary>
+        public bool IsInputTransparent { get => isInputTransparent; set => SetProperty(ref isInputTransparent, value); }
+
+        #endregion
+
+        #region Authorisation
+
+        /// <summary>What the page does when the back end's answer is an error (set by the page, run by the call's callback).</summary>
+        public Action OnError { get; set; }
+
+        /// <summary>The mechanism code the user authorises with (1301 PIN, 1332 fingerprint, 1651 face, 1652 biometric, OTP...), sent as field 1233.</summary>
+        public string SelectedAuthenticationType { get; set; } = string.Empty;
+
+        /// <summary>The mechanism the authorisation pop-up shows as chosen.</summary>
+        public string CurrentAuthorisationMechanism { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Asks the device's biometric sensor to confirm the user. The caller has picked the
+        /// mechanism and the stored hash key it will send; a sensor that isn't ready or enrolled
+        /// shows the not-enrolled alert. True only when the user was confirmed.
+        /// </summary>
+        public async Task<bool> PerformFingerprintAuthentication(string authorisationMechanism, string biometricHashKey = null)
+        {
+            var biometric = Plugin.Maui.Biometric.BiometricAuthenticationService.Default;
+            if (await biometric.GetAuthenticationStatusAsync(Plugin.Maui.Biometric.AuthenticatorStrength.Strong) != Plugin.Maui.Biometric.BiometricHwStatus.Success)
+            {
+                AppUtility.BankflexUtilityImpl?.HideLoader();
+                var alert = AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(LorvaVel.Shared.Resources.DraraRiaResx.error + "!", LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled);
+                if (alert != null)
+                {
+                    await alert;
+                }
+                return false;
+            }
+            var request = new Plugin.Maui.Biometric.AuthenticationRequest
+            {
+                Title = AppUtility.GetResouceValueForChannel("main_application_label_name"),
+                Description = LorvaVel.Shared.Resources.DraraRiaResx.label_use_fingerprint,
+                AllowPasswordAuth = false,
+            };
+            var response = await biometric.AuthenticateAsync(request, CancellationToken.None);
+            if (response.Status != Plugin.Maui.Biometric.BiometricResponseStatus.Success)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        #endregion
+
+        #region Menus
+
+        /// <summary>A menu works unless the bank lists its code in AppUtility.MenusDisabled (comma-separated).</summary>
+        public bool IsMenuFunctional(string menuCode)
+        {
+            if (string.IsNullOrEmpty(menuCode) || string.IsNullOrEmpty(AppUtility.MenusDisabled))
+            {
+                return true;
+            }
+            return !AppUtility.MenusDisabled.Split(',').Any(m => m.Trim().Equals(menuCode, StringComparison.OrdinalIgnoreCase));
+        }
+
         private bool isFieldLabelVisible;
         public bool IsFieldLabelVisible { get => isFieldLabelVisible; set => SetProperty(ref isFieldLabelVisible, value); }
 
         private bool isButtonEnable;
         public bool IsButtonEnable { get => isButtonEnable; set => SetProperty(ref isButtonEnable, value); }
+
+        private bool isFormValid;
+        /// <summary>True when every required field of the form holds a valid value (set by the page's checks).</summary>
+        public bool IsFormValid { get => isFormValid; set => SetProperty(ref isFormValid, value); }
+
+        private bool isRecurringTransfer;
+        /// <summary>The payment repeats on a schedule (frequency, start and end dates).</summary>
+        public bool IsRecurringTransfer { get => isRecurringTransfer; set => SetProperty(ref isRecurringTransfer, value); }
+
+        private bool isFutureDated;
+        /// <summary>The payment is made once, on a later date.</summary>
+        public bool IsFutureDated { get => isFutureDated; set => SetProperty(ref isFutureDated, value); }
 
         private Color buttonColor = DefaultBrushColor;
         public Color ButtonColor { get => buttonColor; set => SetProperty(ref buttonColor, value); }
@@ -214,6 +317,38 @@ namespace LorvaVel.Corporate.ViewModel
         public bool HasException(IList<BFDictionary<string, string>> response)
         {
             return Utility.GetExceptionRow(response) != null;
+        }
+
+        /// <summary>True when the answer marks the transaction facility as locked (see AppUtility).</summary>
+        public bool IsTransactionFacilityLockedIndicator(IList<BFDictionary<string, string>> response)
+        {
+            return AppUtility.IsTransactionFacilityLockedIndicator(response);
+        }
+
+        /// <summary>Whether the bank's processing status of the last instruction passed to GetInstructionStatusFromBank is shown.</summary>
+        public bool TransactionStatusToShow { get; set; }
+
+        /// <summary>The bank's processing status of that instruction, as the user reads it.</summary>
+        public string MessageFromBank { get; set; }
+
+        /// <summary>The colour (hex) of that status's badge.</summary>
+        public string InstructionStatusBackgroundColor { get; set; }
+
+        /// <summary>
+        /// Reads the bank's processing status of an instruction (field 1547) and leaves it in
+        /// MessageFromBank, InstructionStatusBackgroundColor and TransactionStatusToShow for the
+        /// caller to copy. It is shown only once the instruction has left the company's
+        /// authorisation (instructionStatus, field 2324/1066, no longer waiting, declined,
+        /// reverted or expired) and the bank has said something.
+        /// </summary>
+        public string GetInstructionStatusFromBank(string instructionStatus, string bankStatus)
+        {
+            MessageFromBank = AppUtility.GetTransactionStatus(bankStatus, false) ?? string.Empty;
+            InstructionStatusBackgroundColor = AppUtility.GetTransactionStatusColor(bankStatus);
+            var state = (instructionStatus ?? string.Empty).Trim().ToUpperInvariant();
+            bool withCompany = state.StartsWith("WAITING") || state is "PENDING" or "REJECTED" or "DECLINED" or "DEAUTHORISED" or "REVERTED BACK" or "EXPIRED";
+            TransactionStatusToShow = !withCompany && !string.IsNullOrEmpty(MessageFromBank);
+            return MessageFromBank;
         }
 
         /// <summary>How the authorisation list names the status (see Utility).</summary>
