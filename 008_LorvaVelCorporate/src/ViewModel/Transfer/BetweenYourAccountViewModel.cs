@@ -30,6 +30,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
       public ICommand EntryTappedCommand { get; private set; }
       public IList<BFDictionary<string, string>> AllContractDBList = new List<BFDictionary<string, string>>();
       public List<BFDictionary<string, string>> AllAccountList = new List<BFDictionary<string, string>>();
+      // The "142" rows of the account list response (USD equivalent "1036" per currency "1043"), set by the page that loads the accounts.
+      public List<BFDictionary<string, string>> EquivalentDataBundle = new List<BFDictionary<string, string>>();
 
       #region "Properties"
       private bool _isFromTemplate;

@@ -1,13 +1,10 @@
 using System.Windows.Input;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.UIModel;
-using LorvaVel.Corporate.ViewModel.GenaricModel;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using static LorvaVel.Shared.ApiConstants;
-using static LorvaVel.Shared.Enum;
+using LorvaVel.Shared.Enum;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer
 {

@@ -3,7 +3,6 @@ using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using static LorvaVel.Shared.ApiConstants;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer
 {

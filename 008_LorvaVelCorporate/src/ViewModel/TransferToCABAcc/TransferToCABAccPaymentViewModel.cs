@@ -9,7 +9,6 @@ using LorvaVel.Shared.Resources;
 using System.Globalization;
 using CommunityToolkit.Maui.Views;
 using System.Collections.ObjectModel;
-using LorvaVel.Shared.LocalStorage;
 using System.Collections.Generic;
 
 namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
@@ -291,6 +290,9 @@ namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
       }
     }
 
+    /// <summary>The "142" rows of the account list response (USD equivalent "1036" per currency "1043"); set by the payment page.</summary>
+    public List<BFDictionary<string, string>> EquivalentDataBundle { get; set; } = new List<BFDictionary<string, string>>();
+
     public string TransferAmount
     {
       get => this._TransferAmount;
@@ -408,7 +410,7 @@ namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
         this._accountItemsSource = value;
         // Popup height follows the number of items; replacing the list also hides cross-currency
         // rate details and the summary.
-        this.TransferFromPopupHeight = AppUtility.GetDropDownHeight((object) value, "POPUP_ACCOUNT_DROPDOWN");
+        this.TransferFromPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_ACCOUNT_DROPDOWN");
         this.IsCrossCurrency = false;
         this.IsShowSummary = false;
         this.OnPropertyChanged(nameof (AccountItemsSource));
@@ -1155,7 +1157,7 @@ namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
       set
       {
         this._DomesticBeneficiaryItemsSource = value;
-        this.DomesticBeneficiaryPopupHeight = AppUtility.GetDropDownHeight((object) value, "POPUP_DROPDOWN");
+        this.DomesticBeneficiaryPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
         this.OnPropertyChanged(nameof (DomesticBeneficiaryItemsSource));
       }
     }
@@ -1436,7 +1438,7 @@ namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
       set
       {
         this._ContractNumberItemsSource = value;
-        this.ContractNumberPopupHeight = AppUtility.GetDropDownHeight((object) value, "POPUP_DROPDOWN");
+        this.ContractNumberPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
         this.OnPropertyChanged(nameof (ContractNumberItemsSource));
       }
     }

@@ -1,14 +1,6 @@
 using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Service.Transfer.FundTransfer.SingleInstruction;
-using LorvaVel.Corporate.View.Welcome;
-using LorvaVel.Corporate.ViewModel.Account.Favorites;
-using LorvaVel.Corporate.ViewModel.Common;
-using LorvaVel.Corporate.ViewModel.Common.eCash;
-using LorvaVel.Corporate.ViewModel.Transfer.Beneficiary;
-using LorvaVel.Corporate.ViewModel.Transfer.OTP;
-using LorvaVel.Corporate.ViewModel.Transfer.Repeat;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Models;

@@ -2,7 +2,6 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ViewModel.Transfer.IndiaTransfer;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer.PhillipinesTransfer
 {

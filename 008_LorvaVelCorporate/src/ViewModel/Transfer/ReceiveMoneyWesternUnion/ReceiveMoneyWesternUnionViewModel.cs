@@ -1,16 +1,8 @@
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Logging;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Utilities;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
-using LorvaVel.Corporate.Views.Authentication;
-using LorvaVel.Corporate.Views.Payments.EWallet;
-using LorvaVel.Corporate.Views.Popup;
-using LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Dictionary;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using Microsoft.Maui.Layouts;
@@ -457,7 +449,7 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 			_accountItemsSource = value;
 			// The account list uses the account-dropdown sizing key, while the other lists use
 			// "POPUP_DROPDOWN". The height is recomputed each time a new collection is assigned.
-			TransferFromPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_ACCOUNT_DROPDOWN");
+			TransferFromPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_ACCOUNT_DROPDOWN");
 			OnPropertyChanged(nameof(AccountItemsSource));
 		}
 	}
@@ -601,7 +593,7 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 		set
 		{
 			_OriginatingCountryItemsSource = value;
-			OriginatingCountryPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_DROPDOWN");
+			OriginatingCountryPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 			OnPropertyChanged(nameof(OriginatingCountryItemsSource));
 		}
 	}
@@ -680,7 +672,7 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 		set
 		{
 			_ExpectedCurrencyItemsSource = value;
-			ExpectedCurrencyPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_DROPDOWN");
+			ExpectedCurrencyPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 			OnPropertyChanged(nameof(ExpectedCurrencyItemsSource));
 		}
 	}
@@ -749,7 +741,7 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 		set
 		{
 			_PurposeOfTransactionItemsSource = value;
-			PurposeOfTransactionPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_DROPDOWN");
+			PurposeOfTransactionPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 			OnPropertyChanged(nameof(PurposeOfTransactionItemsSource));
 		}
 	}
@@ -817,7 +809,7 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 		set
 		{
 			_ReceiverRelationshipItemsSource = value;
-			ReceiverRelationshipPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_DROPDOWN");
+			ReceiverRelationshipPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 			OnPropertyChanged(nameof(ReceiverRelationshipItemsSource));
 		}
 	}
@@ -884,7 +876,7 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 		set
 		{
 			_ReceiverOccupationItemsSource = value;
-			ReceiverOccupationPopupHeight = AppUtility.GetDropDownHeight((object)value, "POPUP_DROPDOWN");
+			ReceiverOccupationPopupHeight = AppUtility.GetDropDownHeight(value, "POPUP_DROPDOWN");
 			OnPropertyChanged(nameof(ReceiverOccupationItemsSource));
 		}
 	}

@@ -1,12 +1,9 @@
-using Bank_FlexApp.Model;
-using LorvaVel.Corporate.BFAPI;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.ViewModels;
 using Microsoft.Maui.Controls.Xaml;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
@@ -44,6 +41,8 @@ public class SendMoneyWesternUnionViewModel : ViewModelBase
     /// picker is rebuilt.
     /// </summary>
     public IList<BFDictionary<string, string>>? ReceiverCurrency { get; set; } = new List<BFDictionary<string, string>>();
+    // The "142" rows of the account list response (USD equivalent "1036" per currency "1043"), set by the page that loads the accounts.
+    public List<BFDictionary<string, string>> EquivalentDataBundle = new List<BFDictionary<string, string>>();
     public BFDictionary<string, string> CommissionAndExchangeRateBundle = new BFDictionary<string, string>();
     public List<BFDictionary<string, string>>? AllAccountList = new List<BFDictionary<string, string>>();
     public SendMoneyWesternUnionViewModel()

@@ -5,19 +5,14 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.ViewModel.SuspectlistDetails;
-using LorvaVel.Corporate.Views.Transfer.TransferDomestic;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using static LorvaVel.Shared.Utilities.AppUtilities;
 using LorvaVel.Corporate.CustomControl;
 using System.Linq;
-using LorvaVel.Corporate.Adhoc.Models;
 using LorvaVel.Shared.Data;
 using Microsoft.Maui.Layouts;
 using System.Collections.ObjectModel;
-using LorvaVel.Base.Utilities.Constants;
 using LorvaVel.Corporate.Views.UserControls;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
@@ -785,11 +780,11 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                         // pair, unit rate and validity. Its value is the "1127" id that
                         // ContractNumberItemSelected looks the contract up by.
                         var availableAmount = BankFlexResx.available_amount +" : "+ AppUtility.ConvertAmountToCurrencySpecific(contract["1045"],
-                               contract["2374"], globalNumberFormat: false, formatCurrency: true, isAmountEnable: false);
+                               contract["2374"]);
                         var conversion = contract["2373"] + " to "+ contract["2374"];
                         // Produces text of the form "<1 unit of the '1591' currency> = <rate>
                         // <'1592' currency>", with the unit amount formatted for its own currency.
-                        var rates = $"{AppUtility.ConvertAmountToCurrencySpecific("1", contract["1591"], globalNumberFormat: false, formatCurrency: true, isAmountEnable: false)} = {contract["1071"]} {contract["1592"]}";
+                        var rates = $"{AppUtility.ConvertAmountToCurrencySpecific("1", contract["1591"])} = {contract["1071"]} {contract["1592"]}";
                         var validity =  BankFlexResx.valid_until + " : "+ contract["2376"];
                         PopupDropDownModel p = new($"{contract["1127"]}, {availableAmount}, {conversion}, {rates}, {validity}", contract["1127"]);
                         result.Add(p);
@@ -1350,6 +1345,10 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
         }
 
         public List<BFDictionary<string, string>> AllBankBranchList = [];
+        // The "142" rows of the account list response (USD equivalent "1036" per currency "1043"), set by the page that loads the accounts.
+        public List<BFDictionary<string, string>> EquivalentDataBundle = new List<BFDictionary<string, string>>();
+        // Clearing-mode rows per bank ("1634" SWIFT/BIC, "2506" mode id), set with AllBankBranchList.
+        public List<BFDictionary<string, string>> BankClearingModesDataBundle = [];
 
         private ObservableCollection<BankBranchDataModel> _BankBranchListDataSource = [];
         public ObservableCollection<BankBranchDataModel> BankBranchListDataSource
@@ -1731,7 +1730,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                         LowPriorityCurr = contract["1591"];
                         DisplayRateLabel = BankFlexResx.label_exchange_rate;
                         TransferAmount = (AppUtility.ConvertAmountToCurrencySpecific(string.IsNullOrEmpty(SellRate) ? "0.00" : Amount.Value,
-                                SellRateCurrency, globalNumberFormat: false, formatCurrency: true, isAmountEnable: false));
+                                SellRateCurrency));
                         CC1Priority = contract["2492"];
                         CC2Priority = contract["2493"];
                         // Stays 0 when the amount or the rate is empty, so EquiAmount and
@@ -1757,13 +1756,13 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                         // device locale is, so 50.5 is passed on as "50.5" and not "50,5".
                         EquiAmount = AppUtility.ConvertAmountToCurrencySpecific(
                                 string.IsNullOrEmpty(toReceiverAmount.ToString(System.Globalization.CultureInfo.InvariantCulture)) ? "0.00" : toReceiverAmount.ToString(System.Globalization.CultureInfo.InvariantCulture),
-                                BuyRateCurrency, globalNumberFormat: false, formatCurrency: true, isAmountEnable: false);
+                                BuyRateCurrency);
                         // For a contract transfer the total debit equals the converted amount; no
                         // fee is added here.
                         TotalDebitAmount = EquiAmount;
                         IsCrossCurrency = true;
                         IsShowSummary = true;
-                        DisplayRateConversion = $"{AppUtility.ConvertAmountToCurrencySpecific("1", LowPriorityCurr, globalNumberFormat: false, formatCurrency: true, isAmountEnable: false)} = {ExchangeRate} {HighPriorityCurr}";                                                
+                        DisplayRateConversion = $"{AppUtility.ConvertAmountToCurrencySpecific("1", LowPriorityCurr)} = {ExchangeRate} {HighPriorityCurr}";                                                
                         IsConractNoInfoTextVisible = true;
                         HashData = contract["1554"];
                         IsContractNumberToShow = true;

@@ -1,10 +1,5 @@
-using Bank_FlexApp.Base;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.View.Share;
-using LorvaVel.Corporate.View.Transfer;
-using LorvaVel.Corporate.View.Transfer.TransferDomestic;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
@@ -115,7 +110,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                         // The screenshot is taken before the popup becomes visible, so the blurred
                         // backdrop shows the form rather than the popup. Changing this order would
                         // capture the popup itself.
-                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isToApplyBlurry: true);
+                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isBlurred: true);
                         transferFromPopup.ImgBAr = _blur;
                         transferFromPopup.IsVisible = true;
                         transferFromPopup.IsVisible = true;
@@ -129,7 +124,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 if (frequencyPopup != null)
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isToApplyBlurry: true);
+                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isBlurred: true);
                         frequencyPopup.ImgBAr = _blur;
                         frequencyPopup.IsVisible = true;
                         IsPopUpDropDownOpen = true;
@@ -153,7 +148,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 if (destBankPopup != null)
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isToApplyBlurry: true);
+                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isBlurred: true);
                         destBankPopup.ImgBAr = _blur;
                         destBankPopup.IsVisible = true;
                         // Only the destination bank popup sets BlurImage; the other pickers set
@@ -181,7 +176,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 if (clearingNetworkPopup != null)
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isToApplyBlurry: true);
+                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isBlurred: true);
                         clearingNetworkPopup.ImgBAr = _blur;
                         clearingNetworkPopup.IsVisible = true;
                         clearingNetworkPopup.IsVisible = true;
@@ -205,7 +200,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 if (currencyPopup != null)
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isToApplyBlurry: true);
+                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isBlurred: true);
                         currencyPopup.ImgBAr = _blur;
                         currencyPopup.IsVisible = true;
                         currencyPopup.IsVisible = true;
@@ -379,7 +374,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 if (selectModeOfPaymentPopup != null)
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isToApplyBlurry: true);
+                        var _blur = await AppUtility.AppImpl?.CaptureScreenAsync(isBlurred: true);
                         selectModeOfPaymentPopup.ImgBAr = _blur;
                         selectModeOfPaymentPopup.IsVisible = true;
                         selectModeOfPaymentPopup.IsVisible = true;
@@ -1227,6 +1222,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
 
         public List<BFDictionary<string, string>> AllAccountList = new List<BFDictionary<string, string>>();
         public List<BFDictionary<string, string>> AllBankBranchList = new List<BFDictionary<string, string>>();
+        // The "142" rows of the account list response (USD equivalent "1036" per currency "1043"), set by the page that loads the accounts.
+        public List<BFDictionary<string, string>> EquivalentDataBundle = new List<BFDictionary<string, string>>();
         public bool isShowRate
         {
             get => _isShowRate;

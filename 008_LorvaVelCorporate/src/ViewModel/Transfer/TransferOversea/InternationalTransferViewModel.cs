@@ -18,7 +18,6 @@ using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using LorvaVel.Corporate.Presenter.Transfer.TransferOversea;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Corporate.CustomControl;
@@ -34,6 +33,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea {
     /// must be filled before an account or currency is chosen.
     /// </summary>
     public IList<BFDictionary<string, string>> AllContractDBList = new List<BFDictionary<string, string>>();
+    // The "142" rows of the account list response (USD equivalent "1036" per currency "1043"), set by the page that loads the accounts.
+    public List<BFDictionary<string, string>> EquivalentDataBundle = new List<BFDictionary<string, string>>();
 
     /// <summary>
     /// The command passes each tapped field's key to ProcessKeyTapped.

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Input;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.ViewModel.Bill_Payment;
 using LorvaVel.Corporate.Views.UserControls;
 
 using LorvaVel.Shared.Models;
@@ -13,7 +12,6 @@ using LorvaVel.Shared.Resources;
 using LorvaVel.Shared;
 using Microsoft.Maui.ApplicationModel;
 using Application = Microsoft.Maui.Controls.Application;
-using LorvaVel.Corporate.Views.Fund_Transfer.FundTransferOversea;
 using Microsoft.Maui.Controls.Shapes;
 
 

@@ -5,12 +5,10 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using System.Linq;
 using LorvaVel.Shared;
-using LorvaVel.Corporate.Views.Transfer.TransferOversea;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Corporate.CacheStorage;
 using LorvaVel.Shared.Models;
 using LorvaVel.Corporate.Models;
 

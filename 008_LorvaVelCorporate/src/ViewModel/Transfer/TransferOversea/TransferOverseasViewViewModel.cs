@@ -1,15 +1,6 @@
-using LorvaVel.Corporate.Resources.Constants;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.ViewModel.Payments.Biller;
-using LorvaVel.Corporate.Views.Account;
 using LorvaVel.Shared;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Shared.Resources.Constant;
-using LorvaVel.Shared.Resources.Helpers;
-using LorvaVel.Shared.Utilties;
-using LorvaVel.Shared.Services;
-using LorvaVel.Shared.Resources.BankFlexResx;
-using LorvaVel.Corporate.ViewModel.Transfer.DomesticTransfer;
+using LorvaVel.Shared.Resources;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea
 {

@@ -1,8 +1,5 @@
-using LorvaVel.Corporate.Constants;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.ServiceAdapter.AdapterModels.Entity;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Entity;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System;

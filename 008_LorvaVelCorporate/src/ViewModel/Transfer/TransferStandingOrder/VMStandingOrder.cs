@@ -12,7 +12,6 @@ using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ViewModels;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
@@ -112,6 +111,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferStandingOrder
         private bool _servicelimerror;
 
         public IList<BFDictionary<string, string>> AllAccountList = new List<BFDictionary<string, string>>();
+        // The "142" rows of the account list response (USD equivalent "1036" per currency "1043"), set by the page that loads the accounts.
+        public List<BFDictionary<string, string>> EquivalentDataBundle = new List<BFDictionary<string, string>>();
 
         /// <summary>
         /// Sets the header text and navigation colours. It binds field taps to ProcessKeyTapped,

@@ -1,5 +1,4 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.ViewModel.GenaricModel;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;

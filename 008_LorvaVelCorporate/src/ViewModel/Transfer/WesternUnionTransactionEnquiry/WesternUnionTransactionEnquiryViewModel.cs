@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Input;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.ViewModel.GenaricModel;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Shared.Resources;
-using static LorvaVel.Shared.Enum;
+using LorvaVel.Shared.Enum;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer.WesternUnionTransactionEnquiry
 {
