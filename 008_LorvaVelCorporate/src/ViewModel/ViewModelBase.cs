@@ -208,6 +208,22 @@ namespace LorvaVel.Corporate.ViewModel
 
         #endregion
 
+        #region Page set-up
+
+        /// <summary>
+        /// Set by a page once it has read its query attributes, so coming back to the page keeps
+        /// what the user entered.
+        /// </summary>
+        public bool IsLoadedFirstTime { get; set; }
+
+        /// <summary>Lets the page draw under the status bar: the iOS safe area is turned off (nothing to do on Android).</summary>
+        public void RemoveSafeAreaInset(Page page)
+        {
+            Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(page.On<Microsoft.Maui.Controls.PlatformConfiguration.iOS>(), false);
+        }
+
+        #endregion
+
         #region Back-end answers
 
         /// <summary>True when the answer holds the back end's error row (no alert).</summary>
