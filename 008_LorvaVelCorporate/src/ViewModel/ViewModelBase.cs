@@ -224,6 +224,62 @@ namespace LorvaVel.Corporate.ViewModel
 
         #endregion
 
+        #region Create and authorise (review screens)
+
+        /// <summary>
+        /// Field "2522" of a create request: "1" asks the back end which authorisation the
+        /// instruction needs, "2" sends it with the PIN, OTP or biometric the user gave.
+        /// </summary>
+        public string CreateStep { get; set; }
+
+        /// <summary>Called when the create request fails after a PIN screen, so that screen can clear and retry.</summary>
+        public Action OnError { get; set; }
+
+        /// <summary>Field "1233" of a create request: the mechanism code the user authorised with (e.g. "1827" PIN, "1230" OTP, "1332" fingerprint).</summary>
+        public string SelectedAuthenticationType { get; set; }
+
+        /// <summary>The mechanism the authorisation popup opens on; empty lets the screen choose from what the back end allows.</summary>
+        public string CurrentAuthorisationMechanism { get; set; }
+
+        private bool isInputTransparent;
+        /// <summary>True while a request is on its way, so the confirm button takes no second tap.</summary>
+        public bool IsInputTransparent { get => isInputTransparent; set => SetProperty(ref isInputTransparent, value); }
+
+        private bool isFeeVisible;
+        public bool IsFeeVisible { get => isFeeVisible; set => SetProperty(ref isFeeVisible, value); }
+
+        private ImageSource screenShot;
+        /// <summary>The (blurred) picture of the form shown behind the review.</summary>
+        public ImageSource ScreenShot { get => screenShot; set => SetProperty(ref screenShot, value); }
+
+        /// <summary>
+        /// Asks the device's biometric prompt for the given mechanism ("1651" face, "1332"
+        /// fingerprint, "1652" biometric); true when the user passed it. The hash key stored for
+        /// the logon travels in the create request, not here.
+        /// </summary>
+        public async Task<bool> PerformFingerprintAuthentication(string authorizationMechanism, string fingerprintHashKey)
+        {
+            string description = authorizationMechanism switch
+            {
+                "1651" => LorvaVel.Shared.Resources.DraraRiaResx.use_faceid_to_confirm,
+                "1332" => LorvaVel.Shared.Resources.DraraRiaResx.use_fingerprint_to_confirm,
+                "1652" => LorvaVel.Shared.Resources.DraraRiaResx.use_biometric_to_confirm,
+                _ => string.Empty,
+            };
+            var request = new Plugin.Maui.Biometric.AuthenticationRequest
+            {
+                Title = AppUtility.GetResouceValueForChannel("drararia"),
+                NegativeText = LorvaVel.Shared.Resources.DraraRiaResx.btnCancel,
+                Description = description,
+                AllowPasswordAuth = false
+            };
+            AppUtility.ctsFingerprint = new CancellationTokenSource();
+            var response = await Plugin.Maui.Biometric.BiometricAuthenticationService.Default.AuthenticateAsync(request, AppUtility.ctsFingerprint.Token);
+            return response != null && response.Status == Plugin.Maui.Biometric.BiometricResponseStatus.Success;
+        }
+
+        #endregion
+
         #region Back-end answers
 
         /// <summary>True when the answer holds the back end's error row (no alert).</summary>

@@ -25,6 +25,10 @@ public class FilesDataModel
 /// </summary>
 public class TransferToCABAccReviewViewModel : ViewModelBase
 {
+    /// <summary>The supporting documents sent with the instruction, listed on the review.</summary>
+    public IList<BFDictionary<string, string>> UploadedFileList { get; set; }
+
+
     #region Private Fields
     /// <summary>
     /// Held as a double here, while the own-account review holds the rate as a string, so values

@@ -21,6 +21,11 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.BakongTransfer
     /// </summary>
     public class VMBakongTransferReview : ViewModelBase
     {
+        private string _accountNumber = string.Empty;
+        /// <summary>The destination account shown on the review.</summary>
+        public string AccountNumber { get => _accountNumber; set => SetProperty(ref _accountNumber, value); }
+
+
         public VMBakongTransferReview()
         {
             HeaderText = DraraRiaResx.label_review;

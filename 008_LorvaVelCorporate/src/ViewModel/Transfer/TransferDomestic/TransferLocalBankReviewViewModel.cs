@@ -11,6 +11,12 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
     /// </summary>
     public class TransferLocalBankReviewViewModel : ViewModelBase
     {
+        /// <summary>The supporting documents sent with the instruction, listed on the review.</summary>
+        public IList<BFDictionary<string, string>> UploadedFileList { get; set; }
+        /// <summary>The bytes of the form's picture the review shows behind its panel.</summary>
+        public byte[] dimgBAr { get; set; }
+
+
 
         #region property binding & local variable declaration
         VMPaymentConfirmation _detail;

@@ -23,6 +23,12 @@ public class FileDataModel
 /// </summary>
 public class VMTransferDomesticReview : ViewModelBase
 {
+    /// <summary>The supporting documents sent with the instruction, listed on the review.</summary>
+    public IList<BFDictionary<string, string>> UploadedFileList { get; set; }
+    /// <summary>The bytes of the form's picture the review shows behind its panel.</summary>
+    public byte[] dimgBAr { get; set; }
+
+
     string _lowprioritycurr = string.Empty;
     string _highprioritycurr = string.Empty;
     /// <summary>

@@ -12,6 +12,10 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea
     /// </summary>
     public class InternationalTransferReviewViewModel : ViewModelBase
     {
+        /// <summary>The supporting documents sent with the instruction, listed on the review.</summary>
+        public IList<BFDictionary<string, string>> UploadedFileList { get; set; }
+
+
         private string _lowprioritycurr = string.Empty;
         private string _highprioritycurr = string.Empty;
         /// <summary>
