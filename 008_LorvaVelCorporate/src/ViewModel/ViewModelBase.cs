@@ -288,6 +288,28 @@ namespace LorvaVel.Corporate.ViewModel
             return Utility.GetExceptionRow(response) != null;
         }
 
+        /// <summary>
+        /// True when the answer marks the company's transaction facility as locked; the user is
+        /// told, and the screen goes no further.
+        /// </summary>
+        public bool IsTransactionFacilityLockedIndicator(IList<BFDictionary<string, string>> response)
+        {
+            if (!AppUtility.IsTransactionFacilityLockedIndicator(response))
+            {
+                return false;
+            }
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(LorvaVel.Shared.Resources.DraraRiaResx.label_information, LorvaVel.Shared.Resources.DraraRiaResx.label_transaction_facility_locked, LorvaVel.Shared.Resources.DraraRiaResx.btnOk);
+            return true;
+        }
+
+        /// <summary>False for a menu (privilege key) the bank has switched off in AppUtility.MenusDisabled.</summary>
+        public bool IsMenuFunctional(string menuKey)
+        {
+            var disabled = (AppUtility.MenusDisabled ?? string.Empty).Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
+            return !disabled.Contains(menuKey);
+        }
+
         /// <summary>How the authorisation list names the status (see Utility).</summary>
         public string GetInstructionStatusForAuthorizationListAndView(string status, string nextAuthorisationLevel)
         {

@@ -23,6 +23,26 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
     /// </summary>
     public class BetweenYourAccountViewModel : ViewModelBase
     {
+      private bool _isRecurringTransfer;
+      /// <summary>The transfer repeats (frequency "1307" from FrequencyItemSelected).</summary>
+      public bool IsRecurringTransfer { get => _isRecurringTransfer; set => SetProperty(ref _isRecurringTransfer, value); }
+
+      private bool _isFutureDated;
+      /// <summary>The transfer runs once on a later date (frequency "70").</summary>
+      public bool IsFutureDated { get => _isFutureDated; set => SetProperty(ref _isFutureDated, value); }
+
+      private PropertyBase _frequency = new PropertyBase();
+      /// <summary>The frequency field of a recurring transfer, with its validation state.</summary>
+      public PropertyBase Frequency { get => _frequency; set => SetProperty(ref _frequency, value); }
+
+      private bool _isDailyLimitApplicable;
+      /// <summary>The service-limit record ("6") says a daily limit applies ("1635" = "Y").</summary>
+      public bool IsDailyLimitApplicable { get => _isDailyLimitApplicable; set => SetProperty(ref _isDailyLimitApplicable, value); }
+
+      private string _serviceLimit = string.Empty;
+      /// <summary>The daily limit shown under the amount, e.g. "50,000.00 USD".</summary>
+      public string ServiceLimit { get => _serviceLimit; set => SetProperty(ref _serviceLimit, value); }
+
       private BFDictionary<string, string> _transResponse;
       private IList<FavoriteListModel> _favList;
       private IList<BFDictionary<string, string>> _parsedResponse;

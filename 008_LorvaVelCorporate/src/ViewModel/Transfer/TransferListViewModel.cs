@@ -65,6 +65,12 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
             }
         }
 
+        /// <summary>Back to the More menu the transfer menu was opened from.</summary>
+        public void GoToMore()
+        {
+            AppUtility.BankflexUtilityImpl?.PushOpenMore();
+        }
+
         public string SameBankTransferIcon
         {
             get { return _SameBankTransferIcon; }
