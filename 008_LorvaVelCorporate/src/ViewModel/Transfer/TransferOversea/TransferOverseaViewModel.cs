@@ -79,6 +79,35 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea
             IsFavouriteIconVisible = true;
         }
 
+        /// <summary>
+        /// What PushOpenOverSeasTransfer hands the TransferOverseas page: "2" the account list
+        /// answer, "5" the template name, "20" the favourites and "21" their type. A key that is
+        /// missing or of another type leaves its value as it was.
+        /// </summary>
+        public void ApplyQueryAttributes(IDictionary<string, object> query)
+        {
+            if (query == null)
+            {
+                return;
+            }
+            if (query.TryGetValue("2", out var parsed) && parsed is IList<BFDictionary<string, string>> response)
+            {
+                ParsedResponse = response;
+            }
+            if (query.TryGetValue("5", out var template) && template is string name)
+            {
+                templateName = name;
+            }
+            if (query.TryGetValue("20", out var favourites) && favourites is IList<FavoriteListModel> list)
+            {
+                favList = list;
+            }
+            if (query.TryGetValue("21", out var type) && type is string favType)
+            {
+                FavType = favType;
+            }
+        }
+
         public BFDictionary<string, string> TranBundle
         {
             get
