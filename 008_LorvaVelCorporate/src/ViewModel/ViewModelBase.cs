@@ -311,6 +311,23 @@ namespace LorvaVel.Corporate.ViewModel
 
         #endregion
 
+        #region Create and authorise (review screens)
+
+        /// <summary>
+        /// Field "2522" of a create request: "1" asks the back end which authorisation the
+        /// instruction needs, "2" sends it with the PIN, OTP or biometric the user gave.
+        /// </summary>
+        public string CreateStep { get; set; }
+
+        private bool isFeeVisible;
+        public bool IsFeeVisible { get => isFeeVisible; set => SetProperty(ref isFeeVisible, value); }
+
+        private ImageSource screenShot;
+        /// <summary>The (blurred) picture of the form shown behind the review.</summary>
+        public ImageSource ScreenShot { get => screenShot; set => SetProperty(ref screenShot, value); }
+
+        #endregion
+
         #region Back-end answers
 
         /// <summary>True when the answer holds the back end's error row (no alert).</summary>

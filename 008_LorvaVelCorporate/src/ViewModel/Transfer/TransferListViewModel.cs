@@ -3,7 +3,6 @@ using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using static LorvaVel.Shared.ApiConstants;
 
 namespace LorvaVel.Corporate.ViewModel.Transfer
 {
@@ -64,6 +63,12 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
                 _SameBankTransferLabel = value;
                 OnPropertyChanged("SameBankTransferLabel");
             }
+        }
+
+        /// <summary>Back to the More menu the transfer menu was opened from.</summary>
+        public void GoToMore()
+        {
+            AppUtility.BankflexUtilityImpl?.PushOpenMore();
         }
 
         public string SameBankTransferIcon
