@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.ComponentModel.Design;
 using Microsoft.Maui.Devices;
 using Message = LorvaVel.Shared.BFDictionary<string, string>;
-using LorvaVel.Corporate.ViewModel.Transfer.WesternUnion;
 using LorvaVel.Corporate.ViewModel.Transfer.PhillipinesTransfer;
 using Microsoft.Maui.Media;
 using LorvaVel.Corporate.Common;

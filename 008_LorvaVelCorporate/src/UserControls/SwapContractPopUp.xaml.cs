@@ -1,12 +1,5 @@
-using Bank_FlexApp.Base.BFAppUIHelper;
-using Bank_FlexApp.Base.EneityModal;
-using Bank_FlexApp.Extensions.Kernel;
-using Bank_FlexApp.Extensions.Services;
-using LorvaVel.Corporate.Services.ConfigService;
-using LorvaVel.Corporate.Utilities;
 using LorvaVel.Corporate.ViewModel.Login;
 using LorvaVel.Shared;
-using LorvaVel.Shared.BFLogin;
 using LorvaVel.Shared.CustomEventArgs;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui;

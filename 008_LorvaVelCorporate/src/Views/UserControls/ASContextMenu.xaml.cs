@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LorvaVel.Corporate.Common.UIHandlers;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;

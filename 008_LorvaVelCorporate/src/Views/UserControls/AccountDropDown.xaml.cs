@@ -1,11 +1,6 @@
 using System;
 
-using LorvaVel.Corporate.Enums;
-using LorvaVel.Corporate.Helpers;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services.Locals;
-using LorvaVel.Corporate.Views.Pages;
 
 using Microsoft.Maui.Controls.Xaml;
 

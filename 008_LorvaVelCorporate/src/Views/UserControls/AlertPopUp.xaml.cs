@@ -128,7 +128,7 @@ public partial class AlertPopUp : ContentView
 		}
 		else if (!string.IsNullOrEmpty(FromScreen) && FromScreen == "QRSCANNER")
 		{
-			MainThread.BeginInvokeOnMainThread(() => AppUtility.AppShell.Navigation.PopAsync());            
+			MainThread.BeginInvokeOnMainThread(() => (AppUtility.AppShell as NavigableElement)?.Navigation.PopAsync());            
 		}
 		else if ("LOGIN_OTP_EXPIRED".Equals(FromScreen))
 		{
@@ -168,7 +168,7 @@ public partial class AlertPopUp : ContentView
 
 	private static void LaunchPinVerificationScreen(string otp, string authenticationType, Action onError)
 	{
-		AppUtility.DrarariaUtilityImpl?.SetHomeAsMainPage();
+		AppUtility.DrarariaUtilityImpl?.SetHomeAsMainPage(otp, authenticationType, onError);
 	}
 	private void PerformNavigations(string otp, string authenticationType, Action onError)
 	{

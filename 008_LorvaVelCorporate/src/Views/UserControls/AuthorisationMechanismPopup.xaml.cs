@@ -269,7 +269,7 @@ public partial class AuthorisationMechanismPopup : ContentView
             case "iOS":
                 // Only the Fingerprint and FaceId device types are handled. Any other type shows
                 // no biometric option on this platform.
-                switch ((Shared.Enum.BiometricType)AppUtility.DeviceSupportedBiometricType)
+                switch ((Shared.Enum.BiometricType)(int.TryParse(AppUtility.DeviceSupportedBiometricType, out var deviceBiometricType) ? deviceBiometricType : (int)Shared.Enum.BiometricType.None))
                 {
                     case Shared.Enum.BiometricType.Fingerprint:
                         if (isFingerprintAvailable && AuthMechanismList.Contains("FP"))
@@ -301,7 +301,7 @@ public partial class AuthorisationMechanismPopup : ContentView
                             }
                         }
                         break;
-                    case Shared.Enum.BiometricType.FaceId:
+                    case Shared.Enum.BiometricType.Face:
                         if (isAndroidFaceIdAvailable && AuthMechanismList.Contains("FACE"))
                         {
                             if (CurrentAuthorisationMechanism.Equals("1651"))

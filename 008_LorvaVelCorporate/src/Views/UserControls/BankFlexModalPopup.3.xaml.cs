@@ -1,5 +1,4 @@
 using LorvaVel.Corporate.Common;
-using Base.Resources;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.BankFlexModalPopup;
 using LorvaVel.Shared;
@@ -47,7 +46,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable
                 applicableAccountDB = applicableAccountDB ?? new List<BFDictionary<string, string>>();
                 if (Shared.AppUtility.AccountBalanceResponseList == null)
                 {
-                    var task = Task.Factory.StartNew(() => { return SendAccountBalanceRequest(); });
+                    var task = Task.Factory.StartNew(() => { return Shared.AppUtility.GetAccountBalance(); });
                 }
                 // This query will return all account records 
                 // avl or u.avl
@@ -335,7 +334,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable
             paymentBundles.Add("serviceLimitDB", serviceLimitDB);
             paymentBundles.Add("dailyLimitDB", dailyLimitDB);
 
-            MainThread.BeginInvokeOnMainThread(() => _vm.set_Object(_vm, DynamicCastingApplibase.SerializeObj(paymentBundles)));
+            MainThread.BeginInvokeOnMainThread(() => AppUtility.BankflexUtilityImpl?.RepeatBillPayment(paymentBundles, _vm.Response));
         }
         // ************** END: CALLBACK invoked when the webservice is completed **************
     }

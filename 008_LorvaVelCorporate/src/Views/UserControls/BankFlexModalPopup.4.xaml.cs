@@ -1,14 +1,11 @@
-using LorvaVel.Shared.Entities;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System.Linq;
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Service;
 using LorvaVel.Corporate.ViewModel.BankFlexModalPopup;
 using LorvaVel.Shared;
 using CommunityToolkit.Maui.Views;
-using LorvaVel.Shared.Utilities;
 
 namespace LorvaVel.Corporate.Views.UserControls;
 
@@ -213,7 +210,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
 		{
             request[0].Add("1043", _vm.Response["1043"]);
             request[0].Add("1036", _vm.Response["1036"]);
-            request[0].Add("1515", _vm.Response["1036"].ConvertToCultureInvariantAmount());
+            request[0].Add("1515", Utility.ConvertToCultureInvariantAmount(_vm.Response["1036"]));
         }		
 
 		var rsDb = await AppUtility.WebServiceManager.NativeMBValidateEWalletDetailsAsync(request);

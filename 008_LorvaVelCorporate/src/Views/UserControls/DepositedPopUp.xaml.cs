@@ -1,8 +1,5 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Models.Transfer;
-using LorvaVel.Corporate.Models.Utility;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Common;
 
 

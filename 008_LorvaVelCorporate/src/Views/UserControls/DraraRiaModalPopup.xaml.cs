@@ -1,17 +1,4 @@
-using LorvaVel.Corporate.Helper;
-using LorvaVel.Corporate.Views.UserControls.Custom;
-using LorvaVel.Corporate.Views.UserControls.Views;
-using LorvaVel.Extensions.Utils.Extensions;
-using LorvaVel.Extensions.Utils.ResourceFactory;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.ServiceCallHelper;
-using DraraRiaCoreApp.Constant;
-using DraraRiaCoreApp.Interface;
-using DraraRiaCoreApp.Model;
-using DraraRiaCoreApp.Model.MerchantListGroupModel;
-using LorvaVel.Corporate.ViewModel.DraraRiaModalPopup;
-using static LorvaVel.Corporate.ViewModel.DraraRiaModalPopup.DraraRiaModalPopupViewModel;
 
 namespace LorvaVel.Corporate.Views.UserControls
 {

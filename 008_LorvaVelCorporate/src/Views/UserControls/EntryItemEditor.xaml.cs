@@ -1,11 +1,6 @@
 using LorvaVel.Corporate.Behaviors;
-using LorvaVel.Corporate.BusinessLayer.ViewModels;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.CustomControl.Carousel;
-using LorvaVel.Corporate.DataLayer.Model;
-using LorvaVel.Corporate.Views.DashBoard;
 using LorvaVel.Shared;
-using DataLayer.ModelView;
 using Microsoft.Maui.Accessibility;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;

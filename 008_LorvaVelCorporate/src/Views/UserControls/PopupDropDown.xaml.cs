@@ -1,6 +1,5 @@
 #nullable disable
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Resources;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;

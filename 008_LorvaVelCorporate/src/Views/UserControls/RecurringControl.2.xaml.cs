@@ -1,16 +1,13 @@
-using LorvaVel.Shared.View;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
-using MultiplatformSampleApp.ViewModels;
-using UserControls;
+using LorvaVel.Shared.Resources;
 using static LorvaVel.Shared.Resources.BankFlexResx;
 
 namespace LorvaVel.Corporate.Views.UserControls;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class RecurringControl : ContentView
 {
     private RecurringControl RecurringCtrl;
@@ -27,10 +24,12 @@ public partial class RecurringControl : ContentView
     /// The layout is built in code rather than from XAML, and every field is assigned by
     /// InitializeComponent.
     /// </summary>
+#if RECURRING_CONTROL_REPEATS // The constructor is built from RecurringControl.xaml.cs, which also sets the colours and wires the date events.
     public RecurringControl()
     {
         InitializeComponent();
     }
+#endif
 
     private void InitializeComponent()
     {
@@ -60,7 +59,7 @@ public partial class RecurringControl : ContentView
         Grid.SetColumn(frameLater, 1);
 
         var recurringLabel = CreateOptionLabel("RecurringTextColor");
-        recurringLabel.Text = label_recurring_transfer;
+        recurringLabel.Text = DraraRiaResx.label_recurring_transfer;
 
         var recurringTap = new TapGestureRecognizer();
         recurringTap.Tapped += TapGestureRecognizer_Tapped_3;
@@ -103,7 +102,7 @@ public partial class RecurringControl : ContentView
         optionsLayout.SetDynamicResource(VisualElement.HeightRequestProperty, "Size50");
         optionsLayout.Children.Add(optionsGrid);
 
-        FutureDate = CreateDateEntry(label_transfer_date, "StartRecurringDate");
+        FutureDate = CreateDateEntry(DraraRiaResx.label_transfer_date, "StartRecurringDate");
 
         var futureLayout = new StackLayout
         {
@@ -116,7 +115,7 @@ public partial class RecurringControl : ContentView
         futureLayout.Children.Add(new BoxView { Background = Brush.Transparent, HeightRequest = 10 });
 
         ddlFrequency = new EntryItemDropdown();
-        ddlFrequency.SetValue(EntryItemDropdown.LabelTextProperty, label_recurring_frequency);
+        ddlFrequency.SetValue(EntryItemDropdown.LabelTextProperty, DraraRiaResx.label_recurring_frequency);
         ddlFrequency.SetBinding(EntryItemDropdown.InputTextProperty, new Binding("Frequency.Value"));
         ddlFrequency.SetBinding(EntryItemDropdown.InputIsNotValidProperty, new Binding("Frequency.IsNotValid"));
         ddlFrequency.SetBinding(EntryItemDropdown.ValidationMessgeToShowProperty, new Binding("Frequency.IsNotValid"));
@@ -322,6 +321,7 @@ public partial class RecurringControl : ContentView
         return null;
     }
 
+#if RECURRING_CONTROL_REPEATS // The tap handlers are built from RecurringControl.xaml.cs (changeStyle there raises the events).
     /// <summary>
     /// The three tap handlers cast BindingContext to BillPaymentContactsViewModel; any other
     /// context type makes the cast null and the call throws. Now passes false, while Later and
@@ -341,4 +341,5 @@ public partial class RecurringControl : ContentView
     {
         (BindingContext as BillPaymentContactsViewModel).Recurring.SendVisibleRecurring(true);
     }
+#endif
 }

@@ -3,8 +3,6 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using LorvaVel.Shared;
-using Endpoint.DigitalCustomerModel.DigitalCustomers.Shared.Attribute;
-using Endpoint.DigitalCustomerModel.DigitalCustomers.Shared.Model;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace LorvaVel.Corporate.Views.UserControls;

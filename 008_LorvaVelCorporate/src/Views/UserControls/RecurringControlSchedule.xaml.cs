@@ -1,12 +1,8 @@
 using LorvaVel.Corporate.Renderer;
-using LorvaVel.Corporate.Views.Controller;
-using LorvaVel.Shared.Interfaces;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Graphics;
-using static LorvaVel.Corporate.Views.Popup.ScheduleFrequencyPopup;
 using LorvaVel.Shared;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Views.Popup;
 using LorvaVel.Shared.Resources;
 
 namespace LorvaVel.Corporate.Views.UserControls;

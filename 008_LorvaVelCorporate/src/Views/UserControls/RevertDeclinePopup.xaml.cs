@@ -1,6 +1,6 @@
 namespace LorvaVel.Corporate.Views.UserControls;
 
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.Common;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Extensions;
