@@ -46,7 +46,7 @@ public partial class ASContextMenu : ContentView, IMessageTransfer
         CheckPrivilages();
         // The view model receives this control as its message transfer target and becomes the
         // binding context for the menu's XAML.
-        _vm = new ViewModelBase(Navigation, this);
+        _vm = new ViewModelBase(Navigation, null); // a control is no page: the view model gets none
         BindingContext = _vm;
     }
 

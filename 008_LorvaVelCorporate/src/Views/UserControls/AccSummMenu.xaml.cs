@@ -15,7 +15,7 @@ public partial class AccSummMenu : ContentView, IMessageTransfer
     public AccSummMenu()
     {
         InitializeComponent();
-        _vm = new ViewModelBase(Navigation, this);
+        _vm = new ViewModelBase(Navigation, null); // a control is no page: the view model gets none
         BindingContext = _vm;
     }
     /// <summary>

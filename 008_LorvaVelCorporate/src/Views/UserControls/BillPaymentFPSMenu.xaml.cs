@@ -14,7 +14,7 @@ public partial class BillPaymentFPSMenu : ContentView, IMessageTransfer
         InitializeComponent();
         CheckPrivilages();
 
-        _vm = new ViewModelBase(this.Navigation, this);
+        _vm = new ViewModelBase(this.Navigation, null); // a control is no page: the view model gets none
         this.BindingContext = _vm;
     }
 

@@ -161,7 +161,7 @@ public partial class OptionMenu : ContentView, IMessageTransfer
 
         // The view model needs the Navigation of an initialized view, so it is created only after
         // InitializeComponent.
-        _vm = new ViewModel.ViewModelBase(Navigation, this);
+        _vm = new ViewModel.ViewModelBase(Navigation, null); // a control is no page: the view model gets none
 
         CheckPrivilages();
 

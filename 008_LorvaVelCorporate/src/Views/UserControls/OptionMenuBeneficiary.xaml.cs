@@ -20,7 +20,7 @@ public partial class OptionMenuBeneficiary : ContentView, IMessageTransfer
     {
         InitializeComponent();
         CheckPrivilages();
-        _vm = new ViewModelBase(this.Navigation, this);
+        _vm = new ViewModelBase(this.Navigation, null); // a control is no page: the view model gets none
         this.BindingContext = _vm;
         
     }

@@ -51,7 +51,7 @@ public partial class OptionMenuSchedule : ContentView
         InitializeComponent();
         // The XAML bindings use x:Reference to this control, so they do not depend on this binding
         // context.
-        _vm = new ViewModelBase(Navigation, this);
+        _vm = new ViewModelBase(Navigation, null); // a control is no page: the view model gets none
         BindingContext = _vm;
     }
 

@@ -21,7 +21,7 @@ public partial class OptionMenuTemplate : IMessageTransfer
        
         // The view model is made with Navigation as it stands in the constructor and becomes the
         // binding context.
-        _vm = new ViewModelBase(Navigation, this);
+        _vm = new ViewModelBase(Navigation, null); // a control is no page: the view model gets none
         BindingContext = _vm;
     }
 

@@ -13,7 +13,7 @@ namespace LorvaVel.Corporate.Views.UserControls
         public OptionMenu_StandingOrder()
         {
             InitializeComponent();
-            _vm = new ViewModelBase(Navigation, this);
+            _vm = new ViewModelBase(Navigation, null); // a control is no page: the view model gets none
             BindingContext = _vm;
         }
 
