@@ -27,9 +27,7 @@ public partial class OptionMenuBeneficiary : ContentView, IMessageTransfer
 
     private void CheckPrivilages()
     {
-        // Direct cast; throws if AppUtility.Privileges is not a Dictionary<string, string>.
-        Dictionary<string, string> temp = (Dictionary<string, string>)AppUtility.Privileges;
-        foreach (var item in temp)
+        foreach (var item in AppUtility.Privileges)
         {
         }
     }
