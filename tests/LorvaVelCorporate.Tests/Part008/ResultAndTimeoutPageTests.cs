@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.BankFlexModalPopup;
 using LorvaVel.Corporate.Views.UserControls;
@@ -9,6 +11,8 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVelCorporate.Tests.Shared;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Internals;
+using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Start;
 using Xunit;
@@ -27,17 +31,34 @@ namespace LorvaVelCorporate.Tests.Part008
         }
 
         /// <summary>
-        /// An application whose resources hold the shared styles the pages read by key, and the
-        /// two colours of 003's Colors.xaml that the favourite star reads.
+        /// An application whose resources are those App merges: 002's shared styles and 003's
+        /// Colors.xaml (read from its file while 003 is out of the build), with a named-size
+        /// service like the one the Android host provides (the controls' FontSize="Small"...).
         /// </summary>
         private static void UseApplication()
         {
             var app = new Application();
             app.Resources.MergedDictionaries.Add(new LorvaVel.Shared.Resources.Styles.SharedStyles());
-            app.Resources["lightYellow"] = Color.FromArgb("#FFF6B7");
-            app.Resources["sunYellow"] = Color.FromArgb("#FECF20");
+            var root = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "LorvaVelCorporate.csproj")))
+            {
+                root = root.Parent;
+            }
+            var colors = File.ReadAllText(Path.Combine(root.FullName, "003_ValtaVikMobile/src/Bank_SeldaVel/Mobile/Resources/Styles/Colors.xaml"));
+            app.Resources.MergedDictionaries.Add(new ResourceDictionary().LoadFromXaml(Regex.Replace(colors, "\\s+x:Class=\"[^\"]+\"", "")));
+            DependencyService.RegisterSingleton<IFontNamedSizeService>(new NamedSizes());
             Application.Current = app;
         }
+
+#pragma warning disable CS0612, CS0618 // the named-size service is obsolete in MAUI, yet named sizes still go through it
+        private sealed class NamedSizes : IFontNamedSizeService
+        {
+            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+            {
+                return size switch { NamedSize.Micro => 10, NamedSize.Small => 12, NamedSize.Large => 20, _ => 14 };
+            }
+        }
+#pragma warning restore CS0612, CS0618
 
         private static void Tap(View view)
         {
@@ -146,6 +167,41 @@ namespace LorvaVelCorporate.Tests.Part008
             finally
             {
                 AppUtility.BankflexUtilityImpl = before;
+            }
+        }
+
+        [Fact]
+        public void ScannedCodePagePicksThePayingAccountFromItsPopup()
+        {
+            UseApplication();
+            var (app, _) = RecordingProxy.Create<IApp>();
+            ((RecordingProxy)(object)app).Answer = (method, args) => method.Name == nameof(IApp.CaptureScreenAsync)
+                ? System.Threading.Tasks.Task.FromResult(new byte[0])
+                : null;
+            var before = AppUtility.AppImpl;
+            AppUtility.AppImpl = app;
+            try
+            {
+                var page = new LorvaVel.Corporate.Views.QRCode.ScanQRTransferResult("0");
+                var account = new LorvaVel.Shared.Models.PopupDropDownModel
+                {
+                    OptionText = "Current account", OptionValue = "001100000101|USD", OptionCurrency = "USD", AccountNumberForDisplay = "001 100 000 101",
+                };
+                page.ViewModel.TransferFromItemsSource = new System.Collections.ObjectModel.ObservableCollection<LorvaVel.Shared.Models.PopupDropDownModel> { account };
+                var popup = page.FindByName<PopUpAccountDropDown>("TransferFromPopUp");
+                Assert.False(popup.IsVisible);
+
+                Tap(page.FindByName<EntryItemDropdown>("ddlTransferFrom"));
+                Assert.True(popup.IsVisible);
+
+                popup.PopupSelectedItem = account;
+                Assert.False(popup.IsVisible);
+                Assert.Equal("Current account(001 100 000 101) ", page.FindByName<EntryItemDropdown>("ddlTransferFrom").InputText);
+                Assert.Equal("001100000101USD", page.ViewModel.AccntNumberFrom.Value);
+            }
+            finally
+            {
+                AppUtility.AppImpl = before;
             }
         }
     }
