@@ -20,16 +20,14 @@ public partial class OptionMenuBeneficiary : ContentView, IMessageTransfer
     {
         InitializeComponent();
         CheckPrivilages();
-        _vm = new ViewModelBase(this.Navigation, this);
+        _vm = new ViewModelBase(this.Navigation, null); // a control is no page: the view model gets none
         this.BindingContext = _vm;
         
     }
 
     private void CheckPrivilages()
     {
-        // Direct cast; throws if AppUtility.Privileges is not a Dictionary<string, string>.
-        Dictionary<string, string> temp = (Dictionary<string, string>)AppUtility.Privileges;
-        foreach (var item in temp)
+        foreach (var item in AppUtility.Privileges)
         {
         }
     }
