@@ -132,7 +132,7 @@ namespace LorvaVel.Corporate.CustomControl
             // A DatePicker always holds a date, so choosing today's date raises no Date change;
             // losing focus while the date is still today is treated as that pick and copied into
             // NullableDate.
-            if (propertyName == DateProperty.PropertyName || (propertyName == IsFocusedProperty.PropertyName && IsFocused == false && Date.ToString(DraraRia.Core.Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture) == DateTime.Now.ToString(DraraRia.Core.Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture)))
+            if (propertyName == DateProperty.PropertyName || (propertyName == IsFocusedProperty.PropertyName && IsFocused == false && Date?.ToString(DraraRia.Core.Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture) == DateTime.Now.ToString(DraraRia.Core.Constants.Constants.SupportedDateFormat, CultureInfo.InvariantCulture)))
             {
                 AssignValue();
             }
@@ -145,7 +145,7 @@ namespace LorvaVel.Corporate.CustomControl
                     Date = NullableDate.Value;
                     // When the date is today, Date may not have changed, so no Date change runs
                     // AssignValue, and the display is refreshed here.
-                    if (Date.ToString(_originalFormat, CultureInfo.InvariantCulture) == DateTime.Now.ToString(_originalFormat, CultureInfo.InvariantCulture))
+                    if (Date?.ToString(_originalFormat, CultureInfo.InvariantCulture) == DateTime.Now.ToString(_originalFormat, CultureInfo.InvariantCulture))
                     {
                         UpdateDate();
                     }

@@ -20,7 +20,7 @@ namespace LorvaVel.Corporate.CustomControl
         /// </summary>
         public event EventHandler TimeChanged;
 
-        private TimeSpan StartValue { get; set; }
+        private TimeSpan? StartValue { get; set; }
 
         private bool IsControlInAction { get; set; }
 

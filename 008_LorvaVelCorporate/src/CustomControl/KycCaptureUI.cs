@@ -13,10 +13,10 @@ public class KycCaptureUI : ContentView
         set { SetValue(CameraProperty, value); }
     }
     /// <summary>
-    /// The default is CameraOptions.Default until a binding or caller sets it.
+    /// The default is CameraOptions.Rear until a binding or caller sets it.
     /// </summary>
     public static readonly BindableProperty CameraProperty =
-    BindableProperty.Create(nameof(Camera), typeof(CameraOptions), typeof(CaptureUI), CameraOptions.Default,
+    BindableProperty.Create(nameof(Camera), typeof(CameraOptions), typeof(KycCaptureUI), CameraOptions.Rear,
     BindingMode.TwoWay, null, null, null, null, null);
 
     public KycCaptureUI()

@@ -1,4 +1,3 @@
-using LorvaVel.Shared.Helpers;
 using Color = Microsoft.Maui.Graphics.Color;
 using ImageSource = Microsoft.Maui.Controls.ImageSource;
 using Style = Microsoft.Maui.Controls.Style;

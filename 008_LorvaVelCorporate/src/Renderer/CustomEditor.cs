@@ -1,4 +1,3 @@
-using LorvaVel.Corporate.Globals;
 
 namespace LorvaVel.Corporate.Renderer
 {

@@ -1,5 +1,4 @@
 using System.Globalization;
-using LorvaVel.Corporate.Globals;
 
 namespace LorvaVel.Corporate.Renderer
 {

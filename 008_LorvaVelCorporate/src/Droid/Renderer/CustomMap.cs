@@ -6,7 +6,7 @@ namespace LorvaVel.Corporate.Droid.Renderer
     /// <summary>
     /// Map that also carries a plain list of pins for the code that draws them.
     /// </summary>
-    public class CustomMap : Map
+    public class CustomMap : Microsoft.Maui.Controls.Maps.Map
     {
         /// <summary>
         /// Starts as null; callers assign the list before it is read.
