@@ -14,6 +14,8 @@ namespace LorvaVel.Corporate.Behaviors
     /// </summary>
     public class AmountWithDecimalPlacesBehaviorNew : Behavior<Entry>
     {
+        private string _restoredText;
+
         protected override void OnAttachedTo(Entry entry)
         {
             entry.TextChanged += OnEntryTextChanged;
@@ -33,6 +35,13 @@ namespace LorvaVel.Corporate.Behaviors
                 return;
             }
 
+            if (_restoredText != null && e.NewTextValue == _restoredText)
+            {
+                _restoredText = null;
+                return;
+            }
+            _restoredText = null;
+
             if (!ShouldReact(entry))
             {
                 return;
@@ -43,6 +52,10 @@ namespace LorvaVel.Corporate.Behaviors
                 return;
             }
 
+            // The earlier text goes back as it was, even where the page wrote it in another form.
+            // MAUI applies a Text set inside this handler after the handler returns, so the change
+            // it raises is known by its text.
+            _restoredText = e.OldTextValue;
             entry.Text = e.OldTextValue;
         }
 
