@@ -27,6 +27,11 @@ namespace LorvaVel.Corporate.Models
 
         public string docplaceHolder { get; set; }
 
+        public string docValue { get; set; }
+
+        /// <summary>True for the tile that adds a document, false for an uploaded one.</summary>
+        public bool IsFromAdd { get; set; }
+
         public int FrameID { get; set; }
     }
 

@@ -31,6 +31,18 @@ namespace LorvaVel.Corporate.Models
             }
         }
 
+        /// <summary>The name shown for the value (an account's nick name next to its number).</summary>
+        private string _name;
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                _name = value;
+                OnPropertyChanged("Name");
+            }
+        }
+
         private string _validationMessage;
         public string ValidationMessage
         {

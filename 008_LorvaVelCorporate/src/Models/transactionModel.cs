@@ -37,6 +37,12 @@ namespace LorvaVel.Corporate.Models
 
         public bool IS_MAIN_ACCOUNT { get; set; }
 
+        /// <summary>
+        /// True when the transaction was made in this app (a transfer it sent), so it can be
+        /// repeated or refunded from its details.
+        /// </summary>
+        public bool IsInBankFlex { get; set; }
+
         public string TRANSACTION_DATE { get; set; }
 
         public string ACCOUNT_NUMBER { get; set; }
