@@ -152,6 +152,20 @@ namespace LorvaVelCorporate.Tests.Part008
         }
 
         [Fact]
+        public void EditorErrorBorderGoesOnceTextIsTypedAndStaysOffWhenEmptied()
+        {
+            var editor = new LorvaVel.Corporate.Renderer.CustomEditor { IsBorderErrorVisible = true };
+            editor.Behaviors.Add(new EmptyEditorValidatorBehavior());
+
+            editor.Text = string.Empty;
+            Assert.True(editor.IsBorderErrorVisible);
+            editor.Text = "Salary";
+            Assert.False(editor.IsBorderErrorVisible);
+            editor.Text = string.Empty;
+            Assert.False(editor.IsBorderErrorVisible);
+        }
+
+        [Fact]
         public void UserNameKeepsLettersDigitsAndTheListedSymbols()
         {
             var entry = new CustomEntryTransparent();
