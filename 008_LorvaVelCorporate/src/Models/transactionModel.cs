@@ -1,4 +1,3 @@
-using LorvaVel.Shared.Helpers;
 using Color = Microsoft.Maui.Graphics.Color;
 using ImageSource = Microsoft.Maui.Controls.ImageSource;
 using Style = Microsoft.Maui.Controls.Style;
@@ -37,6 +36,12 @@ namespace LorvaVel.Corporate.Models
         public string CARD_NUMBER { get; set; }
 
         public bool IS_MAIN_ACCOUNT { get; set; }
+
+        /// <summary>
+        /// True when the transaction was made in this app (a transfer it sent), so it can be
+        /// repeated or refunded from its details.
+        /// </summary>
+        public bool IsInBankFlex { get; set; }
 
         public string TRANSACTION_DATE { get; set; }
 
