@@ -76,7 +76,7 @@ public partial class SoapService
         Serve(requestList, request =>
         {
             var merged = request.Bundles.Where(b => Req.Get(b, "1017") != "125").Select(b => b.Where(kv => kv.Key != "1017").ToDictionary(kv => kv.Key, kv => kv.Value));
-            var q = new Req(merged);
+            var q = Reveal(new Req(merged));
             var invoice = request.Of("125").Select(r => Req.Get(r, "1195")).FirstOrDefault(v => v != "") ?? q["1991"];
             q.Map["1200"] = invoice;
             if (IsStepOne(q)) return Rows(AuthorisationRow(q, "PAYMENT"));

@@ -103,13 +103,31 @@ public partial class SoapService : ISoapService
     static string Day(DateTime d) => d.ToString("yyyy-MM-dd", Inv);
     string NextId(string prefix) => prefix + (++_counter).ToString(Inv);
 
+    /// <summary>
+    /// Secrets the app encrypts for transport with the public key this bank gave in the hello
+    /// (1527; RSA OAEP SHA-256, Base64) are read in the clear.
+    /// </summary>
+    Req Reveal(Req q)
+    {
+        if (!_rsa.IsValueCreated) return q;
+        foreach (var key in q.Map.Keys.ToList())
+        {
+            var value = q.Map[key];
+            if (value.Length != 344) continue;
+            try { q.Map[key] = System.Text.Encoding.UTF8.GetString(_rsa.Value.Decrypt(System.Convert.FromBase64String(value), RSAEncryptionPadding.OaepSHA256)); }
+            catch (FormatException) { }
+            catch (CryptographicException) { }
+        }
+        return q;
+    }
+
     Task<IList<BFDictionary<string, string>>> Serve(IEnumerable<Dictionary<string, string>> request, Func<Req, IList<BFDictionary<string, string>>> answer, bool needsSession = true)
     {
         lock (_gate)
         {
             if (needsSession && _user == null)
                 return Task.FromResult(Fail(ErrorNumbers.SESSION_ID_INVALID, "Your session has ended. Please log on again."));
-            return Task.FromResult(answer(new Req(request)));
+            return Task.FromResult(answer(Reveal(new Req(request))));
         }
     }
 
