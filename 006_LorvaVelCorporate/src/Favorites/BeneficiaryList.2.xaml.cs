@@ -1,20 +1,10 @@
-using LorvaVel.Shared.Resources.Language;
 using Microsoft.Maui.Layouts;
 using Application = Microsoft.Maui.Controls.Application;
 using Microsoft.Maui.Platform;
 using Microsoft.Maui.Controls.Shapes;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using Microsoft.Extensions.DependencyInjection;
-using LorvaVel.Corporate.Logic.Interfaces.Favourite;
-using LorvaVel.Shared.Services.Interfaces;
-using LorvaVel.Corporate.Services.Interfaces;
-using LorvaVel.Corporate.Models.Favourite;
-using LorvaVel.Corporate.Views.Appawy;
-using LorvaVel.Corporate.ViewModel.Profile;
-using LorvaVel.MFS.Views.Templates.Appaway;
-using LorvaVel.TransferMoney.Views.EBills;
-using Bank_SeldaVel;
-using LorvaVel.Corporate.Db.Models.Menu;
+
 
 namespace LorvaVel.Corporate.Favorites;
 
@@ -141,7 +131,7 @@ public partial class BeneficiaryList : ContentPage, IQueryAttributable
             Margin = new Thickness(0, 0, 10, 0),
             StyleId = "option"
         };
-        cellScope.RegisterName("option", optionButton);
+        ((Microsoft.Maui.Controls.Internals.INameScope)cellScope).RegisterName("option", optionButton);
         optionButton.SetDynamicResource(Button.FontSizeProperty, "Size20");
         optionButton.SetDynamicResource(Button.TextColorProperty, "blurple");
         // All rows share this one handler, so it has to work out from the sender which row was

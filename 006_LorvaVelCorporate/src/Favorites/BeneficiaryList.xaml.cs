@@ -1,6 +1,3 @@
-using LorvaVel.Common;
-using LorvaVel.Common.Authorisation;
-using LorvaVel.Common.Constants;
 using LorvaVel.Shared;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Favourite;
@@ -10,6 +7,10 @@ namespace LorvaVel.Corporate.Favorites;
 
 public partial class BeneficiaryList : ContentPage, IQueryAttributable
 {
+    // ProcessCreateAuthResult is NewBeneficiary's create step (NewBeneficiary.xaml.cs calls it; it
+    // reads vm.CurrentAuthorisationMechanism and PerformOTP/PinAuthorisation, which only a create page
+    // has); nothing in BeneficiaryList calls it, so it stays here out of the build.
+#if BENEFICIARYLIST_NEWBENEFICIARY_CODE
     #region Private Methods
     /// <summary>
     /// Runs after a create call that may need authorisation. Only a response entry whose "1017"
@@ -76,6 +77,7 @@ public partial class BeneficiaryList : ContentPage, IQueryAttributable
         }
     }
     #endregion
+#endif
 
     #region Event Handlers
     private void TapGestureRecognizer_Tapped(object sender, EventArgs e)

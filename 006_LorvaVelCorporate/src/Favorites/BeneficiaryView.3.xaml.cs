@@ -1,7 +1,4 @@
-using Bank_SeldaVel.Views.Favorites;
-using LorvaVel.Base.Resources;
 using LorvaVel.Corporate.ViewModel.Favourite;
-using DraraRiaCorporate.Core.Model;
 using System.Threading.Tasks;
 
 namespace LorvaVel.Corporate.Favorites;

@@ -1,10 +1,9 @@
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.Cache.Dictionary;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui.ApplicationModel.Communication;
@@ -272,10 +271,9 @@ public partial class BeneficiaryView : ContentPage, IQueryAttributable
     }
 
 
-    private BFDictionary<object, object> CreateMap()
+    private BFDictionary<string, string> CreateMap()
     {
-        // The value 2 is only the initial capacity. Five entries are added.
-        BFDictionary<object, object> rqMap = new BFDictionary<object, object>(2);
+        BFDictionary<string, string> rqMap = new BFDictionary<string, string>();
 
         rqMap.Add("1017", "22");
         // Keys missing from the payment map are sent as empty strings rather than left out of the

@@ -289,6 +289,20 @@ namespace LorvaVel.Corporate.Common
         }
 
         /// <summary>
+        /// A transfer screen's answer from the customer data kept locally (BillPaymentList keeps it
+        /// under CUSTOMER_RELATED_CACHED_DATA): the kept rows and a method row ("1017" "154") whose
+        /// "2164" is "False" when they were found, "True" when nothing is kept (callers then ask the
+        /// back end).
+        /// </summary>
+        public static IList<BFDictionary<string, string>> PrepareTransferScreenFromCache(string serviceName, ContentPage page = null, bool showLoader = false, bool showAlert = false)
+        {
+            var rows = GetDeviceServiceResponseFromLocalDatabase(BFConstant.CUSTOMER_RELATED_CACHED_DATA)?.ToList() ?? new List<BFDictionary<string, string>>();
+            rows.RemoveAll(r => r.TryGetValue("1017", out var t) && t == "154");
+            rows.Add(new BFDictionary<string, string> { { "1017", "154" }, { "1253", serviceName }, { "2164", rows.Count == 0 ? bool.TrueString : bool.FalseString } });
+            return rows;
+        }
+
+        /// <summary>
         /// After a payment the cached balances and customer data are out of date: they are dropped
         /// so the next screen fetches them anew.
         /// </summary>

@@ -12,7 +12,6 @@ using Microsoft.Maui.Graphics;
 
 namespace LorvaVel.Corporate.Views.Favorites
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FavoritesList : Microsoft.Maui.Controls.ContentPage, Microsoft.Maui.Controls.IQueryAttributable
     {
         /// <summary>

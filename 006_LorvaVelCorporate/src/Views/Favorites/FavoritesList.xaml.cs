@@ -1,16 +1,11 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Corporate.ViewModel.Transfer;
-using LorvaVel.Corporate.Views.Transfer;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.AppUtilityFP3;
-using LorvaVel.Shared.Encryption;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.TransformData;
 using Microsoft.Maui.Controls;
 using System;
 using System.Collections.Generic;
@@ -151,6 +146,7 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
     public void InitializeUIElement()
     {
         this.responseDB = _ParsedResponse;
+        this.FavoriteList.ItemTemplate = new DataTemplate(CreateFavoriteItemCell);
 
         this.bttnTransfer.TextColor = (Color)AppUtility.MergedDictionaries["Colors"]["blurple"];
         this.frameTransfer.Stroke = (Color)AppUtility.MergedDictionaries["Colors"]["blurple"];

@@ -280,6 +280,12 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
             }
         }
 
+        /// <summary>Clears the bill details kept from the last payment template (FavoritesList, before payment templates are reloaded).</summary>
+        public void RemoveFromBillInfo()
+        {
+            MerchantCategory = MerchantName = MerchantID = PredefinedAmount = MinnimumAmount = MaximumAmount = string.Empty;
+        }
+
         public string MerchantCategory
         {
             get => _merchantcategory; set
