@@ -93,21 +93,21 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: EWalletInput
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
             #endif
-            #if PARTS_PENDING // 006: EWalletReview
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
-            #endif
             #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
             Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
             #endif
-            #if PARTS_PENDING // 006: BeneficiaryList, BeneficiaryView, FavoritesList, NewBeneficiary, NewFavourite...
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));
+            #if PARTS_PENDING // 006: NewBeneficiary, NewFavourite
             Routing.RegisterRoute("NewBeneficiary", typeof(Corporate.Favorites.NewBeneficiary));
             Routing.RegisterRoute("NewFavourite", typeof(Views.Favorites.NewFavourite));
+            #endif
             Routing.RegisterRoute("PaymentTemplate", typeof(Corporate.Favorites.PaymentTemplate));
             Routing.RegisterRoute("RenameTemplate", typeof(Corporate.Favorites.RenameTemplate));
+            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
             Routing.RegisterRoute("FDMatured", typeof(Views.FixedDeposit.FDMatured));
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));

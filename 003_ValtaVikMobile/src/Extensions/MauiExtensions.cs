@@ -111,22 +111,23 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: EWalletInput
             services.AddTransient<View.EWallet.EWalletInput>();
             #endif
-            #if PARTS_PENDING // 006: EWalletReview
             services.AddTransient<View.EWallet.EWalletReview>();
-            #endif
             #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
             services.AddTransient<View.EWallet.EWalletSecretQuestion>();
             services.AddTransient<View.EWallet.EWalletSuccess>();
             #endif
 
-            #if PARTS_PENDING // 006: BeneficiaryList, BeneficiaryView, FavoritesList, NewBeneficiary, NewFavourite...
             services.AddTransient<View.Favorites.BeneficiaryList>();
             services.AddTransient<View.Favorites.BeneficiaryView>();
             services.AddTransient<View.Views.Favorites.FavoritesList>();
+            #if PARTS_PENDING // 006: NewBeneficiary, NewFavourite
             services.AddTransient<View.Favorites.NewBeneficiary>();
             services.AddTransient<View.Views.Favorites.NewFavourite>();
+            #endif
             services.AddTransient<View.Favorites.PaymentTemplate>();
             services.AddTransient<View.Favorites.RenameTemplate>();
+
+            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
 
             services.AddTransient<View.Views.FixedDeposit.FDMatured>();
             services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
