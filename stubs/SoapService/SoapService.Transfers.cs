@@ -208,7 +208,9 @@ public partial class SoapService
     {
         var row = Row(DeviceConstants.FINANCIAL_TRANSACTION_DATA_BUNDLE);
         foreach (var k in new[] { "1078", "1058", "1051", "1055", "1059", "1459", "1460", "1036", "1064", "1067", "1731", "1125", "1126", "1578", "1579", "1991", "1598", "1975",
-                     "1360", "1363", "1386", "1555", "1563", "1803", "1804", "1912", "1929", "2202", "1054", "1043", "1216" })
+                     "1360", "1363", "1386", "1555", "1563", "1803", "1804", "1912", "1929", "2202", "1054", "1043", "1216",
+                     // the rest of what the favourites list (FavoritesList) reads from a template row
+                     "1083", "1171", "1283", "1316", "1437", "1446", "1447", "1448", "1450", "1451", "1489", "1490", "1556", "1577", "1580", "1581", "1671", "1735", "1754", "1889", "1905", "1930", "1992", "2046", "2047", "2050", "2189", "2203", "2211", "2212", "2230", "2237", "2238", "2243", "2245", "2272", "2273", "2280", "2281", "2282", "2283", "2284", "2285", "2286", "2287", "2288", "2289", "2290", "2530" })
             row[k] = Req.Get(t.Map, k);
         row["1436"] = t.Name; row["1440"] = t.Id; row["1444"] = t.Type;
         return row;
@@ -224,7 +226,8 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBRetreiveTemplatesAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
-            var rows = _templates.Select(TemplateRow).ToList();
+            // The corporate templates screen (PaymentTemplate) reads them as instruction rows ("22").
+            var rows = _templates.Select(TemplateRow).Select(r => { r["1017"] = "22"; return r; }).ToList();
             rows.Add(Row(DeviceConstants.HAS_ERROR_DATA_BUNDLE, "2164", "N"));
             return rows;
         });

@@ -387,7 +387,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
             #endif
-            #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
             services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
@@ -460,7 +459,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Promotions.VmPromotion>();
             services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
             #endif

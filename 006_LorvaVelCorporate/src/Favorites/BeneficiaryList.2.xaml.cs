@@ -69,7 +69,7 @@ public partial class BeneficiaryList : ContentPage, IQueryAttributable
         rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
         // The cast unboxes the resource, so it throws if "Size60" is found in neither the page nor
         // the application resources.
-        rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = (GridLength)FindResource("Size60") });
+        rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength((double)FindResource("Size60")) });
 
         var detailsStack = new StackLayout
         {

@@ -9,6 +9,7 @@ using LorvaVel.Corporate.Common;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Service;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Internals;
 using Start;
 
 namespace LorvaVelCorporate.Tests.Part006
@@ -24,6 +25,14 @@ namespace LorvaVelCorporate.Tests.Part006
         {
         }
 
+#pragma warning disable CS0612, CS0618 // named font sizes ("Small"...) are the phone's answer; MAUI still asks this service
+        private sealed class NamedSizes : IFontNamedSizeService
+        {
+            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) =>
+                size switch { NamedSize.Micro => 10, NamedSize.Small => 12, NamedSize.Large => 20, _ => 14 };
+        }
+#pragma warning restore CS0612, CS0618
+
         private readonly SynchronizationContext _context = SynchronizationContext.Current;
         private readonly string _dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly StandInDispatcher _dispatcher;
@@ -33,7 +42,11 @@ namespace LorvaVelCorporate.Tests.Part006
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p006-" + Guid.NewGuid().ToString("N")));
             AppUtility.PublicKey = null;
+            if (Environment.GetEnvironmentVariable("P6A_DEBUG") is string log) Console.SetError(new StreamWriter(log, true) { AutoFlush = true });
             _dispatcher = StandInDispatcher.Install();
+#pragma warning disable CS0612, CS0618
+            DependencyService.RegisterSingleton<IFontNamedSizeService>(new NamedSizes());
+#pragma warning restore CS0612, CS0618
             var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
             application.OnCreate();
             try

@@ -73,10 +73,9 @@ namespace LorvaVel.Corporate.Views.Favorites
                 ColumnSpacing = 0d,
                 RowSpacing = 0d
             };
-            // The cast requires the resource to be stored as a GridLength. A plain double under
-            // this key would throw InvalidCastException.
-            grid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)FindStaticResource("Size60") });
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = (GridLength)FindStaticResource("Size60") });
+            // Size60 is a double resource (SharedStyles); the row and column take it as an absolute length.
+            grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength((double)FindStaticResource("Size60")) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength((double)FindStaticResource("Size60")) });
             // The two star columns split the width left after the fixed first column in a 0.7 to
             // 0.2 ratio. For example, 360 wide minus 60 leaves 300, split into about 233 and 67.
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.7, GridUnitType.Star) });

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using LorvaVel.Corporate.Favorites;
+using LorvaVel.Corporate.ViewModel.Favourite;
+using LorvaVel.Corporate.Views.Favorites;
+using LorvaVel.Shared;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Internals;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part006
+{
+    /// <summary>Jobs 6.1, 6.2 and 6.4: the company's saved templates, browsed, renamed, deleted, and the corporate payment templates.</summary>
+    [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
+    public class FavouriteTemplateTests
+    {
+        // A payment template as the new-favourite page saves it (that page is not in this build).
+        private static string SaveElectricityTemplate(FavouritesProgram program)
+        {
+            var saved = FavouritesProgram.Call(program.Back.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
+            {
+                ["1436"] = "Electricity", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "412.75",
+                ["1125"] = "Electricite du Cambodge", ["1126"] = "EDC", ["1578"] = "UTIL", ["1991"] = "EDC-2026-1101",
+            });
+            return saved.Single(r => r.ContainsKey("1440"))["1440"];
+        }
+
+        private static IList<BFDictionary<string, string>> TemplatesAtTheBank(FavouritesProgram program) =>
+            FavouritesProgram.Call(program.Back.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "PAYMENT" })
+                .Where(r => r["1017"] == "50").ToList();
+
+        private static void Tap(View view)
+        {
+            var recognizer = view.GestureRecognizers.OfType<TapGestureRecognizer>().First();
+            var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "SendTapped");
+            send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
+        }
+
+        [Fact]
+        public void AFavouriteIsListedFromTheHeaderStarThenRenamedAndDeleted()
+        {
+            using var program = new FavouritesProgram();
+            var id = SaveElectricityTemplate(program);
+
+            // The header star (App) reads the page on top of the stack: open a page first.
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty });
+            var list = Assert.IsType<FavoritesList>(program.Pump());
+
+            var vm = (FavoritesListViewModel)list.BindingContext;
+            var item = Assert.Single(vm.FavoriteListDataSource);
+            Assert.Equal("Electricity", item.Name);
+            Assert.Equal(id, item.ToTransferType);
+
+            // The row as the list draws it; its option button opens the template menu.
+            var cell = (ViewCell)list.FindByName<ListView>("FavoriteList").ItemTemplate.CreateContent();
+            cell.BindingContext = item;
+            var option = (Button)((INameScope)NameScope.GetNameScope(cell)).FindByName("option");
+            option.SendClicked();
+            program.Pump();
+            var menu = list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption");
+            Assert.True(menu.IsVisible);
+
+            Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
+            var rename = Assert.IsType<RenameTemplate>(program.Pump());
+            var nameEntry = rename.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemText>("txtTemplateName").FindByName<Entry>("customText");
+            nameEntry.Text = "Power bill";
+            rename.FindByName<Button>("bttnRenameFavourites").SendClicked();
+            program.Pump();
+            Assert.Equal("Power bill", Assert.Single(TemplatesAtTheBank(program))["1436"]);
+
+            // Back on the list, the same menu deletes it.
+            option.SendClicked();
+            Tap((View)menu.FindByName<Label>("AcctStatement").Parent);
+            program.Pump();
+            Assert.Empty(TemplatesAtTheBank(program));
+        }
+
+        [Fact]
+        public void TheCorporatePaymentTemplatesAreListedFromTheSideMenu()
+        {
+            using var program = new FavouritesProgram();
+            SaveElectricityTemplate(program);
+
+            AppUtility.ServiceImpl.RetreivePaymentTemplate();
+            var page = Assert.IsType<PaymentTemplate>(program.Pump());
+
+            var vm = (PaymentTemplateViewModel)page.BindingContext;
+            var row = Assert.Single(vm.TemplateListDataSource);
+            Assert.Equal("Electricite du Cambodge", row.MerchantName);
+            Assert.Equal("EDC-2026-1101", row.InvoiceNumber);
+            Assert.Equal("001100000101", row.SourceAccountNumber);
+        }
+    }
+}
