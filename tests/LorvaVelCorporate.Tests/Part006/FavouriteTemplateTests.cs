@@ -38,12 +38,9 @@ namespace LorvaVelCorporate.Tests.Part006
             send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
         }
 
-        [Fact]
-        public void AFavouriteIsListedFromTheHeaderStarThenRenamedAndDeleted()
+        // The favourites list as the header star opens it, and the option button of its one row.
+        private static (FavoritesList List, Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) OpenTheList(FavouritesProgram program, string id)
         {
-            using var program = new FavouritesProgram();
-            var id = SaveElectricityTemplate(program);
-
             // The header star (App) reads the page on top of the stack: open a page first.
             AppUtility.ServiceImpl.GetBeneficiaryList();
             program.Pump();
@@ -56,13 +53,22 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal("Electricity", item.Name);
             Assert.Equal(id, item.ToTransferType);
 
-            // The row as the list draws it; its option button opens the template menu.
+            // The row as the list draws it.
             var cell = (ViewCell)list.FindByName<ListView>("FavoriteList").ItemTemplate.CreateContent();
             cell.BindingContext = item;
             var option = (Button)((INameScope)NameScope.GetNameScope(cell)).FindByName("option");
+            return (list, option, list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption"));
+        }
+
+        [Fact]
+        public void AFavouriteIsListedFromTheHeaderStarThenRenamedAndDeleted()
+        {
+            using var program = new FavouritesProgram();
+            var id = SaveElectricityTemplate(program);
+            var (list, option, menu) = OpenTheList(program, id);
+
             option.SendClicked();
             program.Pump();
-            var menu = list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption");
             Assert.True(menu.IsVisible);
 
             Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
@@ -78,6 +84,25 @@ namespace LorvaVelCorporate.Tests.Part006
             Tap((View)menu.FindByName<Label>("AcctStatement").Parent);
             program.Pump();
             Assert.Empty(TemplatesAtTheBank(program));
+        }
+
+        [Fact]
+        public void AnEmptyNameCannotBeSentAsTheNewName()
+        {
+            using var program = new FavouritesProgram();
+            var id = SaveElectricityTemplate(program);
+            var (list, option, menu) = OpenTheList(program, id);
+
+            option.SendClicked();
+            Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
+            var rename = Assert.IsType<RenameTemplate>(program.Pump());
+            var nameEntry = rename.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemText>("txtTemplateName").FindByName<Entry>("customText");
+            nameEntry.Text = "Power bill";
+            nameEntry.Text = string.Empty;
+            program.Pump();
+
+            Assert.False(rename.FindByName<Button>("bttnRenameFavourites").IsEnabled);
+            Assert.Equal("Electricity", Assert.Single(TemplatesAtTheBank(program))["1436"]);
         }
 
         [Fact]
