@@ -101,8 +101,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));
-            #if PARTS_PENDING // 006: NewBeneficiary, NewFavourite
             Routing.RegisterRoute("NewBeneficiary", typeof(Corporate.Favorites.NewBeneficiary));
+            #if PARTS_PENDING // 006: NewFavourite
             Routing.RegisterRoute("NewFavourite", typeof(Views.Favorites.NewFavourite));
             #endif
             Routing.RegisterRoute("PaymentTemplate", typeof(Corporate.Favorites.PaymentTemplate));

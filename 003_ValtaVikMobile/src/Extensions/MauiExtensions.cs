@@ -120,8 +120,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Favorites.BeneficiaryList>();
             services.AddTransient<View.Favorites.BeneficiaryView>();
             services.AddTransient<View.Views.Favorites.FavoritesList>();
-            #if PARTS_PENDING // 006: NewBeneficiary, NewFavourite
             services.AddTransient<View.Favorites.NewBeneficiary>();
+            #if PARTS_PENDING // 006: NewFavourite
             services.AddTransient<View.Views.Favorites.NewFavourite>();
             #endif
             services.AddTransient<View.Favorites.PaymentTemplate>();

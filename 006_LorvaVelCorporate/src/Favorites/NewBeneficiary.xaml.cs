@@ -268,7 +268,7 @@ public partial class NewBeneficiary : ContentPage, IQueryAttributable
     private void btnCreate_Clicked(object sender, EventArgs e)
     {
         // A repeated tap that the debouncer rejects is ignored.
-        if (!EventDebouncer.ShouldBounce(((Button)sender).Id.ToString()))
+        if (!EventDebouncer.ShouldBounce(((Microsoft.Maui.Controls.Button)sender).Id.ToString()))
         {
             return;
         }
