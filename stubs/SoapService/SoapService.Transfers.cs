@@ -167,7 +167,8 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             var rows = _seed.Countries.Select(c => Row(DeviceConstants.COUNTRY_DATA_BUNDLE, "1735", c.Name, "1734", c.Code)).ToList();
-            rows.Add(Row(DeviceConstants.COUNTRY_SPECIFIC_SWIFT_FIELDS_DATA_BUNDLE, "1884", "34", "2357", "ALPHANUMERIC", "2358", "", "2359", "", "2360", "label_account_number_required"));
+            // 1735: the country a rule is for (NewBeneficiary matches it with the chosen country); this one is for none in particular.
+            rows.Add(Row(DeviceConstants.COUNTRY_SPECIFIC_SWIFT_FIELDS_DATA_BUNDLE, "1735", "", "1884", "34", "2357", "ALPHANUMERIC", "2358", "", "2359", "", "2360", "label_account_number_required"));
             return rows;
         });
 

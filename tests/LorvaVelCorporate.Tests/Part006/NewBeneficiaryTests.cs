@@ -87,6 +87,30 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         [Fact]
+        public void AnOverseasBeneficiaryIsAddedWithTheOtp()
+        {
+            using var program = new FavouritesProgram();
+            var (page, vm) = OpenFromTheList(program);
+
+            page.FindByName<PopupDropDown>("BeneficiaryTypePopup").PopupSelectedItem = vm.BeneficiaryTypeItemsSource.First(x => x.OptionValue == "1369");
+            program.Pump();
+            // The countries came with the type's country-specific fields.
+            page.FindByName<PopupDropDown>("CountryPopup").PopupSelectedItem = vm.CountryItemsSource.First(x => x.OptionValue == "SGP");
+            program.Pump();
+            Type(page, "txtIbanNumber", "SG1200998877");
+            Type(page, "txtOverseasBeneficiaryName", "Merlion Traders Pte");
+            Type(page, "txtOverseasAddress", "1 Raffles Place");
+            page.FindByName<EntryItemDropdown>("ddlBankSwift").InputText = "MERLSGSG";
+            page.FindByName<Button>("btnCreate").SendClicked();
+
+            Assert.IsType<PinVerification>(program.Pump());
+            PinVerification.Submit(program.Back.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
+            program.Pump();
+
+            Assert.Contains(("SETUP_OVERSEAS_BENEFICIARY", "SG1200998877", "Merlion Traders Pte"), Recorded(program));
+        }
+
+        [Fact]
         public void AnEmptyFormOrAWrongOtpCreatesNothing()
         {
             using var program = new FavouritesProgram();
