@@ -42,7 +42,6 @@ namespace LorvaVelCorporate.Tests.Part006
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p006-" + Guid.NewGuid().ToString("N")));
             AppUtility.PublicKey = null;
-            if (Environment.GetEnvironmentVariable("P6A_DEBUG") is string log) Console.SetError(new StreamWriter(log, true) { AutoFlush = true });
             _dispatcher = StandInDispatcher.Install();
 #pragma warning disable CS0612, CS0618
             DependencyService.RegisterSingleton<IFontNamedSizeService>(new NamedSizes());
