@@ -17,5 +17,20 @@ namespace LorvaVel.Shared
         {
             APP_EXCEPTION
         }
+
+        /// <summary>What the PIN pad is for; travels as navigation value "8" (a byte, 1 by default).</summary>
+        public static class PinPadFlavor
+        {
+            public const byte AUTHENTICATE = 1;
+            public const byte REVIEW = 2;
+            public const byte CONFIRM = 3;
+        }
+
+        /// <summary>How a transaction OTP is delivered (AppUtility.PasswordDeliveryMethod).</summary>
+        public enum TransactionOTPDeliveryMethods
+        {
+            SMS = 1,
+            EMAIL = 2
+        }
     }
 }

@@ -12,18 +12,12 @@ using Microsoft.Maui.Graphics;
 
 using LorvaVel.Shared;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Shared.Validator;
 using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Core.Primitives;
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Extensions;
-using LorvaVel.DynamicRendering;
-using LorvaVel.DynamicRendering.Models;
-using static LorvaVel.Corporate.Common.Enums;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Shared.ViewsFP;
 
 namespace LorvaVel.Corporate;
 
@@ -260,12 +254,12 @@ public partial class LeftDrawer : Shell
         if (!vm.IsAuthenticationNotRequiredBeforeInvoke(senderClassId) && AppUtility.BankflexUtilityImpl.IsAuthenticationPending(true))
         {
 
-            AppUtility.BankflexUtilityImpl?.SetPostAuthenticationInvokeFunction(NavigateToFunction, [senderClassId]);
+            AppUtility.BankflexUtilityImpl?.SetPostAuthenticationInvokeFunction(id => NavigateToFunction(id, EventArgs.Empty), [senderClassId]);
             _isPostAuthenticationFunctionInvoked = false;
             return;
         }
 
-        NavigateToFunction(senderClassId);
+        NavigateToFunction(senderClassId, EventArgs.Empty);
     }
 
 
@@ -323,12 +317,12 @@ public partial class LeftDrawer : Shell
                     // style.
                     if (!vm.IsAuthenticationNotRequiredBeforeInvoke(senderClassId) && AppUtility.BankflexUtilityImpl.IsAuthenticationPending(true))
                     {
-                        AppUtility.BankflexUtilityImpl?.SetPostAuthenticationInvokeFunction(NavigateToFunction, [senderClassId]);
+                        AppUtility.BankflexUtilityImpl?.SetPostAuthenticationInvokeFunction(id => NavigateToFunction(id, EventArgs.Empty), [senderClassId]);
                         _isPostAuthenticationFunctionInvoked = false;
                         return;
                     }
 
-                    NavigateToFunction(senderClassId);
+                    NavigateToFunction(senderClassId, EventArgs.Empty);
                     // Recorded only after navigation starts, so the next tap resets the style of
                     // the entry that actually ran.
                     prev_selected_menu = senderCtrl;
@@ -351,6 +345,7 @@ public partial class LeftDrawer : Shell
         Utility.NativeMBGetAccountWithBalanceCompletedForHome(await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(favoritereqDict));
     }
 
+#if LEFTDRAWER_OTHER_APP // another app's menu (SCR_* ids, PushPage, OpenBFChatbot, OpenWebPage, ScanQR, ApprovalList: none in this app); the drawer's menu ids are switched on by NavigateToFunction(object, EventArgs) in LeftDrawer.4
     /// <summary>
     /// The argument is expected to be the menu ClassId string; the direct cast throws for any other
     /// type.
@@ -456,6 +451,8 @@ public partial class LeftDrawer : Shell
         }
     }
 
+#endif
+
     private void DisplayOn()
     {
     }
@@ -507,7 +504,7 @@ public partial class LeftDrawer : Shell
                                      AppUtility.GetResouceValueForChannel("label_ConfirmSignOut_Message") ,
                                      BankFlexResx.label_SignOut,
                                      BankFlexResx.btnCancel,
-                                     Logout, true);
+                                     LogoutInvoke, true);
 
     }
 

@@ -16,9 +16,12 @@ using LorvaVel.Corporate.ViewModel;
 
 namespace LorvaVel.Corporate;
 
+#if LEFTDRAWER_REPEATS // repeats LeftDrawer.xaml.cs's attribute
 [XamlCompilation(XamlCompilationOptions.Compile)]
+#endif
 public partial class LeftDrawer : Shell
 {
+#if LEFTDRAWER_REPEATS // repeats: LeftDrawer() of LeftDrawer.xaml.cs (the one that builds the page); GetAccountBalance, GetLoanDetails of LeftDrawer.2
     /// <summary>
     /// BindingContext is set first so the label assignments below reach the bound view model.
     /// Logout starts shown.
@@ -35,6 +38,7 @@ public partial class LeftDrawer : Shell
         vm.IsLogoutNotVisible = false;
         vm.LogoutLabel = this.Settings("logout");
     }
+#endif
 
     /// <summary>
     /// Each menu tap runs under synclockObject, so taps are handled one at a time. Logout
@@ -164,10 +168,11 @@ public partial class LeftDrawer : Shell
     private void LblLogout_OnCommand(object sender, EventArgs e)
     {
         // Logout is requested before the visibility flag is reset.
-        AppUtility.BankflexUtilityImpl.Logout();
+        AppUtility.Logout();
         vm.IsLogoutNotVisible = false;
     }
 
+#if LEFTDRAWER_REPEATS // repeats: LeftDrawer() of LeftDrawer.xaml.cs (the one that builds the page); GetAccountBalance, GetLoanDetails of LeftDrawer.2
     private void GetAccountBalance()
     {
 
@@ -220,4 +225,5 @@ public partial class LeftDrawer : Shell
             }
         }
     }
+#endif
 }

@@ -3,22 +3,15 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Services;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.Converters;
-using LorvaVel.Shared.Attributes;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.Views.PaymentPages;
-using LorvaVel.Corporate.Resources.Styles;
-using LorvaVel.Controls;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Corporate.Common.Accessors;
 using Microsoft.Maui.ApplicationModel;
 using LorvaVel.Shared.Data;
 using System.Runtime.CompilerServices;
 namespace LorvaVel.Corporate
 {
-    [XamlFilePath("LeftDrawer.xaml")]
+    // [XamlFilePath] comes from the XAML source generator.
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LeftDrawer : Shell
     {
@@ -127,7 +120,9 @@ namespace LorvaVel.Corporate
             {
                 // The Home page and the privilege-based visibility are set only when data is
                 // present; with null data the drawer keeps its current item and menu visibility.
+#if PARTS_PENDING // 006: Home
                 CurrentItem = new Views.Home.Home(vm.Data, vm.UsingStoredLogonResponse) { IsBeingUpdated = true };
+#endif
                 SetVisibilityWithPriviledge();
             }
         }
@@ -504,7 +499,7 @@ namespace LorvaVel.Corporate
 
 
             IList<BFDictionary<string, string>> rsList = await AppUtility.WebServiceManager.NativeMBGetHelplineNumbersAsync(parametersToConsume);
-            NativeMBGetHelplineNumbersResult(rsList);
+            (AppUtility.BankflexUtilityImpl as ValtaVik.Mobile.Services.BankflexUtilityImpl)?.NativeMBGetHelplineNumbersResult(rsList);
         }
 
         async void GetExchangeRate()
@@ -514,7 +509,7 @@ namespace LorvaVel.Corporate
 
             IList<BFDictionary<string, string>> rsList = await AppUtility.WebServiceManager.NativeMBGetExchangeRateAsync(parametersToConsume);
             // The exchange-rate response goes to the same result handler as the helpline request.
-            NativeMBGetHelplineNumbersResult(rsList);
+            (AppUtility.BankflexUtilityImpl as ValtaVik.Mobile.Services.BankflexUtilityImpl)?.NativeMBGetHelplineNumbersResult(rsList);
 
         }
     }

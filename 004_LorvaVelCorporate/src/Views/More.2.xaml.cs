@@ -1,21 +1,13 @@
 using LorvaVel.Shared;
-using LorvaVel.Corporate.CustomImplementation;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Shared.Resources;
 using System.Collections.ObjectModel;
-using LorvaVel.Shared.Models.Enums;
 using LorvaVel.Corporate.ViewModel;
 using Microsoft.Maui.ApplicationModel;
-using LorvaVel.Shared.Models.Messages;
-using LorvaVel.Shared.Models.Interfaces;
 using LorvaVel.Corporate.ViewModel.More;
-using LorvaVel.ViewsFP;
-using LorvaVel.Corporate.Service;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.ViewModel.TransactionHistory;
 using Microsoft.Maui.Platform;
 using LorvaVel.Shared.Data;
-using LorvaVel.Corporate.Service.CasaAccounts;
 using LorvaVel.Corporate.Common;
 
 namespace LorvaVel.Corporate.Views;
@@ -416,7 +408,7 @@ public partial class More : ContentPage, IQueryAttributable
                     // below restarts tracking, except a request result that is neither Granted nor
                     // Denied.
                     var task = await AppUtility.GetDatabaseAsync();
-                    SessionManager.SessionManager.Instance.EndTrackSession();
+                    LorvaVel.Shared.SessionManager.SessionManager.Instance.EndTrackSession();
                     var registrationstatus = await AppUtility.CheckCameraPermission();
                     // A non-empty stored property means the permission was asked for before, so
                     // the status is only checked and the settings popup is offered when it is not

@@ -1,17 +1,10 @@
 using System.Collections.ObjectModel;
-using Bank_SeldaVel.ViewsFP.Views.NonCAT;
-using Bank_SeldaVel.ViewsFP.Views.SelfServices.Payments.FepayKE.IFT;
-using Bank_SeldaVel.ViewsFP.Views.SelfServices.Payments.PayBill.News;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Shared;
-using LorvaVel.Shared.BankFlexEnum;
 using LorvaVel.Shared.Contracts;
-using LorvaVel.Shared.Extensions;
-using LorvaVel.Shared.Interfaces;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Utilities;
  
 
 namespace LorvaVel.Corporate.Views;
@@ -137,7 +130,7 @@ public partial class More : ContentPage, IQueryAttributable
         AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
         Task.Run(async () =>
         {
-            await LorvaVel.Corporate.Common.Utility.InvokeLogonWithPopulatedValues();
+            await LorvaVel.Corporate.Common.Utility.InvokeLogonWithPopulatedValues(otp);
         });
     } 
 

@@ -12,6 +12,24 @@ namespace LorvaVel.Corporate.Views;
 
 public partial class More : ContentPage, IQueryAttributable
 {
+    static readonly string TAG = nameof(More);
+    StatusBarBehavior statusBar;
+    AbsoluteLayout AbsoluteMainLayout;
+    CollectionView accountsCollection;
+    CollectionView privilegeCollection;
+    Frame ccBox;
+
+    /// <summary>Account tiles and service tiles share the one tile template (More.5).</summary>
+    private object CreateAccountItemTemplate() => new MenuItemTemplate { root = this }.LoadDataTemplate();
+
+    private object CreatePrivilegeItemTemplate() => new MenuItemTemplate { root = this }.LoadDataTemplate();
+
+    private sealed partial class MenuItemTemplate
+    {
+        /// <summary>The page whose tap handler every tile calls.</summary>
+        internal More root;
+    }
+
     /// <summary>
     /// Builds the page layout: header, accounts and services grids, and the floating bottom bar.
     /// </summary>

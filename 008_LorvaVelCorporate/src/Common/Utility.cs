@@ -12,6 +12,27 @@ namespace LorvaVel.Corporate.Common
     /// </summary>
     public static class Utility
     {
+        /// <summary>
+        /// The balances asked for from the side menu or home: kept as the cached balance list and
+        /// shown on the account summary; an error row is shown as an alert instead.
+        /// </summary>
+        public static void NativeMBGetAccountWithBalanceCompletedForHome(IList<BFDictionary<string, string>> rsList)
+        {
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            if (CheckForException(rsList))
+            {
+                AppUtility.AccountBalanceResponseList = rsList;
+                AppUtility.BankflexUtilityImpl?.PushOpenAccountSummary(rsList);
+            }
+        }
+
+        /// <summary>Whether the device's biometric sensor is ready, and the label the PIN pad and Settings show for it.</summary>
+        public static async Task<(bool IsAvailable, string BiometricLabel)> GetBiometricDetails()
+        {
+            var status = await Plugin.Maui.Biometric.BiometricAuthenticationService.Default.GetAuthenticationStatusAsync();
+            return (status == Plugin.Maui.Biometric.BiometricHwStatus.Success, BankFlexResx.biometric);
+        }
+
         private const string BundleName = "1017";
         private const string ExceptionDataBundle = "39";
         private const string Exception = "1018";
@@ -75,6 +96,20 @@ namespace LorvaVel.Corporate.Common
         #endregion
 
         #region Logon
+
+        /// <summary>
+        /// Logs on again as the user whose details are kept from the last logon (AppUtility.UserName,
+        /// the company of AppUtility.LogonKey), with the PIN just entered on the PIN pad.
+        /// </summary>
+        public static Task InvokeLogonWithPopulatedValues(string pinPassword = null)
+        {
+            var key = AppUtility.LogonKey ?? string.Empty;
+            var separator = key.IndexOf('_');
+            var userName = string.IsNullOrEmpty(AppUtility.UserName) ? (separator < 0 ? key : key[..separator]) : AppUtility.UserName;
+            var company = separator < 0 ? null : key[(separator + 1)..];
+            InvokeLogon("1231", userName, AppUtility.CustomerPhoneNum, null, pinPassword, null, null, null, 0, null, null, null, company);
+            return Task.CompletedTask;
+        }
 
         /// <summary>
         /// Logs on with the chosen mechanism (actorId: 1231 password/PIN, 1332 fingerprint, 1651

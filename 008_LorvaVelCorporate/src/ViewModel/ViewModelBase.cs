@@ -233,6 +233,12 @@ namespace LorvaVel.Corporate.ViewModel
             return !AppUtility.MenusDisabled.Split(',').Any(m => m.Trim().Equals(menuCode, StringComparison.OrdinalIgnoreCase));
         }
 
+        /// <summary>Menus that open before the user has authenticated: help, exchange rates, branches.</summary>
+        static readonly string[] MenusWithoutAuthentication = { "1969", "1071", "1967" };
+
+        /// <summary>Whether a menu may run while authentication is still pending; the others wait for it.</summary>
+        public bool IsAuthenticationNotRequiredBeforeInvoke(string menuCode) => MenusWithoutAuthentication.Contains(menuCode);
+
         private bool isFieldLabelVisible;
         public bool IsFieldLabelVisible { get => isFieldLabelVisible; set => SetProperty(ref isFieldLabelVisible, value); }
 

@@ -1,4 +1,3 @@
-using LorvaVel.Corporate.ViewModels.DialogBox;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -9,7 +8,9 @@ using Microsoft.Maui.Layouts;
 using System.Diagnostics;
 namespace LorvaVel.Corporate.Views.DialogBox;
 
+#if CUSTOMDIALOGBOX_REPEATS // repeats CustomDialogBox.xaml.cs's attribute
 [XamlCompilation(XamlCompilationOptions.Compile)]
+#endif
 public partial class CustomDialogBox : Border
 {
     /// <summary>
@@ -22,12 +23,14 @@ public partial class CustomDialogBox : Border
     private Frame outerStarFrame;
     private FontImageSource startImage;
 
+#if CUSTOMDIALOGBOX_REPEATS // repeats CustomDialogBox() of CustomDialogBox.xaml.cs (its view model is nowhere; the layout binds to PopupModal)
     public CustomDialogBox()
     {
         InitializeComponent();
         this.BindingContext = new CustomDialogBoxViewModel();
         Debug.WriteLine($"From {nameof(CustomDialogBox)}");
     }
+#endif
 
     private static object FindStaticResource(string key) => Application.Current.Resources[key];
 

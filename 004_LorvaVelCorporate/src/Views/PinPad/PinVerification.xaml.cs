@@ -1,13 +1,10 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Pin;
-using LorvaVel.Corporate.ViewModel.SessionTimeout;
-using LorvaVel.Corporate.Views.Dashboard;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Data;
-using LorvaVel.Shared.Implementations;
 using LorvaVel.Shared.Models;
 using System;
 using System.Collections.Generic;
@@ -19,8 +16,7 @@ using static LorvaVel.Shared.AppEnums;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Views;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Corporate.Service;
-using LorvaVel.Corporate.ViewModel.Home;
+using Timer = System.Timers.Timer;
 
 namespace LorvaVel.Corporate.Views.PinPad;
 

@@ -74,5 +74,15 @@ namespace LorvaVel.Corporate.ViewModel.More
                 OnPropertyChanged(nameof(ListCollectionOfAccountsPrivileges));
             }
         }
+
+        private bool _isNotificationCountToShow;
+        /// <summary>Whether the bottom bar's notification badge shows (there are unread notifications).</summary>
+        public bool IsNotificationCountToShow { get => _isNotificationCountToShow; set => SetProperty(ref _isNotificationCountToShow, value); }
+
+        private string _unreadNotificationCount;
+        public string UnreadNotificationCount { get => _unreadNotificationCount; set => SetProperty(ref _unreadNotificationCount, value); }
+
+        /// <summary>Alerts may be shown while the More page is on screen (or no page is tied to the view model).</summary>
+        public bool AlertsAllowed() => ContentPage == null || ContentPage.IsVisible;
     }
 }

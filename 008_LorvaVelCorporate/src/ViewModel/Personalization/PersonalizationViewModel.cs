@@ -127,5 +127,11 @@ namespace LorvaVel.Corporate.ViewModel.Personalization
             }
         }
         #endregion
+
+        /// <summary>Shows an alert over the given page, or over the shell when there is none.</summary>
+        public Task DisplayAlert(ContentPage page, string title, string message, string cancel)
+        {
+            return (page ?? (Page)AppUtility.AppShell).DisplayAlert(title, message, cancel);
+        }
     }
 }

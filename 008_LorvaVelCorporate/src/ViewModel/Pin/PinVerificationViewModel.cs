@@ -359,6 +359,12 @@ namespace LorvaVel.Corporate.ViewModel.Pin
             }
         }
 
+        /// <summary>The icon image of that name (e.g. "pin_active"); none for an empty name.</summary>
+        public ImageSource GetIconPath(string imageName)
+        {
+            return string.IsNullOrEmpty(imageName) ? null : ImageSource.FromFile(imageName + ".png");
+        }
+
         ImageSource _PinIcon;
         public ImageSource PinIcon
         {
