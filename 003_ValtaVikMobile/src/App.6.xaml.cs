@@ -23,9 +23,7 @@ namespace ValtaVik.Mobile
             ((e as TappedEventArgs)?.Parameter as Action)?.Invoke();
         }
 
-#if PARTS_PENDING // 004: LeftDrawer
         /// <summary>The post-logon shell with the side menu, once PushOpenHome has made it the main page.</summary>
         internal static LorvaVel.Corporate.LeftDrawer GetLeftDrawerPage() => Current?.MainPage as LorvaVel.Corporate.LeftDrawer;
-#endif
     }
 }

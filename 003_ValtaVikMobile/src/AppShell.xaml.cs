@@ -37,22 +37,16 @@ namespace ValtaVik.Mobile
             // Types come from two namespace roots, aliased here as Views and Corporate. Pick the
             // alias that matches the page's actual namespace, because same-named folders exist
             // under both.
-            #if PARTS_PENDING // 004: CustomDialogBox, Personalization, PinVerification
             Routing.RegisterRoute("CustomDialogBox", typeof(Views.DialogBox.CustomDialogBox));
             Routing.RegisterRoute("Personalization", typeof(Views.Personalization.Personalization));
             Routing.RegisterRoute("PinVerification", typeof(Views.PinPad.PinVerification));
-            #endif
             // This type is also the root ShellContent in XAML. Registering it as a route lets it
             // be pushed again as a fresh page on top of the stack.
             Routing.RegisterRoute("EmptyPageToStart", typeof(Corporate.Views.EmptyPageToStart));
-            #if PARTS_PENDING // 004: More
             Routing.RegisterRoute("More", typeof(More));
-            #endif
             Routing.RegisterRoute("App", typeof(App));
-            #if PARTS_PENDING // 004: LeftDrawer
             Routing.RegisterRoute("LeftDrawer", typeof(LeftDrawer));
             Routing.RegisterRoute("LeftDrawer", typeof(LeftDrawer));
-            #endif
             #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             Routing.RegisterRoute("AccountBalanceIn", typeof(Views.Account.AccountBalanceIn));
             Routing.RegisterRoute("AccountDetails", typeof(Views.Account.AccountDetails));

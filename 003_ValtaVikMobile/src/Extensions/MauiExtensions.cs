@@ -45,25 +45,19 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // 006: Login
             services.AddTransient<View.Views.Login.Login>();
             #endif
-            #if PARTS_PENDING // 004: CustomDialogBox, Personalization, PinVerification
             services.AddTransient<View.Views.DialogBox.CustomDialogBox>();
             services.AddTransient<View.Views.Personalization.Personalization>();
 
             services.AddTransient<View.Views.PinPad.PinVerification>();
-            #endif
             services.AddTransient<View.Views.EmptyPageToStart>();
-            #if PARTS_PENDING // 004: More
             services.AddTransient<View.Views.More>();
-            #endif
             // App is registered as transient here too. Each resolution through the container
             // builds a new App instance, so code that expects one shared App must not resolve it
             // again through this registration.
             services.AddTransient<App>();
             // The drawer is transient, so each request gets its own instance along with its own
             // LeftDrawerViewModel when that is constructor-injected.
-            #if PARTS_PENDING // 004: LeftDrawer
             services.AddTransient<View.LeftDrawer>();
-            #endif
 
             #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             services.AddTransient<View.Views.Account.AccountBalanceIn>();
@@ -350,9 +344,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
             services.AddTransient<ViewModel.More.MoreViewModel>();
             #endif
-            #if PARTS_PENDING // absent from the tree: LeftDrawerViewModel
             services.AddTransient<ViewModel.LeftDrawerViewModel>();
-            #endif
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.

@@ -21,9 +21,7 @@ using LorvaVel.Corporate.Views.FixedDepositSavings;
 #if PARTS_PENDING // 006: Views.Loan
 using LorvaVel.Corporate.Views.Loan;
 #endif
-#if PARTS_PENDING // 004: Views.PinPad
 using LorvaVel.Corporate.Views.PinPad;
-#endif
 #if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;
 #endif
@@ -201,13 +199,11 @@ namespace ValtaVik.Mobile.Services
         // CQOPS:Added to Bug 650 Fix
         public void ResetLeftDrawerLabels()
         {
-            #if PARTS_PENDING // 004: LeftDrawer
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 leftDrawerPage.SetLabelLocalizedText();
             }
-            #endif
         }
 
         public BFDictionary<string, string>[] Deserialize(byte[] rawDataAr) => AppUtility.Deserialize(rawDataAr)?.ToArray();
@@ -615,12 +611,10 @@ namespace ValtaVik.Mobile.Services
                             p = AppUtility.AppShell.Navigation.ModalStack[i];
                             AppUtility.LoggingInfo($"AppImpl-RefreshPinVerificationAfterDisplayAlert...{p}", TAG, "RefreshPinVerificationAfterDisplayAlert");
                         }
-                        #if PARTS_PENDING // 004: PinVerification
                         if (p is PinVerification)
                         {
                             break;
                         }
-                        #endif
                     }
                 });
         }
@@ -649,13 +643,11 @@ namespace ValtaVik.Mobile.Services
         public void UpdateLogoutButtonStatus()
         {
             AppUtility.LoggingInfo("AppImpl-UpdateLogoutButtonStatus...1", TAG, "UpdateLogoutButtonStatus");
-            #if PARTS_PENDING // 004: LeftDrawer, LeftDrawerViewModel
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 (leftDrawerPage.BindingContext as LeftDrawerViewModel).IsLogoutNotVisible = AppUtility.IsFakeEnabled == -1;
             }
-            #endif
         }
 
         public void DisplayProgressBarAfterDelay(string message, MaskType maskType = MaskType.Black, bool showProgressBarMessage = true)
@@ -677,9 +669,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenPhysicalCard...1", TAG, "PushHomeTopIconBarTapped");
             MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    #if PARTS_PENDING // 004: LeftDrawer
                     App.GetLeftDrawerPage().InvokeHomeTopBarMenuTapped(sender, e);
-                    #endif
                 });
         }
 
@@ -688,8 +678,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-TimeoutAlert...1", TAG, "TimeoutAlert");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004, 008: TimeOutAlert, LeftDrawer
-                TimeOutAlert ab = new TimeOutAlert();
+                var ab = new LorvaVel.Corporate.UserControls.TimeOutAlert();
                 ab.PopupHeaderText = BankFlexResx.label_timeout;
                 ab.PopupContent = BankFlexResx.autologout_message;
                 ab.ImgBAr = await AppUtility.CaptureScreenAsync();
@@ -705,7 +694,6 @@ namespace ValtaVik.Mobile.Services
                 {
                     await AppUtility.AppShell.Navigation.PushAsync(ab);
                 }
-                #endif
             });
         }
 
@@ -749,7 +737,6 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenOverDraftView...1", TAG, "PushOpenOverDraftView");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004: LeftDrawer
                 if (App.GetLeftDrawerPage().CurrentPage is Shell)
                 {
                     var param = new Dictionary<string, object>
@@ -760,7 +747,6 @@ namespace ValtaVik.Mobile.Services
                     NavigateToAsync("OverdraftAccountView", param, "PushOpenOverDraftView");
                 }
                 else
-                #endif
                 {
                     var param = new Dictionary<string, object>
                  {
@@ -790,9 +776,7 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004: LeftDrawer
                 App.GetLeftDrawerPage();
-                #endif
                 var param = new Dictionary<string, object>
                 {
                     { "5", data },
@@ -806,13 +790,11 @@ namespace ValtaVik.Mobile.Services
         public Page GetCurrentNavigationPage()
         {
             Page cp = null;
-            #if PARTS_PENDING // 004: LeftDrawer
             Shell sp = App.GetLeftDrawerPage().CurrentPage as Shell;
             if (sp != null)
             {
                 cp = sp.CurrentPage;
             }
-            #endif
 
             return cp;
         }
@@ -865,7 +847,6 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenMore...1", TAG, "PushOpenMore");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004: LeftDrawer, More
                 Microsoft.Maui.Controls.Shell backNavigationPage = (Microsoft.Maui.Controls.Shell)App.GetLeftDrawerPage();
                 Shell sp = backNavigationPage.CurrentPage as Shell;
                 More m = backNavigationPage.CurrentPage as More;
@@ -887,7 +868,6 @@ namespace ValtaVik.Mobile.Services
                 {
                     m.UpdateModel(data);
                 }
-                #endif
             });
         }
 
@@ -953,12 +933,10 @@ namespace ValtaVik.Mobile.Services
 
         public bool isPinVerificationPageOpen(ContentPage cp)
         {
-            #if PARTS_PENDING // 004: PinVerification
             if (cp is PinVerification)
             {
                 return true;
             }
-            #endif
 
             return false;
         }
@@ -977,9 +955,7 @@ namespace ValtaVik.Mobile.Services
         {
             var parsedResponse = resp;
             AppUtility.BankflexUtilityImpl?.HideLoader();
-            #if PARTS_PENDING // 004: LeftDrawer
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
-            #endif
             if (parsedResponse.Any(x => "39".Equals(x["1017"])))
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
@@ -1502,13 +1478,11 @@ namespace ValtaVik.Mobile.Services
                         if (!usingStoredLogonResponse)
                         {
                             AppUtility.IsFakeEnabled = 1;
-                            #if PARTS_PENDING // 004: LeftDrawer; absent from the tree: Utility.SetMainPage
                             LeftDrawer leftDrawerPage = new LeftDrawer(data, usingStoredLogonResponse);
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
                                 Utility.SetMainPage<LeftDrawer>(leftDrawerPage);
                             });
-                            #endif
                         }
                     }
                     else
@@ -1516,13 +1490,11 @@ namespace ValtaVik.Mobile.Services
                         if (!AppUtility.IsAuthenticationPageDisplayed || AppUtility.IsFakeEnabled != -1)
                         {
                             AppUtility.IsFakeEnabled = 1;
-                            #if PARTS_PENDING // 004: LeftDrawer; absent from the tree: Utility.SetMainPage
                             LeftDrawer leftDrawerPage = new LeftDrawer(data, usingStoredLogonResponse);
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
                                 Utility.SetMainPage<LeftDrawer>(leftDrawerPage);
                             });
-                            #endif
                         }
                     }
                 }
@@ -2581,25 +2553,21 @@ namespace ValtaVik.Mobile.Services
         public bool IsCurrentPagePinVerification()
         {
             Microsoft.Maui.Controls.Page currentPage = Shell.Current.CurrentPage;
-            #if PARTS_PENDING // 004: PinVerification
             if (currentPage != null && currentPage is PinVerification)
             {
                 return true;
             }
-            #endif
 
             return false;
         }
 
         public void SetLeftDrawerPresented(bool isPresented = true)
         {
-            #if PARTS_PENDING // 004: LeftDrawer, LeftDrawerViewModel
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 (leftDrawerPage.BindingContext as LeftDrawerViewModel).IsFlyoutPresented = isPresented;
             }
-            #endif
         }
 
         public void GoBack()

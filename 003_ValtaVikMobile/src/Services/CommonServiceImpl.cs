@@ -16,9 +16,7 @@ namespace ValtaVik.Mobile.Services
         IList<LorvaVel.Shared.BFDictionary<string, string>> SchoolList;
         public void CallAccountService(IList<LorvaVel.Shared.BFDictionary<string, string>> dictLst = null, bool maskingRequired = false)
         {
-            #if PARTS_PENDING // 004: LeftDrawer (App.GetLeftDrawerPage)
             var currentPage = App.GetLeftDrawerPage() as Microsoft.Maui.Controls.Shell;
-            #endif
             // With no data, the home screen is rebuilt on a background thread through InvokeHome.
             // With data, the existing list is pushed directly on the main thread.
             if (dictLst == null)
@@ -91,14 +89,12 @@ namespace ValtaVik.Mobile.Services
                 // nested Shell. If that current page is not a Shell, the result is null and the
                 // app shell's own stack is popped instead. If the drawer page itself is not a
                 // Shell, the cast throws.
-                #if PARTS_PENDING // 004: LeftDrawer (App.GetLeftDrawerPage)
                 var currentPage = ((Microsoft.Maui.Controls.Shell)App.GetLeftDrawerPage()).CurrentPage as Microsoft.Maui.Controls.Shell;
                 if (currentPage != null)
                 {
                     await currentPage.CurrentPage.Navigation.PopAsync();
                 }
                 else
-                #endif
                 {
                     await LorvaVel.Shared.AppUtility.AppShell.Navigation.PopAsync();
                 }

@@ -98,6 +98,19 @@ namespace LorvaVel.Corporate.Common
         #region Logon
 
         /// <summary>
+        /// Makes the page the app's main page (after logon: the side-menu shell, LeftDrawer); a shell
+        /// made main becomes AppUtility.AppShell, the shell the app navigates in.
+        /// </summary>
+        public static void SetMainPage<T>(T page) where T : Page
+        {
+            if (page is Shell shell)
+            {
+                AppUtility.AppShell = shell;
+            }
+            Application.Current.MainPage = page;
+        }
+
+        /// <summary>
         /// Logs on again as the user whose details are kept from the last logon (AppUtility.UserName,
         /// the company of AppUtility.LogonKey), with the PIN just entered on the PIN pad.
         /// </summary>
