@@ -47,8 +47,8 @@ namespace LorvaVel.Shared
 
         // The styles dictionary of AppUtility.MergedDictionaries and the left-drawer menu styles.
         public const string STYLES = "Styles";
-        public const string INNER_STACKLAYOUT_MENU_STYLE = "INNER_STACKLAYOUT_MENU_STYLE";
-        public const string INNER_STACKLAYOUT_MENU_STYLE_SELECTED = "INNER_STACKLAYOUT_MENU_STYLE_SELECTED";
+        public const string INNER_STACKLAYOUT_MENU_STYLE = "Inner_Stacklayout_Menu_Style";
+        public const string INNER_STACKLAYOUT_MENU_STYLE_SELECTED = "Inner_Stacklayout_Menu_Style_Selected";
 
         /// <summary>Key of the last active screen in local storage.</summary>
         public const string NAME_LastActiveController = "LastActiveController";
