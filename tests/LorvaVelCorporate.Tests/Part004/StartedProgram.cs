@@ -68,6 +68,17 @@ namespace LorvaVelCorporate.Tests.Part004
         public List<Page> Run(double quietSeconds = 1.5) =>
             PagePrinter.Follow(_dispatcher, () => Window, TextWriter.Null, TimeSpan.FromSeconds(quietSeconds), TimeSpan.FromSeconds(30));
 
+        /// <summary>Runs the program until the condition holds (or ten seconds have passed); whether it holds.</summary>
+        public bool RunUntil(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(10);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                Run(0.2);
+            }
+            return done();
+        }
+
         /// <summary>Runs the work on the program's thread (the dispatcher), then lets the program go on.</summary>
         public List<Page> Do(Action action, double quietSeconds = 1.5)
         {

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using LorvaVel.Corporate;
+using LorvaVel.Corporate.Common;
+using LorvaVel.Corporate.Views.PinPad;
+using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part004
+{
+    /// <summary>Job 1.7: the PIN pad every create and approval passes through hands the PIN typed on its keys to its caller.</summary>
+    [Collection(nameof(StartCollection))]
+    public class PinPadTests
+    {
+        [Fact]
+        public void ThePinTypedOnTheKeysGoesToTheCallerWhichLogsOnWithIt()
+        {
+            using var program = new StartedProgram();
+            Assert.Null(program.LogOn("checker01", "Checker#2026"));
+            var drawer = Assert.IsType<LeftDrawer>(program.Window.Page);
+            if (drawer.CurrentItem == null)
+            {
+                // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
+                program.Do(() => drawer.CurrentItem = new StartedProgram.StandInPage());
+            }
+
+            string pin = null, otpId = null;
+            Action clear = null;
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenPinVerification((p, s, c, o) => { pin = p; clear = c; otpId = o; }, 1, "", "OTP-7"));
+            var pad = Assert.IsType<PinVerification>(program.Shown);
+
+            // 2, 4, 7, then delete the 7, then 6, 8, 0, 0: six digits.
+            foreach (var key in new[] { "2", "4", "7", "X", "6", "8", "0", "0" })
+            {
+                program.Do(() => StartedProgram.Tap(pad.FindByName<Border>("i_" + key)), 0.3);
+            }
+
+            Assert.True(program.RunUntil(() => pin != null));
+            Assert.Equal("246800", pin);
+            Assert.Equal("OTP-7", otpId);
+
+            // The caller logs on with it, as the More page's log-on gate does: the bank takes the
+            // PIN and the post-log-on shell opens anew.
+            program.Do(() => Utility.InvokeLogonWithPopulatedValues(pin));
+            Assert.True(program.RunUntil(() => program.Window.Page is LeftDrawer shell && shell != drawer));
+
+            // A wrong PIN is refused: the shell stays as it is.
+            var current = program.Window.Page;
+            program.Do(() => Utility.InvokeLogonWithPopulatedValues("111111"));
+            Assert.Same(current, program.Window.Page);
+        }
+    }
+}
