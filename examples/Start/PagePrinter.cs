@@ -66,8 +66,8 @@ public static class PagePrinter
         var quietSince = DateTime.UtcNow;
         while (DateTime.UtcNow < end && DateTime.UtcNow - quietSince < idle)
         {
-            if (dispatcher.RunOnce(TimeSpan.FromMilliseconds(50)))
-                quietSince = DateTime.UtcNow;
+            // The page is looked at before each piece of work, so the first page is seen even when
+            // the first piece of work already moves on from it.
             var page = Shown(window());
             if (page != null && !ReferenceEquals(page, shown.LastOrDefault()))
             {
@@ -75,6 +75,8 @@ public static class PagePrinter
                 output.Write(Describe(page));
                 quietSince = DateTime.UtcNow;
             }
+            if (dispatcher.RunOnce(TimeSpan.FromMilliseconds(50)))
+                quietSince = DateTime.UtcNow;
         }
         return shown;
     }

@@ -42,7 +42,7 @@ public partial class SoapService
     BFDictionary<string, string> ActorRow(User u) => Row(DeviceConstants.ACTOR_DATA_BUNDLE,
         "1022", _customer.Name, "1023", _customer.CustomerId, "1024", u.ActorId, "1025", u.LogonKey(_customer), "1240", u.Email, "1241", u.Mobile,
         "2302", u.UserName, "1703", u.PersonId, "1149", u.Name, "1628", _customer.CompanyId, "1916", _customer.CorporateId, "1237", Mechanisms(u), "1016", DeviceConstants.AUTHENTICATION_TYPE_OTP,
-        "1945", u.AutoLogout, "1971", u.Dashboard, "1093", DateTime.Today.ToString("yyyyMMdd"));
+        "1945", u.AutoLogout, "1971", u.Dashboard, "1986", u.Dashboard, "1987", u.Dashboard, "1093", DateTime.Today.ToString("yyyyMMdd"));
 
     BFDictionary<string, string> CustomerRow() => Row(DeviceConstants.CUSTOMER_DATA_BUNDLE,
         "1023", _customer.CustomerId, "1022", _customer.Name, "1575", _customer.Name, "1916", _customer.CorporateId, "1628", _customer.CompanyId,

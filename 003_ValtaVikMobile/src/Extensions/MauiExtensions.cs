@@ -332,7 +332,6 @@ namespace ValtaVik.Mobile.Extensions
         /// </summary>
         private static void InjectVMs(IServiceCollection services)
         {
-            #if PARTS_PENDING // 008: LoginViewModel, PersonalizationViewModel, PinChangeViewModel, PinVerification...
             services.AddTransient<ViewModel.Login.LoginViewModel>();
             // Personalization has a page and a view model registered in separate methods.
             // Injecting one into the other depends only on both being present when the provider is
@@ -343,7 +342,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Favourite.PinChangeViewModel>();
             services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
             services.AddTransient<ViewModel.More.MoreViewModel>();
-            #endif
             services.AddTransient<ViewModel.LeftDrawerViewModel>();
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the

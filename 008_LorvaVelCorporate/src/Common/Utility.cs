@@ -186,6 +186,9 @@ namespace LorvaVel.Corporate.Common
             AppUtility.CustomerName = actor?.GetValueOrDefault("1022");
             AppUtility.EmailAddress = actor?.GetValueOrDefault("1240");
             AppUtility.CustomerPhoneNum = actor?.GetValueOrDefault("1241");
+            // The user's preferences (home menu 1971 and its orders 1986/1987, auto-logout 1945): their
+            // own row when the bank sends one, else the actor row that carries them.
+            AppUtility.ActorPreferences = response.FirstOrDefault(r => "133".Equals(r.GetValueOrDefault(BundleName))) ?? actor ?? new BFDictionary<string, string>();
             AppUtility.Privileges = response.SelectMany(r => r)
                 .Where(kv => kv.Value == "Y" || kv.Value == "N")
                 .GroupBy(kv => kv.Key).Select(g => g.First()).ToList();

@@ -28,6 +28,11 @@ namespace LorvaVelCorporate.Tests.Part004
             public void ApplyQueryAttributes(IDictionary<string, object> query) => Query = new Dictionary<string, object>(query);
         }
 
+        /// <summary>007's SetupGuide, where a fresh install starts, under its own name (as StartTests has it).</summary>
+        private sealed class SetupGuide : ContentPage
+        {
+        }
+
         private readonly SynchronizationContext _context = SynchronizationContext.Current;
         private readonly string _dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly StandInDispatcher _dispatcher;
@@ -40,7 +45,15 @@ namespace LorvaVelCorporate.Tests.Part004
             _dispatcher = StandInDispatcher.Install();
             var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
             application.OnCreate();
-            foreach (var route in standInRoutes.Append("SetupGuide"))
+            try
+            {
+                Routing.RegisterRoute("SetupGuide", typeof(SetupGuide));
+            }
+            catch (ArgumentException)
+            {
+                // Registered already (007's page, or StartTests' stand-in).
+            }
+            foreach (var route in standInRoutes)
             {
                 try
                 {
