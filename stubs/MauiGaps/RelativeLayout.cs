@@ -11,5 +11,19 @@ namespace Microsoft.Maui.Controls.Compatibility
     internal class RelativeLayout : MauiControls::Microsoft.Maui.Controls.Compatibility.RelativeLayout
     {
         public new IList<View> Children => base.Children;
+
+        /// <summary>
+        /// The real layout refuses to be made until the host has called UseMauiCompatibility(), which
+        /// is in the Microsoft.Maui.Controls.Compatibility package the registry does not serve; its
+        /// one effect, switching the compatibility check on, is done here before the first layout.
+        /// </summary>
+        static RelativeLayout()
+        {
+            const System.Reflection.BindingFlags Static = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            typeof(MauiControls::Microsoft.Maui.Controls.Application).Assembly.GetTypes()
+                .Select(t => t.GetMethod("UseCompatibility", Static, Type.EmptyTypes))
+                .FirstOrDefault(m => m != null && m.DeclaringType.GetMethod("CheckForCompatibility", Static) != null)
+                ?.Invoke(null, null);
+        }
     }
 }
