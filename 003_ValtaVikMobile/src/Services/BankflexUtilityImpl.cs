@@ -4,9 +4,7 @@ using LorvaVel.Corporate.Common;
 #if PARTS_PENDING // 007: Setting
 using LorvaVel.Corporate.Setting;
 #endif
-#if PARTS_PENDING // 008: UserControls
 using LorvaVel.Corporate.UserControls;
-#endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
 #if PARTS_PENDING // 005: Views.Activate
@@ -293,7 +291,6 @@ namespace ValtaVik.Mobile.Services
                 AbsoluteLayout al = page.FindByName("AbsoluteMainLayout") as AbsoluteLayout;
                 if (al != null)
                 {
-                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
                     DraraRiaAlertPopUp ap = new DraraRiaAlertPopUp(methodToCall, r);
 
                     if (blur)
@@ -326,7 +323,6 @@ namespace ValtaVik.Mobile.Services
                     al.Children.Add(ap);
 
                     ap.IsVisible = true;
-                    #endif
                 }
             }
             else
@@ -369,12 +365,10 @@ namespace ValtaVik.Mobile.Services
                             {
                                 foreach (var item in ap.Children)
                                 {
-                                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
                                     if (item is DraraRiaAlertPopUp)
                                     {
                                         (item as DraraRiaAlertPopUp).IsVisible = false;
                                     }
-                                    #endif
                                 }
                             }
                         }
