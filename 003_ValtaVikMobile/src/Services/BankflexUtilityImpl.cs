@@ -797,7 +797,7 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
+                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
@@ -881,7 +881,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-SetHomeAsMainPage...1", TAG, "SetHomeAsMainPage");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
+                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 var leftDrawerPage = App.GetLeftDrawerPage();
                 leftDrawerPage.CurrentItem = new LorvaVel.Corporate.Views.Home.Home(data, usingStoredLogonResponse)
                 {
@@ -2737,7 +2737,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo($"## {DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss.FFF", CultureInfo.InvariantCulture)} ######## AppImpl-UpdateHomeModel...1", TAG, "UpdateHomeModel");
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
+                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
