@@ -4,9 +4,7 @@ using LorvaVel.Corporate.Common;
 #if PARTS_PENDING // 007: Setting
 using LorvaVel.Corporate.Setting;
 #endif
-#if PARTS_PENDING // 008: UserControls
 using LorvaVel.Corporate.UserControls;
-#endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
 #if PARTS_PENDING // 005: Views.Activate
@@ -21,9 +19,7 @@ using LorvaVel.Corporate.Views.FixedDepositSavings;
 #if PARTS_PENDING // 006: Views.Loan
 using LorvaVel.Corporate.Views.Loan;
 #endif
-#if PARTS_PENDING // 004: Views.PinPad
 using LorvaVel.Corporate.Views.PinPad;
-#endif
 #if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;
 #endif
@@ -201,13 +197,11 @@ namespace ValtaVik.Mobile.Services
         // CQOPS:Added to Bug 650 Fix
         public void ResetLeftDrawerLabels()
         {
-            #if PARTS_PENDING // 004: LeftDrawer
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 leftDrawerPage.SetLabelLocalizedText();
             }
-            #endif
         }
 
         public BFDictionary<string, string>[] Deserialize(byte[] rawDataAr) => AppUtility.Deserialize(rawDataAr)?.ToArray();
@@ -297,7 +291,6 @@ namespace ValtaVik.Mobile.Services
                 AbsoluteLayout al = page.FindByName("AbsoluteMainLayout") as AbsoluteLayout;
                 if (al != null)
                 {
-                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
                     DraraRiaAlertPopUp ap = new DraraRiaAlertPopUp(methodToCall, r);
 
                     if (blur)
@@ -330,7 +323,6 @@ namespace ValtaVik.Mobile.Services
                     al.Children.Add(ap);
 
                     ap.IsVisible = true;
-                    #endif
                 }
             }
             else
@@ -373,12 +365,10 @@ namespace ValtaVik.Mobile.Services
                             {
                                 foreach (var item in ap.Children)
                                 {
-                                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
                                     if (item is DraraRiaAlertPopUp)
                                     {
                                         (item as DraraRiaAlertPopUp).IsVisible = false;
                                     }
-                                    #endif
                                 }
                             }
                         }
@@ -615,12 +605,10 @@ namespace ValtaVik.Mobile.Services
                             p = AppUtility.AppShell.Navigation.ModalStack[i];
                             AppUtility.LoggingInfo($"AppImpl-RefreshPinVerificationAfterDisplayAlert...{p}", TAG, "RefreshPinVerificationAfterDisplayAlert");
                         }
-                        #if PARTS_PENDING // 004: PinVerification
                         if (p is PinVerification)
                         {
                             break;
                         }
-                        #endif
                     }
                 });
         }
@@ -649,13 +637,11 @@ namespace ValtaVik.Mobile.Services
         public void UpdateLogoutButtonStatus()
         {
             AppUtility.LoggingInfo("AppImpl-UpdateLogoutButtonStatus...1", TAG, "UpdateLogoutButtonStatus");
-            #if PARTS_PENDING // 004: LeftDrawer, LeftDrawerViewModel
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 (leftDrawerPage.BindingContext as LeftDrawerViewModel).IsLogoutNotVisible = AppUtility.IsFakeEnabled == -1;
             }
-            #endif
         }
 
         public void DisplayProgressBarAfterDelay(string message, MaskType maskType = MaskType.Black, bool showProgressBarMessage = true)
@@ -677,9 +663,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenPhysicalCard...1", TAG, "PushHomeTopIconBarTapped");
             MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    #if PARTS_PENDING // 004: LeftDrawer
                     App.GetLeftDrawerPage().InvokeHomeTopBarMenuTapped(sender, e);
-                    #endif
                 });
         }
 
@@ -688,8 +672,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-TimeoutAlert...1", TAG, "TimeoutAlert");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004, 008: TimeOutAlert, LeftDrawer
-                TimeOutAlert ab = new TimeOutAlert();
+                var ab = new LorvaVel.Corporate.UserControls.TimeOutAlert();
                 ab.PopupHeaderText = BankFlexResx.label_timeout;
                 ab.PopupContent = BankFlexResx.autologout_message;
                 ab.ImgBAr = await AppUtility.CaptureScreenAsync();
@@ -705,7 +688,6 @@ namespace ValtaVik.Mobile.Services
                 {
                     await AppUtility.AppShell.Navigation.PushAsync(ab);
                 }
-                #endif
             });
         }
 
@@ -749,7 +731,6 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenOverDraftView...1", TAG, "PushOpenOverDraftView");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004: LeftDrawer
                 if (App.GetLeftDrawerPage().CurrentPage is Shell)
                 {
                     var param = new Dictionary<string, object>
@@ -760,7 +741,6 @@ namespace ValtaVik.Mobile.Services
                     NavigateToAsync("OverdraftAccountView", param, "PushOpenOverDraftView");
                 }
                 else
-                #endif
                 {
                     var param = new Dictionary<string, object>
                  {
@@ -790,9 +770,7 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004: LeftDrawer
                 App.GetLeftDrawerPage();
-                #endif
                 var param = new Dictionary<string, object>
                 {
                     { "5", data },
@@ -806,13 +784,11 @@ namespace ValtaVik.Mobile.Services
         public Page GetCurrentNavigationPage()
         {
             Page cp = null;
-            #if PARTS_PENDING // 004: LeftDrawer
             Shell sp = App.GetLeftDrawerPage().CurrentPage as Shell;
             if (sp != null)
             {
                 cp = sp.CurrentPage;
             }
-            #endif
 
             return cp;
         }
@@ -821,7 +797,7 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
+                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
@@ -865,7 +841,6 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-PushOpenMore...1", TAG, "PushOpenMore");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004: LeftDrawer, More
                 Microsoft.Maui.Controls.Shell backNavigationPage = (Microsoft.Maui.Controls.Shell)App.GetLeftDrawerPage();
                 Shell sp = backNavigationPage.CurrentPage as Shell;
                 More m = backNavigationPage.CurrentPage as More;
@@ -887,7 +862,6 @@ namespace ValtaVik.Mobile.Services
                 {
                     m.UpdateModel(data);
                 }
-                #endif
             });
         }
 
@@ -907,7 +881,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-SetHomeAsMainPage...1", TAG, "SetHomeAsMainPage");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
+                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 var leftDrawerPage = App.GetLeftDrawerPage();
                 leftDrawerPage.CurrentItem = new LorvaVel.Corporate.Views.Home.Home(data, usingStoredLogonResponse)
                 {
@@ -953,12 +927,10 @@ namespace ValtaVik.Mobile.Services
 
         public bool isPinVerificationPageOpen(ContentPage cp)
         {
-            #if PARTS_PENDING // 004: PinVerification
             if (cp is PinVerification)
             {
                 return true;
             }
-            #endif
 
             return false;
         }
@@ -977,9 +949,7 @@ namespace ValtaVik.Mobile.Services
         {
             var parsedResponse = resp;
             AppUtility.BankflexUtilityImpl?.HideLoader();
-            #if PARTS_PENDING // 004: LeftDrawer
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
-            #endif
             if (parsedResponse.Any(x => "39".Equals(x["1017"])))
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
@@ -1502,13 +1472,11 @@ namespace ValtaVik.Mobile.Services
                         if (!usingStoredLogonResponse)
                         {
                             AppUtility.IsFakeEnabled = 1;
-                            #if PARTS_PENDING // 004: LeftDrawer; absent from the tree: Utility.SetMainPage
                             LeftDrawer leftDrawerPage = new LeftDrawer(data, usingStoredLogonResponse);
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
                                 Utility.SetMainPage<LeftDrawer>(leftDrawerPage);
                             });
-                            #endif
                         }
                     }
                     else
@@ -1516,13 +1484,11 @@ namespace ValtaVik.Mobile.Services
                         if (!AppUtility.IsAuthenticationPageDisplayed || AppUtility.IsFakeEnabled != -1)
                         {
                             AppUtility.IsFakeEnabled = 1;
-                            #if PARTS_PENDING // 004: LeftDrawer; absent from the tree: Utility.SetMainPage
                             LeftDrawer leftDrawerPage = new LeftDrawer(data, usingStoredLogonResponse);
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
                                 Utility.SetMainPage<LeftDrawer>(leftDrawerPage);
                             });
-                            #endif
                         }
                     }
                 }
@@ -2581,25 +2547,21 @@ namespace ValtaVik.Mobile.Services
         public bool IsCurrentPagePinVerification()
         {
             Microsoft.Maui.Controls.Page currentPage = Shell.Current.CurrentPage;
-            #if PARTS_PENDING // 004: PinVerification
             if (currentPage != null && currentPage is PinVerification)
             {
                 return true;
             }
-            #endif
 
             return false;
         }
 
         public void SetLeftDrawerPresented(bool isPresented = true)
         {
-            #if PARTS_PENDING // 004: LeftDrawer, LeftDrawerViewModel
             LeftDrawer leftDrawerPage = App.GetLeftDrawerPage();
             if (leftDrawerPage != null)
             {
                 (leftDrawerPage.BindingContext as LeftDrawerViewModel).IsFlyoutPresented = isPresented;
             }
-            #endif
         }
 
         public void GoBack()
@@ -2775,7 +2737,7 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo($"## {DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss.FFF", CultureInfo.InvariantCulture)} ######## AppImpl-UpdateHomeModel...1", TAG, "UpdateHomeModel");
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 004, 006: LeftDrawer, Home
+                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
