@@ -1,7 +1,7 @@
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Account;
-using LorvaVel.Corporate.Views.Menu;
+//using LorvaVel.Corporate.Views.Menu; // p5a: namespace not in this program
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
@@ -29,6 +29,7 @@ public partial class BlockedTransactions : ContentPage, IQueryAttributable
         InitializeComponent();
     }
 
+#if BLOCKEDTRANSACTIONS_REPEATS // repeats BlockedTransactions.xaml.cs (the fuller copy)
     protected override void OnAppearing()
     {
         base.OnAppearing();
@@ -38,15 +39,18 @@ public partial class BlockedTransactions : ContentPage, IQueryAttributable
         // and it runs again each time the page reappears.
         Task.Run(() => InitializeData());
     }
+#endif
 
     /// <summary>
     /// Tapping the dimmed overlay closes the statement popup and hides the overlay together.
     /// </summary>
+#if BLOCKEDTRANSACTIONS_REPEATS // repeats BlockedTransactions.xaml.cs (the fuller copy)
     void blurbackground_Tapped(System.Object sender, System.EventArgs e)
     {
         AccountStatementPopUp.isOpen = false;
         blurbackground.IsVisible = false;
     }
+#endif
 
     /// <summary>
     /// Returns null when there is no current application or the key is missing, so callers set a

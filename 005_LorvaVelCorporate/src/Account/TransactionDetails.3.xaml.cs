@@ -3,19 +3,19 @@ using LorvaVel.Shared.Resources;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using LorvaVel.Base.Utility;
+//using LorvaVel.Base.Utility; // p5a: namespace not in this program
 using LorvaVel.Corporate;
-using LorvaVel.Corporate.Accounts.ViewModels;
+//using LorvaVel.Corporate.Accounts.ViewModels; // p5a: namespace not in this program
 using LorvaVel.Corporate.Account;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.Constants;
-using LorvaVel.Corporate.Enums;
+//using LorvaVel.Corporate.Common.Constants; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Enums; // p5a: namespace not in this program
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Payments;
-using LorvaVel.Corporate.Services;
+//using LorvaVel.Corporate.Payments; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Services; // p5a: namespace not in this program
 using LorvaVel.Corporate.ViewModel.Account;
-using LorvaVel.Corporate.ViewModels;
-using SCache;
+//using LorvaVel.Corporate.ViewModels; // p5a: namespace not in this program
+//using SCache; // p5a: namespace not in this program
 using CommunityToolkit.Maui.Alerts;
 
 namespace LorvaVel.Corporate.Account;

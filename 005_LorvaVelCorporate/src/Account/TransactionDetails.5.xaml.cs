@@ -13,9 +13,15 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
 	/// These are plain auto-properties, so reading or setting them does not go through GetValue or
 	/// SetValue on the bindable properties below.
 	/// </summary>
+#if TRANSACTIONDETAILS_REPEATS // plain copies of the bindable properties in TransactionDetails.xaml.cs
 	public Color BGColor { get; set; }
+#endif
+#if TRANSACTIONDETAILS_REPEATS // plain copies of the bindable properties in TransactionDetails.xaml.cs
     public bool BlurImage { get; set; }
+#endif
+#if TRANSACTIONDETAILS_REPEATS // plain copies of the bindable properties in TransactionDetails.xaml.cs
     public byte[] ImgBAr { get; set; }
+#endif
 
     /// <summary>
     /// A value that was never set or bound reads as Gray. TwoWay binding lets changes made on the

@@ -7,10 +7,10 @@ using LorvaVel.Corporate.Common;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.ApplicationModel.Communication;
-using LorvaVel.Corporate.Beans;
+//using LorvaVel.Corporate.Beans; // p5a: namespace not in this program
 using Microsoft.Maui.ApplicationModel;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.AppUtility.Utility;
+using static LorvaVel.Shared.AppUtility;
+using LorvaVel.Corporate.Common;
 
 namespace LorvaVel.Corporate.Authorization;
 

@@ -1,8 +1,8 @@
-using LorvaVel.Corporate.Common.Constants;
+//using LorvaVel.Corporate.Common.Constants; // p5a: namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
-using Drararia.Core.Models.Brand;
-using Drararia.Core.Models.Response.Dashboard;
-using Drararia.Core.Models.Response.HomePageWidget;
+//using Drararia.Core.Models.Brand; // p5a: namespace not in this program
+//using Drararia.Core.Models.Response.Dashboard; // p5a: namespace not in this program
+//using Drararia.Core.Models.Response.HomePageWidget; // p5a: namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

@@ -1,4 +1,4 @@
-using LorvaVel.Corporate.Models.Authorization;
+//using LorvaVel.Corporate.Models.Authorization; // p5a: namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Renderer;
 using Microsoft.Maui.Controls.Shapes;
@@ -13,19 +13,23 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
         /// items that cast to InstructionObject. If the source is reordered or filtered without
         /// updating ItemIndex, the wrong instruction is chosen.
         /// </summary>
+#if AUTHORIZATIONLIST_REPEATS // repeats AuthorizationList.4.xaml.cs (the fuller copy)
         private void StackLayoutWithLogPressGesture_SingleTap(object sender, SelectedItemEventArgs e)
         {
             ((AuthorizationListViewModel)BindingContext).SelectedObjectCommand.Execute((Instructions.InstructionObject)InstructionsList.ItemsSource.Cast<Instructions>().ToList()[e.SelectedItemIndex]);
         }
+#endif
 
         /// <summary>
         /// Uses the same index lookup as the single tap. A long press sends that instruction to
         /// StatusDetailsCommand instead of SelectedObjectCommand.
         /// </summary>
+#if AUTHORIZATIONLIST_REPEATS // repeats AuthorizationList.4.xaml.cs (the fuller copy)
         private void StackLayoutWithLogPressGesture_LongTap(object sender, SelectedItemEventArgs e)
         {
             ((AuthorizationListViewModel)BindingContext).StatusDetailsCommand.Execute((Instructions.InstructionObject)InstructionsList.ItemsSource.Cast<Instructions>().ToList()[e.SelectedItemIndex]);
         }
+#endif
 
         /// <summary>
         /// Builds the template for one instruction row. Every binding here resolves against that

@@ -1,23 +1,23 @@
-using LorvaVel.Corporate.Resources.Strings;
-using LorvaVel.Corporate.Services;
+//using LorvaVel.Corporate.Resources.Strings; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Services; // p5a: namespace not in this program
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Authorization;
-using LorvaVel.Corporate.ViewModel.InstructionPreparation;
+//using LorvaVel.Corporate.ViewModel.InstructionPreparation; // p5a: namespace not in this program
 using LorvaVel.Shared.Constants;
-using LorvaVel.Corporate.ErrorLogging;
-using LorvaVel.Shared.EventArguments;
-using LorvaVel.Shared.Helper;
+//using LorvaVel.Corporate.ErrorLogging; // p5a: namespace not in this program
+//using LorvaVel.Shared.EventArguments; // p5a: namespace not in this program
+//using LorvaVel.Shared.Helper; // p5a: namespace not in this program
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Models.Enums;
-using LorvaVel.Shared.Models.InstructionPreparation;
-using LorvaVel.Shared.Models.InstructionPreparationCR;
-using LorvaVel.Shared.Request;
-using LorvaVel.Shared.Response;
+//using LorvaVel.Shared.Models.Enums; // p5a: namespace not in this program
+//using LorvaVel.Shared.Models.InstructionPreparation; // p5a: namespace not in this program
+//using LorvaVel.Shared.Models.InstructionPreparationCR; // p5a: namespace not in this program
+//using LorvaVel.Shared.Request; // p5a: namespace not in this program
+//using LorvaVel.Shared.Response; // p5a: namespace not in this program
 using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Views;
-using Bank_FlexApp02.ViewModel.Dashboard;
-using LorvaVel.Shared.Models.Filter;
-using LorvaVel.Shared.Models.Enums;
+//using Bank_FlexApp02.ViewModel.Dashboard; // p5a: namespace not in this program
+//using LorvaVel.Shared.Models.Filter; // p5a: namespace not in this program
+//using LorvaVel.Shared.Models.Enums; // p5a: namespace not in this program
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
@@ -25,9 +25,9 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Media;
-using LorvaVel.Corporate.PopUp.TransactionDetails;
-using Bank_FlexApp_Utility.Helper;
-using Bank_FlexApp_Utility.Constants;
+//using LorvaVel.Corporate.PopUp.TransactionDetails; // p5a: namespace not in this program
+//using Bank_FlexApp_Utility.Helper; // p5a: namespace not in this program
+//using Bank_FlexApp_Utility.Constants; // p5a: namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

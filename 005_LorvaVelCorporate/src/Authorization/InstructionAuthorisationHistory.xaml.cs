@@ -1,6 +1,6 @@
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Networking;
+//using LorvaVel.Shared.Networking; // p5a: namespace not in this program
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.StyleSheets;
 using System;
@@ -56,7 +56,7 @@ public partial class InstructionAuthorisationHistory : ContentPage, IQueryAttrib
     {
         try
         {
-            statusBar.StatusBarColor = (Microsoft.Maui.Graphics.Color)AppUtility.AppUtility.MergedDictionaries["Colors"]["lipstick"];
+            statusBar.StatusBarColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["lipstick"];
         }
         catch { }
     }

@@ -1,9 +1,9 @@
 using LorvaVel.Corporate.ViewModel.Authorization;
-using LorvaVel.Corporate.ViewModel.Payments;
-using LorvaVel.Corporate.ViewModels.DomesticPayments;
+//using LorvaVel.Corporate.ViewModel.Payments; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModels.DomesticPayments; // p5a: namespace not in this program
 using LorvaVel.Shared;
-using LorvaVel.Shared.ApplicationConstants;
-using LorvaVel.Shared.AppUtility;
+//using LorvaVel.Shared.ApplicationConstants; // p5a: namespace not in this program
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
 using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Extensions;

@@ -1,19 +1,19 @@
-using Bankflex.Base.Resources;
+//using Bankflex.Base.Resources; // p5a: namespace not in this program
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Effects;
-using LorvaVel.Corporate.Helpers;
+//using LorvaVel.Corporate.Effects; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Helpers; // p5a: namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
-using LorvaVel.Corporate.ViewModel.ChangePassword;
-using LorvaVel.Corporate.ViewModel.Customer;
-using LorvaVel.Corporate.ViewModel.FundsTransfer;
-using LorvaVel.Corporate.ViewModel.Menu;
+//using LorvaVel.Corporate.ViewModel.ChangePassword; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModel.Customer; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModel.FundsTransfer; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModel.Menu; // p5a: namespace not in this program
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Helpers;
-using LorvaVel.Shared.Interfaces;
+//using LorvaVel.Shared.Helpers; // p5a: namespace not in this program
+//using LorvaVel.Shared.Interfaces; // p5a: namespace not in this program
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ResponseModels;
+//using LorvaVel.Shared.ResponseModels; // p5a: namespace not in this program
 using CommunityToolkit.Maui.Views;
 using System.Collections.ObjectModel;
 using System.Globalization;

@@ -1,16 +1,16 @@
-using DrarariaMobile.CustomControls;
-using DrarariaMobile.Flow;
+//using DrarariaMobile.CustomControls; // p5a: namespace not in this program
+//using DrarariaMobile.Flow; // p5a: namespace not in this program
 using LorvaVel.Base;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Views;
 using System.Collections.ObjectModel;
-using static LorvaVel.Shared.Constants.AmplitudeConstants;
+//using static LorvaVel.Shared.Constants.AmplitudeConstants; // p5a: namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

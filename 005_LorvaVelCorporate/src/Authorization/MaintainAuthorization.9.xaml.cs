@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DraraRia.Core.Model.TypeService.Response;
-using LorvaVel.Corporate.Model.BioChallenge.Request;
-using LorvaVel.Corporate.Model.Layout;
+//using DraraRia.Core.Model.TypeService.Response; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Model.BioChallenge.Request; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Model.Layout; // p5a: namespace not in this program
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Utilities;
+//using LorvaVel.Utilities; // p5a: namespace not in this program
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
@@ -41,7 +41,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     PopupDropDown PopupInstructionStatus;
     RevertDeclinePopup PopupRevertDeclinePopup;
     AuthorizationAlert authorizationAlertPopUp;
-    DraraRiaConfirmPopup Popup;
+    BankFlexConfirmPopup Popup; // p5a: DraraRiaConfirmPopup is 008's BankFlexConfirmPopup
     AuthorisationMechanismPopup authorisationMechanism;
     #endregion
 
@@ -455,6 +455,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
     #endregion
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void BtnPendingInstructionSummary_Clicked(object sender, EventArgs e)
     {
         var confirmedInstructions = _viewModel.GetConfirmedInstructions();
@@ -468,21 +469,26 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         else
             _ = CommunityToolkit.Maui.Alerts.Toast.Make(DraraRiaResx.lbl_No_Records_Found, CommunityToolkit.Maui.Core.ToastDuration.Long).Show(_viewModel.CancellationTokenSource.Token);
     }
+#endif
 
     #region CUSTOM EVENTS
     /// <summary>
     /// Revert and approve run the same path; the actual action is picked later from the
     /// revert/decline selection.
     /// </summary>
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void Revert_Click(object sender, EventArgs e)
     {
         RevertApprove();
     }
+#endif
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void Approve_Click(object sender, EventArgs e)
     {
         RevertApprove();
     }
+#endif
     async void RevertApprove()
     {
         var selectedInstructions = _viewModel.GetCheckedInstructions();
@@ -692,12 +698,15 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         }
     }
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void Switch_Toggled(object sender, ToggledEventArgs e)
     {
         _ = CommunityToolkit.Maui.Alerts.Toast.Make(e.Value ? DraraRiaResx.lbl_bulk_toggled_on : DraraRiaResx.lbl_bulk_toggled_off, CommunityToolkit.Maui.Core.ToastDuration.Long).Show(_viewModel.CancellationTokenSource.Token);
     }
+#endif
     #endregion
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     private async void Transaction_ItemAppearing(object sender, ItemVisibilityEventArgs e)
     {
         var viewModel = this.BindingContext as MaintainAuthorizationViewModel;
@@ -719,5 +728,6 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                 await viewModel.FetchAuthorisedInstructions(DraraRiaResx.label_show_more_filter, false);
 
     }
+#endif
 
 }

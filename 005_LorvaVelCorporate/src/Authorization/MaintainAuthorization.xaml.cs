@@ -1,23 +1,23 @@
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.Resources.Style;
+//using LorvaVel.Corporate.Common.Resources.Style; // p5a: namespace not in this program
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Android;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.Cache;
+//using LorvaVel.Shared.Android; // p5a: namespace not in this program
+using static LorvaVel.Shared.AppUtility;
+//using LorvaVel.Shared.Cache; // p5a: namespace not in this program
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Util;
+//using LorvaVel.Shared.Util; // p5a: namespace not in this program
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
-using BFUtil = LorvaVel.Shared.AppUtility.BankflexUtilityImpl;
+//using BFUtil = LorvaVel.Shared.AppUtility.BankflexUtilityImpl; // p5a: BankflexUtilityImpl is a property of AppUtility, named in full below
 
 namespace LorvaVel.Corporate.Authorization;
 
@@ -82,7 +82,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         if (!vm.IsLoadedFirstTime)
         {
             vm.IsLoadedFirstTime = true;
-            BFUtil.HideLoader();
+            AppUtility.BankflexUtilityImpl.HideLoader();
         }
 
     }

@@ -1,11 +1,11 @@
 #nullable enable
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Services.Interfaces;
-using LorvaVel.Corporate.Utils;
+//using LorvaVel.Corporate.Services.Interfaces; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Utils; // p5a: namespace not in this program
 using LorvaVel.Corporate.ViewModel.BillPayment;
-using LorvaVel.Corporate.YesApp.AppUtil;
+//using LorvaVel.Corporate.YesApp.AppUtil; // p5a: namespace not in this program
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System.Collections.ObjectModel;

@@ -21,16 +21,17 @@ using System.Text.Json.Nodes;
 
 using CommunityToolkit.Maui.ApplicationModel;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Utilities;
+//using LorvaVel.Utilities; // p5a: namespace not in this program
 using LorvaVel.Corporate.ViewModel;
-using DraraRiaExtensions = LorvaVel.Utilities.DraraRiaExtensions;
+//using DraraRiaExtensions = LorvaVel.Utilities.DraraRiaExtensions;  // p5a: namespace not in this program
 using Font = Microsoft.Maui.Font;
-using LorvaVel.UserControls;
-using static LorvaVel.Corporate.Models.HalfRings;
-using LorvaVel.Data;
+//using LorvaVel.UserControls; // p5a: namespace not in this program
+//using static LorvaVel.Corporate.Models.HalfRings; // p5a: namespace not in this program
+//using LorvaVel.Data; // p5a: namespace not in this program
 
 namespace LorvaVel.Corporate.Payroll {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // p5a: [XamlCompilation] stands once, in PayrollView.xaml.cs
+    //[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PayrollView : ContentPage, IQueryAttributable {
 
     }

@@ -2,7 +2,8 @@ using LorvaVel.Shared.Resources;
 
 namespace LorvaVel.Corporate.Payroll;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
+// p5a: [XamlCompilation] stands once, in PayrollView.xaml.cs
+//[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PayrollView : ContentPage, IQueryAttributable
 {
        /// <summary>
