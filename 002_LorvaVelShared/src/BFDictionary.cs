@@ -16,6 +16,20 @@ namespace LorvaVel.Shared
         {
         }
 
+        /// <summary>An empty row with room for <paramref name="capacity"/> fields.</summary>
+        public BFDictionary(int capacity) : base(capacity)
+        {
+        }
+
+        /// <summary>
+        /// The row as the back end's request form (field number to text): pages build request rows
+        /// as BFDictionary&lt;object, object&gt; and hand them where a Dictionary&lt;string, string&gt; goes.
+        /// </summary>
+        public static implicit operator Dictionary<string, string>(BFDictionary<TKey, TValue> row)
+        {
+            return row?.ToDictionary(kvp => Convert.ToString(kvp.Key), kvp => Convert.ToString(kvp.Value));
+        }
+
         /// <summary>Sets the value of the key, adding the key when it is not there yet.</summary>
         public void TryChange(TKey key, TValue value)
         {

@@ -240,17 +240,17 @@ namespace LorvaVel.Shared.Contracts
         void PushOpenRenameTemplate(IList<FavoriteListModel> FavList = null);
         void PushOpenContactDetails();
         void PushOpenPhysicalCard();
-        void PushOpenInterAccountTransferView(Dictionary<string, string> data, string fromScreen, string searchKey,BFDictionary<string,string> scheduleData);
+        void PushOpenInterAccountTransferView(Dictionary<string, string> data, string fromScreen, string searchKey,BFDictionary<string, string> scheduleData = null);
         void PushRequestChequeBookView(Dictionary<string, string> data, string fromScreen, string searchKey);
-        void PushOpenDomesticTransferView(Dictionary<string, string> data, string fromScreen, string searchKey,Dictionary<string,string> actorServiceLimitDataBundle,IList<BFDictionary<string,string>> supportingDocs, BFDictionary<string, string> scheduleData);
-        void PushOpenDomesticPaymentBulkView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string,string>> bulkList, IList<BFDictionary<string, string>> supportingDocs, BFDictionary<string, string> scheduleData);
-        void PushOpenInternationalPaymentBulkView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> bulkList, IList<BFDictionary<string, string>> supportingDocs, BFDictionary<string, string> scheduleData);
-        void PushOpenBillPaymentView(Dictionary<string, string> data, string fromScreen, string searchKey, BFDictionary<string, string> scheduleData);
-        void PushOpenPayrollView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> bulkList, BFDictionary<string, string> scheduleData);
+        void PushOpenDomesticTransferView(Dictionary<string, string> data, string fromScreen, string searchKey,Dictionary<string,string> actorServiceLimitDataBundle,IList<BFDictionary<string,string>> supportingDocs, BFDictionary<string, string> scheduleData = null);
+        void PushOpenDomesticPaymentBulkView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string,string>> bulkList, IList<BFDictionary<string, string>> supportingDocs, BFDictionary<string, string> scheduleData = null);
+        void PushOpenInternationalPaymentBulkView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> bulkList, IList<BFDictionary<string, string>> supportingDocs, BFDictionary<string, string> scheduleData = null);
+        void PushOpenBillPaymentView(Dictionary<string, string> data, string fromScreen, string searchKey, BFDictionary<string, string> scheduleData = null);
+        void PushOpenPayrollView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> bulkList, BFDictionary<string, string> scheduleData = null);
         void PushOpenBeneficiaryView(Dictionary<string, string> data, string fromScreen, string searchKey);
-        void PushOpenApplyForLoanView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> supportingDocs);
-        void PushOpenTransferToDalnevanView(BFDictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> supportingDocs, BFDictionary<string, string> scheduleData);
-        void PushOpenOverseasTransferView(Dictionary<string, string> data, string fromScreen, string searchKey, Dictionary<string,string> actorServiceLimitDataBundle, IList<BFDictionary<string, string>> supportingDoc, BFDictionary<string, string> scheduleData);
+        void PushOpenApplyForLoanView(Dictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> supportingDocs = null);
+        void PushOpenTransferToDalnevanView(BFDictionary<string, string> data, string fromScreen, string searchKey, IList<BFDictionary<string, string>> supportingDocs, BFDictionary<string, string> scheduleData = null);
+        void PushOpenOverseasTransferView(Dictionary<string, string> data, string fromScreen, string searchKey, Dictionary<string,string> actorServiceLimitDataBundle, IList<BFDictionary<string, string>> supportingDoc, BFDictionary<string, string> scheduleData = null);
 
         /// <summary>
         /// Overload of PushOpenCABTransfer above. Its second parameter is a Dictionary rather than

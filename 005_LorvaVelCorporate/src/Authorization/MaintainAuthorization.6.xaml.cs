@@ -201,7 +201,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         {
             vm.AuthorisationIntructionList.Clear();
             vm.IsInstructionResultEmpty = false;
-            DrarariaUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
+            AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
             ObservableCollection<Dictionary<string, string>> transactionDetailRecord_MultipleItems = new ObservableCollection<Dictionary<string, string>>();
             Shared.BFDictionary<object, object> iOTPmutationByTAGRecord2 = [];
             // The header record must be first in the collection, ahead of the per-instruction
@@ -219,7 +219,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             }
             // The displayed list was already cleared above. If the call fails it stays empty until
             // the next load.
-            var rsList = await DrarariaUtility.WebServiceManager.NativeMBRetrieveFilteredListForMaintainFundsTransferAsync(transactionDetailRecord_MultipleItems);
+            var rsList = await AppUtility.WebServiceManager.NativeMBRetrieveFilteredListForMaintainFundsTransferAsync(transactionDetailRecord_MultipleItems);
             NativeMBRetrieveFilteredListForMaintainFundsTransferCompleted(rsList);
         }
         else
@@ -236,7 +236,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         bool isSuccess = Utility.CheckForException(response, this);
         // The loader is hidden whether or not the response passed the exception check. Results are
         // populated only on success.
-        DrarariaUtility.DrarariaUtilityImpl?.HideLoader();
+        AppUtility.DrarariaUtilityImpl?.HideLoader();
         if (isSuccess)
         {
             this.PopulateFilteredInstructions(response);
@@ -251,7 +251,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             // The full unfiltered bundle is passed under key "2", so the summary ignores the
             // current filters.
             Dictionary<string, object> keyValuePairs = new() { { "2", vm.AllUnfilteredInstructionsBundle } };
-            DrarariaUtility.DrarariaUtilityImpl?.NavigateToAsync("InstructionSummary", keyValuePairs);
+            AppUtility.DrarariaUtilityImpl?.NavigateToAsync("InstructionSummary", keyValuePairs);
         });
     }
 
@@ -318,7 +318,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         // sender.
         AuthorisationIntructionModel selectedInstructionBundle = stackLayout.BindingContext as AuthorisationIntructionModel;
         vm.SelectedInstruction = selectedInstructionBundle;
-        Utility.ShowConfirmPopup(this, DraraRiaResx.lbl_confirmation, DraraRiaResx.lbl_remove_confirmation, DraraRiaResx.btnYes, DraraRiaResx.btnCancel, DeleteInstruction, true);
+        Utility.ShowConfirmPopup(this, DraraRiaResx.lbl_confirmation, DraraRiaResx.lbl_remove_confirmation, DraraRiaResx.btnYes, DraraRiaResx.btnCancel, () => DeleteInstruction(null), true);
     }
 
 
@@ -341,7 +341,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             }
             if (dict is not null && dict.Count > 0)
             {
-                DrarariaUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
+                AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
                 ObservableCollection<Dictionary<string, string>> transactionDetailRecord_MultipleItems = new ObservableCollection<Dictionary<string, string>>();
                 Shared.BFDictionary<object, object> iOTPmutationByTAGRecord2 = [];
                 iOTPmutationByTAGRecord2.Add("1017", "62");
@@ -360,7 +360,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                 transactionDetailRecord_MultipleItems.Add(iOTPmutationByTAGRecord2);
                 // Uses the maintain-instruction remove service. RemoveInstruction builds the same
                 // request but calls the own-pending removal service.
-                var rsList = await DrarariaUtility.WebServiceManager.NativeMBMaintainInstructionRemoveInstructionAsync(transactionDetailRecord_MultipleItems);
+                var rsList = await AppUtility.WebServiceManager.NativeMBMaintainInstructionRemoveInstructionAsync(transactionDetailRecord_MultipleItems);
                 NativeMBMaintainInstructionRemoveInstructionCompleted(rsList);
             }
         }
@@ -385,7 +385,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             }
             if (dict is not null && dict.Count > 0)
             {
-                DrarariaUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
+                AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
                 ObservableCollection<Dictionary<string, string>> transactionDetailRecord_MultipleItems = new ObservableCollection<Dictionary<string, string>>();
                 Shared.BFDictionary<object, object> iOTPmutationByTAGRecord2 = [];
                 iOTPmutationByTAGRecord2.Add("1017", "62");
@@ -403,7 +403,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                 iOTPmutationByTAGRecord2.Add("1239", dict["1239"]);
 
                 transactionDetailRecord_MultipleItems.Add(iOTPmutationByTAGRecord2);
-                var rsList = await DrarariaUtility.WebServiceManager.NativeMBRemoveInstructionsOwnPendingAsync(transactionDetailRecord_MultipleItems);
+                var rsList = await AppUtility.WebServiceManager.NativeMBRemoveInstructionsOwnPendingAsync(transactionDetailRecord_MultipleItems);
                 NativeMBRemoveInstructionsOwnPendingCompleted(rsList);
             }
 

@@ -36,7 +36,7 @@ public partial class MaintainAuthorization
     {
         IList<BFDictionary<string, string>> parsedResponse = rsList;
 
-        bool isValid = CorporateUtility.CheckForException(parsedResponse, null, "", "", false);
+        bool isValid = Utility.CheckForException(parsedResponse, null, "", "", false);
         AppUtility.BankflexUtilityImpl?.HideLoader();
         if (isValid)
         {
@@ -75,7 +75,7 @@ public partial class MaintainAuthorization
     {
         IList<BFDictionary<string, string>> parsedResponse = rsList;
 
-        bool isValid = CorporateUtility.CheckForException(parsedResponse, null, "", "", false);
+        bool isValid = Utility.CheckForException(parsedResponse, null, "", "", false);
         AppUtility.BankflexUtilityImpl?.HideLoader();
         if (isValid)
         {
@@ -107,7 +107,7 @@ public partial class MaintainAuthorization
         // an error.
         isTransactionRunning = false;
         AppUtility.BankflexUtilityImpl?.HideLoader();
-        var msg = CorporateUtility.GetMessageFromException(parsedResponse, null);
+        var msg = Utility.GetMessageFromException(parsedResponse, null);
 
         // A message from the service means no usable results: the list is emptied and the
         // empty-state shown, and the response is not parsed further.
@@ -127,7 +127,7 @@ public partial class MaintainAuthorization
         vm.ErrorMessage = string.Empty;
         vm.IsInstructionResultEmpty = false;
 
-        bool isValid = CorporateUtility.CheckForException(parsedResponse, this);
+        bool isValid = Utility.CheckForException(parsedResponse, this);
         AppUtility.BankflexUtilityImpl?.HideLoader();
         if (isValid)
         {
@@ -256,7 +256,7 @@ public partial class MaintainAuthorization
     {
         IList<BFDictionary<string, string>> parsedResponse = rsList;
 
-        if (CorporateUtility.CheckForException(parsedResponse, null))
+        if (Utility.CheckForException(parsedResponse, null))
         {
             if (parsedResponse.Any(x => x[PropertyIDs.ResponseCode].Equals(ReponseIndicators.CurrencyRates)))
             {
@@ -406,11 +406,11 @@ public partial class MaintainAuthorization
             return;
         }
 
-        if (CorporateUtility.CheckForException(parsedResponse, this))
+        if (Utility.CheckForException(parsedResponse, this))
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                AppUtility.BankflexUtilityImpl?.PushOpenCABTransfer(rsList: parsedResponse, null, vm.CommertialExchangeRates, InstructionData);
+                AppUtility.BankflexUtilityImpl?.PushOpenCABTransfer(parsedResponse, null, vm.CommertialExchangeRates, InstructionData);
             });
         }
     }
@@ -439,7 +439,7 @@ public partial class MaintainAuthorization
             return;
         }
 
-        if (CorporateUtility.CheckForException(parsedResponse, this))
+        if (Utility.CheckForException(parsedResponse, this))
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
@@ -453,7 +453,7 @@ public partial class MaintainAuthorization
                 db!.CheckAndRemoveAppProperty(PropertyIDs.XferPromoCode);
                 db!.CheckAndRemoveAppProperty(PropertyIDs.XferDescriptionOfTransfer);
 
-                AppUtility.BankflexUtilityImpl?.PushOpenDomesticTransferFromFavourite(rsList: parsedResponse, null, vm.CommertialExchangeRates, InstructionData);
+                AppUtility.BankflexUtilityImpl?.PushOpenDomesticTransferFromFavourite(parsedResponse, null, vm.CommertialExchangeRates, InstructionData);
             });
         }
     }
@@ -500,7 +500,7 @@ public partial class MaintainAuthorization
         // acts on once the user confirms.
         var _id = ((StackLayout)sender).BindingContext as AuthorisationIntructionModel;
         vm.SelectedInstruction = _id;
-        CorporateUtility.ShowConfirmPopup(this, BankFlexResx.lbl_confirmation, BankFlexResx.lbl_remove_confirmation, BankFlexResx.btnYes, BankFlexResx.btnCancel, RemoveInstruction, true);
+        Utility.ShowConfirmPopup(this, BankFlexResx.lbl_confirmation, BankFlexResx.lbl_remove_confirmation, BankFlexResx.btnYes, BankFlexResx.btnCancel, () => RemoveInstruction(null), true);
 
     }
 
@@ -525,7 +525,7 @@ public partial class MaintainAuthorization
             return;
         }
 
-        if (CorporateUtility.CheckForException(parsedResponse, this))
+        if (Utility.CheckForException(parsedResponse, this))
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
@@ -537,7 +537,7 @@ public partial class MaintainAuthorization
                 db!.CheckAndRemoveAppProperty(PropertyIDs.XferUserName);
                 db!.CheckAndRemoveAppProperty(PropertyIDs.XferPromoCode);
                 db!.CheckAndRemoveAppProperty(PropertyIDs.XferDescriptionOfTransfer);
-                AppUtility.BankflexUtilityImpl?.PushOpenOverseasPaymentBeneficiary(rsList: parsedResponse, null, vm.CommertialExchangeRates, InstructionData);
+                AppUtility.BankflexUtilityImpl?.PushOpenOverseasPaymentBeneficiary(parsedResponse, null, vm.CommertialExchangeRates, InstructionData);
             });
         }
     }
@@ -570,11 +570,11 @@ public partial class MaintainAuthorization
             return;
         }
 
-        if (CorporateUtility.CheckForException(parsedResponse, this))
+        if (Utility.CheckForException(parsedResponse, this))
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                AppUtility.BankflexUtilityImpl?.PushOpenInterAccountTransfer(rsList: parsedResponse, InstructionData);
+                AppUtility.BankflexUtilityImpl?.PushOpenInterAccountTransfer(parsedResponse, InstructionData);
             });
         }
     }

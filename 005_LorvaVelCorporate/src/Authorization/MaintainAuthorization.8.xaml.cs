@@ -167,4 +167,55 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         // replies, and any exception it throws cannot be caught here.
         GetBillerData();
     }
+
+    /// <summary>Drops the biller answer of an earlier edit before a new one is asked for.</summary>
+    void ClearBillPaymentVariables()
+    {
+        applicableAccountDB = null;
+        billerDB = null;
+        billerFieldDB = null;
+        billerValidationDB = null;
+        serviceLimitDB = null;
+        dailyLimitDB = null;
+        configurationDB = null;
+        priviledgeDB = null;
+        billerCategoryDB = null;
+        billPaymentMerchantFieldList.Clear();
+        billPaymentMerchantFieldValidationList.Clear();
+    }
+
+    /// <summary>
+    /// The biller's accounts, fields and limits for the instruction being edited (same field numbers
+    /// as the repeat in BankFlexModalPopup); opens the bill payment with the instruction's data.
+    /// </summary>
+    void NativeMBGetBillPaymentAccountAndFieldDetailsResult(IList<BFDictionary<string, string>> rsList)
+    {
+        AppUtility.BankflexUtilityImpl?.HideLoader();
+        if (!Utility.CheckForException(rsList, this))
+        {
+            return;
+        }
+        priviledgeDB = rsList.FirstOrDefault(rec => rec.ContainsKey("1062"));
+        applicableAccountDB = rsList.Where(rec => rec.ContainsKey("1584")).ToList();
+        configurationDB = rsList.FirstOrDefault(rec => rec.ContainsKey("3099"));
+        billerCategoryDB = rsList.FirstOrDefault(rec => rec.ContainsKey("4158"));
+        billerDB = rsList.Where(rec => rec.ContainsKey("1579")).ToList();
+        billerFieldDB = rsList.Where(rec => rec.ContainsKey("3970")).ToList();
+        billerValidationDB = rsList.Where(rec => rec.ContainsKey("1851")).ToList();
+        dailyLimitDB = rsList.Where(rec => rec.ContainsKey("1354")).ToList();
+        serviceLimitDB = rsList.Where(rec => rec.ContainsKey("1357")).ToList();
+        var paymentBundles = new Dictionary<string, object>
+        {
+            { "billPaymentMerchantFieldValidationList", billPaymentMerchantFieldValidationList },
+            { "billPaymentMerchantFieldList", billPaymentMerchantFieldList },
+            { "billerDB", billerDB.FirstOrDefault(rec => rec.TryGetValue("1126", out var id) && id == MerchantId.ToString()) },
+            { "billerCategoryDB", billerCategoryDB },
+            { "configurationDB", configurationDB },
+            { "applicableAccountDB", applicableAccountDB },
+            { "priviledgeDB", priviledgeDB },
+            { "serviceLimitDB", serviceLimitDB },
+            { "dailyLimitDB", dailyLimitDB },
+        };
+        MainThread.BeginInvokeOnMainThread(() => AppUtility.BankflexUtilityImpl?.RepeatBillPayment(paymentBundles, FinancialDB));
+    }
 }

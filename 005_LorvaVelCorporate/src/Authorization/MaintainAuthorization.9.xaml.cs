@@ -46,6 +46,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     #endregion
 
     #region CONSTRUCTER
+#if MAINTAINAUTHORIZATION_OTHER_DESIGN // takes its view model from a XAML binding context that this page has not; the page is built by MaintainAuthorization(MaintainAuthorizationViewModel)
     public MaintainAuthorization()
 	{
 		InitializeComponent();
@@ -58,6 +59,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         // Keeps the screen awake while this page exists; it is not reset in the code shown.
         DeviceDisplay.KeepScreenOn = true;
     }
+#endif
     #endregion
 
     #region LAYOUT
@@ -274,7 +276,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             SeparatorVisibility = SeparatorVisibility.None,
             SelectionMode = ListViewSelectionMode.None,
             VerticalOptions = LayoutOptions.FillAndExpand,
-            ItemTemplate = new DataTemplate(LoadDataTemplate),
+            ItemTemplate = new DataTemplate(LoadInstructionItemTemplate), // p5a: the item template is .12's LoadInstructionItemTemplate
         };
         authorisationIntructionList.SetBinding(IsVisibleProperty, new Binding("IsInstructionResultEmpty", converter: (IValueConverter)Application.Current.Resources["negateBooleanConverter"]));
         authorisationIntructionList.ItemAppearing += Transaction_ItemAppearing;
@@ -352,7 +354,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         authorizationAlertPopUp.IsVisible = false;
         AbsoluteMainLayout.Children.Add(authorizationAlertPopUp);
 
-        Popup = new DraraRiaConfirmPopup();
+        Popup = new BankFlexConfirmPopup();
         SetFullBounds(Popup);
         AbsoluteMainLayout.Children.Add(Popup);
 
@@ -417,6 +419,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
     #endregion
 
+#if MAINTAINAUTHORIZATION_OTHER_DESIGN // another design's handlers (a view model with checked-instruction and bulk members); the layout above wires the native handlers of .2-.7
     #region EVENTS
 
     /// <summary>
@@ -730,4 +733,5 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
 #endif
 
+#endif
 }

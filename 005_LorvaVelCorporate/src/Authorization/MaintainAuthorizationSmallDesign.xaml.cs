@@ -100,6 +100,30 @@ public partial class MaintainAuthorization : ContentPage,IQueryAttributable
             PopupRevertDeclinePopup.NotifyCancel += PopupRevertDeclinePopup_NotifyCancel;
         }
     }
+    /// <summary>Authorises with the fingerprint, face or device biometric the user picked in the mechanism pop-up.</summary>
+    private async void PerformFingerpringAuthorization(string authorizationMechanism)
+    {
+        vm.SelectedAuthenticationType = !string.IsNullOrWhiteSpace(authorizationMechanism) ? authorizationMechanism : string.Empty;
+        string hashKey = authorizationMechanism switch
+        {
+            "1651" => AppUtility.UserFaceIdHashKey,
+            "1332" => AppUtility.UserFingerprintHashKey,
+            "1652" => AppUtility.UserBiometricHashKey,
+            _ => string.Empty,
+        };
+        if (await vm.PerformFingerprintAuthentication(authorizationMechanism, hashKey))
+        {
+            authorisationMechanism.IsVisible = false;
+            AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
+            PerformCreation(null, null, null);
+        }
+    }
+
+    private void AuthorisationMechanismPopup_OnPopupDisappeared()
+    {
+        vm.IsInputTransparent = false;
+    }
+
     private void NavigateToPin()
     {
         _page = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation,1,"",otpId);
@@ -115,7 +139,7 @@ public partial class MaintainAuthorization : ContentPage,IQueryAttributable
     {
         ObservableCollection<Dictionary<string, string>> performAuthrisationOrDeauthorisationDataBundle = new ObservableCollection<Dictionary<string, string>>();
         vm.GenericDataBundle["1233"] = vm.SelectedAuthenticationType;
-        BFDictionary<object, object> GenericRows = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle);
+        var GenericRows = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle); // p5a: the converter gives BFDictionary<string, object>
         GenericRows["1496"] = AppUtility.UserFingerprintHashKey;
         GenericRows["1253"] = "DOMESTIC_PAYMENT_SINGLE";
         GenericRows["1654"] = AppUtility.UserFaceIdHashKey;

@@ -339,4 +339,74 @@ public partial class BillPaymentView : ContentPage, IQueryAttributable
         vm.OnError = onError;
         PerformCancelSchedule(pinCode, authenticationType, onError);
     }
+
+    /// <summary>
+    /// Changes or cancels the schedule: without a PIN it first asks the back end for an OTP (step 1);
+    /// with the PIN/OTP it sends the schedule to the back end.
+    /// </summary>
+    private async void PerformCancelSchedule(string pinCode = null, string authenticationType = null, Action onError = null)
+    {
+        if (pinCode == null)
+        {
+            if (!vm.IsOtpGenerating)
+            {
+                GenerateOTP();
+            }
+            return;
+        }
+        var request = new ObservableCollection<Dictionary<string, string>>();
+        var map = new BFDictionary<string, string>(vm.SchedulePaymentMap);
+        map["1017"] = "62";
+        map["1084"] = pinCode;
+        map["1232"] = otpId;
+        map["1233"] = authenticationType ?? vm.SelectedAuthenticationType;
+        request.Add(map);
+        var rsList = await AppUtility.WebServiceManager.NativeMBCancelEditRecurringPaymentsForMaintenanceAsync(request);
+        AppUtility.BankflexUtilityImpl?.HideLoader();
+        if (Utility.CheckForException(rsList, this))
+        {
+            AppUtility.BankflexUtilityImpl?.NavigateToHome();
+        }
+        else
+        {
+            onError?.Invoke();
+        }
+    }
+
+    private void PerformOTPAuthorisation(string authorizationMechanism)
+    {
+        authorisationMechanism.IsVisible = false;
+        vm.SelectedAuthenticationType = !string.IsNullOrWhiteSpace(authorizationMechanism) ? authorizationMechanism : string.Empty;
+        PerformCancelSchedule();
+    }
+
+    private void PerformPinAuthorisation(string authorizationMechanism)
+    {
+        authorisationMechanism.IsVisible = false;
+        vm.SelectedAuthenticationType = !string.IsNullOrWhiteSpace(authorizationMechanism) ? authorizationMechanism : string.Empty;
+        NavigateToPin();
+    }
+
+    private async void PerformFingerpringAuthorization(string authorizationMechanism)
+    {
+        vm.SelectedAuthenticationType = !string.IsNullOrWhiteSpace(authorizationMechanism) ? authorizationMechanism : string.Empty;
+        string hashKey = authorizationMechanism switch
+        {
+            "1651" => AppUtility.UserFaceIdHashKey,
+            "1332" => AppUtility.UserFingerprintHashKey,
+            "1652" => AppUtility.UserBiometricHashKey,
+            _ => string.Empty,
+        };
+        if (await vm.PerformFingerprintAuthentication(authorizationMechanism, hashKey))
+        {
+            authorisationMechanism.IsVisible = false;
+            AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
+            PerformCancelSchedule(string.Empty, authorizationMechanism);
+        }
+    }
+
+    private void AuthorisationMechanismPopup_OnPopupDisappeared()
+    {
+        vm.IsInputTransparent = false;
+    }
 }

@@ -22,9 +22,9 @@ public partial class PayrollView : ContentPage, IQueryAttributable
 	/// <param name="query"></param>
 	public void ApplyQueryAttributes(IDictionary<string, object>? query)
 	{
-		// A missing "CurrentTransactionDetails" key throws KeyNotFoundException, and a value of
+		// PushOpenPayrollView hands the instruction under "138". A missing key throws KeyNotFoundException, and a value of
 		// another type gives null here, so the later lookups throw.
-		var transaction = query["CurrentTransactionDetails"] as System.Collections.Generic.Dictionary<string, string>;
+		var transaction = query["138"] as System.Collections.Generic.Dictionary<string, string>;
 
 		if (BindingContext is PayrollViewViewModel viewModel)
 		{
@@ -52,7 +52,7 @@ public partial class PayrollView : ContentPage, IQueryAttributable
 					viewModel.IsRecurringTransfer = true;
 					viewModel.FrequencyItemSource = [.. ScreenFlowCacheModes.Instance.GetFrequLookup()];
 
-					var selectedFrequency = viewModel.FrequencyItemSource.Where(p => p.ListItemID == transaction["1365"]).FirstOrDefault();
+					var selectedFrequency = viewModel.FrequencyItemSource.Where(p => p.OptionValue == transaction["1365"]).FirstOrDefault();
 					// An unmatched or missing frequency ID falls back to the first lookup entry,
 					// which is null when the lookup is empty.
 					viewModel.FrequencyItemSelected = selectedFrequency is null ? viewModel.FrequencyItemSource.FirstOrDefault() : selectedFrequency;

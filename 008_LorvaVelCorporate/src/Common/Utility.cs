@@ -319,6 +319,17 @@ namespace LorvaVel.Corporate.Common
             AppUtility.AppImpl?.OpenAppSettings();
         }
 
+        /// <summary>The merchant's logo from its base64 image text (empty text gives none).</summary>
+        public static ImageSource GetMerchantImageContent(string merchantImageSource)
+        {
+            if (string.IsNullOrEmpty(merchantImageSource))
+            {
+                return null;
+            }
+            byte[] imageAsBytes = Convert.FromBase64String(merchantImageSource);
+            return ImageSource.FromStream(() => new MemoryStream(imageAsBytes));
+        }
+
         /// <summary>A two-button question over the page; the accept button runs <paramref name="onAccept"/>.</summary>
         public static async void ShowConfirmPopup(ContentPage page, string title, string message, string acceptText, string cancelText, Action onAccept, bool isCancelable = true)
         {

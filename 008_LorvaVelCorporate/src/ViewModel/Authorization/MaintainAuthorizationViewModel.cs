@@ -24,6 +24,8 @@ namespace LorvaVel.Corporate.ViewModel.Authorization
         public ICommand LongPressCommand { private set; get; }
         public ICommand SingleTapCommand { private set; get; }
         public event EventHandler? GetFinancialInstructionDetails;
+        /// <summary>True while an OTP for the authorisation is being asked for, so a second tap asks for none.</summary>
+        public bool IsOtpGenerating { get; set; }
         /// <summary>
         /// This is the list bound to the screen. Selection state and row colour live on each item,
         /// and the button rules read them from here.

@@ -616,6 +616,14 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
                 OnPropertyChanged(nameof(PaymentPurpose));
             }
         }
+        /// <summary>The recurring frequency chosen on a scheduled bill payment (its IsNotValid marks an empty choice).</summary>
+        public PropertyBase Frequency { get; set; } = new PropertyBase();
+        /// <summary>The frequency text (1328) of the payment shown.</summary>
+        public string TransferFrequency { get; set; }
+        /// <summary>The schedule being changed or cancelled.</summary>
+        public LorvaVel.Shared.BFDictionary<string, string> SchedulePaymentMap { get; set; }
+        /// <summary>True while an OTP is being asked for.</summary>
+        public bool IsOtpGenerating { get; set; }
         /// <summary>
         /// Any ImageSource may be assigned, and a null value is stored as is.
         /// </summary>
