@@ -263,4 +263,32 @@ public partial class BlockedTransactions : ContentPage, IQueryAttributable
         AbsoluteMainLayout.Children.Add(mainStack);
         Content = AbsoluteMainLayout;
     }
+
+    /// <summary>A day's heading over its blocked transactions.</summary>
+    private ViewCell LoadGroupHeaderTemplate()
+    {
+        var heading = new Label { Margin = new Thickness(16, 8) };
+        heading.SetBinding(Label.TextProperty, nameof(BlockedAccountsTransactionModel.Heading));
+        return new ViewCell { View = heading };
+    }
+
+    /// <summary>One blocked transaction; a tap opens its details (transactionDetails_Tapped).</summary>
+    private ViewCell LoadItemTemplate()
+    {
+        var row = new StackLayout { Padding = new Thickness(16, 8) };
+        var name = new Label();
+        name.SetBinding(Label.TextProperty, nameof(Models.BlockedTransactionModel.ContraPartyName));
+        var amount = new Label();
+        amount.SetBinding(Label.TextProperty, nameof(Models.BlockedTransactionModel.AmountForDisplay));
+        amount.SetBinding(Label.StyleProperty, nameof(Models.BlockedTransactionModel.MoneyStyle));
+        var date = new Label();
+        date.SetBinding(Label.TextProperty, nameof(Models.BlockedTransactionModel.TransactionDate));
+        row.Children.Add(name);
+        row.Children.Add(amount);
+        row.Children.Add(date);
+        var tap = new TapGestureRecognizer();
+        tap.Tapped += transactionDetails_Tapped;
+        row.GestureRecognizers.Add(tap);
+        return new ViewCell { View = row };
+    }
 }

@@ -39,7 +39,7 @@ namespace LorvaVel.Corporate.Account
             {
                 return;
             }
-            else if (!vm.HasException(parsedResponse, null, null))
+            else if (!vm.HasException(parsedResponse))
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
@@ -48,7 +48,7 @@ namespace LorvaVel.Corporate.Account
             }
             else
             {
-                Utils.CheckForException(parsedResponse, this, "", "", isUserChangeRequired: default, null);
+                Utils.CheckForException(parsedResponse, this, "", "", default, null);
             }
         }
 
@@ -75,7 +75,7 @@ namespace LorvaVel.Corporate.Account
             {
                 return;
             }
-            else if (!vm.HasException(parsedResponse, null, null))
+            else if (!vm.HasException(parsedResponse))
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
@@ -84,7 +84,7 @@ namespace LorvaVel.Corporate.Account
             }
             else
             {
-                Utils.CheckForException(parsedResponse, this, "", "", isUserChangeRequired: default, null);
+                Utils.CheckForException(parsedResponse, this, "", "", default, null);
             }
         }
         private void TapBetweenAccounts_Tapped()
@@ -109,7 +109,7 @@ namespace LorvaVel.Corporate.Account
             {
                 return;
             }
-            else if (!vm.HasException(parsedResponse, null, null))
+            else if (!vm.HasException(parsedResponse))
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
@@ -118,7 +118,7 @@ namespace LorvaVel.Corporate.Account
             }
             else
             {
-                Utils.CheckForException(parsedResponse, this, "", "", isUserChangeRequired: default, null);
+                Utils.CheckForException(parsedResponse, this, "", "", default, null);
             }
         }
         private async void TapPhilippinesTransfer_Tapped()
@@ -140,7 +140,7 @@ namespace LorvaVel.Corporate.Account
                 return;
             }
             else if (Utils.CheckForException(parsedResponse, this, "", "",
-              isUserChangeRequired: default, null))
+              default, null))
             {
                 IList<FavoriteListModel> favObj = new List<FavoriteListModel>();
                 favObj.Add(new FavoriteListModel { AMOUNT = transDetails.AMOUNT, SourceAccountNumber = transDetails.ACCOUNT_NUMBER, TransferAmount = transDetails.AMOUNT, ReceiverCurrency = transDetails.CURRENCY, TransferCurrency = transDetails.CURRENCY });
@@ -153,7 +153,7 @@ namespace LorvaVel.Corporate.Account
                     databseProvider.CheckAndRemoveAppProperty("PROMO_CODE");
                     databseProvider.CheckAndRemoveAppProperty("1038");
 
-                    AppUtility.BankflexUtilityImpl?.PushOpenPhillipinesTransfer(parsedResponse, transData: transData);
+                    AppUtility.BankflexUtilityImpl?.PushOpenPhillipinesTransfer(parsedResponse, transBundle: transData);
                 });
             }
         }

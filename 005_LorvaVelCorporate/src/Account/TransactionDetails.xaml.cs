@@ -118,7 +118,7 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
 		vm.Detail2 = (transDetails.Details2);
 		vm.Detail3 = (transDetails.Details3);
 		vm.TransactionType = (transDetails.CONTRA_PARTY_NAME);
-		vm.OriginalAmount = AppUtility.ConvertAmountToCurrencySpecific(transDetails.ORIGINAL_AMOUNT, transDetails.ORIGINAL_CURRENCY, isShownCurrency: false);
+		vm.OriginalAmount = AppUtility.ConvertAmountToCurrencySpecific(transDetails.ORIGINAL_AMOUNT, transDetails.ORIGINAL_CURRENCY, showCurrency: false);
 		vm.TransactionCode = (transDetails.TRANSACTION_CODE);
         vm.CreatedDate = transDetails.CREATE_DATE;
         vm.ValueDate = transDetails.DATE;

@@ -84,7 +84,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
     private async void PerformAuthoriseDeauthoriseUsingMEOrFingerprintOrDigitalSignature(DigitalSignatureModel dsm = null)
     {
         AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
-        BFCollection<Dictionary<string, string>> objCollection = new BFCollection<Dictionary<string, string>>();
+        System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> objCollection = new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>>();
 
         var _param = new BFDictionary<object, object>();
         _param.Add("1017", "62");
@@ -420,7 +420,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
     {
         AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
 
-        BFCollection<Dictionary<string, string>> objCollection = new BFCollection<Dictionary<string, string>>();
+        System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> objCollection = new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>>();
 
         BFDictionary<string, string> _param = new BFDictionary<string, string>();
         _param.Add("1017", "62");
@@ -477,7 +477,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
 
     public async void PerformCreation(string pinCode, string authenticationType, Action onError)
     {
-        BFCollection<Dictionary<string, string>> objCollection = new BFCollection<Dictionary<string, string>>();
+        System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> objCollection = new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>>();
         // The request starts from the "62" bundle captured in ProcessOTP, overriding only the OTP
         // id and PIN.
         var _param = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle);

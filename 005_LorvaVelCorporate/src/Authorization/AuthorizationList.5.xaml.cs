@@ -45,7 +45,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
 
                   ObservableCollection<Dictionary<String, String>>? NativeMBPerformAuthorizationOrDeauthorizationForInstructionsInput = new ObservableCollection<Dictionary<String, String>>();
 
-                  BFDictionary<object, object> dataBundleDictionary = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle);
+                  var dataBundleDictionary = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle);
                   // Key "1232" is set to an empty string in the header bundle whenever a request
                   // is built, regardless of what the generic bundle held.
                   dataBundleDictionary["1232"] = string.Empty;

@@ -56,7 +56,7 @@ public partial class InstructionAuthorisationHistory : ContentPage, IQueryAttrib
     {
         try
         {
-            statusBar.StatusBarColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["lipstick"];
+            statusBar.StatusBarColor = (Microsoft.Maui.Graphics.Color)LorvaVel.Shared.AppUtility.MergedDictionaries["Colors"]["lipstick"];
         }
         catch { }
     }

@@ -116,17 +116,17 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
         // registration that leaves IS_BIOMETRIC_ENABLE unset and writes no hash key.
         switch (authenticationType)
         {
-            case (byte)BiometricType.IsFaceIdSupport:
+            case (byte)BiometricType.Face:
                 supportedBiometricType = "1651";
                 vm.BiometricText = BankFlexResx.lbl_first_time_faceId_registration;
                 vm.BiometricIcon = "\"";
                 break;
-            case (byte)BiometricType.IsFingerprintSupport:
+            case (byte)BiometricType.Fingerprint:
                 supportedBiometricType = "1332";
                 vm.BiometricText = BankFlexResx.lbl_first_time_fingerprint_registration;
                 vm.BiometricIcon = "!";
                 break;
-            case (byte)BiometricType.IsBiometricSupport:
+            case (byte)BiometricType.BM:
                 supportedBiometricType = "1652";
                 vm.BiometricText = BankFlexResx.lbl_first_time_biometric_registration;
                 vm.BiometricIcon = "!";
@@ -432,7 +432,7 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
                 AppUtility.SetPreferenceOnDevice(UserNo);
 
                 AppUtility.BankflexUtilityImpl?.HideLoader();
-                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistrationCompletion(ul, AppUtility.DeviceSupportedBiometricType);
+                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistrationCompletion(ul, Convert.ToByte(AppUtility.DeviceSupportedBiometricType));
             }
         }
         else
@@ -477,7 +477,7 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
 
 
             var loginModelList = new List<LoginContractModel>();
-            AppUtility.CorporateUserList = e.CorporateUserList;
+            AppUtility.CorporateUserList = e.CorporateUserList.ToList();
             foreach (BFDictionary<string, string> item in e.CorporateUserList)
             {
                 loginModelList.Add(new LoginContractModel()

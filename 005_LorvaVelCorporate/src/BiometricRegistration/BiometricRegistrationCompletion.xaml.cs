@@ -78,7 +78,7 @@ namespace LorvaVel.Corporate.BiometricRegistration
             // supportedBiometricType is assigned here but never read in this class.
             switch ((BiometricType)authenticationType)
             {
-                case BiometricType.FaceUnLock:
+                case BiometricType.Face:
                     supportedBiometricType = "1651";
                     successMessage.Text = BankFlexResx.faceid_registered_successfully;
                     break;
@@ -86,7 +86,7 @@ namespace LorvaVel.Corporate.BiometricRegistration
                     supportedBiometricType = "1332";
                     successMessage.Text = BankFlexResx.fingerprint_registered_successfully;
                     break;
-                case BiometricType.Biometric:
+                case BiometricType.BM:
                     successMessage.Text = BankFlexResx.biometric_registered_successfully;
                     supportedBiometricType = "1652";
                     break;

@@ -330,6 +330,16 @@ namespace LorvaVel.Corporate.Common
             return ImageSource.FromStream(() => new MemoryStream(imageAsBytes));
         }
 
+        /// <summary>
+        /// Tells a user linked to several companies (the "41" rows) that they must pick one: the
+        /// bank's alert with the message over the page.
+        /// </summary>
+        public static Task SwapContractDisplayPopUp(ContentPage page, string title, string message, string buttonText,
+            IList<BFDictionary<string, string>> contracts, bool blur)
+        {
+            return AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(title, message, buttonText, null, null, blur, true, page) ?? Task.CompletedTask;
+        }
+
         /// <summary>A two-button question over the page; the accept button runs <paramref name="onAccept"/>.</summary>
         public static async void ShowConfirmPopup(ContentPage page, string title, string message, string acceptText, string cancelText, Action onAccept, bool isCancelable = true)
         {

@@ -604,6 +604,8 @@ namespace LorvaVel.Corporate.ViewModel.Account
     public class BlockedTransactionsViewModel : ViewModelBase
     {
         ObservableCollection<BlockedAccountsTransactionModel> _ListItemCollection = new ObservableCollection<BlockedAccountsTransactionModel>();
+        /// <summary>Set when the page was closed from its overlay rather than back to the account summary.</summary>
+        public bool notfromaccsum { get; set; }
         string _ProductName;
         string _AccountNumberText;
         string _BlockedBalance;
@@ -950,6 +952,11 @@ namespace LorvaVel.Corporate.ViewModel.Account
     /// </summary>
     public class TransactionDetailViewModel : ViewModelBase
     {
+        string _AccountName;
+        string _AccountNumber;
+        /// <summary>The account the transaction belongs to (the source account of an inter-account transfer).</summary>
+        public string AccountName { get => _AccountName; set { _AccountName = value; OnPropertyChanged(nameof(AccountName)); } }
+        public string AccountNumber { get => _AccountNumber; set { _AccountNumber = value; OnPropertyChanged(nameof(AccountNumber)); } }
         Style _AmountStyle;
         Style _CurrencyStyle;
         string _amount;

@@ -695,6 +695,13 @@ namespace LorvaVel.Corporate.ViewModel.Authorization
                 OnPropertyChanged(nameof(Otp6));
             }
         }
+        bool _isOtpAuth, _isFingerPrintAuth;
+        /// <summary>The user's mechanism asks for an OTP to approve.</summary>
+        public bool IsOtpAuth { get => _isOtpAuth; set { _isOtpAuth = value; OnPropertyChanged(nameof(IsOtpAuth)); } }
+        /// <summary>The user's mechanism asks for a fingerprint to approve.</summary>
+        public bool IsFingerPrintAuth { get => _isFingerPrintAuth; set { _isFingerPrintAuth = value; OnPropertyChanged(nameof(IsFingerPrintAuth)); } }
+        /// <summary>An approval failed after the list changed: the list is rebuilt from the answer once.</summary>
+        public bool IsPageRefreshRequired { get; set; }
         /// <summary>
         /// Set when fingerprint approval has succeeded. False until then.
         /// </summary>

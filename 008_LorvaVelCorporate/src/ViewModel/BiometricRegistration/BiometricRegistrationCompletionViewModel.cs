@@ -7,6 +7,8 @@ namespace LorvaVel.Corporate.ViewModel.BiometricRegistration
     /// </summary>
     public class BiometricRegistrationCompletionViewModel : ViewModelBase
     {
+        /// <summary>The biometric kind being registered (BiometricType as a byte).</summary>
+        public byte BiometricAuthType { get; set; }
         public BiometricRegistrationCompletionViewModel()
         {
             HeaderText = DraraRiaResx.biometric_reg_lbl;

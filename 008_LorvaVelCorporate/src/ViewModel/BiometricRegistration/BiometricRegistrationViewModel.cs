@@ -15,6 +15,8 @@ namespace LorvaVel.Corporate.ViewModel.BiometricRegistration
     /// </summary>
     public class BiometricRegistrationViewModel : ViewModelBase
     {
+        /// <summary>The biometric kind being registered (BiometricType as a byte).</summary>
+        public byte BiometricAuthType { get; set; }
         public BiometricRegistrationViewModel()
         {
             // Tapped fields arrive as their control name string; the handler body is empty, so
