@@ -6,9 +6,7 @@ using LorvaVel.Corporate.Views.Welcome;
 using ViewModel=LorvaVel.Corporate.ViewModel;
 using Views = LorvaVel.Corporate.Views;
 using View = LorvaVel.Corporate;
-#if PARTS_PENDING // 005: BiometricRegistration
 using BiometricRegistration = LorvaVel.Corporate.BiometricRegistration;
-#endif
 
 namespace ValtaVik.Mobile.Extensions
 {
@@ -65,42 +63,42 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.LeftDrawer>();
             #endif
 
+            services.AddTransient<View.Account.BlockedTransactionDetails>();
+            services.AddTransient<View.Account.BlockedTransactions>();
+            services.AddTransient<View.Account.TransactionDetails>();
+            services.AddTransient<View.Authorization.AuthorizationList>();
+            services.AddTransient<View.Authorization.InstructionAuthorisationHistory>();
+            services.AddTransient<View.Authorization.InstructionSummary>();
+            services.AddTransient<View.Authorization.MaintainAuthorization>();
             #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             services.AddTransient<View.Views.Account.AccountBalanceIn>();
             services.AddTransient<View.Views.Account.AccountDetails>();
             services.AddTransient<View.Views.Account.AccountSummary>();
-            services.AddTransient<View.Account.BlockedTransactionDetails>();
-            services.AddTransient<View.Account.BlockedTransactions>();
             services.AddTransient<View.Views.Account.HiddenAccounts>();
-            services.AddTransient<View.Account.TransactionDetails>();
 
             services.AddTransient<View.Views.Activate.ByAccountCID>();
             services.AddTransient<View.Views.Activate.VerifyAccount>();
             services.AddTransient<View.Views.Activate.VerifyContact>();
             services.AddTransient<View.Views.Activate.VerifyPhone>();
 
-            services.AddTransient<View.Authorization.AuthorizationList>();
-            services.AddTransient<View.Authorization.InstructionAuthorisationHistory>();
-            services.AddTransient<View.Authorization.InstructionSummary>();
-            services.AddTransient<View.Authorization.MaintainAuthorization>();
             #endif
 
             #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             services.AddTransient<View.Views.BillPayment.BillPaymentFPSchedule>();
             #endif
+            services.AddTransient<View.BillPayment.BillPaymentView>();
+            services.AddTransient<View.Cheque.RequestChequeBookView>();
+            services.AddTransient<View.Payroll.PayrollView>();
             #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             services.AddTransient<View.Views.BillPayment.BillPaymentList>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantInfo>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantList>();
-            services.AddTransient<View.BillPayment.BillPaymentView>();
 
             services.AddTransient<View.Views.Cards.PhysicalCard>();
             services.AddTransient<View.Views.Cards.PhysicalCardSettings>();
             services.AddTransient<View.Views.Cards.VirtualCardSettings>();
 
-            services.AddTransient<View.Cheque.RequestChequeBookView>();
             
-            services.AddTransient<View.Payroll.PayrollView>();
             #endif
 
             #if PARTS_PENDING // 006: DepositList, OpenDeposit
@@ -317,10 +315,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Login.LoginSwapContract>();
             #endif
 
-            #if PARTS_PENDING // 005: BiometricRegistration, BiometricRegistrationCompletion
             services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
             services.AddTransient<View.BiometricRegistration.BiometricRegistrationCompletion>();
-            #endif
 
             // Registered like any other page, so it can be resolved in any build that calls
             // ConfigureDependencies.
@@ -356,16 +352,20 @@ namespace ValtaVik.Mobile.Extensions
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.
+            services.AddTransient<ViewModel.Account.BlockedTransactionsDetailViewModel>();
+            services.AddTransient<ViewModel.Account.BlockedTransactionsViewModel>();
+            services.AddTransient<ViewModel.Account.TransactionDetailViewModel>();
+            services.AddTransient<ViewModel.Authorization.AuthorizationListViewModel>();
+            services.AddTransient<ViewModel.Authorization.InstructionAuthorisationHistoryViewModel>();
+            services.AddTransient<ViewModel.Authorization.InstructionSUmmaryViewModel>();
+            services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
             #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
             services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();
             services.AddTransient<ViewModel.Account.AccountSummaryViewModel>();
-            services.AddTransient<ViewModel.Account.BlockedTransactionsDetailViewModel>();
-            services.AddTransient<ViewModel.Account.BlockedTransactionsViewModel>();
             services.AddTransient<ViewModel.Account.HiddenAccountsViewModel>();
-            services.AddTransient<ViewModel.Account.TransactionDetailViewModel>();
 
             services.AddTransient<ViewModel.Activate.AccountCIDViewModel>();
             // The view models registered here do not line up one-to-one with the activation pages
@@ -374,10 +374,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Activate.ByCardViewModel>();
             services.AddTransient<ViewModel.Activate.VerifyPhoneNumberViewModel>();
 
-            services.AddTransient<ViewModel.Authorization.AuthorizationListViewModel>();
-            services.AddTransient<ViewModel.Authorization.InstructionAuthorisationHistoryViewModel>();
-            services.AddTransient<ViewModel.Authorization.InstructionSUmmaryViewModel>();
-            services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
 
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
@@ -386,8 +382,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
             #endif
-            #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
+            services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
+            services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
+            #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
 
             services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
 
@@ -399,9 +397,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
             services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
 
-            services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
             
-            services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
 
             services.AddTransient<ViewModel.FixedDeposit.DepositListViewModel>();
 
@@ -584,11 +580,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
             #endif
 
+            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
+            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
             #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();
 
-            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
-            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
             // This is the second registration of TestPageViewModel. Removing either one leaves
             // resolution unchanged.
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
