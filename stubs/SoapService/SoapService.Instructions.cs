@@ -142,7 +142,12 @@ public partial class SoapService
     {
         var m = ins.Map;
         var canApprove = ins.Status == WaitingForChecker && _user != null && _user.CanAuthorise && _user != ins.Maker;
-        var selected = string.Join("|±|", ins.Id, ins.Type, ins.Status, Amt(ins.Amount), ins.Currency, ins.Source, ins.Destination, ins.Maker.UserName, Day(ins.Created), canApprove ? "TRUE" : "FALSE");
+        // 1547, read by position on the approvals page: 0 type, 2 status, 7 may be edited (the maker's, sent back),
+        // 9 may be approved, 13 may be removed (the maker's, still waiting); the id keeps each row's value unique.
+        var mine = _user != null && ins.Maker == _user;
+        var selected = string.Join("|±|", ins.Type, ins.Id, ins.Status, Amt(ins.Amount), ins.Currency, ins.Source, ins.Destination,
+            mine && ins.Status == "Deauthorised" ? "TRUE" : "FALSE", Day(ins.Created), canApprove ? "TRUE" : "FALSE", ins.Maker.UserName, "", "",
+            mine && ins.Status == WaitingForChecker ? "TRUE" : "FALSE");
         var row = Row(bundle,
             "1439", ins.Id, "1440", ins.Id, "1441", ins.History.Count.ToString(), "1444", ins.Type, "1442", ins.Created.ToString("dd/MM/yyyy HH:mm", Inv),
             "INSTRUCTION_SET_UP_DATE_TICKS", ins.Created.Ticks.ToString(), "1066", ins.Status, "1473", ins.Status, "1445", ins.Status == WaitingForChecker ? "1" : "",
@@ -160,7 +165,8 @@ public partial class SoapService
             "1847", ins.Type.StartsWith("OPEN_") ? ins.Destination : "", "1031", ins.Type.StartsWith("OPEN_") ? ins.Destination : ins.Source ?? "", "1297", ins.DestinationName,
             "1818", Req.Get(m, "1569"), "1569", Req.Get(m, "1569"), "1276", Amt(ins.Credit), "1809", Day(ins.Created), "1570", ins.Type.StartsWith("OPEN_") ? Maturity(ins) : "",
             "1315", Req.Get(m, "1054"), "1316", Req.Get(m, "1055"), "1469", Req.Get(m, "1386"), "1470", "", "2264", "",
-            "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N");
+            "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N",
+            "1083", Find(ins.Source)?.ProductType ?? "", "1446", _seed.SwiftBic, "1455", Day(ins.Created), "1123", Req.Get(m, "1123"), "1452", Req.Get(m, "1452"), "1495", Req.Get(m, "1495"));
         return row;
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the bank's back end (see SoapService.cs): logon, sessions, OTPs, activation, biometrics, settings.
 using System;
+using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -24,7 +25,7 @@ public partial class SoapService
             if (user == null || (company != "" && !IsCompany(company)))
                 return Fail(ErrorNumbers.ACTOR_AUTHENTICATION_FAILED, "The user id or password is not correct.");
             var mech = q["1233"] == "" ? DeviceConstants.AUTHENTICATION_TYPE_DRARARIA : q["1233"];
-            var secret = q["1080"];
+            var secret = Reveal(q["1080"]);
             bool ok = mech switch
             {
                 DeviceConstants.AUTHENTICATION_TYPE_DRARARIA => secret != "" && (secret == user.Password || secret == user.Pin),
@@ -39,10 +40,24 @@ public partial class SoapService
             return rows;
         }, needsSession: false);
 
+    /// <summary>A secret the app encrypted with the public key of the hello (RSA, OAEP SHA-256, base64); plain text as it is.</summary>
+    string Reveal(string secret)
+    {
+        try
+        {
+            return System.Text.Encoding.UTF8.GetString(_rsa.Value.Decrypt(System.Convert.FromBase64String(secret), RSAEncryptionPadding.OaepSHA256));
+        }
+        catch (Exception ex) when (ex is FormatException || ex is CryptographicException)
+        {
+            return secret;
+        }
+    }
+
     BFDictionary<string, string> ActorRow(User u) => Row(DeviceConstants.ACTOR_DATA_BUNDLE,
         "1022", _customer.Name, "1023", _customer.CustomerId, "1024", u.ActorId, "1025", u.LogonKey(_customer), "1240", u.Email, "1241", u.Mobile,
         "2302", u.UserName, "1703", u.PersonId, "1149", u.Name, "1628", _customer.CompanyId, "1916", _customer.CorporateId, "1237", Mechanisms(u), "1016", DeviceConstants.AUTHENTICATION_TYPE_OTP,
-        "1945", u.AutoLogout, "1971", u.Dashboard, "1093", DateTime.Today.ToString("yyyyMMdd"));
+        "1945", u.AutoLogout, "1971", u.Dashboard, "1093", DateTime.Today.ToString("yyyyMMdd"),
+        "2458", u.CanAuthorise ? "Y" : "N"); // 2458: may see and act on other users' instructions (the approvals page's own/others switch)
 
     BFDictionary<string, string> CustomerRow() => Row(DeviceConstants.CUSTOMER_DATA_BUNDLE,
         "1023", _customer.CustomerId, "1022", _customer.Name, "1575", _customer.Name, "1916", _customer.CorporateId, "1628", _customer.CompanyId,

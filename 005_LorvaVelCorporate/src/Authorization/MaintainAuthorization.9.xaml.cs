@@ -161,7 +161,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             Padding = new Thickness(0, 0),
             BackgroundColor = Colors.White,
         };
-        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)Application.Current.Resources["Size50"] });
+        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength((double)Application.Current.Resources["Size50"]) /* p5a: Size50 is a double (SharedStyles) */ });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.7, GridUnitType.Star) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) });
 
