@@ -166,7 +166,12 @@ public partial class SoapService
             "1818", Req.Get(m, "1569"), "1569", Req.Get(m, "1569"), "1276", Amt(ins.Credit), "1809", Day(ins.Created), "1570", ins.Type.StartsWith("OPEN_") ? Maturity(ins) : "",
             "1315", Req.Get(m, "1054"), "1316", Req.Get(m, "1055"), "1469", Req.Get(m, "1386"), "1470", "", "2264", "",
             "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N",
-            "1083", Find(ins.Source)?.ProductType ?? "", "1446", _seed.SwiftBic, "1455", Day(ins.Created), "1123", Req.Get(m, "1123"), "1452", Req.Get(m, "1452"), "1495", Req.Get(m, "1495"));
+            "1083", Find(ins.Source)?.ProductType ?? "", "1446", _seed.SwiftBic, "1455", Day(ins.Created), "1123", Req.Get(m, "1123"), "1452", Req.Get(m, "1452"), "1495", Req.Get(m, "1495"),
+            "1308", Req.Get(m, "1308") != "" ? Req.Get(m, "1308") : "1", "1337", Req.Get(m, "1337"));
+        // The instruction views read the rest of what the maker sent (bill number and its labels, schedule, purpose...).
+        foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1307", "1319", "1328", "1448", "1556", "1557", "1579", "1589", "1636", "1737", "1917",
+                     "1991", "2059", "2060", "2061", "2324", "2325", "2352", "2466", "2494", "2495", "2528" })
+            row.TryAdd(key, Req.Get(m, key));
         return row;
     }
 

@@ -65,6 +65,7 @@ namespace LorvaVelCorporate.Tests.Part005
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p5a-" + Guid.NewGuid().ToString("N")));
             AppUtility.PublicKey = null;
+            AppUtility.WebServiceManager = null; // a fresh back end: the start greets the one it makes
             _dispatcher = StandInDispatcher.Install();
 #pragma warning disable CS0612, CS0618
             DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new NamedSizes());
@@ -149,6 +150,68 @@ namespace LorvaVelCorporate.Tests.Part005
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
+        /// <summary>
+        /// The checker (who has already paid something of his own today, so that his own list is not
+        /// empty) opens the approvals from the menu's call and turns the switch to others' instructions;
+        /// the page, its view model and the row of the instruction the maker made.
+        /// </summary>
+        private static (MaintainAuthorization, MaintainAuthorizationViewModel, AuthorisationIntructionModel) CheckerOpensOthersInstructions(string instructionId)
+        {
+            LogOn("checker01", "Checker#2026");
+            Call(BackEnd().NativeMBPerformInterAccountTransferForCreateAsync, "2522", "2", "1233", "1827", "1084", "246800",
+                "1078", "001100000101", "1058", "001100000102", "1036", "10", "1216", "USD");
+            // The bank's authorisation groups: the home's account loader keeps them after log-on
+            // (Utility.LoadAccountWithBalanceResponse, not in the tree yet); set as it would.
+            AppUtility.AuthorizationTypes = "AUTHORISATION_TYPE_TRANSFERS,AUTHORISATION_TYPE_PAYMENTS,AUTHORISATION_TYPE_PAYROLL,AUTHORISATION_TYPE_OTHERS";
+            AppUtility.ServiceImpl.RetreiveAuthorizationList();
+            Settle();
+            var page = Assert.IsType<MaintainAuthorization>(Shown());
+            var vm = (MaintainAuthorizationViewModel)page.BindingContext;
+
+            // Others' instructions: the switch the checker's privilege shows.
+            var toggle = Field<StackLayout>(page, "toggleInst");
+            Assert.True(toggle.IsVisible);
+            Descendants<Switch>(toggle).First().IsToggled = true;
+            Settle();
+            var waiting = Assert.Single(vm.AuthorisationIntructionList, i => vm.AllInstructionsBundle.Any(r => r["1547"] == i.SelectedMenu && r["1439"] == instructionId));
+            return (page, vm, waiting);
+        }
+
+        [Fact]
+        public void CheckerOpensTheMakersBillPaymentAndItsAuthorisationHistory()
+        {
+            var context = SynchronizationContext.Current;
+            try
+            {
+                StartProgram();
+                LogOn("maker01", "Maker#2026");
+                var made = Call(BackEnd().NativeMBMaintainInstructionCreateBillPaymentAsync, "2522", "2", "1233", "1827", "1084", "135790",
+                    "1078", "001100000101", "1126", "EDC", "1171", "120", "1216", "USD", "1991", "INV-778");
+                var instructionId = made.First(r => r.ContainsKey("1439"))["1439"];
+                var (list, vm, waiting) = CheckerOpensOthersInstructions(instructionId);
+
+                // A tap on the row opens the bill payment's own view.
+                vm.SingleTapCommand.Execute(waiting);
+                Settle();
+                var view = Assert.IsType<LorvaVel.Corporate.BillPayment.BillPaymentView>(Shown());
+                var shownTexts = PagePrinter.Texts(view).ToList();
+                Assert.Contains(shownTexts, t => t.Contains("Electricite du Cambodge"));
+
+                // Its history: made by the maker, still waiting.
+                Field<Button>(view, "btnHistory").SendClicked();
+                Settle();
+                var history = Assert.IsType<InstructionAuthorisationHistory>(Shown());
+                var historyTexts = PagePrinter.Texts(history).ToList();
+                Assert.Contains("Created", historyTexts);
+                var made_by = Assert.Single(((InstructionAuthorisationHistoryViewModel)history.BindingContext).InstructionAuthorisationHistoryItemsSource);
+                Assert.Equal("Sok Dara", made_by.MakeOrAuthoriser);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         [Fact]
         public void CheckerApprovesWithTheOtpWhatTheMakerCreatedAndTheMoneyMoves()
         {
@@ -164,25 +227,8 @@ namespace LorvaVelCorporate.Tests.Part005
                 var instructionId = made.First(r => r.ContainsKey("1439"))["1439"];
                 var sourceBefore = Balance("001100000101");
 
-                // The checker (who has already paid something of his own today) opens the approvals.
-                LogOn("checker01", "Checker#2026");
-                Call(BackEnd().NativeMBPerformInterAccountTransferForCreateAsync, "2522", "2", "1233", "1827", "1084", "246800",
-                    "1078", "001100000101", "1058", "001100000102", "1036", "10", "1216", "USD");
+                var (page, vm, waiting) = CheckerOpensOthersInstructions(instructionId);
                 var sourceBeforeApproval = Balance("001100000101");
-                // The bank's authorisation groups: the home's account loader keeps them after log-on
-                // (Utility.LoadAccountWithBalanceResponse, not in the tree yet); set as it would.
-                AppUtility.AuthorizationTypes = "AUTHORISATION_TYPE_TRANSFERS,AUTHORISATION_TYPE_PAYMENTS,AUTHORISATION_TYPE_PAYROLL,AUTHORISATION_TYPE_OTHERS";
-                AppUtility.ServiceImpl.RetreiveAuthorizationList();
-                Settle();
-                var page = Assert.IsType<MaintainAuthorization>(Shown());
-                var vm = (MaintainAuthorizationViewModel)page.BindingContext;
-
-                // Others' instructions: the switch the checker's privilege shows.
-                var toggle = Field<StackLayout>(page, "toggleInst");
-                Assert.True(toggle.IsVisible);
-                Descendants<Switch>(toggle).First().IsToggled = true;
-                Settle();
-                var waiting = Assert.Single(vm.AuthorisationIntructionList, i => vm.AllInstructionsBundle.Any(r => r["1547"] == i.SelectedMenu && r["1439"] == instructionId));
 
                 // A long press picks it; Approve; the OTP way; the code the bank sent.
                 vm.LongPressCommand.Execute(waiting);
