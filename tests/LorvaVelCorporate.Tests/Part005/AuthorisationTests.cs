@@ -213,6 +213,40 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         [Fact]
+        public void AnApprovalWithAWrongOtpLeavesTheInstructionWaitingAndTheMoneyWhereItIs()
+        {
+            var context = SynchronizationContext.Current;
+            try
+            {
+                StartProgram();
+                LogOn("maker01", "Maker#2026");
+                var made = Call(BackEnd().NativeMBPerformInterAccountTransferForCreateAsync, "2522", "2", "1233", "1827", "1084", "135790",
+                    "1078", "001100000101", "1058", "001100000102", "1036", "300", "1216", "USD");
+                var instructionId = made.First(r => r.ContainsKey("1439"))["1439"];
+                var (page, vm, waiting) = CheckerOpensOthersInstructions(instructionId);
+                var sourceBefore = Balance("001100000101");
+
+                vm.LongPressCommand.Execute(waiting);
+                Field<Button>(page, "btnApprove").SendClicked();
+                Settle();
+                Field<AuthorisationMechanismPopup>(page, "authorisationMechanism").PerformOTPInvoke("1230");
+                Settle();
+                var sent = ((SoapService)BackEnd()).LastIssuedOtp;
+                PinVerification.Callback(sent == "000000" ? "111111" : "000000", "1230", () => { }, PinVerification.OtpId);
+                Settle();
+
+                Assert.Same(page, Shown());
+                var status = Call(BackEnd().NativeMBRetrieveSingleInstructionDetailAsync, "1439", instructionId).First(r => r.ContainsKey("1439"))["1105"];
+                Assert.Equal("Waiting For Checker", status);
+                Assert.Equal(sourceBefore, Balance("001100000101"));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        [Fact]
         public void CheckerApprovesWithTheOtpWhatTheMakerCreatedAndTheMoneyMoves()
         {
             var context = SynchronizationContext.Current;
