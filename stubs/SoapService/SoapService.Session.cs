@@ -187,8 +187,9 @@ public partial class SoapService
             if (hash == null) return Fail(ErrorNumbers.INVALID_AUTHORIZATION_CREDENTIALS, "No biometric data was received.");
             var type = q["1815"].ToUpperInvariant() switch
             {
-                "1332" or "FP" or "FINGERPRINT" or "TOUCHID" => "1332",
-                "1651" or "FACE" or "FACEID" => "1651",
+                // The app sends its BiometricType as a number: 7 fingerprint, 8 face, 9 device biometric.
+                "1332" or "7" or "FP" or "FINGERPRINT" or "TOUCHID" => "1332",
+                "1651" or "8" or "FACE" or "FACEID" => "1651",
                 _ => "1652"
             };
             user.Biometrics[type] = hash;

@@ -203,9 +203,9 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
         inputParamDict.Add("1080", vm.Password.Value);
         inputParamDict.Add("1916", string.Empty);
         // The commission value is sent only when it is present and not empty.
-        if (AppUtility.CommissionHash != null && !string.IsNullOrEmpty(AppUtility.CommissionHash["1809"]))
+        if (AppUtility.CommissionHash != null && AppUtility.CommissionHash.TryGetValue("1809", out var commissionHash) && !string.IsNullOrEmpty(commissionHash))
         {
-            inputParamDict.Add("1809", AppUtility.CommissionHash["1809"]);
+            inputParamDict.Add("1809", commissionHash);
         }
         inputParamDict.Add("1530", AppUtility.CurrentDevicePlatform.Equals("iOS") ? "iOS" : "Android");
 

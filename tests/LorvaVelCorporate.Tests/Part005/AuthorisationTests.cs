@@ -246,6 +246,41 @@ namespace LorvaVelCorporate.Tests.Part005
             }
         }
 
+        /// <summary>Job 1.10: after log-on the user registers the fingerprint with the password and the SMS code.</summary>
+        [Fact]
+        public void UserRegistersTheFingerprintWithPasswordAndSmsCode()
+        {
+            var context = SynchronizationContext.Current;
+            var sensor = (Plugin.Maui.Biometric.BiometricAuthenticationService)Plugin.Maui.Biometric.BiometricAuthenticationService.Default;
+            var sensorStatus = sensor.Status;
+            try
+            {
+                StartProgram();
+                sensor.Status = Plugin.Maui.Biometric.BiometricHwStatus.Success;
+                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistration("maker01", (byte)LorvaVel.Shared.Enum.BiometricType.Fingerprint);
+                Settle();
+                var page = Assert.IsType<LorvaVel.Corporate.BiometricRegistration.BiometricRegistration>(Shown());
+
+                Field<EntryItemTextTransparent>(page, "txtPassword").FindByName<Entry>("customText").Text = "Maker#2026";
+                Field<Button>(page, "btnRegister").SendClicked();
+                Settle();
+                Assert.IsType<PinVerification>(Shown());
+                // The code pad hands back no new OTP id (no code was re-sent): the page keeps the bank's.
+                PinVerification.Callback(((SoapService)BackEnd()).LastIssuedOtp, "1230", () => { }, "");
+                Settle();
+
+                Assert.IsType<LorvaVel.Corporate.BiometricRegistration.BiometricRegistrationCompletion>(Shown());
+                LogOn("maker01", "Maker#2026");
+                var mechanisms = Call(BackEnd().NativeMBGetAuthorisationMechanismAsync, "1253", "AUTHORIZATION_INSTRUCTIONS").First(r => r.ContainsKey("1237"))["1237"];
+                Assert.Contains("FP", mechanisms.Split(';'));
+            }
+            finally
+            {
+                sensor.Status = sensorStatus;
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         [Fact]
         public void CheckerApprovesWithTheOtpWhatTheMakerCreatedAndTheMoneyMoves()
         {
