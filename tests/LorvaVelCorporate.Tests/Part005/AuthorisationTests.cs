@@ -246,6 +246,46 @@ namespace LorvaVelCorporate.Tests.Part005
             }
         }
 
+        [Fact]
+        public void CheckerRevertsTheInstructionToTheMakerWithTheReasonHeTyped()
+        {
+            var context = SynchronizationContext.Current;
+            try
+            {
+                StartProgram();
+                LogOn("maker01", "Maker#2026");
+                var made = Call(BackEnd().NativeMBPerformInterAccountTransferForCreateAsync, "2522", "2", "1233", "1827", "1084", "135790",
+                    "1078", "001100000101", "1058", "001100000102", "1036", "75", "1216", "USD");
+                var instructionId = made.First(r => r.ContainsKey("1439"))["1439"];
+                var (page, vm, waiting) = CheckerOpensOthersInstructions(instructionId);
+                var sourceBefore = Balance("001100000101");
+
+                // Revert: the reason pop-up; "Other" and a typed reason; Submit; the OTP way and its code.
+                vm.LongPressCommand.Execute(waiting);
+                Field<Button>(page, "btnRevert").SendClicked();
+                Settle();
+                var reasons = Field<RevertDeclinePopup>(page, "PopupRevertDeclinePopup");
+                Assert.True(reasons.IsVisible);
+                vm.DeclineRevertTypeItemSelected = vm.DeclineRevertTypeList.First(r => r.OptionValue == "REVERTBACK_REASON_OTHER");
+                reasons.FindByName<EntryItemEditor>("txtDeclineReason").FindByName<Editor>("customText").Text = "Wrong invoice attached";
+                Descendants<Button>(reasons).First(b => b.Text == LorvaVel.Shared.Resources.BankFlexResx.btnSubmit).SendClicked();
+                Settle();
+                Field<AuthorisationMechanismPopup>(page, "authorisationMechanism").PerformOTPInvoke("1230");
+                Settle();
+                PinVerification.Callback(((SoapService)BackEnd()).LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
+                Settle();
+
+                var row = Call(BackEnd().NativeMBRetrieveSingleInstructionDetailAsync, "1439", instructionId).First(r => r.ContainsKey("1439"));
+                Assert.Equal("Deauthorised", row["1105"]);
+                Assert.Equal("Wrong invoice attached", row["1392"]);
+                Assert.Equal(sourceBefore, Balance("001100000101"));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>Job 1.10: after log-on the user registers the fingerprint with the password and the SMS code.</summary>
         [Fact]
         public void UserRegistersTheFingerprintWithPasswordAndSmsCode()
