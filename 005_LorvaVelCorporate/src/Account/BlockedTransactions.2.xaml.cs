@@ -1,7 +1,7 @@
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Account;
-using LorvaVel.Corporate.Views.Menu;
+//using LorvaVel.Corporate.Views.Menu; // p5a: namespace not in this program
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
@@ -29,6 +29,7 @@ public partial class BlockedTransactions : ContentPage, IQueryAttributable
         InitializeComponent();
     }
 
+#if BLOCKEDTRANSACTIONS_REPEATS // repeats BlockedTransactions.xaml.cs (the fuller copy)
     protected override void OnAppearing()
     {
         base.OnAppearing();
@@ -38,15 +39,18 @@ public partial class BlockedTransactions : ContentPage, IQueryAttributable
         // and it runs again each time the page reappears.
         Task.Run(() => InitializeData());
     }
+#endif
 
     /// <summary>
     /// Tapping the dimmed overlay closes the statement popup and hides the overlay together.
     /// </summary>
+#if BLOCKEDTRANSACTIONS_REPEATS // repeats BlockedTransactions.xaml.cs (the fuller copy)
     void blurbackground_Tapped(System.Object sender, System.EventArgs e)
     {
         AccountStatementPopUp.isOpen = false;
         blurbackground.IsVisible = false;
     }
+#endif
 
     /// <summary>
     /// Returns null when there is no current application or the key is missing, so callers set a
@@ -258,5 +262,33 @@ public partial class BlockedTransactions : ContentPage, IQueryAttributable
         mainStack.Children.Add(contentLayout);
         AbsoluteMainLayout.Children.Add(mainStack);
         Content = AbsoluteMainLayout;
+    }
+
+    /// <summary>A day's heading over its blocked transactions.</summary>
+    private ViewCell LoadGroupHeaderTemplate()
+    {
+        var heading = new Label { Margin = new Thickness(16, 8) };
+        heading.SetBinding(Label.TextProperty, nameof(BlockedAccountsTransactionModel.Heading));
+        return new ViewCell { View = heading };
+    }
+
+    /// <summary>One blocked transaction; a tap opens its details (transactionDetails_Tapped).</summary>
+    private ViewCell LoadItemTemplate()
+    {
+        var row = new StackLayout { Padding = new Thickness(16, 8) };
+        var name = new Label();
+        name.SetBinding(Label.TextProperty, nameof(Models.BlockedTransactionModel.ContraPartyName));
+        var amount = new Label();
+        amount.SetBinding(Label.TextProperty, nameof(Models.BlockedTransactionModel.AmountForDisplay));
+        amount.SetBinding(Label.StyleProperty, nameof(Models.BlockedTransactionModel.MoneyStyle));
+        var date = new Label();
+        date.SetBinding(Label.TextProperty, nameof(Models.BlockedTransactionModel.TransactionDate));
+        row.Children.Add(name);
+        row.Children.Add(amount);
+        row.Children.Add(date);
+        var tap = new TapGestureRecognizer();
+        tap.Tapped += transactionDetails_Tapped;
+        row.GestureRecognizers.Add(tap);
+        return new ViewCell { View = row };
     }
 }

@@ -4,7 +4,7 @@ using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
-using LorvaVel.Shared.Extensions;
+//using LorvaVel.Shared.Extensions; // p5a: namespace not in this program
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.Xaml;
@@ -118,7 +118,7 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
 		vm.Detail2 = (transDetails.Details2);
 		vm.Detail3 = (transDetails.Details3);
 		vm.TransactionType = (transDetails.CONTRA_PARTY_NAME);
-		vm.OriginalAmount = AppUtility.ConvertAmountToCurrencySpecific(transDetails.ORIGINAL_AMOUNT, transDetails.ORIGINAL_CURRENCY, isShownCurrency: false);
+		vm.OriginalAmount = AppUtility.ConvertAmountToCurrencySpecific(transDetails.ORIGINAL_AMOUNT, transDetails.ORIGINAL_CURRENCY, showCurrency: false);
 		vm.TransactionCode = (transDetails.TRANSACTION_CODE);
         vm.CreatedDate = transDetails.CREATE_DATE;
         vm.ValueDate = transDetails.DATE;

@@ -7,10 +7,10 @@ using LorvaVel.Corporate.Common;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.ApplicationModel.Communication;
-using LorvaVel.Corporate.Beans;
+//using LorvaVel.Corporate.Beans; // p5a: namespace not in this program
 using Microsoft.Maui.ApplicationModel;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.AppUtility.Utility;
+using static LorvaVel.Shared.AppUtility;
+using LorvaVel.Corporate.Common;
 
 namespace LorvaVel.Corporate.Authorization;
 
@@ -45,7 +45,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
 
                   ObservableCollection<Dictionary<String, String>>? NativeMBPerformAuthorizationOrDeauthorizationForInstructionsInput = new ObservableCollection<Dictionary<String, String>>();
 
-                  BFDictionary<object, object> dataBundleDictionary = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle);
+                  var dataBundleDictionary = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle);
                   // Key "1232" is set to an empty string in the header bundle whenever a request
                   // is built, regardless of what the generic bundle held.
                   dataBundleDictionary["1232"] = string.Empty;

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DraraRia.Core.Model.TypeService.Response;
-using LorvaVel.Corporate.Model.BioChallenge.Request;
-using LorvaVel.Corporate.Model.Layout;
+//using DraraRia.Core.Model.TypeService.Response; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Model.BioChallenge.Request; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Model.Layout; // p5a: namespace not in this program
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Utilities;
+//using LorvaVel.Utilities; // p5a: namespace not in this program
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
@@ -41,11 +41,12 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     PopupDropDown PopupInstructionStatus;
     RevertDeclinePopup PopupRevertDeclinePopup;
     AuthorizationAlert authorizationAlertPopUp;
-    DraraRiaConfirmPopup Popup;
+    BankFlexConfirmPopup Popup; // p5a: DraraRiaConfirmPopup is 008's BankFlexConfirmPopup
     AuthorisationMechanismPopup authorisationMechanism;
     #endregion
 
     #region CONSTRUCTER
+#if MAINTAINAUTHORIZATION_OTHER_DESIGN // takes its view model from a XAML binding context that this page has not; the page is built by MaintainAuthorization(MaintainAuthorizationViewModel)
     public MaintainAuthorization()
 	{
 		InitializeComponent();
@@ -58,6 +59,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         // Keeps the screen awake while this page exists; it is not reset in the code shown.
         DeviceDisplay.KeepScreenOn = true;
     }
+#endif
     #endregion
 
     #region LAYOUT
@@ -159,7 +161,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             Padding = new Thickness(0, 0),
             BackgroundColor = Colors.White,
         };
-        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)Application.Current.Resources["Size50"] });
+        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength((double)Application.Current.Resources["Size50"]) /* p5a: Size50 is a double (SharedStyles) */ });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.7, GridUnitType.Star) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) });
 
@@ -274,7 +276,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             SeparatorVisibility = SeparatorVisibility.None,
             SelectionMode = ListViewSelectionMode.None,
             VerticalOptions = LayoutOptions.FillAndExpand,
-            ItemTemplate = new DataTemplate(LoadDataTemplate),
+            ItemTemplate = new DataTemplate(LoadInstructionItemTemplate), // p5a: the item template is .12's LoadInstructionItemTemplate
         };
         authorisationIntructionList.SetBinding(IsVisibleProperty, new Binding("IsInstructionResultEmpty", converter: (IValueConverter)Application.Current.Resources["negateBooleanConverter"]));
         authorisationIntructionList.ItemAppearing += Transaction_ItemAppearing;
@@ -352,7 +354,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         authorizationAlertPopUp.IsVisible = false;
         AbsoluteMainLayout.Children.Add(authorizationAlertPopUp);
 
-        Popup = new DraraRiaConfirmPopup();
+        Popup = new BankFlexConfirmPopup();
         SetFullBounds(Popup);
         AbsoluteMainLayout.Children.Add(Popup);
 
@@ -417,6 +419,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
     #endregion
 
+#if MAINTAINAUTHORIZATION_OTHER_DESIGN // another design's handlers (a view model with checked-instruction and bulk members); the layout above wires the native handlers of .2-.7
     #region EVENTS
 
     /// <summary>
@@ -455,6 +458,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
     #endregion
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void BtnPendingInstructionSummary_Clicked(object sender, EventArgs e)
     {
         var confirmedInstructions = _viewModel.GetConfirmedInstructions();
@@ -468,21 +472,26 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         else
             _ = CommunityToolkit.Maui.Alerts.Toast.Make(DraraRiaResx.lbl_No_Records_Found, CommunityToolkit.Maui.Core.ToastDuration.Long).Show(_viewModel.CancellationTokenSource.Token);
     }
+#endif
 
     #region CUSTOM EVENTS
     /// <summary>
     /// Revert and approve run the same path; the actual action is picked later from the
     /// revert/decline selection.
     /// </summary>
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void Revert_Click(object sender, EventArgs e)
     {
         RevertApprove();
     }
+#endif
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void Approve_Click(object sender, EventArgs e)
     {
         RevertApprove();
     }
+#endif
     async void RevertApprove()
     {
         var selectedInstructions = _viewModel.GetCheckedInstructions();
@@ -692,12 +701,15 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         }
     }
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     void Switch_Toggled(object sender, ToggledEventArgs e)
     {
         _ = CommunityToolkit.Maui.Alerts.Toast.Make(e.Value ? DraraRiaResx.lbl_bulk_toggled_on : DraraRiaResx.lbl_bulk_toggled_off, CommunityToolkit.Maui.Core.ToastDuration.Long).Show(_viewModel.CancellationTokenSource.Token);
     }
+#endif
     #endregion
 
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
     private async void Transaction_ItemAppearing(object sender, ItemVisibilityEventArgs e)
     {
         var viewModel = this.BindingContext as MaintainAuthorizationViewModel;
@@ -719,5 +731,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                 await viewModel.FetchAuthorisedInstructions(DraraRiaResx.label_show_more_filter, false);
 
     }
+#endif
 
+#endif
 }

@@ -14,7 +14,7 @@ using LorvaVel.Shared.Enum;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared;
 using Microsoft.Maui.Platform;
-using LorvaVel.Corporate.Views.UserControls.CustomPinNumpad;
+//using LorvaVel.Corporate.Views.UserControls.CustomPinNumpad; // p5a: namespace not in this program
 using Microsoft.Maui.Storage;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
@@ -116,17 +116,17 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
         // registration that leaves IS_BIOMETRIC_ENABLE unset and writes no hash key.
         switch (authenticationType)
         {
-            case (byte)BiometricType.IsFaceIdSupport:
+            case (byte)BiometricType.Face:
                 supportedBiometricType = "1651";
                 vm.BiometricText = BankFlexResx.lbl_first_time_faceId_registration;
                 vm.BiometricIcon = "\"";
                 break;
-            case (byte)BiometricType.IsFingerprintSupport:
+            case (byte)BiometricType.Fingerprint:
                 supportedBiometricType = "1332";
                 vm.BiometricText = BankFlexResx.lbl_first_time_fingerprint_registration;
                 vm.BiometricIcon = "!";
                 break;
-            case (byte)BiometricType.IsBiometricSupport:
+            case (byte)BiometricType.BM:
                 supportedBiometricType = "1652";
                 vm.BiometricText = BankFlexResx.lbl_first_time_biometric_registration;
                 vm.BiometricIcon = "!";
@@ -203,9 +203,9 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
         inputParamDict.Add("1080", vm.Password.Value);
         inputParamDict.Add("1916", string.Empty);
         // The commission value is sent only when it is present and not empty.
-        if (AppUtility.CommissionHash != null && !string.IsNullOrEmpty(AppUtility.CommissionHash["1809"]))
+        if (AppUtility.CommissionHash != null && AppUtility.CommissionHash.TryGetValue("1809", out var commissionHash) && !string.IsNullOrEmpty(commissionHash))
         {
-            inputParamDict.Add("1809", AppUtility.CommissionHash["1809"]);
+            inputParamDict.Add("1809", commissionHash);
         }
         inputParamDict.Add("1530", AppUtility.CurrentDevicePlatform.Equals("iOS") ? "iOS" : "Android");
 
@@ -432,7 +432,7 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
                 AppUtility.SetPreferenceOnDevice(UserNo);
 
                 AppUtility.BankflexUtilityImpl?.HideLoader();
-                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistrationCompletion(ul, AppUtility.DeviceSupportedBiometricType);
+                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistrationCompletion(ul, Convert.ToByte(AppUtility.DeviceSupportedBiometricType));
             }
         }
         else
@@ -477,7 +477,7 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
 
 
             var loginModelList = new List<LoginContractModel>();
-            AppUtility.CorporateUserList = e.CorporateUserList;
+            AppUtility.CorporateUserList = e.CorporateUserList.ToList();
             foreach (BFDictionary<string, string> item in e.CorporateUserList)
             {
                 loginModelList.Add(new LoginContractModel()
