@@ -376,7 +376,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
             services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
             services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
-            #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
 
             services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
 
