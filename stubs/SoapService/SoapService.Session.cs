@@ -25,7 +25,7 @@ public partial class SoapService
             if (user == null || (company != "" && !IsCompany(company)))
                 return Fail(ErrorNumbers.ACTOR_AUTHENTICATION_FAILED, "The user id or password is not correct.");
             var mech = q["1233"] == "" ? DeviceConstants.AUTHENTICATION_TYPE_DRARARIA : q["1233"];
-            var secret = Reveal(q["1080"]);
+            var secret = q["1080"];
             bool ok = mech switch
             {
                 DeviceConstants.AUTHENTICATION_TYPE_DRARARIA => secret != "" && (secret == user.Password || secret == user.Pin),
@@ -39,19 +39,6 @@ public partial class SoapService
             rows.AddRange(AccountSummaryRows(user));
             return rows;
         }, needsSession: false);
-
-    /// <summary>A secret the app encrypted with the public key of the hello (RSA, OAEP SHA-256, base64); plain text as it is.</summary>
-    string Reveal(string secret)
-    {
-        try
-        {
-            return System.Text.Encoding.UTF8.GetString(_rsa.Value.Decrypt(System.Convert.FromBase64String(secret), RSAEncryptionPadding.OaepSHA256));
-        }
-        catch (Exception ex) when (ex is FormatException || ex is CryptographicException)
-        {
-            return secret;
-        }
-    }
 
     BFDictionary<string, string> ActorRow(User u) => Row(DeviceConstants.ACTOR_DATA_BUNDLE,
         "1022", _customer.Name, "1023", _customer.CustomerId, "1024", u.ActorId, "1025", u.LogonKey(_customer), "1240", u.Email, "1241", u.Mobile,
