@@ -21,7 +21,8 @@ public partial class SoapService
             "1403", Amt(a.Balance), "1297", a.Name, "1298", a.Nickname, "1032", a.ProductType, "1082", a.Type, "1264", a.ProductName, "2375", a.Type + " Account",
             "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
             "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
-            "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "");
+            "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "",
+            "1056", a.Number, "1315", _seed.SwiftBic, "1633", _seed.BankCode, "1634", _seed.BankCode);
     }
 
     /// <summary>Configuration row (52): base currency, currency order, page sizes and limits callers read.</summary>

@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+﻿using System.Collections.ObjectModel;
 using System.Globalization;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
@@ -280,6 +280,15 @@ namespace LorvaVel.Corporate.Common
         {
             var rows = response.Select(r => new Dictionary<string, string>(r)).ToList();
             AppUtility.Database?.CheckAndCreateOrUpdateAppProperty(key, Convert.ToBase64String(AppUtility.Serialize(rows)), nameof(StoreDeviceServiceResponseInAppCache));
+        }
+
+        /// <summary>
+        /// The transfer-screen answer kept with the customer's cached data (CUSTOMER_RELATED_CACHED_DATA),
+        /// or no rows when nothing is kept: the caller then asks the back end.
+        /// </summary>
+        public static IList<BFDictionary<string, string>> PrepareTransferScreenFromCache(string serviceName, Page page = null, bool showLoader = false, bool isRepeat = false)
+        {
+            return GetDeviceServiceResponseFromLocalDatabase(BFConstant.CUSTOMER_RELATED_CACHED_DATA, true) ?? new List<BFDictionary<string, string>>();
         }
 
         /// <summary>The answer kept under the key, or null.</summary>

@@ -800,7 +800,7 @@ namespace LorvaVel.Corporate.Views.Transfer
             //This method executes PTI 62 as PTI 2115 will request the session id from the database only. So some edge cases like wherein if the user frequently changes tab from transfer to others during session. Session id is not found in database in such case.
             var request = new ObservableCollection<Dictionary<string, string>>
             {
-                new BFDictionary<object,object>
+                new Dictionary<string, string>
                 {
                     {"1017", "62" },
                     {"1253", "EXCHANGE_RATE_ENQUIRY"},

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
@@ -1483,6 +1483,12 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
         {
             // Navigation goes through DrarariaUtilityImpl; nothing happens when it is null.
             AppUtility.DrarariaUtilityImpl?.PushOpenTransferList();
+        }
+
+        /// <summary>The "template created" alert's answer: the payment templates are fetched and shown again.</summary>
+        public void RetreiveTemplate(Request r)
+        {
+            AppUtility.ServiceImpl?.RetreivePaymentTemplate();
         }
 
         #region Property for successpage

@@ -1,10 +1,5 @@
-using Bankflex.Corporate.Common;
-using LorvaVel.Corporate.CO;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Utilities;
-using LorvaVel.Corporate.ViewModel.AppUsers;
 using LorvaVel.Corporate.ViewModel.Transfer;
-using LorvaVel.Corporate.Views.PayBill;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
@@ -14,7 +9,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Debug = System.Diagnostics.Debug;
-using LorvaVel.Utilities;
 using static LorvaVel.Shared.AppEnums;
 
 namespace LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
@@ -464,6 +458,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
     {
         MainThread.BeginInvokeOnMainThread(async () =>
         {
+            MoveToReviewPage();
         });
     }
     #endregion

@@ -1,13 +1,9 @@
 using Bank_SeldaVel.Common;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Model;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Views.UserControls.Animations;
 using LorvaVel.Shared;
-using LorvaVel.Shared.DependencyServices;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Alerts;
@@ -117,7 +113,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
 				{"83", true},
 				{"84", false },
 			};
-			AppUtility.DrarariaUtilityImpl?.NavigateToAsync(PageString.DraraRiaModalPopup.ToString(), parameters);
+			AppUtility.DrarariaUtilityImpl?.NavigateToAsync(nameof(DraraRiaModalPopup), parameters);
 		}
 		else
 		{

@@ -7,7 +7,6 @@ using LorvaVel.Shared.Models;
 
 namespace LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributable
 {
 	/// <summary>

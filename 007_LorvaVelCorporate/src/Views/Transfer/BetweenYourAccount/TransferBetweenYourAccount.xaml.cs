@@ -111,8 +111,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
                 // type "44" is added to AllAccountList.
                 _ = Task.Factory.StartNew(async () =>
                 {
-                    var response =
-                        await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(null, null, null);
+                    await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(null, null, null);
                 });
             }
 
@@ -220,7 +219,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
                 // "50,000.00" followed by the base currency.
                 foreach (var txnlimit in vm.ParsedResponse.Where(x => "84".Equals(x["1017"])))
                 {
-                    vm.ServiceLimit = string.Format("{0:N}", txnlimit["1310"].TryCastToDecimal()) + " " + baseCurrency;
+                    vm.ServiceLimit = string.Format("{0:N}", AppUtility.TryCastToDecimal(txnlimit["1310"])) + " " + baseCurrency;
                 }
             }
         }

@@ -1,21 +1,8 @@
-using LorvaVel.Common.Services;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Base.Report;
-using LorvaVel.Shared.Base.RequestResponse;
-using LorvaVel.Shared.Config;
-using LorvaVel.Shared.Handlers;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Models.Notification;
-using LorvaVel.Shared.Models.Transfers.IbgTransaction;
-using LorvaVel.Shared.Network;
-using LorvaVel.Shared.Network.NetworkAbstraction;
-using LorvaVel.Shared.Network.TransfersAndPayments;
-using LorvaVel.Shared.StorageInformation;
-using LorvaVel.Shared.Validation.ViewModels;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.DomesticPaymentBulk;
 using CommunityToolkit.Maui.Views;
-using RENDABEX_LANG.Language;
 using System.Text.RegularExpressions;
 
 namespace LorvaVel.Corporate.Views.Transfer.DomesticPaymentBulk;

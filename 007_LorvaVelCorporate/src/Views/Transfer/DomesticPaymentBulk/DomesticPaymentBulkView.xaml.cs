@@ -1,15 +1,10 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.ViewModel.AccountInquiry;
 using LorvaVel.Corporate.ViewModel.DomesticPaymentBulk;
-using LorvaVel.Corporate.Views.Settings;
-using LorvaVel.Corporate.Views.Transfer.DomesticTransfer;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Models.ActionModels;
 using LorvaVel.Shared.Resources;
-using ValtaVik.Services;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Globalization;

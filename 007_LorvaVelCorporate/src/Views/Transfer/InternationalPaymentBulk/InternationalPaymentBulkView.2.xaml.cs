@@ -5,11 +5,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using CommunityToolkit.Maui.Extensions;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.Resources.Strings;
-using LorvaVel.Corporate.ViewsFP;
 using System.Collections.ObjectModel;
-using static LorvaVel.Corporate.Enums.LorvaVelCorporateEnums;
-using LorvaVel.Corporate.ViewsAD;
 using LorvaVel.Corporate.ViewModel.InternationalPaymentBulk;
 using LorvaVel.Corporate.ViewModel.Payroll;
 

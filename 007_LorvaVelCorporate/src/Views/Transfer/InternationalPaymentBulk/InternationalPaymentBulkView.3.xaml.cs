@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using CommunityToolkit.Maui.Views;
-using LorvaVel.Shared.FlexStatus;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.InternationalPaymentBulk;
 

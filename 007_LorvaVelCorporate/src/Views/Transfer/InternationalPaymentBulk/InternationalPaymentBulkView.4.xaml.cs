@@ -1,20 +1,8 @@
-using LorvaVel.Corporate.ViewModels.Transfer.InternationalPaymentBulk;
-using LorvaVel.Corporate.Modals;
 
-using ValtaVik.Common.GlobalCommon;
-using ValtaVik.Common.Controls;
-using ValtaVik.Common.ViewModels;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Views;
 using CommunityToolkit.Maui.Extensions;
-using ValtaVik.Common.MessageCenter;
-using ValtaVik.Common.Models.CommonHandlers;
-using ValtaVik.Common.ModelViews;
-using LorvaVel.Corporate.Models.Transfer.InternationalPaymentBulk;
-using LorvaVel.Corporate.ViewModels;
-using ValtaVik.Common.Handlers;
 
-using ValtaVik.Common.Models.Transfer.InternationalPaymentBulk;
 
 namespace LorvaVel.Corporate.Views.Transfer.InternationalPaymentBulk;
 public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributable

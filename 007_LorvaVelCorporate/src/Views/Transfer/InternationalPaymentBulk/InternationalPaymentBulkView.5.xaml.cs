@@ -1,7 +1,4 @@
 using Bank_SeldaVel.Common.Constant;
-using Bank_SeldaVel.Common.Extension;
-using Bank_SeldaVel.Common.Static;
-using Bank_SeldaVel.ViewModel.InternationalPaymentBulk;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -10,13 +7,8 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls;
-using LorvaVel.Corporate.ViewModel.Transfer.InternationalPaymentBulk;
 using LorvaVel.Corporate.ViewModel.InternationalPaymentBulk;
-using Bank_SeldaVel.Common.Component;
-using Bank_SeldaVel.Views.WebView;
-using Bank_SeldaVel.Common.Model;
 using Microsoft.Maui.Layouts;
-using Bank_SeldaVel.ViewModel.Transactions.FundTransfer;
 
 
 

@@ -1,11 +1,8 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Networking.Shared;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Views.UserControls.ProgressSteps.ComplexView;
 using LorvaVel.Corporate.ViewModel.InternationalPaymentBulk;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using DraraRia.Base02.Util.Error;
 using CommunityToolkit.Maui.Behaviors;
 using System.Globalization;
 using Microsoft.Maui.Controls;

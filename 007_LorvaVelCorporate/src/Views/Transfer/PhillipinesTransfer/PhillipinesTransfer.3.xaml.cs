@@ -1,7 +1,5 @@
 using Microsoft.Maui.Controls.Xaml;
 using LorvaVel.Corporate.ViewModel.Transfer.PhillipinesTransfer;
-using Source.Services;
-using Source.Services.Information;
 
 namespace LorvaVel.Corporate.Views.Transfer.PhillipinesTransfer;
 

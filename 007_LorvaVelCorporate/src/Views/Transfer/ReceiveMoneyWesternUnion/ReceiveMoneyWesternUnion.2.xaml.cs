@@ -1,13 +1,8 @@
 using System;
 using LorvaVel.Base;
-using LorvaVel.Shared.AppConstant;
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.ViewModel.Transfer.ReceiveMoneyWesternUnion;
-using LorvaVel.Corporate.ViewModel.ViewBeneficiary;
-using LorvaVel.Corporate.ViewModel.Transfer.TransferUtility;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Corporate.Views.Transfer.TransferUtility;
-using LorvaVel.Shared.Framework;
 
 namespace LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion;
 

@@ -1,18 +1,4 @@
-using LorvaVel.Corporate.ViewModels;
-using LorvaVel.Corporate.ViewModels.Transfer;
-using LorvaVel.Corporate.Views.Approvals;
-using LorvaVel.Corporate.Views.Transfer.BeneficiaryManagement;
-using LorvaVel.Corporate.Views.Transfer.All;
-using LorvaVelCorporate.Resources.Styles;
-using LorvaVel.Corporate.Views.BeneListModal;
-using LorvaVel.Corporate.Views.Biometric;
-using LorvaVel.Corporate.Views.Transfer.TransferLocalBank;
-using LorvaVel.Entities.Common;
-using LorvaVel.Utilities;
-using LorvaVelCorporate.Utilities;
 using CommunityToolkit.Maui.Views;
-using LorvaVel.Corporate.Views.Thareef.DataCommitteeTab;
-using LorvaVel.Entities.Transfer;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;

@@ -1,20 +1,12 @@
 using System.Collections.Generic;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using LorvaVel.Corporate.Common.Colors;
 using LorvaVel.Corporate.Models;
 
 
 using CommunityToolkit.Maui.Storage;
-using LorvaVel.Corporate.ViewModels.Transfer.TransferDomesticBank;
-using LorvaVel.Corporate.Common.LorvaVelPopUp;
 using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Views;
-using LorvaVel.Corporate.Common.Helper;
-using LorvaVel.Corporate.Common.CommonServices.Localization;
-using LorvaVel.Corporate.Common.Keys;
-using LorvaVel.Corporate.Common.SettingsData;
-using LorvaVel.Corporate.Common.Toaster;
 
 namespace LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 

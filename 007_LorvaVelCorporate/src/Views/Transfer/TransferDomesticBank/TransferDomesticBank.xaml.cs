@@ -1,10 +1,7 @@
-using LorvaVel.Common.Const;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.Data.MasterScripts;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Validation;
 using CommunityToolkit.Maui.Core.Extensions;
 using System;
 using static Microsoft.Maui.ApplicationModel.Permissions;

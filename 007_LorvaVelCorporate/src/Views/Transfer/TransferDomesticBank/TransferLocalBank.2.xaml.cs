@@ -1,8 +1,6 @@
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
-using LorvaVel.Corporate.Callback;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Helper;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
 namespace LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 

@@ -1,11 +1,7 @@
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Utilities;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
-using LorvaVel.Shared.Resources.Pages.Transfer.Domestic;
 using Microsoft.Maui.Storage;
-using static LorvaVel.Corporate.Utilities.GlobalStaticMembers;
 
 namespace LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 

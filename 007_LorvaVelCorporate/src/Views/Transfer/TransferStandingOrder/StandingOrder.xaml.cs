@@ -1,14 +1,8 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.ViewModel.ExchangeRate;
-using LorvaVel.Corporate.ViewModel.Message;
-using LorvaVel.Corporate.ViewModel.Services;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferStandingOrder;
-using LorvaVel.Corporate.Views.FastPath;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Views.UserControls.CurrencyConverter;
 using LorvaVel.Shared;
-using LorvaVel.Shared.ModelExtended;
 using LorvaVel.Shared.Models;
 using System.Globalization;
 using static LorvaVel.Shared.AppUtility;

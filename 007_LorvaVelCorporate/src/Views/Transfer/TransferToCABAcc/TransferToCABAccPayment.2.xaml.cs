@@ -1,4 +1,3 @@
-using LorvaVel.Corporate.Helper;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using Microsoft.Maui.ApplicationModel;

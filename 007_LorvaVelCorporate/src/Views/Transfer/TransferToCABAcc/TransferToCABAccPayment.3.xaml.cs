@@ -1,18 +1,9 @@
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.ViewsFP.Views.Popups;
-using LorvaVel.ViewModel;
-using LorvaVelBase.AppConstant;
-using LorvaVelBase.Core;
-using LorvaVelBase.Models;
-using LorvaVelBase.Pages;
-using LorvaVelBase.Pages.Popups;
-using LorvaVelBase.ViewModel;
-using LorvaVelBase.ViewModel.TransferToCABAcc;
 using CommunityToolkit.Maui.Core;
-using LorvaVel.Corporate.AppUtility;
+
 
 namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;
 

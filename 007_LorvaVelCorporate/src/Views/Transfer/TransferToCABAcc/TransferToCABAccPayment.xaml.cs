@@ -2,17 +2,11 @@ using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Popup;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Transfer;
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Views.UserControls.Content_Item_Controls;
-using LorvaVel.Corporate.Views.UserControls.Content_Item_Controls.Content_Item_Controls;
-using LorvaVel.Corporate.Views.UserControls.PaymentAndTransferControl;
-using LorvaVel.Corporate.Views.UserControls.Popup_Drop_Downs;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Constantfile;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 

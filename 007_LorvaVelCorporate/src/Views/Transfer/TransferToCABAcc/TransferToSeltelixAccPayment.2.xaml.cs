@@ -9,10 +9,8 @@ using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppCacheClient;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using Com.DraraRia.Platform.Library;
 using Com.DraraRia.Platform.Utils;
 using Microsoft.Maui.ApplicationModel;
 namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc

@@ -1,7 +1,5 @@
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.ViewModel.Payment.RTGS;
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
-using LorvaVel.Corporate.ViewModel.TransferToIBANAccBulk;
 using CommunityToolkit.Maui.Views;
 
 namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;

@@ -1,6 +1,4 @@
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
-using LorvaVel.Corporate.ViewModel.TransferToCABAcc.MessageModelCABAcc;
-using LorvaVel.Corporate.Views.Reviews;
 using LorvaVel.Shared.Models;
 using CommunityToolkit.Maui.Core.Extensions;
 using static Microsoft.Maui.ApplicationModel.Permissions;

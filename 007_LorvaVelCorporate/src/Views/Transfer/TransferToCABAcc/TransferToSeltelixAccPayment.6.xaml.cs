@@ -1,15 +1,10 @@
 using CommunityToolkit.Maui.Views;
 
-using FlexMessage;
 
 
 using LorvaVel.Base;
-using LorvaVel.ExternalServices.Restful;
-using LorvaVel.Model;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.ViewsFP;
 using LorvaVel.Corporate.Views;
-using LorvaVel.Corporate.ViewsAD;
 namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,12 +1,9 @@
 using System.Collections.ObjectModel;
 using System.Globalization;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Resources.Styles;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Transfer;
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
-using LorvaVel.Corporate.Views.Favorites;
-using LorvaVel.Corporate.Views.Transfer.Transfer;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;

@@ -1,5 +1,4 @@
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
-using LorvaVel.Corporate.Views.LocalAndOverseas;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;

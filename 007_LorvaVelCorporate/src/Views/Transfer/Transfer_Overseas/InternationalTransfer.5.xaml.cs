@@ -1,8 +1,5 @@
-using blldoc = BLLayer.BLLDocument;
-using LorvaVel.Corporate.Views.Transfer.Transfer_Domestic;
 using LorvaVel.Corporate.Models;
 using CommunityToolkit.Maui.Storage;
-using LorvaVel.Corporate.Views.Accounting;
 using CommunityToolkit.Maui.Core;
 
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;

@@ -1,11 +1,7 @@
 using System;
 
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.Utilities;
-using LorvaVel.Corporate.Common.Utilities.Biometric;
 using LorvaVel.Corporate.ViewModel.BillPayment;
-using LorvaVel.Corporate.ViewModel.Transfer.InterBank;
-using LorvaVel.Corporate.ViewModel.Transfer.Transferstatus;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
 
 using CommunityToolkit.Maui.Core;

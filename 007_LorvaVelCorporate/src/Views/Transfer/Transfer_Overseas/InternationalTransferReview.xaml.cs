@@ -1,5 +1,4 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Extensions;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
 using LorvaVel.Shared;
@@ -9,7 +8,6 @@ using LorvaVel.Shared.Resources;
 using Com.DraraRia.Platform.Enum;
 using System.Collections.ObjectModel;
 using System.Linq;
-using User.Shared.DAO.Properties;
 
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
 

@@ -1,7 +1,6 @@
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Transfer;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
-using LorvaVel.Corporate.ViewsFP;
 using System.Numerics;
 
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;

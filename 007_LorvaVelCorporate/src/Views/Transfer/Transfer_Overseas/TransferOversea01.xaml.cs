@@ -1,15 +1,10 @@
 using System.Collections.ObjectModel;
-using Bank_FlexApp.Base.Services.Logger;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
-using LorvaVel.Corporate.Views.UserManagement;
 using CommunityToolkit.Maui.Views;
 using LorvaVel.Corporate.Common;
 using Microsoft.Maui.Controls;
-using LorvaVel.Common.HelperClasses;
-using LorvaVel.Shared.Common.Enums;
 using LorvaVel.Shared.Enum;
-using LorvaVel.Shared.HelperClasses;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared;
 

@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
-using LorvaVel.Corporate.Utilities;
 using LorvaVel.Corporate.UserControls;
 using System.Runtime.ExceptionServices;
 using LorvaVel.Corporate.Models;

@@ -1,5 +1,5 @@
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Resources;
 
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;

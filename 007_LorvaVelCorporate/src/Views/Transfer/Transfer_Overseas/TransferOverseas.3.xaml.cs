@@ -1,7 +1,3 @@
-using LorvaVel.Corporate.ViewModels;
-using LorvaVel.Corporate.ViewModels.ADVM;
-using LorvaVel.Corporate.ViewModels.Transfer.Transfer_Local;
-using LorvaVel.Corporate.ViewModels.Transfer.Transfer_Overseas;
 using Microsoft.Maui.Controls.PlatformConfiguration.TizenSpecific;
 using Microsoft.Maui.Controls.Xaml;
 

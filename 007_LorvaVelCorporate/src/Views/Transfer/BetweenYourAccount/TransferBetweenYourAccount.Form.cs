@@ -1,0 +1,132 @@
+using System.Globalization;
+using LorvaVel.Corporate.Models;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
+using LorvaVel.Shared.Resources;
+
+namespace LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
+
+/// <summary>
+/// The members of the own-account transfer form that its other pieces call and the tree lacks,
+/// written from their callers and from the same-bank form (TransferToCABAcc/Payment) beside it:
+/// filling the drop-downs, the recurring options, the text-change handlers and the move to the
+/// review page.
+/// </summary>
+public partial class TransferBetweenYourAccount
+{
+    /// <summary>The account row (44, with its balance) of the chosen source account.</summary>
+    private BFDictionary<string, string> GetSelectedSourceAccount()
+    {
+        return vm.AllAccountList.Where(i => i["1031"].Equals(vm.TransferFromItemSelected.AccountNumber)).First();
+    }
+
+    private void ProcessBack()
+    {
+        MainThread.BeginInvokeOnMainThread(async () => await Navigation.PopAsync());
+    }
+
+    /// <summary>Both drop-downs list the caller's own accounts; the target list leaves out the source.</summary>
+    private void Populate(IList<BFDictionary<string, string>> parsedResponse)
+    {
+        vm.FromAccountList = AppUtility.CreateFromAccountDropDownModel(parsedResponse);
+        vm.ToAccountList = AppUtility.CreateFromAccountDropDownModel(parsedResponse);
+        vm.TransferFromItemsSource = AppUtility.CreateDataSourceForFromAccountDropDown(vm.FromAccountList, BankFlexResx.label_main_small_case, BankFlexResx.label_account_small_case);
+        vm.TransferToItemsSource = AppUtility.CreateDataSourceForToAccountDropDown(vm.ToAccountList, BankFlexResx.label_main_small_case, BankFlexResx.label_account_small_case);
+    }
+
+    private void PopulateRecurring()
+    {
+        // As in the same-bank form: "MONTHLY=M;WEEKLY=W", entries without a label resource skipped.
+        vm.FrequencyItemSource.Clear();
+        foreach (var each in AppUtility.RecurringFrequency.Split(';'))
+        {
+            string[] item = each.Split('=');
+            if (item.Length > 1 && AppUtility.FindResource("lbl_TRANSFER_" + item[0]))
+                vm.FrequencyItemSource.Add(new PopupDropDownModel(AppUtility.GetResource("lbl_TRANSFER_" + item[0]), item[1]));
+        }
+    }
+
+    /// <summary>An instruction sent back for editing (row 22) fills the form again.</summary>
+    private void PopulateEditInstructionDetail()
+    {
+        var editRow = EditInstructionData?.FirstOrDefault(x => "22".Equals(x["1017"]));
+        if (editRow == null)
+        {
+            return;
+        }
+        if (vm.TransferFromItemsSource.Any(x => x.AccountNumber.Equals(editRow["1078"])))
+            vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber.Equals(editRow["1078"]));
+        if (vm.TransferToItemsSource.Any(x => x.AccountNumber.Equals(editRow["1058"])))
+            vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber.Equals(editRow["1058"]));
+        vm.DebitAmount.Value = editRow["1171"];
+        vm.Narration.Value = editRow["2305"];
+        vm.Notes.Value = editRow["1067"];
+        vm.InstructionId = editRow["1439"];
+        vm.AdhocInstructionId = editRow["1440"];
+        vm.InstructionStatus = editRow["1105"];
+        GetCommissionAndEquivalentAmount();
+    }
+
+    private void DdlEntry_textChanged(object sender, EventArgs e) => OnTextChange(sender, e);
+
+    private void DdlCurrency_textChanged(object sender, EventArgs e) => OnTextChange(sender, e);
+
+    private void Contract_textChanged(object sender, EventArgs e) => OnTextChange(sender, null);
+
+    private void NoteEntry_textChanged(object sender, EventArgs e)
+    {
+        vm.ShowNotesMandatoryMsg = string.IsNullOrEmpty(vm.Notes.Value);
+        vm.IsButtonEnable = ValidateForm();
+    }
+
+    private void DateEntry_textChanged(object sender, EventArgs e) => vm.IsButtonEnable = ValidateForm();
+
+    /// <summary>
+    /// A change of account, currency, contract or amount prices the transfer again (fee, rate,
+    /// equivalent amount), which re-runs the form's validation.
+    /// </summary>
+    private void OnTextChange(object sender, EventArgs e)
+    {
+        if (sender == null)
+        {
+            vm.IsButtonEnable = ValidateForm();
+            return;
+        }
+        GetCommissionAndEquivalentAmount();
+    }
+
+    /// <summary>Builds the payment map and the review model and opens the review page ("62", "63").</summary>
+    private void MoveToReviewPage()
+    {
+        if (!ValidateForm())
+        {
+            return;
+        }
+        paymentMap = createPaymentMap();
+        var amount = AppUtility.ConvertAmountToCurrencySpecific(vm.DebitAmount.Value, vm.TransactionCurrency);
+        var reviewDataModel = new ReviewDataModel
+        {
+            ExchangeRate = vm.ExchangeRate,
+            PaymentMap = paymentMap,
+            Currency = vm.TransactionCurrency,
+            SourceAccountNumber = vm.TransferFromItemSelected.AccountNumber,
+            ToAccountNumber = vm.TransferToItemSelected.AccountNumber,
+            Type = paymentMap["1063"],
+            Amount = amount + " " + vm.TransactionCurrency,
+            DisplayAmount = vm.EquiAmount,
+            DisplayRate = vm.isShowRate ? DraraRiaResx.label_rate + " " + vm.DisplayRateConversion : string.Empty,
+            Notes = vm.Notes.Value,
+            IsShowRate = vm.isShowRate,
+            Fee = vm.TransferFeeAmount,
+            IsFeeVisible = vm.IsFeeVisible,
+            HighPriorityCurr = vm.HighPriorityCurr,
+            LowPriorityCurr = vm.LowPriorityCurr,
+        };
+        var parameters = new Dictionary<string, object>
+        {
+            { "62", new VMPaymentConfirmation() },
+            { "63", reviewDataModel },
+        };
+        AppUtility.BankflexUtilityImpl?.NavigateToAsync("BetweenYourAccountsReview", parameters, nameof(MoveToReviewPage));
+    }
+}
