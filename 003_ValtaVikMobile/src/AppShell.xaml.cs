@@ -198,11 +198,11 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             Routing.RegisterRoute("BakongTransferDestination", typeof(Views.Transfer.BakongTransfer.BakongTransferDestination));
             #endif
+            Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
+            Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
-            Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
             Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
-            Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
             Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
@@ -240,12 +240,12 @@ namespace ValtaVik.Mobile
             #endif
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
+            Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
-            Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             #endif
             #if PARTS_PENDING // absent from the tree: WalletNumber
@@ -266,9 +266,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
-            #if PARTS_PENDING // 008: BankFlexModalPopup
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
-            #endif
             #if PARTS_PENDING // 005: BillPaymentReview
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
             #endif

@@ -234,12 +234,12 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferDestination>();
             #endif
+            services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
+            services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
-            services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
 
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
-            services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
@@ -278,12 +278,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
+            services.AddTransient<View.Views.Transfer.TransferList>();
             #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
 
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
-            services.AddTransient<View.Views.Transfer.TransferList>();
 
             services.AddTransient<View.Views.eWallet.Wallet>();
             #endif
@@ -306,9 +306,7 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
-            #if PARTS_PENDING // 008: BankFlexModalPopup
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
-            #endif
             #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             #endif
@@ -502,15 +500,15 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: VMBakongTransferBank
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
             #endif
+            services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
             #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
-            services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
-            services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
@@ -538,6 +536,7 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
+            services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
@@ -548,7 +547,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
@@ -577,9 +575,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
             #endif
             
-            #if PARTS_PENDING // 008: BankFlexModalPopupViewModel
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
             #endif

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Collections.ObjectModel;
+using System.Threading;
+using LorvaVel.Corporate.Common;
+using LorvaVel.Corporate.ViewModel.Transfer;
+using LorvaVel.Corporate.Views.Transfer;
+using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Service;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Start;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part007
+{
+    /// <summary>Jobs 4.1 and 4.2: the transfer menu, then a transfer between the company's own accounts, from the start to the back end.</summary>
+    [Collection(nameof(StartCollection))]
+    public class OwnAccountTransferJourneyTests
+    {
+        // 007's SetupGuide (p7b) and 004's PinVerification are not in this build: these pages
+        // stand in under their routes. The PIN pad hands the code typed to the caller's callback ("7").
+        private sealed class SetupGuide : ContentPage
+        {
+        }
+
+        private sealed class PinVerification : ContentPage, IQueryAttributable
+        {
+            public static Action<string, string, Action, string> Callback;
+
+            public void ApplyQueryAttributes(IDictionary<string, object> query)
+            {
+                Callback = query["7"] as Action<string, string, Action, string>;
+            }
+        }
+
+        private static void Register(string route, Type page)
+        {
+            try
+            {
+                Routing.RegisterRoute(route, page);
+            }
+            catch (ArgumentException)
+            {
+                // Registered already (by AppShell once the page's part is in, or by an earlier test).
+            }
+        }
+
+        private static void Pump(StandInDispatcher dispatcher, Func<bool> done, string what)
+        {
+            var until = DateTime.UtcNow.AddSeconds(30);
+            while (!done())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out waiting for " + what);
+                dispatcher.RunOnce(TimeSpan.FromMilliseconds(20));
+            }
+        }
+
+        private static void Tap(View view)
+        {
+            var recognizer = view.GestureRecognizers.OfType<TapGestureRecognizer>().First();
+            var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(m => m.Name == "SendTapped");
+            send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
+        }
+
+        private static IEnumerable<T> Descendants<T>(Element root) where T : Element
+        {
+            return ((IElementController)root).LogicalChildren.SelectMany(child => (child is T t ? new[] { t } : Array.Empty<T>()).Concat(Descendants<T>(child)));
+        }
+
+        private static Page Current() => Shell.Current?.CurrentPage;
+
+        [Fact]
+        public void MakerMovesMoneyFromTheUsdToTheKhrAccountWithTheIssuedOtp()
+        {
+            var context = SynchronizationContext.Current;
+            var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p7a-" + Guid.NewGuid().ToString("N")));
+            AppUtility.PublicKey = null;
+            try
+            {
+                var dispatcher = StandInDispatcher.Install();
+                var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+                application.OnCreate();
+                Register("SetupGuide", typeof(SetupGuide));
+                Register("PinVerification", typeof(PinVerification));
+                var activity = new ValtaVik.Mobile.MainActivity();
+                activity.PerformCreate(new Android.OS.Bundle());
+                PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(2), TimeSpan.FromMinutes(1));
+
+                // Log on as the maker, through the call the Login page makes.
+                Pump(dispatcher, () => AppUtility.WebServiceManager != null && !string.IsNullOrEmpty(AppUtility.PublicKey), "the back end's greeting");
+                // The stand-in compares 1080 in clear and has no key to open what EncryptForTransport
+                // seals with the greeting's public key: the secret travels in clear (gap reported).
+                AppUtility.PublicKey = null;
+                string refused = null;
+                Utility.InvokeLogon("", "maker01", null, "Maker#2026", null, null, null, null, 0, null, r => refused = r.ErrorMessage, null);
+                Pump(dispatcher, () => AppUtility.IsUserLoggedIn || refused != null, "log-on");
+                Assert.Null(refused);
+                // The dashboard (004, not in this build) fetches the balances after log-on.
+                _ = AppUtility.GetAccountBalance();
+                Pump(dispatcher, () => AppUtility.AccountBalanceResponseList != null, "the balances");
+                var backEnd = (SoapService)typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppUtility.WebServiceManager);
+
+                // 4.1: the transfer menu, "between your accounts".
+                AppUtility.BankflexUtilityImpl.PushOpenTransferList();
+                Pump(dispatcher, () => Current() is TransferList, "the transfer list");
+                var list = (TransferList)Current();
+                var between = list.FindByName<ListItem>("InterAccount");
+                Tap(between);
+                Pump(dispatcher, () => Current() is TransferBetweenYourAccount, "the own-account transfer form");
+
+                // 4.2: amount, purpose, then the two accounts from the drop-downs (each choice prices the transfer).
+                var form = (TransferBetweenYourAccount)Current();
+                var vm = (BetweenYourAccountViewModel)form.BindingContext;
+                form.FindByName<EntryItemAmount>("txtDebitAmount").InputText = "100";
+                form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float";
+                vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
+                vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
+                Pump(dispatcher, () => vm.IsButtonEnable, "the form to be complete");
+                Assert.False(string.IsNullOrEmpty(vm.ExchangeRate));
+
+                Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
+                Pump(dispatcher, () => Current() is BetweenYourAccountsReview, "the review page");
+
+                // Review: confirm, choose OTP, enter the OTP the back end issued.
+                var review = (BetweenYourAccountsReview)Current();
+                Descendants<Button>(review).First().SendClicked();
+                var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+                Pump(dispatcher, () => methods.IsVisible, "the choice of approval method");
+                methods.PerformOTPInvoke("1230");
+                Pump(dispatcher, () => Current() is PinVerification && PinVerification.Callback != null, "the OTP pad");
+                PinVerification.Callback(backEnd.LastIssuedOtp, "1230", null, "");
+                Pump(dispatcher, () => Current() is BankFlexModalPopup, "the result pop-up");
+
+                // The pop-up shows the instruction; the back end holds it, from the USD account, waiting for the checker.
+                var listed = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result;
+                var row = listed.Last(r => r.GetValueOrDefault("1444") == "INTER_ACCOUNT_TRANSFER");
+                Assert.Equal("001100000101", row["1078"]);
+                Assert.Equal("Waiting For Checker", row["1473"]);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+            }
+        }
+    }
+}
