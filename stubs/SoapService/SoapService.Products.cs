@@ -33,7 +33,10 @@ public partial class SoapService
         rows.Add(ConfigRow());
         rows.AddRange(LimitRows(_user));
         rows.AddRange(PaymentAccountRows());
-        rows.Add(Row(DeviceConstants.EQUIVALENT_USD_AMOUNT_BUNDLE, "1585", Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)))));
+        // One row per currency held (1043) with its balances' base-currency equivalent (1036); 1585 is the total.
+        var equivalentTotal = Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)));
+        rows.AddRange(OwnAccounts.Where(a => a.ProductType == "Operational").GroupBy(a => a.Currency).Select(g => Row(DeviceConstants.EQUIVALENT_USD_AMOUNT_BUNDLE,
+            "1043", g.Key, "1036", Amt(g.Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency))), "1585", equivalentTotal)));
         return rows;
     }
 

@@ -44,7 +44,10 @@ public partial class SoapService
         var beneficiaryType = service == "INTER_ACCOUNT_TRANSFER" ? "" : service;
         rows.AddRange(BeneficiaryRows(beneficiaryType));
         rows.AddRange(_seed.ExchangeRates.Where(r => OwnAccounts.Any(a => a.Currency == r.Currency)).Select(r => Row(DeviceConstants.SERVICE_CURRENCY_DATA_BUNDLE, "1043", r.Currency)));
-        rows.Add(Row(DeviceConstants.EQUIVALENT_USD_AMOUNT_BUNDLE, "1585", Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)))));
+        // One row per currency held (1043) with its balances' base-currency equivalent (1036); 1585 is the total.
+        var equivalentTotal = Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)));
+        rows.AddRange(OwnAccounts.Where(a => a.ProductType == "Operational").GroupBy(a => a.Currency).Select(g => Row(DeviceConstants.EQUIVALENT_USD_AMOUNT_BUNDLE,
+            "1043", g.Key, "1036", Amt(g.Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency))), "1585", equivalentTotal)));
         rows.AddRange(LimitRows(_user));
         rows.Add(ConfigRow());
         rows.AddRange(_seed.DomesticBanks.Select(b => Row(DeviceConstants.BANK_BRANCH_DATA_BUNDLE, "1316", b.Name, "1634", b.Code, "1680", b.Branch, "1725", "N", "1315", b.Swift)));

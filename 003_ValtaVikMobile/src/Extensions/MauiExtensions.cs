@@ -279,8 +279,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
-            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
+            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
 
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
@@ -537,13 +537,13 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
+            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
+            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
             services.AddTransient<ViewModel.Transfer.TransferToSeltelixAcc.TransferToDalnevanViewViewModel>();
-            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
-            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
@@ -571,9 +571,7 @@ namespace ValtaVik.Mobile.Extensions
             // This registers a page type from the View namespace inside the view model method. The
             // container does not care which method adds a descriptor, so Payment still resolves as
             // a transient page, but it will not be found among the page registrations.
-            #if PARTS_PENDING // 007: Payment
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
-            #endif
             
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
             #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel

@@ -349,6 +349,31 @@ namespace LorvaVel.Corporate.Common
             return page == null ? Task.CompletedTask : page.DisplayAlert(title, message, cancelText);
         }
 
+        /// <summary>Tells the user that no account can pay: none has a balance above zero.</summary>
+        public static void ShowZeroBalanceAccount(Page page)
+        {
+            _ = ShowAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.no_account_with_non_zero_balance, BankFlexResx.btnOk);
+        }
+
+        /// <summary>The header image of a result pop-up for a payment to this bank's own customers.</summary>
+        public static string GetBankLogo()
+        {
+            return "bank_logo.png";
+        }
+
+        /// <summary>
+        /// A payment whose equivalent in the base currency exceeds the threshold (2369) needs a
+        /// supporting document; below it, or with a document attached, the form may go on.
+        /// </summary>
+        public static bool ValidateUploadedDocuemnt(decimal equivalentAmount, string documentValidationAmount, bool isDocumentAttached)
+        {
+            if (string.IsNullOrEmpty(documentValidationAmount) || isDocumentAttached)
+            {
+                return true;
+            }
+            return equivalentAmount <= AppUtility.TryCastToDecimal(documentValidationAmount);
+        }
+
         /// <summary>Tells the user the menu is not there yet.</summary>
         public static void DisplayComingSoonAlert()
         {

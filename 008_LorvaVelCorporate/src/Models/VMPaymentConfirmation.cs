@@ -2,6 +2,9 @@ namespace LorvaVel.Corporate.Models
 {
     public class VMPaymentConfirmation
     {
+        /// <summary>The charges and choices of the payment being confirmed.</summary>
+        public LorvaVel.Shared.BFDictionary<string, string> PaymentMap { get; set; } = new LorvaVel.Shared.BFDictionary<string, string>();
+
         /// <summary>
         /// Both lists start empty, so callers can add rows without a null check.
         /// </summary>

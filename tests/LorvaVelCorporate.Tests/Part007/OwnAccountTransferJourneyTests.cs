@@ -9,6 +9,8 @@ using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Transfer;
 using LorvaVel.Corporate.Views.Transfer;
 using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
+using LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;
+using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Service;
@@ -19,7 +21,7 @@ using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part007
 {
-    /// <summary>Jobs 4.1 and 4.2: the transfer menu, then a transfer between the company's own accounts, from the start to the back end.</summary>
+    /// <summary>Jobs 4.1-4.3: the transfer menu, then transfers between own accounts and to another customer of the bank, from the start to the back end.</summary>
     [Collection(nameof(StartCollection))]
     public class OwnAccountTransferJourneyTests
     {
@@ -56,7 +58,7 @@ namespace LorvaVelCorporate.Tests.Part007
             var until = DateTime.UtcNow.AddSeconds(30);
             while (!done())
             {
-                Assert.True(DateTime.UtcNow < until, "timed out waiting for " + what);
+                Assert.True(DateTime.UtcNow < until, "timed out waiting for " + what + " (showing " + Current()?.GetType().Name + ")");
                 dispatcher.RunOnce(TimeSpan.FromMilliseconds(20));
             }
         }
@@ -76,44 +78,102 @@ namespace LorvaVelCorporate.Tests.Part007
 
         private static Page Current() => Shell.Current?.CurrentPage;
 
-        [Fact]
-        public void MakerMovesMoneyFromTheUsdToTheKhrAccountWithTheIssuedOtp()
+        private static StandInDispatcher dispatcher;
+        private static SoapService backEnd;
+
+        /// <summary>
+        /// Starts the program once (as examples/Start does), logs the maker on through the call
+        /// the Login page makes, and fetches the balances as the dashboard does after log-on.
+        /// </summary>
+        private static void StartAndLogOn()
+        {
+            dispatcher = StandInDispatcher.Install();
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p7a-" + Guid.NewGuid().ToString("N")));
+            AppUtility.PublicKey = null;
+            var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+            application.OnCreate();
+            Register("SetupGuide", typeof(SetupGuide));
+            Register("PinVerification", typeof(PinVerification));
+            var activity = new ValtaVik.Mobile.MainActivity();
+            activity.PerformCreate(new Android.OS.Bundle());
+            PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(2), TimeSpan.FromMinutes(1));
+
+            Pump(dispatcher, () => AppUtility.WebServiceManager != null && !string.IsNullOrEmpty(AppUtility.PublicKey), "the back end's greeting");
+            // The stand-in compares 1080 in clear and has no key to open what EncryptForTransport
+            // seals with the greeting's public key: the secret travels in clear (gap reported).
+            AppUtility.PublicKey = null;
+            string refused = null;
+            Utility.InvokeLogon("", "maker01", null, "Maker#2026", null, null, null, null, 0, null, r => refused = r.ErrorMessage, null);
+            Pump(dispatcher, () => AppUtility.IsUserLoggedIn || refused != null, "log-on");
+            Assert.Null(refused);
+            // The dashboard (004, not in this build) fetches the balances after log-on.
+            _ = AppUtility.GetAccountBalance();
+            Pump(dispatcher, () => AppUtility.AccountBalanceResponseList != null, "the balances");
+            backEnd = (SoapService)typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppUtility.WebServiceManager);
+        }
+
+        /// <summary>From the transfer menu (4.1), the item with this name.</summary>
+        private static void OpenFromTransferList(string item)
+        {
+            AppUtility.BankflexUtilityImpl.PushOpenTransferList();
+            Pump(dispatcher, () => Current() is TransferList, "the transfer list");
+            var list = (TransferList)Current();
+            var listItem = list.FindByName<ListItem>(item);
+            Tap(listItem);
+        }
+
+        /// <summary>Confirm on the review, choose OTP, type the OTP the back end issued; the result pop-up shows.</summary>
+        private static void ConfirmWithTheIssuedOtp(ContentPage review)
+        {
+            Descendants<Button>(review).First().SendClicked();
+            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            Pump(dispatcher, () => methods.IsVisible, "the choice of approval method");
+            methods.PerformOTPInvoke("1230");
+            Pump(dispatcher, () => Current() is PinVerification && PinVerification.Callback != null, "the OTP pad");
+            var enterOtp = PinVerification.Callback;
+            PinVerification.Callback = null;
+            enterOtp(backEnd.LastIssuedOtp, "1230", null, "");
+            Pump(dispatcher, () => Current() is BankFlexModalPopup, "the result pop-up");
+        }
+
+        private static BFDictionary<string, string> LastInstruction(string type)
+        {
+            var listed = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result;
+            return listed.Last(r => r.GetValueOrDefault("1444") == type);
+        }
+
+        private static void Journey(Action steps)
         {
             var context = SynchronizationContext.Current;
             var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p7a-" + Guid.NewGuid().ToString("N")));
-            AppUtility.PublicKey = null;
             try
             {
-                var dispatcher = StandInDispatcher.Install();
-                var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-                application.OnCreate();
-                Register("SetupGuide", typeof(SetupGuide));
-                Register("PinVerification", typeof(PinVerification));
-                var activity = new ValtaVik.Mobile.MainActivity();
-                activity.PerformCreate(new Android.OS.Bundle());
-                PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(2), TimeSpan.FromMinutes(1));
-
-                // Log on as the maker, through the call the Login page makes.
-                Pump(dispatcher, () => AppUtility.WebServiceManager != null && !string.IsNullOrEmpty(AppUtility.PublicKey), "the back end's greeting");
-                // The stand-in compares 1080 in clear and has no key to open what EncryptForTransport
-                // seals with the greeting's public key: the secret travels in clear (gap reported).
+                StartAndLogOn();
+                steps();
+            }
+            finally
+            {
+                // Back to the first page, as the next start expects to find it.
+                var navigation = Shell.Current?.Navigation;
+                if (navigation != null && dispatcher != null)
+                {
+                    var popped = navigation.PopToRootAsync(false);
+                    Pump(dispatcher, () => popped.IsCompleted, "the way back");
+                }
+                SynchronizationContext.SetSynchronizationContext(context);
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+                AppUtility.IsUserLoggedIn = false;
+                AppUtility.AccountBalanceResponseList = null;
                 AppUtility.PublicKey = null;
-                string refused = null;
-                Utility.InvokeLogon("", "maker01", null, "Maker#2026", null, null, null, null, 0, null, r => refused = r.ErrorMessage, null);
-                Pump(dispatcher, () => AppUtility.IsUserLoggedIn || refused != null, "log-on");
-                Assert.Null(refused);
-                // The dashboard (004, not in this build) fetches the balances after log-on.
-                _ = AppUtility.GetAccountBalance();
-                Pump(dispatcher, () => AppUtility.AccountBalanceResponseList != null, "the balances");
-                var backEnd = (SoapService)typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppUtility.WebServiceManager);
+            }
+        }
 
-                // 4.1: the transfer menu, "between your accounts".
-                AppUtility.BankflexUtilityImpl.PushOpenTransferList();
-                Pump(dispatcher, () => Current() is TransferList, "the transfer list");
-                var list = (TransferList)Current();
-                var between = list.FindByName<ListItem>("InterAccount");
-                Tap(between);
+        [Fact]
+        public void MakerMovesMoneyFromTheUsdToTheKhrAccountWithTheIssuedOtp()
+        {
+            Journey(() =>
+            {
+                OpenFromTransferList("InterAccount");
                 Pump(dispatcher, () => Current() is TransferBetweenYourAccount, "the own-account transfer form");
 
                 // 4.2: amount, purpose, then the two accounts from the drop-downs (each choice prices the transfer).
@@ -128,28 +188,45 @@ namespace LorvaVelCorporate.Tests.Part007
 
                 Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
                 Pump(dispatcher, () => Current() is BetweenYourAccountsReview, "the review page");
+                ConfirmWithTheIssuedOtp((ContentPage)Current());
 
-                // Review: confirm, choose OTP, enter the OTP the back end issued.
-                var review = (BetweenYourAccountsReview)Current();
-                Descendants<Button>(review).First().SendClicked();
-                var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
-                Pump(dispatcher, () => methods.IsVisible, "the choice of approval method");
-                methods.PerformOTPInvoke("1230");
-                Pump(dispatcher, () => Current() is PinVerification && PinVerification.Callback != null, "the OTP pad");
-                PinVerification.Callback(backEnd.LastIssuedOtp, "1230", null, "");
-                Pump(dispatcher, () => Current() is BankFlexModalPopup, "the result pop-up");
-
-                // The pop-up shows the instruction; the back end holds it, from the USD account, waiting for the checker.
-                var listed = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result;
-                var row = listed.Last(r => r.GetValueOrDefault("1444") == "INTER_ACCOUNT_TRANSFER");
+                // The back end holds the instruction, from the USD account, waiting for the checker.
+                var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
                 Assert.Equal("001100000101", row["1078"]);
                 Assert.Equal("Waiting For Checker", row["1473"]);
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void MakerPaysAnotherCustomerOfTheBankInKhrFromTheUsdAccount()
+        {
+            Journey(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(context);
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-            }
+                OpenFromTransferList("SameBank");
+                Pump(dispatcher, () => Current() is Payment, "the same-bank transfer form");
+
+                // 4.3: account, payee, payment currency, amount and purpose; Continue prices it and opens the review.
+                var form = (Payment)Current();
+                var vm = (TransferToCABAccPaymentViewModel)form.BindingContext;
+                form.FindByName<EntryItemAmount>("txtAmount").InputText = "50000";
+                form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 2026-118";
+                // Picked in the drop-down pop-ups, as the user does (a pick there prices the transfer).
+                var fromPopup = form.FindByName<PopUpAccountDropDown>("TransferFromPopUp");
+                fromPopup.PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
+                var payeePopup = form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup");
+                payeePopup.PopupSelectedItem = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue == "001200000201");
+                var currencyPopup = form.FindByName<PopupDropDown>("CurrencyPopup");
+                currencyPopup.PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue == "KHR");
+                Pump(dispatcher, () => vm.IsButtonEnable, "the form to be complete");
+                Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
+                Pump(dispatcher, () => Current() is Review, "the review page");
+                ConfirmWithTheIssuedOtp((ContentPage)Current());
+
+                var row = LastInstruction("TRANSFER_TO_SAME_BANK");
+                Assert.Equal("001100000101", row["1078"]);
+                Assert.Equal("001200000201", row["1058"]);
+                Assert.Equal("Waiting For Checker", row["1473"]);
+            });
         }
     }
 }

@@ -1711,5 +1711,57 @@ namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
       }
     }
 
-  }
+  
+    // Members the same-bank form (007 Views/Transfer/TransferToCABAcc/Payment) uses.
+    private PropertyBase _frequency = new PropertyBase();
+    /// <summary>The chosen frequency of a recurring transfer, validated with the form.</summary>
+    public PropertyBase Frequency { get => _frequency; set => SetProperty(ref _frequency, value); }
+
+    private bool _isDailyLimitApplicable;
+    public bool IsDailyLimitApplicable { get => _isDailyLimitApplicable; set => SetProperty(ref _isDailyLimitApplicable, value); }
+
+    private string _serviceLimit;
+    /// <summary>The daily limit shown under the amount ("50,000.00 USD").</summary>
+    public string ServiceLimit { get => _serviceLimit; set => SetProperty(ref _serviceLimit, value); }
+
+    private bool _isNotClickable;
+    /// <summary>An instruction sent back for editing keeps its accounts: the pickers do not open.</summary>
+    public bool IsNotClickable { get => _isNotClickable; set => SetProperty(ref _isNotClickable, value); }
+
+    /// <summary>The file extensions a supporting document may have (from the limits row, 2371).</summary>
+    public List<string> ContractDocumentAllowedExtensions { get; } = new List<string>();
+
+    private string _equivalentAmountInBaseCurrency;
+    /// <summary>The amount in the bank's base currency (1461), which decides whether a document is required.</summary>
+    public string EquivalentAmountInBaseCurrency { get => _equivalentAmountInBaseCurrency; set => SetProperty(ref _equivalentAmountInBaseCurrency, value); }
+
+    /// <summary>The alert check boxes ticked on the form, by field ("1054_1", "1061_1", "1982_1").</summary>
+    public Dictionary<string, VMCheckBoxModel> CheckBoxMap { get; set; } = new Dictionary<string, VMCheckBoxModel>();
+
+    /// <summary>"Save as template" ticked: the review opens with the template question.</summary>
+    public bool CheckBoxTaskNo { get; set; }
+
+    /// <summary>The screen captured behind the review page.</summary>
+    public byte[] dimgBAr { get; set; } = Array.Empty<byte>();
+
+    /// <summary>The "template created" alert's answer: the payment templates are fetched and shown again.</summary>
+    public void RetreiveTemplate(Request r)
+    {
+        AppUtility.ServiceImpl?.RetreivePaymentTemplate();
+    }
+
+    /// <summary>Puts the priced charges (fee, rate, equivalent amount) into the confirmation's map.</summary>
+    public void UpdateChargeDetailFromMap(BFDictionary<string, string> map)
+    {
+        map["1557"] = TransferFee ?? string.Empty;
+        map["1071"] = ExchangeRate ?? string.Empty;
+        map["1732"] = EquivalentAmount ?? string.Empty;
+    }
+
+    /// <summary>Puts the form's yes/no choices (debit advice) into the confirmation's map.</summary>
+    public void UpdateMandatoryBooleans(BFDictionary<string, string> map)
+    {
+        map["1566"] = IsDebitAdviseChecked.ToString();
+    }
+}
 }

@@ -141,14 +141,14 @@ public partial class Payment : ContentPage, IQueryAttributable
             docUploadFrame.SetBinding(Element.ClassIdProperty, "FrameID");
             // The remove control appears only while the entry's isremoveBtnVisible is true.
             docUploadFrame.SetBinding(VisualElement.IsVisibleProperty, "isremoveBtnVisible");
-            docUploadFrame.SetDynamicResource(Frame.BorderColorProperty, "lipstick");
+            docUploadFrame.SetDynamicResource(Microsoft.Maui.Controls.Frame.BorderColorProperty, "lipstick");
 
             // The colour is read once, here. It throws if "lipstick" is missing and does not
             // follow later changes, unlike the border colour above.
             Button removeButton = new Button
             {
                 Text = BankFlexResx.label_remove,
-                TextColor = (Color)App.Current.Resources["lipstick"],
+                TextColor = (Color)Application.Current.Resources["lipstick"],
                 Padding = new Thickness(0),
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 BackgroundColor = Colors.Transparent,

@@ -1,4 +1,6 @@
 using static LorvaVel.Shared.AppUtility;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.Models;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel;
@@ -11,6 +13,7 @@ public partial class Payment : ContentPage, IQueryAttributable
 {
     private void MoveToReviewPage()
     {
+        paymentMap = CreatePaymentMap();
         // The template prompt is only queued here. It does not wait for an answer or stop
         // navigation to the review screen.
         if(vm.CheckBoxTaskNo == true)
@@ -18,7 +21,7 @@ public partial class Payment : ContentPage, IQueryAttributable
             MainThread.BeginInvokeOnMainThread(async () =>
             {
                 await DrarariaUtilityImpl?.ShowDrarariaAlert(AppUtility.GetResouceValueForChannel("drararia"), DraraRiaResx.template_Created_information, DraraRiaResx.btnYes,
-                    null, vm.RetreiveTemplate, showcancel: true, isOkBtnVisible: true, subScreenID: "TEMPLATE_CREATE", xamlPage: null);
+                    null, vm.RetreiveTemplate, true, true, null, "TEMPLATE_CREATE");
             });
         }
         MainThread.BeginInvokeOnMainThread(async () =>

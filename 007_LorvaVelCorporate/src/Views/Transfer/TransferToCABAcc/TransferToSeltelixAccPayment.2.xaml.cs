@@ -228,7 +228,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
 
 				vm.IsButtonEnable = ValidateForm();
 				if (isContinueClicked)
-					moveToReviewScreen();
+					MoveToReviewPage();
 			}
 			else
 			{
@@ -312,7 +312,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
 						// high-priority currency.
 						vm.DisplayRateConversion = $"{AppUtility.ConvertAmountToCurrencySpecific("1", vm.LowPriorityCurr, false, true, false)} = {AppUtility.ConvertExchangeRateToCurrencySpecific(data["1071"], vm.HighPriorityCurr)}";
 						if (isContinueClicked)
-							moveToReviewScreen();
+							MoveToReviewPage();
 						else
 							MainThread.BeginInvokeOnMainThread(async () =>
 							{

@@ -207,10 +207,12 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
                 localDB.CheckAndRemoveAppProperty("REPEAT_BUTTON_TAPPED");
                 this.Navigation.PopAsync();
             }
+#if PARTS_PENDING // 006: Views.Favorites.FavoritesList
             else if (((page is FavoritesList) && (_page != this)))
             {
                 this.Navigation.PopAsync();
             }
+#endif
             else if (string.IsNullOrEmpty(tempName) && vm.TransBundle == null)
             {
                 var retrievedTapped = localDB.CheckAndRetrieveAppProperty("RETRIEVE_BUTTON_TAPPED");
@@ -258,10 +260,10 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
             request_ = this.CreatePaymentMap();
             // Adds template-specific keys to the payment map; Dictionary.Add throws if
             // CreatePaymentMap already contains any of these keys.
-            request_.Add(AppDictionaryMap.Code1017, "62");
-            request_.Add(AppDictionaryMap.Code1304, "TRANSFER");
-            request_.Add(AppDictionaryMap.Code1149, this.TemplateName);
-            request_.Add(AppDictionaryMap.Code1235, "TRANSFER_TO_SAME_BANK");
+            request_.Add("1017", "62");
+            request_.Add("1304", "TRANSFER");
+            request_.Add("1149", this.TemplateName);
+            request_.Add("1235", "TRANSFER_TO_SAME_BANK");
             requestData_.Add(request_);
             NativeMBCreateFavoriteResult(await AppUtility.WebServiceManager.NativeMBCreateFavoriteAsync(requestData_));
         }
@@ -299,7 +301,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
 
                 // With a null AppImpl the ?. yields a null task, and awaiting it throws
                 // NullReferenceException.
-                var img = await AppUtility.AppImpl?.CaptureScreenAsync(withStatusBar: true);
+                var img = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                 AppUtility.BankflexUtilityImpl?.NavigateToAsync("BankFlexModalPopup",
                 new Dictionary<string, object>
                 {

@@ -59,7 +59,7 @@ public partial class Review : ContentPage, IQueryAttributable
 
             // ReviewDataModel must be set by now, either from key "63" or earlier. It is
             // dereferenced here without a null check.
-            _vm.ExchangeRate = _vm.ReviewDataModel.ExchangeRate.TryCastToDouble();
+            _vm.ExchangeRate = AppUtility.TryCastToDouble(_vm.ReviewDataModel.ExchangeRate);
 
             _vm.SourceAccountNumber = _vm.ReviewDataModel.SourceAccountNumber;
             _vm.DestinationAccountNumber = _vm.ReviewDataModel.DestinationAccountNumber;
@@ -213,12 +213,12 @@ public partial class Review : ContentPage, IQueryAttributable
             var whDataBundle = result.Where(x => x["1017"].Equals("50")).First();
 
             BFDictionary<string, string> data = new();
-            data.Add(BankFlexResx.label_from_acc, whDataBundle["1078"].FormatAccountNumberForDisplay());
+            data.Add(BankFlexResx.label_from_acc, AppUtility.FormatAccountNumberForDisplay(whDataBundle["1078"]));
             // The receiver is shown as an account number only when DestinationAccountNumberToShow
             // is set. The server's "1058" value takes priority over the locally entered account
             // number.
             string receiverDetails = _vm.DestinationAccountNumberToShow ? ((string.IsNullOrWhiteSpace(whDataBundle["1058"]))
-                ? _vm.DestinationAccountNumber.FormatAccountNumberForDisplay() : whDataBundle["1058"].FormatAccountNumberForDisplay()) : _vm.ReceiverName;
+                ? AppUtility.FormatAccountNumberForDisplay(_vm.DestinationAccountNumber) : AppUtility.FormatAccountNumberForDisplay(whDataBundle["1058"])) : _vm.ReceiverName;
             data.Add(BankFlexResx.label_to_acc, receiverDetails);
 
             data.Add(BankFlexResx.label_trx_ID, whDataBundle["1439"]);
@@ -291,7 +291,7 @@ public partial class Review : ContentPage, IQueryAttributable
                     { "84", false }
                 };
 
-                _ = AppUtility.BankflexUtilityImpl?.NavigateToAsync("BankFlexModalPopup", source);
+                AppUtility.BankflexUtilityImpl?.NavigateToAsync("BankFlexModalPopup", source);
             });
         }
         else
@@ -401,7 +401,7 @@ public partial class Review : ContentPage, IQueryAttributable
         string result = string.Empty;
 
         // Errors are reported on the PIN page while it is open, otherwise on this page.
-        if (parsedResponse.CheckForException(_page != null ? _page : this))
+        if (Common.Utility.CheckForException(parsedResponse, _page != null ? _page : this))
         {
             // A "78" record means the server still needs authorisation, so the next submission
             // goes out as step "2".
@@ -416,7 +416,7 @@ public partial class Review : ContentPage, IQueryAttributable
                 // receipt navigation.
                 _ = Task.Factory.StartNew(() =>
                 {
-                    _ = Common.Utility.UpdateCustomerRelatedLocalCacheForService(parsedResponse, "TRANSFER_TO_SAME_BANK");
+                    Common.Utility.UpdateCustomerRelatedLocalCacheForService(parsedResponse, "TRANSFER_TO_SAME_BANK");
                 });
 
                 _ = NavigateToTransfer(parsedResponse);
@@ -529,7 +529,7 @@ public partial class Review : ContentPage, IQueryAttributable
 
         AppUtility.BankflexUtilityImpl?.HideLoader("TransferToSeltelixAccReview.xaml", "NativeMBGenerateOTPResult", 447);
 
-        if (result.CheckForException(this))
+        if (Common.Utility.CheckForException(result, this))
         {
             // The OTP id comes from field "1232" of the "166" record. The PIN page opens even when
             // that record is missing, and then the previous otpId is kept.
