@@ -122,8 +122,8 @@ namespace LorvaVelCorporate.Tests.Part007
             Tap(listItem);
         }
 
-        /// <summary>Confirm on the review, choose OTP, type the OTP the back end issued; the result pop-up shows.</summary>
-        private static void ConfirmWithTheIssuedOtp(ContentPage review)
+        /// <summary>Confirm on the review, choose OTP and type <paramref name="otp"/> (default: the one the back end issued).</summary>
+        private static void EnterOtp(ContentPage review, Action onError, string otp = null)
         {
             Descendants<Button>(review).First().SendClicked();
             var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
@@ -132,8 +132,32 @@ namespace LorvaVelCorporate.Tests.Part007
             Pump(dispatcher, () => Current() is PinVerification && PinVerification.Callback != null, "the OTP pad");
             var enterOtp = PinVerification.Callback;
             PinVerification.Callback = null;
-            enterOtp(backEnd.LastIssuedOtp, "1230", null, "");
+            enterOtp(otp ?? backEnd.LastIssuedOtp, "1230", onError, "");
+        }
+
+        /// <summary>Confirm with the issued OTP; the result pop-up shows.</summary>
+        private static void ConfirmWithTheIssuedOtp(ContentPage review)
+        {
+            EnterOtp(review, null);
             Pump(dispatcher, () => Current() is BankFlexModalPopup, "the result pop-up");
+        }
+
+        /// <summary>4.1 then 4.2 up to the review: USD account to KHR account, this amount.</summary>
+        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(string amount)
+        {
+            OpenFromTransferList("InterAccount");
+            Pump(dispatcher, () => Current() is TransferBetweenYourAccount, "the own-account transfer form");
+            var form = (TransferBetweenYourAccount)Current();
+            var vm = (BetweenYourAccountViewModel)form.BindingContext;
+            form.FindByName<EntryItemAmount>("txtDebitAmount").InputText = amount;
+            form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float";
+            vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
+            vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
+            Pump(dispatcher, () => vm.IsButtonEnable, "the form to be complete");
+            Assert.False(string.IsNullOrEmpty(vm.ExchangeRate));
+            Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
+            Pump(dispatcher, () => Current() is BetweenYourAccountsReview, "the review page");
+            return (BetweenYourAccountsReview)Current();
         }
 
         private static BFDictionary<string, string> LastInstruction(string type)
@@ -173,22 +197,7 @@ namespace LorvaVelCorporate.Tests.Part007
         {
             Journey(() =>
             {
-                OpenFromTransferList("InterAccount");
-                Pump(dispatcher, () => Current() is TransferBetweenYourAccount, "the own-account transfer form");
-
-                // 4.2: amount, purpose, then the two accounts from the drop-downs (each choice prices the transfer).
-                var form = (TransferBetweenYourAccount)Current();
-                var vm = (BetweenYourAccountViewModel)form.BindingContext;
-                form.FindByName<EntryItemAmount>("txtDebitAmount").InputText = "100";
-                form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float";
-                vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
-                vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
-                Pump(dispatcher, () => vm.IsButtonEnable, "the form to be complete");
-                Assert.False(string.IsNullOrEmpty(vm.ExchangeRate));
-
-                Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
-                Pump(dispatcher, () => Current() is BetweenYourAccountsReview, "the review page");
-                ConfirmWithTheIssuedOtp((ContentPage)Current());
+                ConfirmWithTheIssuedOtp(ReviewOwnAccountTransfer("100"));
 
                 // The back end holds the instruction, from the USD account, waiting for the checker.
                 var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
@@ -227,6 +236,25 @@ namespace LorvaVelCorporate.Tests.Part007
                 Assert.Equal("001200000201", row["1058"]);
                 Assert.Equal("Waiting For Checker", row["1473"]);
             });
+        }
+    
+        [Fact]
+        public void AWrongOtpAndAnAmountAboveTheBalanceAreRefusedAndNothingIsRecorded()
+        {
+            foreach (var (amount, otp) in new[] { ("100", "000000"), ("30000", (string)null) })
+            {
+                Journey(() =>
+                {
+                    var before = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result.Count;
+                    var refused = false;
+                    EnterOtp(ReviewOwnAccountTransfer(amount), () => refused = true, otp);
+                    // The PIN pad is told (its onError), no result pop-up comes and the back end holds nothing new.
+                    Pump(dispatcher, () => refused, "the refusal");
+                    Assert.IsNotType<BankFlexModalPopup>(Current());
+                    var after = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result.Count;
+                    Assert.Equal(before, after);
+                });
+            }
         }
     }
 }
