@@ -9,9 +9,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Maui.ApplicationModel;
-#if PARTS_PENDING // 007: TransferStandingOrder.OrderDetails
 using OrderDetails = LorvaVel.Corporate.Views.Transfer.TransferStandingOrder.OrderDetails;
-#endif
 
 namespace ValtaVik.Mobile;
 
@@ -82,7 +80,6 @@ public partial class App : Application
         }
         #endif
 
-        #if PARTS_PENDING // 007: TransferStandingOrder.OrderDetails
         if (AppUtility.OrderDetails != null)
         {
             // The menu is only opened when the stored order-details reference really is an
@@ -93,7 +90,6 @@ public partial class App : Application
                 ((OrderDetails)currentPage).LaunchOptionMenu();
             }
         }
-        #endif
     }
 
     /// <summary>

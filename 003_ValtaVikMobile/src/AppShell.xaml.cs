@@ -200,12 +200,12 @@ namespace ValtaVik.Mobile
             #endif
             Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
             Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
+            Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
-            Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
             Routing.RegisterRoute("TransferOversea01", typeof(Views.Transfer.Transfer_Overseas.TransferOversea01));
             Routing.RegisterRoute("TransferOversea03", typeof(Views.Transfer.Transfer_Overseas.TransferOversea03));
             Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
@@ -221,14 +221,14 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             Routing.RegisterRoute("TransferDomesticBankDestination", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination));
             #endif
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
+            Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
+            Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
             // This review page lives under TransferDomestic, not TransferDomesticBank like the
             // pages registered just above it.
-            Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
-            Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
             #endif

@@ -236,14 +236,14 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
+            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
-            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea01>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
@@ -261,14 +261,14 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
             #endif
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
+            services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
+            services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
 
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferLocalBank>();
-            services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
 
-            services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingOrder>();
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
             #endif
@@ -502,8 +502,12 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
-            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
+            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
@@ -512,7 +516,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferReviewViewModel>();
 
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOversea01ViewModel>();
@@ -525,12 +528,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
             #endif
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer

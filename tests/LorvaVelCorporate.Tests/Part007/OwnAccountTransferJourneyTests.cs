@@ -166,6 +166,17 @@ namespace LorvaVelCorporate.Tests.Part007
             return listed.Last(r => r.GetValueOrDefault("1444") == type);
         }
 
+        /// <summary>Runs the queued work until none has come for a second (loaders, late navigations).</summary>
+        private static void Drain()
+        {
+            var quiet = 0;
+            var until = DateTime.UtcNow.AddSeconds(15);
+            while (quiet < 5 && DateTime.UtcNow < until)
+            {
+                quiet = dispatcher.RunOnce(TimeSpan.FromMilliseconds(200)) ? 0 : quiet + 1;
+            }
+        }
+
         private static void Journey(Action steps)
         {
             var context = SynchronizationContext.Current;
@@ -181,8 +192,10 @@ namespace LorvaVelCorporate.Tests.Part007
                 var navigation = Shell.Current?.Navigation;
                 if (navigation != null && dispatcher != null)
                 {
+                    Drain();
                     var popped = navigation.PopToRootAsync(false);
                     Pump(dispatcher, () => popped.IsCompleted, "the way back");
+                    Drain();
                 }
                 SynchronizationContext.SetSynchronizationContext(context);
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);

@@ -145,7 +145,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
 
     private void NavigateToPin()
     {
-        _page = AppUtility.DrarariaUtilityImpl?.PushOpenPinVerification(PerformNavigation, (byte)AuthenticationType.NoAuthentication,"",otpId);
+        _page = AppUtility.DrarariaUtilityImpl?.PushOpenPinVerification(PerformNavigation, (byte)AuthenticationType.None,"",otpId);
     }
 
     private void PerformNavigation(string pinCode, string authenticationType, Action onError, string otpid = "")
@@ -222,7 +222,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
                 // A one-time recurring payment labels "2382" as the transfer date, while other
                 // frequencies label it as the start date. An empty "2382" shows as an empty string
                 // instead of being parsed.
-                if (Convert.ToInt32(_vm.PaymentMap["1307"]) == Convert.ToInt32(RecurringPaymentFrequency.ONETIME))
+                if (Convert.ToInt32(_vm.PaymentMap["1307"]) == Convert.ToInt32(RecurringPaymentFrequency.OneTimeSchedule))
                 {
                     data[DraraRiaResx.label_transfer_date] = _vm.PaymentMap["2382"] != "" ? Convert.ToDateTime(_vm.PaymentMap["2382"]).ToString("dd MMM yyyy", DraraRiaResx.Culture) : "";
                 }
@@ -371,7 +371,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
         // replaced rather than added.
         var senderAccNumber = dict1["102"];
         dict1["1496"] = AppUtility.UserFingerprintHashKey;
-        dict1["1253"] = ProductType.INTERNATIONAL_PAYMENTS.ToString();
+        dict1["1253"] = Service.INTERNATIONAL_PAYMENTS.ToString();
         dict1["1654"] = AppUtility.UserFaceIdHashKey;
         dict1["1653"] = AppUtility.UserBiometricHashKey;
         dict1["1233"] = _vm.SelectedAuthenticationType;
@@ -391,7 +391,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
         requestList.Add(dict1);
         var dict2 = new BFDictionary<string, string>();
         dict2.Add("1017", "166");
-        dict2["1253"] = ProductType.INTERNATIONAL_PAYMENTS.ToString();
+        dict2["1253"] = Service.INTERNATIONAL_PAYMENTS.ToString();
         dict2["1171"] = _vm.PaymentMap["1036"];
         dict2["1216"] = _vm.PaymentMap["1216"];
         dict2["1070"] = _vm.PaymentMap["1035"];
@@ -430,7 +430,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
             {
                 Task.Factory.StartNew(() =>
                 {
-                    Utility.UpdateCustomerRelatedLocalCacheForService(parsedResponse, ProductType.INTERNATIONAL_PAYMENTS.ToString());
+                    Utility.UpdateCustomerRelatedLocalCacheForService(parsedResponse, Service.INTERNATIONAL_PAYMENTS.ToString());
 
                 });
                 _ = NavigateToTransfer(parsedResponse);
@@ -511,7 +511,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
         var requestList = new ObservableCollection<Dictionary<string, string>>();
         var dict = new BFDictionary<string, string>();
         dict.Add("1017", "62");
-        dict["1253"] = ProductType.INTERNATIONAL_PAYMENTS.ToString();
+        dict["1253"] = Service.INTERNATIONAL_PAYMENTS.ToString();
 
         requestList.Add(dict);
         NativeMBGenerateOTPResult(await AppUtility.WebServiceManager.NativeMBGenerateOTPAsync(requestList));
