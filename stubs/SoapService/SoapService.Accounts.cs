@@ -48,6 +48,9 @@ public partial class SoapService
     {
         var privileges = Row(DeviceConstants.PRIVILEGE_DATA_BUNDLE, "2024", "Y");
         for (int k = 1955; k <= 1969; k++) privileges[k.ToString()] = "Y";
+        // The transfer menu's items (TransferList): own accounts, same bank, domestic, international, e-wallet,
+        // Bakong, standing orders, Western Union send/receive/track, Philippines.
+        foreach (var menu in new[] { "1005", "1006", "1820", "1663", "1369", "1666", "2292", "1639", "2227", "2228", "2263", "2229" }) privileges[menu] = "Y";
         // Per-account privileges: the accounts each account action applies to.
         var accounts = string.Join(",", OwnAccounts.Where(a => a.ProductType != "Loan").Select(a => a.Number));
         foreach (var list in new[] { "2069", "2070", "2073", "2074", "2090", "2169" }) privileges[list] = accounts;

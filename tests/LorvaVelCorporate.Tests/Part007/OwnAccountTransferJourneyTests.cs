@@ -119,6 +119,8 @@ namespace LorvaVelCorporate.Tests.Part007
             Pump(dispatcher, () => Current() is TransferList, "the transfer list");
             var list = (TransferList)Current();
             var listItem = list.FindByName<ListItem>(item);
+            // The menu shows only the transfers the user's privileges allow ("Y").
+            Assert.True(listItem.IsVisible, item + " is not offered");
             Tap(listItem);
         }
 
