@@ -192,14 +192,14 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             Routing.RegisterRoute("BakongTransferDestination", typeof(Views.Transfer.BakongTransfer.BakongTransferDestination));
             #endif
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
-            Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
             Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
-            Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
             Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
+            Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
+            Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
+            Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
-            Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
             Routing.RegisterRoute("TransferOversea01", typeof(Views.Transfer.Transfer_Overseas.TransferOversea01));
             Routing.RegisterRoute("TransferOversea03", typeof(Views.Transfer.Transfer_Overseas.TransferOversea03));
             Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
@@ -215,14 +215,14 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             Routing.RegisterRoute("TransferDomesticBankDestination", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination));
             #endif
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
+            Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
+            Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
             // This review page lives under TransferDomestic, not TransferDomesticBank like the
             // pages registered just above it.
-            Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
-            Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
             #endif
@@ -234,12 +234,12 @@ namespace ValtaVik.Mobile
             #endif
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
-            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
+            Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
+            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
-            Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             #endif
             #if PARTS_PENDING // absent from the tree: WalletNumber
@@ -260,9 +260,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
-            #if PARTS_PENDING // 008: BankFlexModalPopup
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
-            #endif
             #if PARTS_PENDING // 005: BillPaymentReview
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
             #endif

@@ -21,7 +21,8 @@ public partial class SoapService
             "1403", Amt(a.Balance), "1297", a.Name, "1298", a.Nickname, "1032", a.ProductType, "1082", a.Type, "1264", a.ProductName, "2375", a.Type + " Account",
             "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
             "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
-            "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "");
+            "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "",
+            "1056", a.Number, "1315", _seed.SwiftBic, "1633", _seed.BankCode, "1634", _seed.BankCode);
     }
 
     /// <summary>Configuration row (52): base currency, currency order, page sizes and limits callers read.</summary>
@@ -47,6 +48,9 @@ public partial class SoapService
     {
         var privileges = Row(DeviceConstants.PRIVILEGE_DATA_BUNDLE, "2024", "Y");
         for (int k = 1955; k <= 1969; k++) privileges[k.ToString()] = "Y";
+        // The transfer menu's items (TransferList): own accounts, same bank, domestic, international, e-wallet,
+        // Bakong, standing orders, Western Union send/receive/track, Philippines.
+        foreach (var menu in new[] { "1005", "1006", "1820", "1663", "1369", "1666", "2292", "1639", "2227", "2228", "2263", "2229" }) privileges[menu] = "Y";
         // Per-account privileges: the accounts each account action applies to.
         var accounts = string.Join(",", OwnAccounts.Where(a => a.ProductType != "Loan").Select(a => a.Number));
         foreach (var list in new[] { "2069", "2070", "2073", "2074", "2090", "2169" }) privileges[list] = accounts;

@@ -227,16 +227,16 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferDestination>();
             #endif
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
-            services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
+            services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+            services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
+            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
-            services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
-            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea01>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
@@ -254,14 +254,14 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
             #endif
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
+            services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
+            services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
 
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferLocalBank>();
-            services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
 
-            services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingOrder>();
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
             #endif
@@ -271,12 +271,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
-            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
+            services.AddTransient<View.Views.Transfer.TransferList>();
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
+            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
 
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
-            services.AddTransient<View.Views.Transfer.TransferList>();
 
             services.AddTransient<View.Views.eWallet.Wallet>();
             #endif
@@ -299,9 +299,7 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
-            #if PARTS_PENDING // 008: BankFlexModalPopup
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
-            #endif
             #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             #endif
@@ -487,19 +485,22 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: VMBakongTransferBank
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
             #endif
-            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
+            services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
+            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
-            services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
-            services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferReviewViewModel>();
 
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOversea01ViewModel>();
@@ -512,28 +513,25 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
             #endif
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
+            services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
+            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
+            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
             services.AddTransient<ViewModel.Transfer.TransferToSeltelixAcc.TransferToDalnevanViewViewModel>();
-            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
-            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
@@ -558,13 +556,9 @@ namespace ValtaVik.Mobile.Extensions
             // This registers a page type from the View namespace inside the view model method. The
             // container does not care which method adds a descriptor, so Payment still resolves as
             // a transient page, but it will not be found among the page registrations.
-            #if PARTS_PENDING // 007: Payment
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
-            #endif
             
-            #if PARTS_PENDING // 008: BankFlexModalPopupViewModel
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
             #endif

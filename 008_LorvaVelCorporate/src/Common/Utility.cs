@@ -1,4 +1,4 @@
-using System.Collections.ObjectModel;
+﻿using System.Collections.ObjectModel;
 using System.Globalization;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
@@ -333,6 +333,15 @@ namespace LorvaVel.Corporate.Common
             AppUtility.Database?.CheckAndCreateOrUpdateAppProperty(key, Convert.ToBase64String(AppUtility.Serialize(rows)), nameof(StoreDeviceServiceResponseInAppCache));
         }
 
+        /// <summary>
+        /// The transfer-screen answer kept with the customer's cached data (CUSTOMER_RELATED_CACHED_DATA),
+        /// or no rows when nothing is kept: the caller then asks the back end.
+        /// </summary>
+        public static IList<BFDictionary<string, string>> PrepareTransferScreenFromCache(string serviceName, Page page = null, bool showLoader = false, bool isRepeat = false)
+        {
+            return GetDeviceServiceResponseFromLocalDatabase(BFConstant.CUSTOMER_RELATED_CACHED_DATA, true) ?? new List<BFDictionary<string, string>>();
+        }
+
         /// <summary>The answer kept under the key, or null.</summary>
         public static IList<BFDictionary<string, string>> GetDeviceServiceResponseFromLocalDatabase(string key, bool isBFDictionary = true)
         {
@@ -424,6 +433,31 @@ namespace LorvaVel.Corporate.Common
         {
             var page = GetPageForNavigationStack();
             return page == null ? Task.CompletedTask : page.DisplayAlert(title, message, cancelText);
+        }
+
+        /// <summary>Tells the user that no account can pay: none has a balance above zero.</summary>
+        public static void ShowZeroBalanceAccount(Page page)
+        {
+            _ = ShowAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.no_account_with_non_zero_balance, BankFlexResx.btnOk);
+        }
+
+        /// <summary>The header image of a result pop-up for a payment to this bank's own customers.</summary>
+        public static string GetBankLogo()
+        {
+            return "bank_logo.png";
+        }
+
+        /// <summary>
+        /// A payment whose equivalent in the base currency exceeds the threshold (2369) needs a
+        /// supporting document; below it, or with a document attached, the form may go on.
+        /// </summary>
+        public static bool ValidateUploadedDocuemnt(decimal equivalentAmount, string documentValidationAmount, bool isDocumentAttached)
+        {
+            if (string.IsNullOrEmpty(documentValidationAmount) || isDocumentAttached)
+            {
+                return true;
+            }
+            return equivalentAmount <= AppUtility.TryCastToDecimal(documentValidationAmount);
         }
 
         /// <summary>Tells the user the menu is not there yet.</summary>

@@ -1,18 +1,11 @@
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.Models;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.ViewsFP.Views.Popups;
-using LorvaVel.ViewModel;
-using LorvaVelBase.AppConstant;
-using LorvaVelBase.Core;
-using LorvaVelBase.Models;
-using LorvaVelBase.Pages;
-using LorvaVelBase.Pages.Popups;
-using LorvaVelBase.ViewModel;
-using LorvaVelBase.ViewModel.TransferToCABAcc;
 using CommunityToolkit.Maui.Core;
-using LorvaVel.Corporate.AppUtility;
+
 
 namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;
 
@@ -20,6 +13,7 @@ public partial class Payment : ContentPage, IQueryAttributable
 {
     private void MoveToReviewPage()
     {
+        paymentMap = CreatePaymentMap();
         // The template prompt is only queued here. It does not wait for an answer or stop
         // navigation to the review screen.
         if(vm.CheckBoxTaskNo == true)
@@ -27,7 +21,7 @@ public partial class Payment : ContentPage, IQueryAttributable
             MainThread.BeginInvokeOnMainThread(async () =>
             {
                 await DrarariaUtilityImpl?.ShowDrarariaAlert(AppUtility.GetResouceValueForChannel("drararia"), DraraRiaResx.template_Created_information, DraraRiaResx.btnYes,
-                    null, vm.RetreiveTemplate, showcancel: true, isOkBtnVisible: true, subScreenID: "TEMPLATE_CREATE", xamlPage: null);
+                    null, vm.RetreiveTemplate, true, true, null, "TEMPLATE_CREATE");
             });
         }
         MainThread.BeginInvokeOnMainThread(async () =>

@@ -9,10 +9,8 @@ using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppCacheClient;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using Com.DraraRia.Platform.Library;
 using Com.DraraRia.Platform.Utils;
 using Microsoft.Maui.ApplicationModel;
 namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
@@ -230,7 +228,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
 
 				vm.IsButtonEnable = ValidateForm();
 				if (isContinueClicked)
-					moveToReviewScreen();
+					MoveToReviewPage();
 			}
 			else
 			{
@@ -314,7 +312,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
 						// high-priority currency.
 						vm.DisplayRateConversion = $"{AppUtility.ConvertAmountToCurrencySpecific("1", vm.LowPriorityCurr, false, true, false)} = {AppUtility.ConvertExchangeRateToCurrencySpecific(data["1071"], vm.HighPriorityCurr)}";
 						if (isContinueClicked)
-							moveToReviewScreen();
+							MoveToReviewPage();
 						else
 							MainThread.BeginInvokeOnMainThread(async () =>
 							{
