@@ -365,6 +365,64 @@ namespace LorvaVel.Corporate.Common
 
         #endregion
 
+        #region Amounts and accounts (005 Views)
+
+        /// <summary>
+        /// The amount in the base currency: divided by the currency's buy rate (1044) from the
+        /// rate rows (46; rates are units of the currency per base unit); 0 when the currency has
+        /// no rate.
+        /// </summary>
+        public static decimal ConvertAmountToBaseCurrency(string amount, string currency, IList<BFDictionary<string, string>> rates, string callerName = "")
+        {
+            var value = AppUtility.TryCastToDecimal(amount);
+            if (string.IsNullOrEmpty(currency) || currency.Equals(AppUtility.BaseCurrency, StringComparison.OrdinalIgnoreCase))
+            {
+                return value;
+            }
+            var row = rates?.FirstOrDefault(r => r != null && currency.Equals(r.GetValueOrDefault("1043"), StringComparison.OrdinalIgnoreCase));
+            var rate = AppUtility.TryCastToDecimal(row?.GetValueOrDefault("1044"));
+            return rate == 0 ? 0 : value / rate;
+        }
+
+        /// <summary>
+        /// True when the account's available balance covers the amount (at the sell rate when the
+        /// currencies differ) plus the fee; otherwise shows the insufficient-balance alert over the
+        /// page and returns false.
+        /// </summary>
+        public static bool ValidateAvailableAccountBalance(ContentPage page, string availableBalance, string amount, string sellRate, string fee, bool isCrossCurrency)
+        {
+            var debit = AppUtility.TryCastToDecimal(amount);
+            if (isCrossCurrency && AppUtility.TryCastToDecimal(sellRate) != 0)
+            {
+                debit *= AppUtility.TryCastToDecimal(sellRate);
+            }
+            debit += AppUtility.TryCastToDecimal(fee);
+            if (debit <= AppUtility.TryCastToDecimal(availableBalance))
+            {
+                return true;
+            }
+            _ = AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.label_insufficient_balance_in_source_account, BankFlexResx.btnOk, cp: page);
+            return false;
+        }
+
+        /// <summary>The alert for a screen with no account holding a balance to pay from; its button leaves the screen.</summary>
+        public static void ShowZeroBalanceAccount(ContentPage page)
+        {
+            _ = AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.no_account_with_non_zero_balance, BankFlexResx.btnOk, null,
+                r => MainThread.BeginInvokeOnMainThread(async () => { if (page?.Navigation?.NavigationStack.Count > 1) await page.Navigation.PopAsync(); }), cp: page);
+        }
+
+        /// <summary>Asks the back end again for the user's favourites of the given type (after one is created); an error row is shown.</summary>
+        public static async void GetFavoriteList(string type)
+        {
+            var request = new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" }, { "1284", type } } };
+            var response = await AppUtility.WebServiceManager.NativeMBGetFavoriteListAsync(request);
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            CheckForException(response);
+        }
+
+        #endregion
+
         /// <summary>Resource text of the key (see AppUtility.GetResource).</summary>
         public static string GetResource(string key) => AppUtility.GetResource(key);
     }

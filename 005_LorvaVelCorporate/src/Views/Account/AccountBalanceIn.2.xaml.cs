@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using LorvaVel.Corporate.Services.DataAccess;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;

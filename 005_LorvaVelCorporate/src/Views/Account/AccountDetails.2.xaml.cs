@@ -4,18 +4,15 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using LorvaVel.Corporate.CustomBackend;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Utilities;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
-using LorvaVel.CoreShares.ViewModel;
 using CommunityToolkit.Maui.Views;
 using System.Text.RegularExpressions;
 using LorvaVel.Base;
@@ -71,7 +68,7 @@ namespace LorvaVel.Corporate.Views.Account
 								icon = new FontImageSource() { Glyph = "\uF01A", Size = 30d, FontFamily = "belmetix", Color = Colors.LightGray };
 
 
-								r["1826"] = AppUtility.ConvertAmountToCurrencySpecific(r["1826"], r["1043"], isAddSignBeforeCurrencyCode: false, isAddPrefixPlus: false, isOnlyUseSign: false);
+								r["1826"] = AppUtility.ConvertAmountToCurrencySpecific(r["1826"], r["1043"]);
 								IN.Add(new transactionModel
 								{
 									ICON = icon,
@@ -142,7 +139,7 @@ namespace LorvaVel.Corporate.Views.Account
 								{
 									isSendMoney = Convert.ToBoolean(r["2000"]);
 								}
-								r["1036"] = AppUtility.ConvertAmountToCurrencySpecific(r["1036"], r["1043"], isAddSignBeforeCurrencyCode: false, isAddPrefixPlus: false, isOnlyUseSign: false);
+								r["1036"] = AppUtility.ConvertAmountToCurrencySpecific(r["1036"], r["1043"]);
 								titem.Add(new transactionModel
 								{
 									order = le,
@@ -260,7 +257,7 @@ namespace LorvaVel.Corporate.Views.Account
 				{
 					Task.Run(async () =>
 					{
-						AppUtility.BankflexUtilityImpl?.ParseAccountBalanceResponse(parsedResponse);
+						AppUtility.BankflexUtilityImpl?.ParseAccountBalanceResponse(parsedResponse, false);
 						IList<BFDictionary<string, string>> accbalList = new List<BFDictionary<string, string>>();
 						if (parsedResponse != null)
 

@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Templates.CustomCells;
-using LorvaVel.Corporate.Templates.CustomViews;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;

@@ -15,7 +15,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using static LorvaVel.Shared.DiagnosticsLogger.AppLogger;
 
 namespace LorvaVel.Corporate.Views.Account
 {

@@ -1,5 +1,4 @@
 using LorvaVel.Corporate.ViewModel.Account;
-using LorvaVel.Corporate.Views.Transaction;
 
 namespace LorvaVel.Corporate.Views.Account
 {

@@ -1,15 +1,12 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Model;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Views.Utility;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ViewModel.Common;
 using Microcharts;
 using Microcharts.Maui;
 using SkiaSharp;

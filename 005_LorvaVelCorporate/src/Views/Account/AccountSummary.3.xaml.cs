@@ -299,7 +299,7 @@ public partial class AccountSummary : ContentPage
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
 
-                    StandardFD fd = new StandardFD();
+                    LorvaVel.Corporate.ViewModel.StandardFD fd = new LorvaVel.Corporate.ViewModel.StandardFD();
                     // First throws if the response holds no row with "1017" equal to "109";
                     // reaching here, CheckForException has passed and "39" (no deposit) was
                     // handled above, so a detail row is expected.

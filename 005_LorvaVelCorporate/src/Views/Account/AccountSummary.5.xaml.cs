@@ -3,7 +3,6 @@ using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Views;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Common;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Controls.Shapes;
 using LorvaVel.Corporate.Views.UserControls;

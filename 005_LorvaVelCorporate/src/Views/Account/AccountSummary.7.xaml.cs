@@ -1,5 +1,3 @@
-using LorvaVel.Corporate.Utilities;
-using LorvaVel.Corporate.Utilities.Serializable;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.ViewModel;
 #if ANDROID

@@ -1,17 +1,10 @@
-using LorvaVel.Corporate.Helpers;
-using LorvaVel.Corporate.ViewModel.Common;
 using LorvaVel.Shared.Contracts;
 using Microsoft.Maui.Animations;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Request.AccountService;
-using LorvaVel.Corporate.Views.Beneficiary;
-using LorvaVel.Corporate.Views.FundsTransfer.QuickPay;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.Views.FundsTransfer;
-using LorvaVel.Corporate.Common.Resources;
 
 namespace LorvaVel.Corporate.Views.Account
 {

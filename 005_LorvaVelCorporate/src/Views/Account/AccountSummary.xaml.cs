@@ -7,14 +7,11 @@ using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Handlers;
 using System.Collections.ObjectModel;
 using Microcolchart = Microcharts;
 using SkCh = SkiaSharp;
 using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
-using LorvaVel.Shared.Models.FavouriteManager;
 using LorvaVel.Shared.Contracts;
-using LorvaVel.Corporate.Views.LoanServices;
 using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Core;
 #if IOS || MACCATALYST
@@ -24,8 +21,6 @@ using LorvaVel.Shared.Utilities;
 using WIntune.MAMComplianceSDK;
 #endif
 using LorvaVel.Shared.Data;
-using LorvaVel.Corporate.Views.Payment;
-using LorvaVel.Shared.CustomControls;
 using Microcharts.Maui;
 using LorvaVel.Shared.CustomEventArgs;
 

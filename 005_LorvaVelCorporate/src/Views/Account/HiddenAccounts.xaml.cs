@@ -3,10 +3,8 @@ using LorvaVel.Corporate.Renderer;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Account;
-using LorvaVel.Corporate.Views.AccountSelection;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
-using LorvaVel.Shared.Mbanking;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
@@ -14,7 +12,6 @@ using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Shapes;
 using System.Linq;
 using System.Text.RegularExpressions;
-using static LorvaVel.Corporate.Renderer.PickerNativeDatepicker;
 
 namespace LorvaVel.Corporate.Views.Account;
 

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Activate;
-using LorvaVel.Corporate.Views.Resources;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
@@ -152,7 +151,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
                 {
                     { "1017", "62" },
                     {
-                        "1031",vm.ActivateMode==((byte)ActivationMode.ByAccountNumber).ToString()?vm.AccountNumber.Value.Replace(" ",""): vm.CifNumber.Value.Replace(" ", "")
+                        "1031",vm.ActivateMode==((byte)ActivationMode.ByAccount).ToString()?vm.AccountNumber.Value.Replace(" ",""): vm.CifNumber.Value.Replace(" ", "")
                     },
                     {"1598",vm.PhoneNumber.Value.Replace(" ","") },
                    
@@ -192,7 +191,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
                 var activationMode = (ActivationMode)Convert.ToByte(vm.ActivateMode);
                 
 
-                data["1031"] =activationMode==ActivationMode.ByAccountNumber? vm.AccountNumber.Value.Replace(" ",""):vm.CifNumber.Value.Replace(" ","");
+                data["1031"] =activationMode==ActivationMode.ByAccount? vm.AccountNumber.Value.Replace(" ",""):vm.CifNumber.Value.Replace(" ","");
                 data["1023"] = dr["1023"];
                 data["1232"] = dr["1232"];
                 data["1598"] = dr["1598"];
@@ -269,7 +268,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
             var mode =(ActivationMode)Convert.ToByte(vm.ActivateMode);
             switch (mode)
             {
-                case ActivationMode.ByAccountNumber:
+                case ActivationMode.ByAccount:
                     // Set IsNotValid for activation mode 2
                     vm.PhoneNumber.IsNotValid = vm.AccountNumber.IsNotValid = true;
                     break;
@@ -426,7 +425,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
 
         switch (activationMode)
         {
-            case (byte)ActivationMode.ByAccountNumber:
+            case (byte)ActivationMode.ByAccount:
                 vm.IsButtonEnable = !string.IsNullOrEmpty(vm.AccountNumber.Value) &&
                                     !string.IsNullOrEmpty(vm.PhoneNumber.Value) &&
                                     !vm.AccountNumber.IsNotValid;
@@ -471,7 +470,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
 
         switch (activationMode)
         {
-            case (byte)ActivationMode.ByAccountNumber:
+            case (byte)ActivationMode.ByAccount:
                 // Validate account number for activation mode 2
                 
                 vm.AccountNumber.IsNotValid = string.IsNullOrEmpty(vm.AccountNumber.Value);
@@ -503,7 +502,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
         {
             btnActivateByCID.Style = (Style)AppUtility.MergedDictionaries["Styles"]["branchButtonInActive"];
             btnActivateAccount.Style = (Style)AppUtility.MergedDictionaries["Styles"]["branchButtonActive"];
-            vm.ActivateMode = Convert.ToString(((byte)ActivationMode.ByAccountNumber));
+            vm.ActivateMode = Convert.ToString(((byte)ActivationMode.ByAccount));
 
 
             SLActivateByCIF.IsVisible = false;

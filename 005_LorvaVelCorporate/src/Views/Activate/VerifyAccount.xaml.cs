@@ -4,12 +4,9 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Controls;
-using LorvaVel.Corporate.MyAppController;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Activate;
-using LorvaVel.BusinessObjects;
 using LorvaVel.Corporate.Behaviors;
 
 namespace LorvaVel.Corporate.Views.Activate;
@@ -86,7 +83,7 @@ public partial class VerifyAccount : ContentPage, IQueryAttributable
         vm.IsButtonEnable = !String.IsNullOrEmpty(vm.AccountNumber.Value) && vm.AccountNumber.IsNotValid == false;
 
         // Blocks the calling thread on the database task with .Result.
-        AppMetaData appMData = AppUtility.GetDatabaseAsync("InitializeUIElement", 101).Result;
+        LorvaVel.Shared.Data.LorvaVelDatabase appMData = AppUtility.GetDatabaseAsync("InitializeUIElement", 101).Result;
         string reSetPinAcc = appMData.CheckAndRetrieveAppProperty("RESET_PIN", "InitializeUIElement", 102);
         // The header and label switch to the reset-PIN wording only when RESET_PIN parses as true;
         // an empty property keeps the activation wording. A non-boolean string makes

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Dependency.DependencyImp;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Activate;
 using LorvaVel.Corporate.Views.UserControls;
@@ -149,7 +148,7 @@ public partial class VerifyContact : ContentPage, IQueryAttributable
                 // The "1031" value is taken from the view model field picked by the current mode,
                 // not from the AccountNumber query value sent in the request.
                 data["1031"] =
-                    (ActivationMode)Convert.ToByte(vm.ActivateMode) == ActivationMode.Account
+                    (ActivationMode)Convert.ToByte(vm.ActivateMode) == ActivationMode.ByAccount
                         ? vm.AccountNumber.Value.Replace(" ", "")
                         : vm.CifNumber.Value.Replace(" ", "");
                 data["1023"] = Result["1023"];
@@ -215,10 +214,10 @@ public partial class VerifyContact : ContentPage, IQueryAttributable
             vm.IsFormValid = vm.IsButtonEnable = false;
             switch ((ActivationMode)Convert.ToByte(vm.ActivateMode))
             {
-                case ActivationMode.CifNumber:
+                case ActivationMode.ByCID:
                     vm.PhoneNumber.IsNotValid = vm.CifNumber.IsNotValid = true;
                     break;
-                case ActivationMode.Account:
+                case ActivationMode.ByAccount:
                 {
                     vm.PhoneNumber.IsNotValid = vm.AccountNumber.IsNotValid = true;
                     break;

@@ -11,7 +11,6 @@ using LorvaVel.Corporate.ViewModel.Pin;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.ViewModel.Ecosystem;
 
 namespace LorvaVel.Corporate.Views.Activate
 {

@@ -34,7 +34,7 @@ namespace LorvaVel.Corporate.Views.Activate
 					db.CheckAndCreateOrUpdateAppProperty("1024", cdata["1024"], "HandleRegisterSubscriberVerifyPhoneResponse", 741);
 					db.CheckAndCreateOrUpdateAppProperty("1025", (!string.IsNullOrEmpty(cdata["1025"])) ? cdata["1025"].ToLower() : string.Empty, "HandleRegisterSubscriberVerifyPhoneResponse", 742);
 					db.CheckAndCreateOrUpdateAppProperty("USER_PIN", _data["USER_PIN"], "HandleRegisterSubscriberVerifyPhoneResponse", 743);
-					if (!((BiometricType)AppUtility.DeviceSupportedBiometricType).Equals(BiometricType.None))
+					if (!((BiometricType)(int.TryParse(AppUtility.DeviceSupportedBiometricType, out var supportedType) ? supportedType : (int)BiometricType.None)).Equals(BiometricType.None))
 					{
 						AppUtility.BankflexUtilityImpl?.HideLoader();
 					}

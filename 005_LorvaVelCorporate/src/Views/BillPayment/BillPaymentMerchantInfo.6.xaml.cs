@@ -4,7 +4,6 @@ using LorvaVel.Corporate.ViewModel.BillPayment;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Plugin;
 using LorvaVel.Shared.Resources;
 using System.Collections.ObjectModel;
 using System.Text.Json;

@@ -4,12 +4,7 @@ using System.Security.Cryptography;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Shared.CustomEventArgs;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.ViewModel.BillPayment;
 using LorvaVel.Corporate.ViewModel.BillPayment;
-using LorvaVel.Corporate.Lang;
-using LorvaVel.Corporate.Views.Common;
-using LorvaVel.Shared.ViewModel;
-using LorvaVel.Corporate.Helpers;
 using LorvaVel.Shared;
 using Microsoft.Maui.Controls.Shapes;
 using LorvaVel.Corporate.Models;
@@ -17,15 +12,8 @@ using System.Security.Cryptography.Xml;
 using Microsoft.Maui.Controls.Xaml;
 using System.Drawing;
 using Image = Microsoft.Maui.Controls.Image;
-using LorvaVel.Corporate.Services.BillPayment;
-using Com.Horizon.Mda.Util;
-using LorvaVel.Corporate.Models.BillPaymentsAndTransfers;
 using LorvaVel.Corporate.ViewModel;
-using Borders = Microsoft.Maui.Controls.Shapes.Border;
-using Colour = LorvaVel.Corporate.Constants.Colours;
-using Constants = LorvaVel.Corporate.Constants.Constants;
-using Font = LorvaVel.Corporate.Constants.Constant.Fonts;
-using Com.Horizon.Mda.Fileaccess;
+
 
 namespace LorvaVel.Corporate.Views.BillPayment;
 

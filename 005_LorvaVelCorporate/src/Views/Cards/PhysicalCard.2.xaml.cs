@@ -107,7 +107,7 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
 			frameShowCvv.SetDynamicResource(VisualElement.StyleProperty, "card_showcvv");
 			frameShowCvv.CornerRadius = 5f;
 			frameShowCvv.BackgroundColor = Colors.Transparent;
-			frameShowCvv.SetValue(Frame.BorderColorProperty, FindStaticResource("white"));
+			frameShowCvv.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("white"));
 			// The CVV frame is hidden unless the bound flag is true; the binding path is
 			// case-sensitive, so it must match the item's property name exactly.
 			frameShowCvv.SetBinding(VisualElement.IsVisibleProperty, "showcvvFrame");
@@ -127,7 +127,7 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
 			frameVisa.SetDynamicResource(VisualElement.StyleProperty, "card_frame_visa");
 			frameVisa.CornerRadius = 3f;
 			frameVisa.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("white"));
-			frameVisa.SetValue(Frame.BorderColorProperty, FindStaticResource("white"));
+			frameVisa.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("white"));
 			frameVisa.HasShadow = false;
 			frameVisa.VerticalOptions = LayoutOptions.FillAndExpand;
 			frameVisa.HorizontalOptions = LayoutOptions.FillAndExpand;
@@ -157,7 +157,7 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
 			frameDebitVisa.SetDynamicResource(VisualElement.StyleProperty, "card_frame_debit_visa");
 			frameDebitVisa.CornerRadius = 3f;
 			frameDebitVisa.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("white"));
-			frameDebitVisa.SetValue(Frame.BorderColorProperty, FindStaticResource("white"));
+			frameDebitVisa.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("white"));
 			// Both badge frames bind to the same flag, so they always show or hide together.
 			frameDebitVisa.SetBinding(VisualElement.IsVisibleProperty, "ShowDebit");
 			frameDebitVisa.HasShadow = false;
@@ -184,7 +184,7 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
 			createFrame.CornerRadius = 3f;
 			createFrame.HasShadow = false;
 			createFrame.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("blurple"));
-			createFrame.SetValue(Frame.BorderColorProperty, FindStaticResource("blurple"));
+			createFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("blurple"));
 			// The create button is only shown when the item sets this flag; the card visuals bind
 			// separately and are not hidden by it.
 			createFrame.SetBinding(VisualElement.IsVisibleProperty, "ShowCreateButton");

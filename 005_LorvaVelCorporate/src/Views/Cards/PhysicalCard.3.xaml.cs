@@ -1,8 +1,3 @@
-using LorvaVel.Corporate.Services.Cards;
-using LorvaVel.Corporate.Services.DAS;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Utilities;
-using static LorvaVel.Corporate.ConstantModel.Constant;
 using CommunityToolkit.Maui.Views;
 using LorvaVel.Corporate.UserControls;
 using Microsoft.Maui.Controls.Shapes;

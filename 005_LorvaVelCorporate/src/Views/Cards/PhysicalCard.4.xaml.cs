@@ -9,7 +9,6 @@ using Microsoft.Maui.Controls.Shapes;
 
 using SkiaSharp;
 using System.Collections.ObjectModel;
-using static LorvaVel.Shared.Resources.Cstes;
 
 namespace LorvaVel.Corporate.Views.Cards
 {

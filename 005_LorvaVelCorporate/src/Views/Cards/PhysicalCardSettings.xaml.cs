@@ -3,7 +3,6 @@
  * Implementation of the @c physical_card_settings class.
  */
 
-using LorvaVel.Corporate.N;
 
 
 namespace LorvaVel.Corporate.Views.Cards;
@@ -32,5 +31,10 @@ public partial class PhysicalCardSettings : ContentPage, IQueryAttributable
         this.BackButton.Source = ReusableButtonClass.GetButtonImageFile();
 
 
+    }
+
+    // The page takes no navigation parameters.
+    public void ApplyQueryAttributes(IDictionary<string, object> query)
+    {
     }
 }

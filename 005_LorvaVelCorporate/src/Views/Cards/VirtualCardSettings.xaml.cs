@@ -1,4 +1,3 @@
-using LorvaVel.Corporate.Controls;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Renderer;
 using LorvaVel.Corporate.ViewModel;

@@ -1,5 +1,6 @@
 using Microsoft.Maui;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
 
 namespace LorvaVel.Corporate.ViewModel.Activate;
 
@@ -92,4 +93,36 @@ public class VerifyPhoneNumberViewModel : ViewModelBase
     public string PinCode { get; set; }
     public string SearchCriteria { get; set; }
 
+    /// <summary>Account number (1031), service name (1253) and activation type (1907) handed on by the activation pages.</summary>
+    public string AccountNumber { get; set; }
+    public string ServiceName { get; set; }
+    public string ActivationType { get; set; }
+
+    /// <summary>
+    /// True when the answer holds the back end's error row: its message is shown in the bank's
+    /// alert (whose button calls methodToCall) and callBack gets the error at once.
+    /// </summary>
+    public bool HasException(IList<BFDictionary<string, string>> response, Action<Request> methodToCall, Action<Request> callBack)
+    {
+        var error = LorvaVel.Corporate.Common.Utility.GetExceptionRow(response);
+        if (error == null)
+        {
+            return false;
+        }
+        LorvaVel.Corporate.Common.Utility.CheckForException(response, ContentPage, methodToCall: methodToCall);
+        callBack?.Invoke(new Request { ErrorNumber = error.GetValueOrDefault("1331"), ErrorMessage = error.GetValueOrDefault("1019") });
+        return true;
+    }
+
+    /// <summary>The alert shown when the activation is blocked; its button calls onClose.</summary>
+    public Task DisplayBlockAlert(ContentPage page, string title, string message, string button, Action<Request> onClose)
+    {
+        return AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(title, message, button, null, onClose, cp: page) ?? Task.CompletedTask;
+    }
+
+    /// <summary>Closes the app (the blocked activation's way out).</summary>
+    public void CloseApp(Request r)
+    {
+        AppUtility.AppImpl?.CloseApp();
+    }
 }

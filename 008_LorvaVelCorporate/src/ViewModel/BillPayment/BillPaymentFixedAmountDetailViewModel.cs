@@ -23,6 +23,7 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
         public BillPaymentFixedAmountDetailViewModel(INavigation _navigation, ContentPage _page, string templateName = "") : base(_navigation, _page)
         {
             NavigationBackgroundColor = "#0a3b7d";
+            EntryTappedCommand = new Command<string>(ProcessKeyTapped);
         }
 
         PropertyBase _PayFrom = new PropertyBase();
@@ -81,7 +82,7 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
         /// Every non-empty key closes the PayFrom popup except "PayFrom" itself, which opens it.
         /// Null or empty keys are ignored, leaving popup state as is.
         /// </summary>
-        private async void ProcessKeyTapped(string k)
+        public async void ProcessKeyTapped(string k)
         {
             if (!string.IsNullOrEmpty(k))
             {
