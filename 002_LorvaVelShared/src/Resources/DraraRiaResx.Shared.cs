@@ -97,6 +97,7 @@ namespace LorvaVel.Shared.Resources {
         public static string label_beneficiary_home => ResourceManager.GetString("label_beneficiary_home", resourceCulture);
         public static string label_between_accounts_transfer => ResourceManager.GetString("label_between_accounts_transfer", resourceCulture);
         public static string label_bill_consumer_name => ResourceManager.GetString("label_bill_consumer_name", resourceCulture);
+        public static string label_bill_payment_confirmation => ResourceManager.GetString("label_bill_payment_confirmation", resourceCulture);
         public static string label_bill_payments => ResourceManager.GetString("label_bill_payments", resourceCulture);
         public static string label_blocked_fund_transaction => ResourceManager.GetString("label_blocked_fund_transaction", resourceCulture);
         public static string label_book_no => ResourceManager.GetString("label_book_no", resourceCulture);

@@ -2,7 +2,9 @@ using LorvaVel.Corporate.ViewModel.Account;
 
 namespace LorvaVel.Corporate.Views.Account
 {
+#if ACCOUNTDETAILS_REPEATS // the attribute is on AccountDetails.xaml.cs
     [XamlCompilation(XamlCompilationOptions.Compile)]
+#endif
     public partial class AccountDetails : ContentPage, IQueryAttributable
     {
         private static readonly string TAG = typeof(AccountDetails).Name;
@@ -27,7 +29,7 @@ namespace LorvaVel.Corporate.Views.Account
                 // ignored, and exceptions from applying it are swallowed.
                 if (bindable is AccountDetails page)
                 {
-                    page.OnApplyQueryAttributes(query);
+                    page.ApplyQueryAttributes(query);
                 }
             }
             catch (Exception ex)
@@ -36,12 +38,14 @@ namespace LorvaVel.Corporate.Views.Account
             }
         }
 
+#if ACCOUNTDETAILS_REPEATS // OnAppearing is built from AccountDetails.3.xaml.cs (the fullest)
         protected override void OnAppearing()
         {
             base.OnAppearing();
 
 
         }
+#endif
 
         #endregion
     }

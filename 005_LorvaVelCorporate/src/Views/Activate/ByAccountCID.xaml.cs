@@ -354,8 +354,8 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
 
        // The Android soft input mode is set to Resize while this page is visible, so the keyboard
        // shrinks the window instead of panning it. OnDisappearing puts it back to Pan.
-       var windowHandler= Application.Current.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>()
-            .UseWindowSoftInputModeAdjust(Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Resize);
+       var windowHandler= Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.Application.UseWindowSoftInputModeAdjust(Application.Current.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>(),
+            Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Resize);
     }
     private void TxtCifNumber_clearImageTapped(object sender, EventArgs e)
     {
@@ -379,8 +379,8 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
     {
         base.OnDisappearing();
 
-        var windowHandler = Application.Current.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>()
-            .UseWindowSoftInputModeAdjust(Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Pan);
+        var windowHandler = Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.Application.UseWindowSoftInputModeAdjust(Application.Current.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>(),
+            Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Pan);
     }
 
     private void Control_TextChanged(object sender, EventArgs e)

@@ -285,7 +285,9 @@ namespace LorvaVel.Corporate.Views.Activate
                     // The MFA attempt counter is reset only for the VERIFY_CNIC and
                     // COMPLETE_ACCOUNT services.
                     if (isVareifyCNICAndCompleteAccount) {
+#if PARTS_PENDING // absent from the tree: MFAVerificationViewModel
                         MFAVerificationViewModel.ResetMFAAttempts();
+#endif
                     }
                 
                 });
@@ -319,6 +321,7 @@ namespace LorvaVel.Corporate.Views.Activate
                 AppConstants.LOGIN);
         }
 
+#if PARTS_PENDING // absent from the tree: BlockYourCardAndAccountPopupView (nothing calls ShowBlockPopUp)
         async void ShowBlockPopUp()
         {
          
@@ -326,6 +329,7 @@ namespace LorvaVel.Corporate.Views.Activate
             await blockPopUp.ShowPopup(vm);
 
         }
+#endif
 
         private void TxtCode0_Focused(object sender, FocusEventArgs e)
         {

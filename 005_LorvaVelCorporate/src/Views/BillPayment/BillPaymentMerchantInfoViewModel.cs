@@ -10,7 +10,8 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
     /// BillPaymentFixedAmountDetailViewModel (pay-from account, notes, rates, fees, the consumer
     /// fields and the key handling of its entries), with the consumer number, amount, currency,
     /// invoice validation, schedule and template fields the page reads and writes. The consumer
-    /// currency is an editable field here (PropertyBase), not the plain text of the base.
+    /// currency is an editable field here (PropertyBase), not the plain text of the base, and HashData
+    /// the commission's hash, not a flag.
     /// </summary>
     public class BillPaymentMerchantInfoViewModel : BillPaymentFixedAmountDetailViewModel
     {
@@ -19,6 +20,9 @@ namespace LorvaVel.Corporate.ViewModel.BillPayment
         }
 
         PropertyBase _consumerCurrency = new PropertyBase();
+        // The commission's tamper hash (1554) the page keeps; the base's HashData is a flag.
+        string _hashData = string.Empty;
+        public new string HashData { get => _hashData; set => SetProperty(ref _hashData, value); }
         public new PropertyBase ConsumerCurrency { get => _consumerCurrency; set => SetProperty(ref _consumerCurrency, value); }
         string _billReferenceNo = string.Empty;
         public string BillReferenceNo { get => _billReferenceNo; set => SetProperty(ref _billReferenceNo, value); }

@@ -235,6 +235,10 @@ namespace LorvaVel.Corporate.ViewModel.Account
             }
         }
 
+        /// <summary>The account shown (1031), and whether the page was opened other than from the account summary.</summary>
+        public string AccountNumber { get; set; }
+        public bool notfromaccsum { get; set; }
+
         public bool IsHiddenAccount
         {
             get { return _isHiddenAccount; }

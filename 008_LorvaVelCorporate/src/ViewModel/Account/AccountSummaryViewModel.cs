@@ -40,6 +40,10 @@ namespace LorvaVel.Corporate.ViewModel.Account
         public string TotalAmountInString { get; set; } = "0.00";
 
         public string SelectredAccountName { get; set; } = string.Empty;
+        /// <summary>The account picked in the list (1031), its branch (1047) and its name as shown.</summary>
+        public string AccountNumber { get; set; }
+        public string BranchCode { get; set; }
+        public string AccountNameDisplay { get; set; }
 
         bool _refreshHiddenAccounts;
         bool _refreshSetAsMainHiddenAccounts;
