@@ -53,20 +53,20 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("LeftDrawer", typeof(LeftDrawer));
             Routing.RegisterRoute("LeftDrawer", typeof(LeftDrawer));
             #endif
-            #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             Routing.RegisterRoute("AccountBalanceIn", typeof(Views.Account.AccountBalanceIn));
             Routing.RegisterRoute("AccountDetails", typeof(Views.Account.AccountDetails));
+            Routing.RegisterRoute("HiddenAccounts", typeof(Views.Account.HiddenAccounts));
+            Routing.RegisterRoute("ByAccountCID", typeof(Views.Activate.ByAccountCID));
+            Routing.RegisterRoute("VerifyAccount", typeof(Views.Activate.VerifyAccount));
+            Routing.RegisterRoute("VerifyContact", typeof(Views.Activate.VerifyContact));
+            Routing.RegisterRoute("VerifyPhone", typeof(Views.Activate.VerifyPhone));
+            #if PARTS_PENDING // 005: AccountSummary (unfinished), BlockedTransactionDetails, BlockedTransactions, TransactionDetails, Authorization pages
             Routing.RegisterRoute("AccountSummary", typeof(Views.Account.AccountSummary));
             // The Account pages are split between Views.Account and Corporate.Account. The alias
             // chosen here must match the namespace each page really sits in.
             Routing.RegisterRoute("BlockedTransactionDetails", typeof(Corporate.Account.BlockedTransactionDetails));
             Routing.RegisterRoute("BlockedTransactions", typeof(Corporate.Account.BlockedTransactions));
-            Routing.RegisterRoute("HiddenAccounts", typeof(Views.Account.HiddenAccounts));
             Routing.RegisterRoute("TransactionDetails", typeof(Corporate.Account.TransactionDetails));
-            Routing.RegisterRoute("ByAccountCID", typeof(Views.Activate.ByAccountCID));
-            Routing.RegisterRoute("VerifyAccount", typeof(Views.Activate.VerifyAccount));
-            Routing.RegisterRoute("VerifyContact", typeof(Views.Activate.VerifyContact));
-            Routing.RegisterRoute("VerifyPhone", typeof(Views.Activate.VerifyPhone));
             Routing.RegisterRoute("AuthorizationList", typeof(Corporate.Authorization.AuthorizationList));
             Routing.RegisterRoute("InstructionAuthorisationHistory", typeof(Corporate.Authorization.InstructionAuthorisationHistory));
             Routing.RegisterRoute("InstructionSummary", typeof(Corporate.Authorization.InstructionSummary));
@@ -75,14 +75,14 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             Routing.RegisterRoute("BillPaymentFPSchedule", typeof(Views.BillPayment.BillPaymentFPSchedule));
             #endif
-            #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             Routing.RegisterRoute("BillPaymentList", typeof(Views.BillPayment.BillPaymentList));
             Routing.RegisterRoute("BillPaymentMerchantInfo", typeof(Views.BillPayment.BillPaymentMerchantInfo));
             Routing.RegisterRoute("BillPaymentMerchantList", typeof(Views.BillPayment.BillPaymentMerchantList));
-            Routing.RegisterRoute("BillPaymentView", typeof(Corporate.BillPayment.BillPaymentView));
             Routing.RegisterRoute("PhysicalCard", typeof(Views.Cards.PhysicalCard));
             Routing.RegisterRoute("PhysicalCardSettings", typeof(Views.Cards.PhysicalCardSettings));
             Routing.RegisterRoute("VirtualCardSettings", typeof(Views.Cards.VirtualCardSettings));
+            #if PARTS_PENDING // 005: BillPaymentView, RequestChequeBookView, PayrollView
+            Routing.RegisterRoute("BillPaymentView", typeof(Corporate.BillPayment.BillPaymentView));
             Routing.RegisterRoute("RequestChequeBookView", typeof(Corporate.Cheque.RequestChequeBookView));
             Routing.RegisterRoute("PayrollView", typeof(Corporate.Payroll.PayrollView));
             #endif
@@ -269,9 +269,7 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // 008: BankFlexModalPopup
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             #endif
-            #if PARTS_PENDING // 005: BillPaymentReview
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
-            #endif
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));

@@ -65,19 +65,19 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.LeftDrawer>();
             #endif
 
-            #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             services.AddTransient<View.Views.Account.AccountBalanceIn>();
             services.AddTransient<View.Views.Account.AccountDetails>();
-            services.AddTransient<View.Views.Account.AccountSummary>();
-            services.AddTransient<View.Account.BlockedTransactionDetails>();
-            services.AddTransient<View.Account.BlockedTransactions>();
             services.AddTransient<View.Views.Account.HiddenAccounts>();
-            services.AddTransient<View.Account.TransactionDetails>();
-
             services.AddTransient<View.Views.Activate.ByAccountCID>();
             services.AddTransient<View.Views.Activate.VerifyAccount>();
             services.AddTransient<View.Views.Activate.VerifyContact>();
             services.AddTransient<View.Views.Activate.VerifyPhone>();
+            #if PARTS_PENDING // 005: AccountSummary (unfinished), BlockedTransactionDetails, BlockedTransactions, TransactionDetails, Authorization pages
+            services.AddTransient<View.Views.Account.AccountSummary>();
+            services.AddTransient<View.Account.BlockedTransactionDetails>();
+            services.AddTransient<View.Account.BlockedTransactions>();
+            services.AddTransient<View.Account.TransactionDetails>();
+
 
             services.AddTransient<View.Authorization.AuthorizationList>();
             services.AddTransient<View.Authorization.InstructionAuthorisationHistory>();
@@ -88,15 +88,15 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             services.AddTransient<View.Views.BillPayment.BillPaymentFPSchedule>();
             #endif
-            #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             services.AddTransient<View.Views.BillPayment.BillPaymentList>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantInfo>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantList>();
-            services.AddTransient<View.BillPayment.BillPaymentView>();
-
             services.AddTransient<View.Views.Cards.PhysicalCard>();
             services.AddTransient<View.Views.Cards.PhysicalCardSettings>();
             services.AddTransient<View.Views.Cards.VirtualCardSettings>();
+            #if PARTS_PENDING // 005: BillPaymentView, RequestChequeBookView, PayrollView
+            services.AddTransient<View.BillPayment.BillPaymentView>();
+
 
             services.AddTransient<View.Cheque.RequestChequeBookView>();
             
@@ -309,9 +309,7 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // 008: BankFlexModalPopup
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
             #endif
-            #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
-            #endif
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             services.AddTransient<View.Views.BranchATM.Locate2>();
             services.AddTransient<View.Views.Login.LoginSwapContract>();
@@ -382,10 +380,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
             #endif
-            #if PARTS_PENDING // absent from the tree: BillPaymentMerchantInfoViewModel, BillPaymentMerchantListViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
-            #endif
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -580,9 +576,7 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // 008: BankFlexModalPopupViewModel
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
             #endif
-            #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
-            #endif
 
             #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();

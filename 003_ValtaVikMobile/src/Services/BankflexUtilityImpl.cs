@@ -9,9 +9,7 @@ using LorvaVel.Corporate.UserControls;
 #endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
-#if PARTS_PENDING // 005: Views.Activate
 using LorvaVel.Corporate.Views.Activate;
-#endif
 #if PARTS_PENDING // 006: Views.FixedDeposit
 using LorvaVel.Corporate.Views.FixedDeposit;
 #endif
