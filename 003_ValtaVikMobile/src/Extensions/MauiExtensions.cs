@@ -354,23 +354,24 @@ namespace ValtaVik.Mobile.Extensions
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.
+            services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
+            services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();
+            services.AddTransient<ViewModel.Account.HiddenAccountsViewModel>();
+            services.AddTransient<ViewModel.Activate.AccountCIDViewModel>();
+            services.AddTransient<ViewModel.Activate.VerifyPhoneNumberViewModel>();
+            services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
             #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
 
-            services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
-            services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();
             services.AddTransient<ViewModel.Account.AccountSummaryViewModel>();
             services.AddTransient<ViewModel.Account.BlockedTransactionsDetailViewModel>();
             services.AddTransient<ViewModel.Account.BlockedTransactionsViewModel>();
-            services.AddTransient<ViewModel.Account.HiddenAccountsViewModel>();
             services.AddTransient<ViewModel.Account.TransactionDetailViewModel>();
 
-            services.AddTransient<ViewModel.Activate.AccountCIDViewModel>();
             // The view models registered here do not line up one-to-one with the activation pages
             // above. A page that asks for a view model type that is not registered fails when the
             // page is resolved.
             services.AddTransient<ViewModel.Activate.ByCardViewModel>();
-            services.AddTransient<ViewModel.Activate.VerifyPhoneNumberViewModel>();
 
             services.AddTransient<ViewModel.Authorization.AuthorizationListViewModel>();
             services.AddTransient<ViewModel.Authorization.InstructionAuthorisationHistoryViewModel>();
@@ -378,10 +379,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
 
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
-            services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
             #endif
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
+            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
+            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
+            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -391,9 +394,6 @@ namespace ValtaVik.Mobile.Extensions
             // one more identical transient descriptor, so a single resolution behaves as if it
             // were registered once, while IEnumerable of PhysicalCardsViewModel yields three
             // instances.
-            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
-            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
-            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
 
             services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
             
