@@ -117,6 +117,22 @@ namespace LorvaVelCorporate.Tests.Part005
             send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
         }
 
+        /// <summary>
+        /// Taps the row of <paramref name="list"/> that shows the item <paramref name="pick"/> finds: the
+        /// row is made from the list's item template as the list makes it (headless lists make none)
+        /// and its tappable part is tapped.
+        /// </summary>
+        public static void TapRow(ListView list, Func<object, bool> pick)
+        {
+            var item = ((System.Collections.IEnumerable)list.ItemsSource).Cast<object>().First(pick);
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.Parent = list;
+            cell.BindingContext = item;
+            var tappable = Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(cell.View).OfType<View>()
+                .First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            Tap(tappable);
+        }
+
         public void Dispose()
         {
             SynchronizationContext.SetSynchronizationContext(_context);
