@@ -60,8 +60,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("VerifyAccount", typeof(Views.Activate.VerifyAccount));
             Routing.RegisterRoute("VerifyContact", typeof(Views.Activate.VerifyContact));
             Routing.RegisterRoute("VerifyPhone", typeof(Views.Activate.VerifyPhone));
-            #if PARTS_PENDING // 005: AccountSummary (unfinished), BlockedTransactionDetails, BlockedTransactions, TransactionDetails, Authorization pages
             Routing.RegisterRoute("AccountSummary", typeof(Views.Account.AccountSummary));
+            #if PARTS_PENDING // 005: BlockedTransactionDetails, BlockedTransactions, TransactionDetails, Authorization pages
             // The Account pages are split between Views.Account and Corporate.Account. The alias
             // chosen here must match the namespace each page really sits in.
             Routing.RegisterRoute("BlockedTransactionDetails", typeof(Corporate.Account.BlockedTransactionDetails));

@@ -72,8 +72,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Activate.VerifyAccount>();
             services.AddTransient<View.Views.Activate.VerifyContact>();
             services.AddTransient<View.Views.Activate.VerifyPhone>();
-            #if PARTS_PENDING // 005: AccountSummary (unfinished), BlockedTransactionDetails, BlockedTransactions, TransactionDetails, Authorization pages
             services.AddTransient<View.Views.Account.AccountSummary>();
+            #if PARTS_PENDING // 005: BlockedTransactionDetails, BlockedTransactions, TransactionDetails, Authorization pages
             services.AddTransient<View.Account.BlockedTransactionDetails>();
             services.AddTransient<View.Account.BlockedTransactions>();
             services.AddTransient<View.Account.TransactionDetails>();
@@ -360,10 +360,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Activate.AccountCIDViewModel>();
             services.AddTransient<ViewModel.Activate.VerifyPhoneNumberViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
+            services.AddTransient<ViewModel.Account.AccountSummaryViewModel>();
             #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
 
-            services.AddTransient<ViewModel.Account.AccountSummaryViewModel>();
             services.AddTransient<ViewModel.Account.BlockedTransactionsDetailViewModel>();
             services.AddTransient<ViewModel.Account.BlockedTransactionsViewModel>();
             services.AddTransient<ViewModel.Account.TransactionDetailViewModel>();
