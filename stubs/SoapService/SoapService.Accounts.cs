@@ -118,7 +118,9 @@ public partial class SoapService
             var items = (after >= 0 ? all.Skip(after + 1) : all.Skip((page - 1) * PageSize)).Take(PageSize).ToList();
             if (items.Count == 0) return Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no transactions in this period.");
             var rows = items.Select(p => PostingRow(p, a)).ToList();
-            rows.Add(Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE, "1996", all.Count.ToString(), "1192", _seed.BaseCurrency));
+            // The account page also reads the configuration's QR fields (2015) and the page sizes it offers (159: 1499).
+            rows.Add(Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE, "1996", all.Count.ToString(), "1192", _seed.BaseCurrency, "2015", ""));
+            rows.Add(Row("159", "1499", "10,20,50"));
             return rows;
         }));
 
