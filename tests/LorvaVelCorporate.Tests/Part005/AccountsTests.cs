@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Account;
@@ -12,6 +13,36 @@ namespace LorvaVelCorporate.Tests.Part005
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class AccountsTests
     {
+        private static AccountDetails OpenDetails(ViewsHarness app, string accountNumber)
+        {
+            AppUtility.BankflexUtilityImpl.PushOpenAccountSummary();
+            var summary = app.WaitFor<AccountSummary>();
+            var vm = (AccountSummaryViewModel)summary.BindingContext;
+            app.Until(() => vm.groupedListObs.SelectMany(g => g).Any());
+            summary.FindByName<CollectionView>("AccountSummaryFrame").SelectedItem = vm.groupedListObs.SelectMany(g => g).First(a => a.AccountNumber == accountNumber);
+            return app.WaitFor<AccountDetails>();
+        }
+
+        [Fact]
+        public void TheKhrAccountIsMadeTheMainAccountFromItsMenu()
+        {
+            using var app = new ViewsHarness();
+            app.LogOnAsMaker();
+            var details = OpenDetails(app, "001100000102");
+
+            ViewsHarness.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(details).OfType<Label>().First(l => l.Text == "..."));
+            var menu = details.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenu>("Menuoption");
+            app.Until(() => menu.IsVisible);
+            ViewsHarness.Tap((View)menu.FindByName<Label>("MainAcct").Parent);
+
+            app.Until(() =>
+            {
+                var rows = ViewsHarness.Server.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<System.Collections.Generic.Dictionary<string, string>>
+                    { new System.Collections.Generic.Dictionary<string, string> { { "1017", "62" } } }).Result;
+                return rows.Any(r => r.GetValueOrDefault("1031") == "001100000102" && r.GetValueOrDefault("1750") == "Y");
+            });
+        }
+
         [Fact]
         public void TheSummaryListsTheCompanysAccountsAndOneOpensWithItsTransactions()
         {
