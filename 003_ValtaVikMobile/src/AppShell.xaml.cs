@@ -54,7 +54,6 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("InstructionAuthorisationHistory", typeof(Corporate.Authorization.InstructionAuthorisationHistory));
             Routing.RegisterRoute("InstructionSummary", typeof(Corporate.Authorization.InstructionSummary));
             Routing.RegisterRoute("MaintainAuthorization", typeof(Corporate.Authorization.MaintainAuthorization));
-            #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             Routing.RegisterRoute("AccountBalanceIn", typeof(Views.Account.AccountBalanceIn));
             Routing.RegisterRoute("AccountDetails", typeof(Views.Account.AccountDetails));
             Routing.RegisterRoute("AccountSummary", typeof(Views.Account.AccountSummary));
@@ -65,21 +64,18 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("VerifyAccount", typeof(Views.Activate.VerifyAccount));
             Routing.RegisterRoute("VerifyContact", typeof(Views.Activate.VerifyContact));
             Routing.RegisterRoute("VerifyPhone", typeof(Views.Activate.VerifyPhone));
-            #endif
             #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             Routing.RegisterRoute("BillPaymentFPSchedule", typeof(Views.BillPayment.BillPaymentFPSchedule));
             #endif
             Routing.RegisterRoute("BillPaymentView", typeof(Corporate.BillPayment.BillPaymentView));
             Routing.RegisterRoute("RequestChequeBookView", typeof(Corporate.Cheque.RequestChequeBookView));
             Routing.RegisterRoute("PayrollView", typeof(Corporate.Payroll.PayrollView));
-            #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             Routing.RegisterRoute("BillPaymentList", typeof(Views.BillPayment.BillPaymentList));
             Routing.RegisterRoute("BillPaymentMerchantInfo", typeof(Views.BillPayment.BillPaymentMerchantInfo));
             Routing.RegisterRoute("BillPaymentMerchantList", typeof(Views.BillPayment.BillPaymentMerchantList));
             Routing.RegisterRoute("PhysicalCard", typeof(Views.Cards.PhysicalCard));
             Routing.RegisterRoute("PhysicalCardSettings", typeof(Views.Cards.PhysicalCardSettings));
             Routing.RegisterRoute("VirtualCardSettings", typeof(Views.Cards.VirtualCardSettings));
-            #endif
             #if PARTS_PENDING // 006: DepositList, OpenDeposit
             Routing.RegisterRoute("DepositList", typeof(Corporate.DepositAccount.DepositList));
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
@@ -261,9 +257,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
-            #if PARTS_PENDING // 005: BillPaymentReview
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
-            #endif
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));

@@ -20,7 +20,7 @@ public partial class SoapService
             "1031", a.Number, "1039", "", "1033", a.Currency, "1043", a.Currency, "1584", Amt(a.Balance), "1034", Amt(Math.Max(0, a.Balance)), "1097", Amt(Math.Max(0, a.Balance)),
             "1403", Amt(a.Balance), "1297", a.Name, "1298", a.Nickname, "1032", a.ProductType, "1082", a.Type, "1264", a.ProductName, "2375", a.Type + " Account",
             "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
-            "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
+            "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "#3E8AEE", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
             "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "",
             "1056", a.Number, "1315", _seed.SwiftBic, "1633", _seed.BankCode, "1634", _seed.BankCode);
     }
@@ -29,7 +29,8 @@ public partial class SoapService
     BFDictionary<string, string> ConfigRow() => Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE,
         "1192", _seed.BaseCurrency, "1848", string.Join(",", OwnAccounts.Select(a => a.Currency).Distinct()), "1499", "10,20,50", "2015", "", "1996", PageSize.ToString(),
         "2487", "30", "2488", "30", "2369", "10000", "2371", "pdf,jpg,png", "2372", "5", "2525", "140", "1093", DateTime.Today.ToString("yyyyMMdd"),
-        "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", "TOPUP", "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", "UTIL");
+        "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", "TOPUP", "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", "UTIL",
+        "bill.payment.category.to.display", string.Join(",", _seed.BillerCategories.Select(c => c.Id)));
 
     /// <summary>Accounts (44) with the totals (4), configuration (52), privileges (42), limits (6, 84) and rates (46) that go with them.</summary>
     List<BFDictionary<string, string>> AccountSummaryRows(User u)
@@ -121,7 +122,9 @@ public partial class SoapService
             var items = (after >= 0 ? all.Skip(after + 1) : all.Skip((page - 1) * PageSize)).Take(PageSize).ToList();
             if (items.Count == 0) return Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no transactions in this period.");
             var rows = items.Select(p => PostingRow(p, a)).ToList();
-            rows.Add(Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE, "1996", all.Count.ToString(), "1192", _seed.BaseCurrency));
+            // The account page also reads the configuration's QR fields (2015) and the page sizes it offers (159: 1499).
+            rows.Add(Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE, "1996", all.Count.ToString(), "1192", _seed.BaseCurrency, "2015", ""));
+            rows.Add(Row("159", "1499", "10,20,50"));
             return rows;
         }));
 

@@ -64,7 +64,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Authorization.InstructionAuthorisationHistory>();
             services.AddTransient<View.Authorization.InstructionSummary>();
             services.AddTransient<View.Authorization.MaintainAuthorization>();
-            #if PARTS_PENDING // 005: AccountBalanceIn, AccountDetails, AccountSummary, BlockedTransactionDetails, ...
             services.AddTransient<View.Views.Account.AccountBalanceIn>();
             services.AddTransient<View.Views.Account.AccountDetails>();
             services.AddTransient<View.Views.Account.AccountSummary>();
@@ -75,7 +74,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Activate.VerifyContact>();
             services.AddTransient<View.Views.Activate.VerifyPhone>();
 
-            #endif
 
             #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             services.AddTransient<View.Views.BillPayment.BillPaymentFPSchedule>();
@@ -83,7 +81,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.BillPayment.BillPaymentView>();
             services.AddTransient<View.Cheque.RequestChequeBookView>();
             services.AddTransient<View.Payroll.PayrollView>();
-            #if PARTS_PENDING // 005: BillPaymentList, BillPaymentMerchantInfo, BillPaymentMerchantList, BillPaymen...
             services.AddTransient<View.Views.BillPayment.BillPaymentList>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantInfo>();
             services.AddTransient<View.Views.BillPayment.BillPaymentMerchantList>();
@@ -93,7 +90,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Cards.VirtualCardSettings>();
 
             
-            #endif
 
             #if PARTS_PENDING // 006: DepositList, OpenDeposit
             services.AddTransient<View.DepositAccount.DepositList>();
@@ -300,9 +296,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
-            #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
-            #endif
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             services.AddTransient<View.Views.BranchATM.Locate2>();
             services.AddTransient<View.Views.Login.LoginSwapContract>();

@@ -7,9 +7,7 @@ using LorvaVel.Corporate.Setting;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
-#if PARTS_PENDING // 005: Views.Activate
 using LorvaVel.Corporate.Views.Activate;
-#endif
 #if PARTS_PENDING // 006: Views.FixedDeposit
 using LorvaVel.Corporate.Views.FixedDeposit;
 #endif
