@@ -130,12 +130,12 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: LoanForm02
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
             #endif
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
+            Routing.RegisterRoute("Login", typeof(Views.Login.Login));
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications...
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
-            Routing.RegisterRoute("Login", typeof(Views.Login.Login));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("ReadFromImage", typeof(Views.OCR.ReadFromImage));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
@@ -272,17 +272,15 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // 005: BillPaymentReview
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
             #endif
-            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
-            Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
+            #if PARTS_PENDING // 006: Locate2
+            Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             #endif
             #if PARTS_PENDING // 005: BiometricRegistration, BiometricRegistrationCompletion
             Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
             Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
             #endif
-            #if PARTS_PENDING // 006: TestPage
             Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
-            #endif
         }
     }
 }

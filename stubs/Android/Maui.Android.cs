@@ -30,11 +30,31 @@ namespace Microsoft.Maui
         public override void OnCreate()
         {
             IPlatformApplication.Current = this;
+            // As MAUI's Android build does, the host answers the XAML's named font sizes (FontSize="Small"...).
+            Microsoft.Maui.Controls.DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new NamedSizesOnAndroid());
             Services = CreateMauiApp().Services;
             Application = Services.GetRequiredService<IApplication>();
             base.OnCreate();
         }
     }
+
+#pragma warning disable CS0612, CS0618 // the named-size service is obsolete in MAUI, yet named sizes still go through it
+    /// <summary>The named font sizes, in sp, of an Android phone.</summary>
+    internal sealed class NamedSizesOnAndroid : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+    {
+        public double GetNamedSize(Microsoft.Maui.Controls.NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            Microsoft.Maui.Controls.NamedSize.Micro => 10,
+            Microsoft.Maui.Controls.NamedSize.Small => 14,
+            Microsoft.Maui.Controls.NamedSize.Medium => 17,
+            Microsoft.Maui.Controls.NamedSize.Large => 22,
+            Microsoft.Maui.Controls.NamedSize.Title => 24,
+            Microsoft.Maui.Controls.NamedSize.Subtitle => 16,
+            Microsoft.Maui.Controls.NamedSize.Caption => 12,
+            _ => 14,
+        };
+    }
+#pragma warning restore CS0612, CS0618
 
     /// <summary>The activity that hosts the MAUI window: its OnCreate creates the application's window.</summary>
     public class MauiAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity

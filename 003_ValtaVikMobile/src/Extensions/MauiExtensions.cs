@@ -42,9 +42,7 @@ namespace ValtaVik.Mobile.Extensions
             // Registration order inside this method does not matter for resolution, except that
             // when a type is registered twice, the later registration is the one that a single
             // resolution returns.
-            #if PARTS_PENDING // 006: Login
             services.AddTransient<View.Views.Login.Login>();
-            #endif
             #if PARTS_PENDING // 004: CustomDialogBox, Personalization, PinVerification
             services.AddTransient<View.Views.DialogBox.CustomDialogBox>();
             services.AddTransient<View.Views.Personalization.Personalization>();
@@ -312,10 +310,10 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             #endif
-            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
+            #if PARTS_PENDING // 006: Locate2
             services.AddTransient<View.Views.BranchATM.Locate2>();
-            services.AddTransient<View.Views.Login.LoginSwapContract>();
             #endif
+            services.AddTransient<View.Views.Login.LoginSwapContract>();
 
             #if PARTS_PENDING // 005: BiometricRegistration, BiometricRegistrationCompletion
             services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
@@ -324,9 +322,7 @@ namespace ValtaVik.Mobile.Extensions
 
             // Registered like any other page, so it can be resolved in any build that calls
             // ConfigureDependencies.
-            #if PARTS_PENDING // 006: TestPage
             services.AddTransient<View.Views.Login.TestPage.TestPage>();
-            #endif
 
             
         }
@@ -338,7 +334,6 @@ namespace ValtaVik.Mobile.Extensions
         /// </summary>
         private static void InjectVMs(IServiceCollection services)
         {
-            #if PARTS_PENDING // 008: LoginViewModel, PersonalizationViewModel, PinChangeViewModel, PinVerification...
             services.AddTransient<ViewModel.Login.LoginViewModel>();
             // Personalization has a page and a view model registered in separate methods.
             // Injecting one into the other depends only on both being present when the provider is
@@ -349,15 +344,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Favourite.PinChangeViewModel>();
             services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
             services.AddTransient<ViewModel.More.MoreViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: LeftDrawerViewModel
             services.AddTransient<ViewModel.LeftDrawerViewModel>();
             #endif
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.
-            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
+            #if PARTS_PENDING // 008: AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
             services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();

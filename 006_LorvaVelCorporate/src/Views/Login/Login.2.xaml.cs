@@ -1,6 +1,5 @@
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
-using LorvaVel.Shared.Helper;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.ViewModel.Login;
@@ -18,7 +17,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Maui.Authentication;
-using LorvaVel.Shared.Managers;
 
 namespace LorvaVel.Corporate.Views.Login
 {
@@ -172,7 +170,7 @@ namespace LorvaVel.Corporate.Views.Login
         {
             AppUtility.OneLoginUserBiometricRegistrationStatus = false;
 
-            AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistration(vm.UserName.Value.Trim(), AppUtility.DeviceSupportedBiometricType);
+            AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistration(vm.UserName.Value.Trim(), byte.TryParse(AppUtility.DeviceSupportedBiometricType, out var biometricType) ? biometricType : (byte)0);
         }
 
         private async void PerformFaceIdAuthentication()

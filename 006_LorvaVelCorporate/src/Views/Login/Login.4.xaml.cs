@@ -1,8 +1,3 @@
-using Bank_FlexApp.Base.Interface;
-using Bank_FlexApp.Base.Interface.Navigation;
-using Bank_FlexApp.Base.Message;
-using LorvaVel.Corporate.Models.Login;
-using LorvaVel.Corporate.Resource;
 using LorvaVel.Corporate.ViewModel.Login;
 using Microsoft.Maui.Controls;
 

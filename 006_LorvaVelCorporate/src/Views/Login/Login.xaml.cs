@@ -1,4 +1,5 @@
-using Bank_SeldaVel.ViewsFP.Common;
+using LorvaVel.Shared;
+using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Login;
@@ -193,7 +194,7 @@ namespace LorvaVel.Corporate.Views.Login
                 var classId = stk.ClassId;
 
                 var contractList = new List<LoginContractModel>();
-                AppUtility.CorporateUserList = e.CorporateUserList;
+                AppUtility.CorporateUserList = e.CorporateUserList.ToList();
 
                 // Every item must hold keys "2569", "2567" and "1916", or the indexer fails for
                 // that item.

@@ -182,7 +182,7 @@ public partial class LoginSwapContract : ContentPage, IQueryAttributable
 
 
         if (app == null) return; // ✅ Prevent null crash
-        app.On<Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
+        app.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
     }
 
     private void Control_TextChanged(object sender, EventArgs e)
@@ -208,7 +208,7 @@ public partial class LoginSwapContract : ContentPage, IQueryAttributable
 
         // Repeated taps on the same element within the debounce window are dropped, so one row
         // cannot start two logins.
-        if (!EventDebouncer.ShouldBounce(((VisualElement)sender).Id.ToString())) return; // Skip
+        if (!EventDebouncer.ShouldBounce(((Microsoft.Maui.Controls.VisualElement)sender).Id.ToString())) return; // Skip
 
 
         if (sender is Microsoft.Maui.Controls.StackLayout stackLayout)
