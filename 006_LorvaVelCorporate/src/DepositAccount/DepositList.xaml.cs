@@ -8,18 +8,12 @@ using System.Collections.Generic;
 using LorvaVel.Shared;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Services;
-using LorvaVel.Base.Models;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Adapter;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Maps;
 
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
-using LorvaVel.Corporate.ViewModel.SavingAccount;
 
-using Bank_Flex.Base02.Enumeration;
-using Bank_Flex.Base02.Model;
 
 #if IOS
 

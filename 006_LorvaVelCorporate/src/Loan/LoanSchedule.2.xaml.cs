@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Loan;
-using LorvaVel.Corporate.ViewModel.ViewCommon;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;

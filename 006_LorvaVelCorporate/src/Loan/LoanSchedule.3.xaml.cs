@@ -1,10 +1,6 @@
-using LorvaVel.Corporate.Common.Customcontrols;
-using LorvaVel.Corporate.Common.Utilities.Helper;
-using LorvaVel.Corporate.Services.Loan;
 using LorvaVel.Corporate.ViewModel.Loan;
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
-using ReportBro;
 using System.Collections.ObjectModel;
 
 namespace LorvaVel.Corporate.Loan;

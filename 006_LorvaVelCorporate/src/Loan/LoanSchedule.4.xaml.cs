@@ -1,6 +1,5 @@
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Loan;
-using LorvaVel.Shared.Dialog;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Controls.Shapes;
@@ -8,7 +7,6 @@ using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.Constants;
 using View = LorvaVel.Corporate.Common.CommonFunction.View;
 
 namespace LorvaVel.Corporate.Loan

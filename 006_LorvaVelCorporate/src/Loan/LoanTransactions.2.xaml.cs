@@ -2,15 +2,12 @@ namespace LorvaVel.Corporate.Loan;
 
 using System.Runtime.CompilerServices;
 using LorvaVel.Corporate.UserControls;
-using LorvaVel.Corporate.Utility;
 using LorvaVel.Corporate.ViewModel.Loan;
-using LorvaVel.Shared.LogicLayer;
 using LorvaVel.Shared.Resources;
 
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Platform;
 using Microsoft.Maui.Controls.Shapes;
-using LorvaVel.Corporate.Common.Core;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
 

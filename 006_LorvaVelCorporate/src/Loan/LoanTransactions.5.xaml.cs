@@ -1,12 +1,8 @@
 using System;
 using Microsoft.Maui.Controls.Shapes;
-using LorvaVel.Corporate.Message;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.ViewModel.CasaTransactions;
 using LorvaVel.Corporate.ViewModel.Loan;
-using LorvaVel.Shared.Logging;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Common.Exceptions;
 
 namespace LorvaVel.Corporate.Loan;
 

@@ -3,7 +3,6 @@ namespace LorvaVel.Corporate.OverDraftAccount;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.Xaml;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Resources.AppResources;
-using LorvaVel.Corporate.Resources.Utilities;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;

@@ -1,24 +1,5 @@
-using Bank.FlexCorporate.Domain.Entities.Payee;
-using Bank.FlexCorporate.Domain.Entities.Payee.Request;
-using LorvaVel.Corporate.Common.Models.Confirmation;
-using LorvaVel.Corporate.Common.Models.Confirmation.SubDetails;
-using LorvaVel.Corporate.Common.Models.Payee;
-using LorvaVel.Corporate.Managers;
 using LorvaVel.Corporate.Resource.Fonts;
-using LorvaVel.Corporate.Services.CurrencyConverter;
-using LorvaVel.Corporate.Services.SoftToken;
 using LorvaVel.Corporate.ViewModel.FixedDepositWedding;
-using LorvaVel.Corporate.Views.PayeeAccount;
-using LorvaVel.Corporate.Views.TransferBank;
-using LorvaVel.Core;
-using LorvaVel.UitilityServices.Messaging;
-using LorvaVel.UitilityServices.Network.Downloader;
-using LorvaVel.UitilityServices.Security.Biometrics;
-using LorvaVel.UitilityServices.Security.CryprographyHelper;
-using LorvaVel.UitilityServices.Security.EncryptionHelper;
-using LorvaVel.Utilities;
-using LorvaVel.Utilities.EncryptionHelper;
-using LorvaVel.Utilities.ExtensionMethods;
 using Microsoft.Extensions.Logging;
 using System.Buffers.Text;
 

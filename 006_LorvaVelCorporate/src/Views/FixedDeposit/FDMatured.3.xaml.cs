@@ -1,5 +1,3 @@
-using LorvaVel.Corporate.Services.Authorization;
-using LorvaVel.Corporate.Utils;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 
 namespace LorvaVel.Corporate.Views.FixedDeposit

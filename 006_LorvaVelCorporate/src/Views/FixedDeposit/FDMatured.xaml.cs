@@ -1,12 +1,9 @@
 using CommunityToolkit.Maui.Behaviors;
-using LorvaVel.Shared.AppSharedFunction;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using Microsoft.Maui.Controls;
 using LorvaVel.Shared;
 using static LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.AppConstant;
-using LorvaVel.Corporate.Objects;
 
 namespace LorvaVel.Corporate.Views.FixedDeposit;
 

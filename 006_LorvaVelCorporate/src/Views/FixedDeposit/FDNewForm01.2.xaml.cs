@@ -10,38 +10,25 @@ using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Shared.Controls;
-using LorvaVel.Corporate.Views.Common;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.ViewModel.ExchangeRates;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using LorvaVel.Shared.Models;
 using Microsoft.Maui.Storage;
-using LorvaVel.Shared.CopyToClipboard;
-using LorvaVel.Shared.Converters;
 using Microsoft.Maui.ApplicationModel;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui;
-using LorvaVel.Shared.Views.UserControls;
-using SkiaSharp.Views.Maui.Controls;
 using Microcharts.Maui;
 using Microcharts;
-using LorvaVel.Shared.Animations.Transitions;
-using LorvaVel.Shared.Behaviors;
-using LorvaVel.Corporate.Handlers;
 using System.Net.NetworkInformation;
 
-using LorvaVel.Corporate.ViewModel.FundTransfer;
-using LorvaVel.Corporate.Views.Common.Settings;
 using Plugin.Maui.Biometric;
-using LorvaVel.Corporate.DataModels;
 using System.Text.Unicode;
-using LorvaVel.Corporate.Views.OpenAccount;
 
 namespace LorvaVel.Corporate.Views.FixedDeposit;
 

@@ -1,10 +1,6 @@
 namespace LorvaVel.Corporate.Views.FixedDeposit;
 
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Data;
-using LorvaVel.Corporate.Models.Common;
-using LorvaVel.Corporate.Popups;
-using LorvaVel.Corporate.Common.UIHelperServices;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls;

@@ -1,9 +1,5 @@
 using LorvaVel.Corporate;
-using LorvaVel.Corporate.Model;
-using LorvaVel.Corporate.Model.FixedDeposit;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
-using LorvaVel.Corporate.Views.PopUpPages;
-using LorvaVel.Shared.Api;
 using CommunityToolkit.Maui.Core.Extensions;
 using System.Text.Json;
 

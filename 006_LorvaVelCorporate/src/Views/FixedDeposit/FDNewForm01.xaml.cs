@@ -1,6 +1,5 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Common;
@@ -8,7 +7,6 @@ using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using System.Collections.ObjectModel;
-using com.ixrodor.customer;
 using CommunityToolkit.Maui.Layouts;
 using System;
 using System.Collections.Generic;

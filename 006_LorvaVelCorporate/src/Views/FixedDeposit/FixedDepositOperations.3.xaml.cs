@@ -1,5 +1,3 @@
-using LorvaVel.Corporate.Helper;
-using LorvaVel.Corporate.Resources.Localization;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Views;

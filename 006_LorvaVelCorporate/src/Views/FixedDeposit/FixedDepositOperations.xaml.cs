@@ -1,7 +1,5 @@
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Corporate.Helpers;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using LorvaVel.Corporate.ViewModel;
 using CommunityToolkit.Maui.Behaviors;

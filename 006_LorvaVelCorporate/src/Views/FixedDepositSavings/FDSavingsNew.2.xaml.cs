@@ -1,13 +1,9 @@
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ViewModel;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Interfaces;
-using LorvaVel.Corporate.Model;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.FixedDepositSavings;
-using LorvaVel.Corporate.ViewModel.StaticData;
 using LorvaVel.Corporate.Views.UserControls;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
@@ -23,9 +19,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using Plugin.Maui.Biometric;
 using Microsoft.Maui.Devices.Sensors;
-using LorvaVel.Corporate.Views.AuthorisationMechanism;
 using CommunityToolkit.Maui.Alerts;
-using LorvaVel.Corporate.Views.Authorization;
 using Microsoft.Maui.Storage;
 using System.Security.Cryptography;
 

@@ -1,9 +1,7 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.CustomControl;
-using LorvaVel.Corporate.Integration.Services;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Home;
-using LorvaVel.Corporate.ViewsFP;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Models;

@@ -1,5 +1,4 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Resources.Localization;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Home;
 

@@ -1,9 +1,4 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services.Home;
-using LorvaVel.Corporate.Views.Activate;
-using LorvaVel.Corporate.Views.CertificateSelection;
-using LorvaVel.Corporate.Views.MyAccount.AccountDetail;
-using LorvaVel.Corporate.Views.Objects;
 using CommunityToolkit.Maui.Core.Primitives;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Extensions.Logging;

@@ -1,22 +1,12 @@
-using DraraRia.Base02;
-using DraraRia.Base02.Utilities;
-using DraraRia.Base02.Converters;
-using DraraRia.Base02.Enums;
-using BFBiometric;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Utilities;
 using LorvaVel.Shared.Common;
 using LorvaVel.Base;
-using LorvaVel.Base.Utilities;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Home;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Views.VerifyPin;
-using Com.DraraRia.Retial.Dev.Portable.Services;
-using Com.DraraRia.Retail.Dev.Portable.Objects;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;
 using Plugin.Maui.Biometric;
@@ -30,22 +20,15 @@ using SkiaSharp;
 using LorvaVel.Shared.Data;
 using Microsoft.Extensions.DependencyInjection;
 using LorvaVel.Shared.Resources;
-using static LorvaVel.Shared.RequestProcessor;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Contracts;
-using LorvaVel.Corporate.Views.Logon;
-using LorvaVel.Corporate.Views.ForceChange;
 using LorvaVel.Corporate.Views.Login;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Com.DraraRia.Retail.Dev.Portable.CustomControls;
-using Applications.BI.Android.Utils;
-using Common.Events;
-using LorvaVel.Shared.Services;
 using System.Collections.Generic;
-using DraraRia.Base02.Objects;
 namespace LorvaVel.Corporate.Views.Home
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,13 +1,8 @@
 using Android.Accounts;
-using LorvaVel.Base.Corporate;
-using LorvaVel.Corporate.Views.LegalEntityRegistration;
-using LorvaVel.Corporate.Views.Account;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Views;
 using LorvaVel.Shared.Models;
 using LorvaVel.Corporate.ViewModel.Home;
-using LorvaVel.Corporate.Views.Search;
 using LorvaVel.Corporate.Models;
 
 namespace LorvaVel.Corporate.Views.Home;

@@ -1,14 +1,6 @@
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Services.Banners;
-using LorvaVel.Corporate.Models.Favourites;
 using LorvaVel.Corporate.Renderer;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.ViewModel.Generic;
 using LorvaVel.Corporate.ViewModel.Home;
-using LorvaVel.Corporate.Views.Generic;
-using LorvaVel.Corporate.Views.Shared;
-using LorvaVel.Corporate.Views.UTILITY_BILLS;
-using LorvaVel.Shared.Services;
 using CommunityToolkit.Maui.Behaviors;
 
 namespace LorvaVel.Corporate.Views.Home;

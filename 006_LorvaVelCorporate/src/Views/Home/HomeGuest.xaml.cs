@@ -1,9 +1,6 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Validation;
-using LorvaVel.Corporate.ViewModel.Company;
 using LorvaVel.Corporate.ViewModel.Home;
-using LorvaVel.Misabex;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;

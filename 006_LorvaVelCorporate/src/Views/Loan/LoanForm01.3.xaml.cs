@@ -2,17 +2,10 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Layouts;
-using LorvaVel.Corporate.Common.Helpers;
 using CommunityToolkit.Maui.Core;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Base.Model.Param;
-using LorvaVel.Base.Model.Res;
-using LorvaVel.Corporate.ViewModel.DataEntry;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Views.Controls;
-using LorvaVel.Corporate.Common.Enums;
 using System.Security.Cryptography;
-using LorvaVel.Corporate.Views.DataEntry.Validation;
 using LorvaVel.Corporate.ViewModel.Loan;
 
 namespace LorvaVel.Corporate.Views.Loan

@@ -1,10 +1,5 @@
-using LorvaVel.Corporate.Services.Loan;
-using LorvaVel.Corporate.ViewModel.App;
 using LorvaVel.Corporate.ViewModel.Loan;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Services;
-using LorvaVel.Shared.Utility;
-using LorvaVel.Shared.Utility.Language;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;

@@ -1,9 +1,6 @@
-using LorvaVel.Corporate.Helpers;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Notifications;
-using LorvaVel.Shared.Helpers;
-using LorvaVel.Shared.Homepage;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Alerts;

@@ -1,14 +1,10 @@
 using CommunityToolkit.Maui.Views;
-using Bank_FlexApp.Corporate.Views;
-using Bank_FlexApp.Corporate.Views.Dashboard;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Notifications;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
-using LorvaVel.Shared.Managers;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Utility;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,7 +13,6 @@ using System.Threading.Tasks;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui;
 using Microcharts;
-using static LorvaVel.Corporate.Common.UiModel;
 using Plugin.Maui.Biometric;
 using Microsoft.Maui.Controls.Shapes;
 

@@ -1,11 +1,5 @@
-using LorvaVel.Corporate.Base;
-using LorvaVel.Corporate.Models.BmiTransactions;
-using LorvaVel.Corporate.Navigation;
-using LorvaVel.Corporate.Resources;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.ViewModel.Notifications;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Services;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;

@@ -7,7 +7,6 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.ProxyWrapper;
 using LorvaVel.Shared.Resources;
 using Com.DraraRia.Platform.Enum;
 

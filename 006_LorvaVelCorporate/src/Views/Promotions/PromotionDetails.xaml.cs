@@ -7,7 +7,6 @@ using Microsoft.Maui.ApplicationModel;
 using CommunityToolkit.Maui.Behaviors;
 using System.Text;
 using Microsoft.Maui.Controls.Internals;
-using LorvaVel.Shared.Views;
 
 namespace LorvaVel.Corporate.Views.Promotions;
 
