@@ -86,8 +86,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("RequestChequeBookView", typeof(Corporate.Cheque.RequestChequeBookView));
             Routing.RegisterRoute("PayrollView", typeof(Corporate.Payroll.PayrollView));
             #endif
-            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             Routing.RegisterRoute("DepositList", typeof(Corporate.DepositAccount.DepositList));
+            #if PARTS_PENDING // 006: OpenDeposit
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
             #endif
             #if PARTS_PENDING // absent from the tree: EWalletInput
@@ -131,17 +131,17 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
             #endif
             Routing.RegisterRoute("Login", typeof(Views.Login.Login));
+            Routing.RegisterRoute("ReadFromImage", typeof(Views.OCR.ReadFromImage));
+            Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
+            Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
             #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications...
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
-            Routing.RegisterRoute("ReadFromImage", typeof(Views.OCR.ReadFromImage));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
-            Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
-            Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
             #endif
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));

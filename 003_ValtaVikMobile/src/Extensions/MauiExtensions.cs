@@ -101,8 +101,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Payroll.PayrollView>();
             #endif
 
-            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             services.AddTransient<View.DepositAccount.DepositList>();
+            #if PARTS_PENDING // 006: OpenDeposit
             services.AddTransient<View.Views.DepositAccount.OpenDeposit>();
             #endif
 
@@ -152,7 +152,10 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: LoanForm02
             services.AddTransient<View.Views.Loan.LoanForm02>();
             #endif
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
+            services.AddTransient<View.Views.OCR.ReadFromImage>();
+            services.AddTransient<View.Views.Promotions.Promotion>();
+            services.AddTransient<View.Views.Promotions.PromotionDetails>();
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications...
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Loan.LoanSummary>();
             services.AddTransient<View.Loan.LoanTransactions>();
@@ -160,7 +163,6 @@ namespace ValtaVik.Mobile.Extensions
             
             services.AddTransient<View.Views.Notifications.Notifications>();
             
-            services.AddTransient<View.Views.OCR.ReadFromImage>();
             
             
             
@@ -172,8 +174,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
 
-            services.AddTransient<View.Views.Promotions.Promotion>();
-            services.AddTransient<View.Views.Promotions.PromotionDetails>();
             #endif
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
@@ -380,6 +380,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
             #endif
+            services.AddTransient<ViewModel.FixedDeposit.DepositListViewModel>();
+            services.AddTransient<ViewModel.Promotions.VmPromotion>();
+            services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -397,7 +400,6 @@ namespace ValtaVik.Mobile.Extensions
             
             services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
 
-            services.AddTransient<ViewModel.FixedDeposit.DepositListViewModel>();
 
             // OpenDepositViewModel is taken from a different namespace than the DepositAccount
             // pages. Its namespace must stay in step with this line for the type to resolve.
@@ -451,8 +453,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Account.OverdraftAccountViewModel>();
 
-            services.AddTransient<ViewModel.Promotions.VmPromotion>();
-            services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
             #endif
             #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
