@@ -100,6 +100,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
             Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
             #endif
+            Routing.RegisterRoute("FixedDeposit", typeof(Views.FixedDeposit.FixedDeposit));
+            Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
+            Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             #if PARTS_PENDING // 006: BeneficiaryList, BeneficiaryView, FavoritesList, NewBeneficiary, NewFavourite...
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
@@ -111,9 +114,6 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FDMatured", typeof(Views.FixedDeposit.FDMatured));
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
-            Routing.RegisterRoute("FixedDeposit", typeof(Views.FixedDeposit.FixedDeposit));
-            Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
-            Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
             #endif
             #if PARTS_PENDING // absent from the tree: FAQ

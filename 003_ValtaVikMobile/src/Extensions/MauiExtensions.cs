@@ -117,6 +117,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.EWallet.EWalletSuccess>();
             #endif
 
+            services.AddTransient<View.Views.FixedDeposit.FixedDeposit>();
+            services.AddTransient<View.Views.FixedDeposit.FixedDepositNew>();
+            services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
             #if PARTS_PENDING // 006: BeneficiaryList, BeneficiaryView, FavoritesList, NewBeneficiary, NewFavourite...
             services.AddTransient<View.Favorites.BeneficiaryList>();
             services.AddTransient<View.Favorites.BeneficiaryView>();
@@ -129,9 +132,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FDMatured>();
             services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
-            services.AddTransient<View.Views.FixedDeposit.FixedDeposit>();
-            services.AddTransient<View.Views.FixedDeposit.FixedDepositNew>();
-            services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
 
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
             #endif
@@ -383,6 +383,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.FixedDeposit.DepositListViewModel>();
             services.AddTransient<ViewModel.Promotions.VmPromotion>();
             services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
+            services.AddTransient<ViewModel.FixedDeposit.FixedDepositViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FixedDepositNewViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FixedDepositOperationsViewModel>();
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -424,9 +427,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.FixedDeposit.FDMaturedViewModel>();
             services.AddTransient<ViewModel.FixedDeposit.FDNewForm01ViewModel>();
             services.AddTransient<ViewModel.FixedDeposit.FDOnGoingViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FixedDepositViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FixedDepositNewViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FixedDepositOperationsViewModel>();
 
             services.AddTransient<ViewModel.FixedDepositSavings.FDSavingsNewViewModel>();
 

@@ -1,5 +1,6 @@
 namespace LorvaVel.Corporate.OverDraftAccount;
 
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Shared;

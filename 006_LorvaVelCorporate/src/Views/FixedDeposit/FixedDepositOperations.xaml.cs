@@ -1,3 +1,4 @@
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;

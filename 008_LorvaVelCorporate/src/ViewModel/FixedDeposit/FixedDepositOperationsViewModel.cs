@@ -111,6 +111,17 @@ namespace LorvaVel.Corporate.ViewModel.FixedDeposit
             }
         }
 
+        private string _AccountName;
+        public string AccountName
+        {
+            get { return _AccountName; }
+            set
+            {
+                _AccountName = value;
+                OnPropertyChanged("AccountName");
+            }
+        }
+
         public string DepositFrom
         {
             get { return _DepositFrom; }
