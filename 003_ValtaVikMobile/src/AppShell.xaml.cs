@@ -134,10 +134,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("ReadFromImage", typeof(Views.OCR.ReadFromImage));
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications...
-            Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
+            #if PARTS_PENDING // 006: LoanSchedule, ReviewLoan, Notifications...
+            Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));

@@ -155,10 +155,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.OCR.ReadFromImage>();
             services.AddTransient<View.Views.Promotions.Promotion>();
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications...
-            services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Loan.LoanSummary>();
             services.AddTransient<View.Loan.LoanTransactions>();
+            #if PARTS_PENDING // 006: LoanSchedule, ReviewLoan, Notifications...
+            services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Views.Loan.ReviewLoan>();
             
             services.AddTransient<View.Views.Notifications.Notifications>();
@@ -386,6 +386,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.FixedDeposit.FixedDepositViewModel>();
             services.AddTransient<ViewModel.FixedDeposit.FixedDepositNewViewModel>();
             services.AddTransient<ViewModel.FixedDeposit.FixedDepositOperationsViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanSummaryViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanTransactionsViewModel>();
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -441,8 +443,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Loan.LoanForm01ViewModel>();
             services.AddTransient<ViewModel.Loan.LoanForm02ViewModel>();
             services.AddTransient<ViewModel.Loan.LoanScheduleViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanSummaryViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanTransactionsViewModel>();
             services.AddTransient<ViewModel.Loan.ReviewLoanViewModel>();
 
             services.AddTransient<ViewModel.Notifications.NotificationsViewModel>();

@@ -176,8 +176,8 @@ public partial class LoanTransactions : ContentPage, IQueryAttributable
         loanTransactionsList.HasUnevenRows = true;
         loanTransactionsList.Margin = new Thickness(0);
         loanTransactionsList.SeparatorVisibility = SeparatorVisibility.None;
-        loanTransactionsList.GroupHeaderTemplate = new DataTemplate(LoadGroupHeaderTemplate);
-        loanTransactionsList.ItemTemplate = new DataTemplate(LoadItemTemplate);
+        loanTransactionsList.GroupHeaderTemplate = new DataTemplate(new cd().LoadDataTemplate);
+        loanTransactionsList.ItemTemplate = new DataTemplate(LoadTransactionTemplate);
         listStack.Children.Add(loanTransactionsList);
 
         contentStack.Children.Add(listStack);

@@ -8,6 +8,7 @@ namespace LorvaVel.Corporate.Loan;
 
 public partial class LoanTransactions : ContentPage, IQueryAttributable
 {
+#if LOANTRANSACTIONS_OTHER_APP // another app's ApplyQueryAttributes (Bind, messageView); LoanTransactions.xaml.cs's reads the route's keys
 	public void ApplyQueryAttributes(IDictionary<string, object> query)
 	{
 		// The two checks are independent, so a query carrying both AccountId and
@@ -26,7 +27,9 @@ public partial class LoanTransactions : ContentPage, IQueryAttributable
 		}
 		messageView.Clear("AccountId");
 	}
+#endif
 
+#if LOANTRANSACTIONS_OTHER_APP // another app's OnAppearing (LoanTransactionModel as the page's context, Settings.FromPage); LoanTransactions.xaml.cs loads the page
 	protected override void OnAppearing()
 	{
 		// A BindingContext of another type throws InvalidCastException. A null one makes the next
@@ -45,6 +48,7 @@ public partial class LoanTransactions : ContentPage, IQueryAttributable
 
 		Settings.FromPage = "Loan";
 	}
+#endif
 
 	/// <summary>
 	/// Builds the row card for a ListView: product name and reference on top, amount right-aligned
