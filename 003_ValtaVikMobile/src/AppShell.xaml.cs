@@ -136,12 +136,12 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
+            Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
             #if PARTS_PENDING // 006: LoanSchedule, ReviewLoan, Notifications...
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
-            Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
             #endif
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));

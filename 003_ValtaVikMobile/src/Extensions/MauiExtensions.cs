@@ -157,6 +157,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
             services.AddTransient<View.Loan.LoanSummary>();
             services.AddTransient<View.Loan.LoanTransactions>();
+            services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
             #if PARTS_PENDING // 006: LoanSchedule, ReviewLoan, Notifications...
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Views.Loan.ReviewLoan>();
@@ -172,7 +173,6 @@ namespace ValtaVik.Mobile.Extensions
             // see two entries.
             services.AddTransient<View.Views.Home.HomeNew>();
 
-            services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
 
             #endif
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
@@ -388,6 +388,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.FixedDeposit.FixedDepositOperationsViewModel>();
             services.AddTransient<ViewModel.Loan.LoanSummaryViewModel>();
             services.AddTransient<ViewModel.Loan.LoanTransactionsViewModel>();
+            services.AddTransient<ViewModel.Account.OverdraftAccountViewModel>();
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -451,7 +452,6 @@ namespace ValtaVik.Mobile.Extensions
             // registration.
             services.AddTransient<ViewModel.Home.HomeNewViewModel>();
 
-            services.AddTransient<ViewModel.Account.OverdraftAccountViewModel>();
 
             #endif
             #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel

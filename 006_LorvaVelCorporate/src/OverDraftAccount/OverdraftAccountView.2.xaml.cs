@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Controls.Shapes;
+using Microsoft.Maui.Layouts;
 
 using Microsoft.Extensions.Configuration;
 using LorvaVel.Corporate.ViewModel.Account;
