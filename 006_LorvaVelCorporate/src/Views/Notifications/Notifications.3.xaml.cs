@@ -120,7 +120,7 @@ public partial class Notifications : ContentPage, IQueryAttributable
         NotificationList.SetBinding(ListView.ItemsSourceProperty, new Binding("NotificationList"));
         NotificationList.ItemAppearing += NotificationList_ItemAppearing;
         NotificationList.SetBinding(VisualElement.IsVisibleProperty, new Binding("isPromoCollectionVisible", converter: (IValueConverter)GetResource("negateBooleanConverter")));
-        NotificationList.ItemTemplate = new DataTemplate(LoadNotificationTemplate);
+        NotificationList.ItemTemplate = new DataTemplate(CreateNotificationCell);
         listStack.Children.Add(NotificationList);
 
         var bottomSpacer = new BoxView
@@ -139,6 +139,7 @@ public partial class Notifications : ContentPage, IQueryAttributable
         Content = AbsoluteMainLayout;
     }
 
+#if NOTIFICATIONS_REPEATS // another NotificationList_ItemAppearing; Notifications.xaml.cs's (paging on the last row) is built
     private async void NotificationList_ItemAppearing(object sender, ItemVisibilityEventArgs e)
     {
         // The cast assumes every list item is a NotificationModel.
@@ -176,4 +177,5 @@ public partial class Notifications : ContentPage, IQueryAttributable
             notification.IsNextVisible = true;
         }
     }
+#endif
 }

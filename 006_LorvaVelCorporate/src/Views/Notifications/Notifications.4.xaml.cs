@@ -19,7 +19,9 @@ using Microsoft.Maui.Controls.Shapes;
 namespace LorvaVel.Corporate.Views.Notifications;
 
 [global::Microsoft.Maui.Controls.Xaml.XamlFilePath("Notifications\\Notifications.xaml")]
+#if NOTIFICATIONS_REPEATS // repeats Notifications.xaml.cs's attribute
 [global::Microsoft.Maui.Controls.Xaml.XamlCompilation(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
+#endif
 public partial class Notifications : ContentPage, IQueryAttributable
 {
     /// <summary>

@@ -7,15 +7,19 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 namespace LorvaVel.Corporate.Views.Notifications;
 
+#if NOTIFICATIONS_REPEATS // repeats Notifications.xaml.cs's attribute
 [XamlCompilation(XamlCompilationOptions.Compile)]
+#endif
 public partial class Notifications : ContentPage, IQueryAttributable
 {
     public bool NotificationSeen { get; set; }
 
+#if NOTIFICATIONS_REPEATS // repeats Notifications.3's constructor, which also hides the navigation bars
     public Notifications()
     {
         InitializeComponent();
     }
+#endif
 
     /// <summary>
     /// Each read of this property builds a fresh DataTemplate; every cell it produces comes from
