@@ -119,8 +119,8 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
             #endif
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("Help", typeof(Views.Help.Help));
+            #if PARTS_PENDING // 006: Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));

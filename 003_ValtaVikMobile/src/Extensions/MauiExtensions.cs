@@ -139,8 +139,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();
             #endif
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             services.AddTransient<View.Views.Help.Help>();
+            #if PARTS_PENDING // 006: Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
 
             services.AddTransient<View.Views.Home.Home>();
             services.AddTransient<View.Views.Home.HomeGuest>();
@@ -389,6 +389,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Loan.LoanSummaryViewModel>();
             services.AddTransient<ViewModel.Loan.LoanTransactionsViewModel>();
             services.AddTransient<ViewModel.Account.OverdraftAccountViewModel>();
+            services.AddTransient<ViewModel.Help.VMHelp>();
             #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
@@ -434,7 +435,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.FixedDepositSavings.FDSavingsNewViewModel>();
 
             services.AddTransient<ViewModel.Help.FAQViewModel>();
-            services.AddTransient<ViewModel.Help.VMHelp>();
             
             services.AddTransient<ViewModel.Home.HomeViewModel>();
             services.AddTransient<ViewModel.Home.HomeGuestViewModel>();

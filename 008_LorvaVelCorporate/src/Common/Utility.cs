@@ -367,5 +367,12 @@ namespace LorvaVel.Corporate.Common
 
         /// <summary>Resource text of the key (see AppUtility.GetResource).</summary>
         public static string GetResource(string key) => AppUtility.GetResource(key);
+
+        /// <summary>Opens a WhatsApp chat with the number (its digits; Help's chat line).</summary>
+        public static void LaunchWhatsapp(string phoneNumber)
+        {
+            var digits = new string((phoneNumber ?? string.Empty).Where(char.IsDigit).ToArray());
+            _ = Launcher.Default.OpenAsync(new Uri("https://wa.me/" + digits));
+        }
     }
 }

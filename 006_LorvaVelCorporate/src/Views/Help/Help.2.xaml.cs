@@ -10,6 +10,16 @@ namespace LorvaVel.Corporate.Views.Help
 {
     public partial class Help : ContentPage, IQueryAttributable
     {
+        // The elements InitializeComponent builds and the page's code names (as a XAML page's
+        // x:Name fields would be).
+        private StatusBarBehavior statusBar;
+        private AbsoluteLayout AbsoluteMainLayout;
+        private TemplatedView controlTemplate;
+        private IndicatorView indicatorView;
+        private CarouselView AdCarousel;
+        private StackLayout blurbackground;
+        private global::LorvaVel.Corporate.Views.UserControls.CallingPopUp CallAlert;
+
         /// <summary>
         /// Builds the whole page in code and assigns every field named above. The overlay's bounds
         /// (0, 1, 1, 1) push it fully below the visible area.
@@ -243,7 +253,7 @@ namespace LorvaVel.Corporate.Views.Help
             bannerArea.Padding = new Thickness(10);
 
             var bannerStack = new StackLayout();
-            bannerStack.SetDynamicResource(MarginProperty, "TLR15TBhome");
+            bannerStack.SetDynamicResource(View.MarginProperty, "TLR15TBhome");
             bannerStack.VerticalOptions = LayoutOptions.End;
 
             indicatorView = new IndicatorView
@@ -254,7 +264,7 @@ namespace LorvaVel.Corporate.Views.Help
                 IndicatorColor = Colors.LightGray,
                 SelectedIndicatorColor = new Color(0.039215688f, 0.23137255f, 0.49019608f, 1f),
             };
-            indicatorView.SetDynamicResource(MarginProperty, "TTB10");
+            indicatorView.SetDynamicResource(View.MarginProperty, "TTB10");
             bannerStack.Children.Add(indicatorView);
 
             AdCarousel = new CarouselView
@@ -274,7 +284,7 @@ namespace LorvaVel.Corporate.Views.Help
             };
 
             var promotionTemplate = new DataTemplate();
-            var promotionTemplateLoader = new ly
+            var promotionTemplateLoader = new HelpImageTemplate
             {
                 parentValues = new object[]
                 {

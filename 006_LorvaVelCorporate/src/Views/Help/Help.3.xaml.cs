@@ -6,6 +6,9 @@ namespace LorvaVel.Corporate.Views.Help {
     public partial class Help : ContentPage {
 
         private sealed partial class HelpImageTemplate {
+            // Set by InitializeComponent, which builds the carousel with this template.
+            internal object[] parentValues;
+            internal Help root;
 
             /// <summary>
             /// Each call builds new controls, so items never share an Image or Border.

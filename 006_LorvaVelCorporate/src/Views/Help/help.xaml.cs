@@ -12,7 +12,6 @@ using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.ViewModel.Help;
 using Microsoft.Maui.Controls.Internals;
-using LorvaVel.Corporate.Views.Home;
 
 using LorvaVel.Corporate.Common;
 using CommunityToolkit.Maui.Core.Extensions; using CommunityToolkit.Maui.Converters;
