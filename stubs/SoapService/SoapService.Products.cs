@@ -258,6 +258,7 @@ public partial class SoapService
     IList<BFDictionary<string, string>> WithLoan(Req q, Func<Account, IList<BFDictionary<string, string>>> answer) =>
         Own(q["1031"]) is { ProductType: "Loan" } a ? answer(a) : Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "This is not one of your loan accounts.");
 
+    /// <summary>The loan's row (176); its draw-down (1809), maturity (1934) and next payment (1863) go as DateTime ticks, as the app's loan pages read them.</summary>
     BFDictionary<string, string> LoanRow(Account a)
     {
         var schedule = LoanSchedule();
@@ -265,9 +266,9 @@ public partial class SoapService
         var paid = schedule.Where(s => s.Paid).Sum(s => s.Principal + s.Interest);
         var outstanding = LoanOutstanding();
         return Row(DeviceConstants.LOAN_ACCOUNT_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency, "1101", Amt(a.Principal), "1102", Amt(outstanding), "1276", Amt(a.Principal),
-            "1290", a.Rate.ToString("0.00", Inv), "1297", a.Name, "1298", a.Nickname, "1589", a.ProductName, "1570", Day(a.Opened.AddMonths(a.Term)), "1934", Day(a.Opened.AddMonths(a.Term)),
-            "1629", "Monthly instalment", "1682", "Working capital", "1809", Day(a.Opened), "1860", "0.00", "1863", next.Due == default ? "" : Day(next.Due),
-            "2387", Amt(next.Principal), "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(paid),
+            "1290", a.Rate.ToString("0.00", Inv), "1297", a.Name, "1298", a.Nickname, "1589", a.ProductName, "1570", Day(a.Opened.AddMonths(a.Term)), "1934", a.Opened.AddMonths(a.Term).Ticks.ToString(Inv),
+            "1629", "Monthly instalment", "1682", "Working capital", "1809", a.Opened.Ticks.ToString(Inv), "1860", "0.00", "1863", next.Due == default ? "0" : next.Due.Ticks.ToString(Inv),
+            "2387", Amt(next.Principal), "2388", Amt(next.Interest), "1627", _seed.FinancialInstitutionId, "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(paid),
             "2391", Amt(outstanding), "2392", Amt(a.Principal), "2393", "0.00", "2394", a.Term.ToString(), "2395", "0", "2536", Amt(paid));
     }
 
@@ -281,7 +282,8 @@ public partial class SoapService
             return rows;
         }));
 
-    /// <summary>Without 2002 the schedule; with 2002=TRUE the loan's history (177): the disbursement and each paid instalment.</summary>
+    /// <summary>Without 2002 the schedule; with 2002=TRUE the loan's history (177): the disbursement and each paid instalment
+    /// (1070 in DateTime ticks and 1621 as yyyy-MM-dd, as LoanTransactions reads them).</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanTransactionsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         LoanHistoryOrSchedule(requestList);
 
@@ -295,8 +297,8 @@ public partial class SoapService
             var history = new List<(DateTime When, decimal Amount, string Dc, string Text)> { (a.Opened, a.Principal, "D", "Loan disbursement") };
             history.AddRange(LoanSchedule().Where(s => s.Paid).Select(s => (s.Due, s.Principal + s.Interest, "C", "Instalment payment")));
             rows.AddRange(history.OrderByDescending(h => h.When).Select((h, i) => Row(DeviceConstants.ACCOUNT_FINANCIAL_TRANSACTION_HISTORY_DATA_BUNDLE,
-                "1031", a.Number, "1043", a.Currency, "1061", a.Number + "-" + h.When.ToString("yyyyMMdd"), "1067", h.Text, "1070", Day(h.When), "1171", Amt(h.Amount),
-                "1621", h.When.ToString("dd MMM yyyy", Inv), "1726", Day(h.When), "2399", h.Dc, "2400", a.ProductName)));
+                "1031", a.Number, "1043", a.Currency, "1061", a.Number + "-" + h.When.ToString("yyyyMMdd"), "1067", h.Text, "1070", h.When.Ticks.ToString(Inv), "1171", Amt(h.Amount),
+                "1621", Day(h.When), "1726", Day(h.When), "2399", h.Dc, "2400", a.ProductName)));
             return rows;
         }));
     }

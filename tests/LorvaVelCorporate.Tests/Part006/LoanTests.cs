@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading;
+using LorvaVel.Corporate.Loan;
+using LorvaVel.Corporate.ViewModel.Loan;
+using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part006
+{
+    /// <summary>Job 8.1: a loan's summary, opened as the account summary opens it, and its transactions.</summary>
+    [Collection(nameof(StartCollection))]
+    public class LoanTests
+    {
+        [Fact]
+        public void TheLoanSummaryShowsTheLoanAndOpensItsTransactions()
+        {
+            var context = SynchronizationContext.Current;
+            var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            try
+            {
+                var session = Session.LoggedOn();
+                // As AccountSummary does for a loan account: its schedule, then PushOpenLoanSummary.
+                var request = new ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62", ["1031"] = "001700000301" } };
+                var rows = AppUtility.WebServiceManager.NativeMBGetLoanPaymentScheduleAsync(request).Result;
+                AppUtility.BankflexUtilityImpl.PushOpenLoanSummary(rows, "Loan");
+                session.Settle();
+
+                var summary = Assert.IsType<LoanSummary>(session.Shown);
+                var vm = (LoanSummaryViewModel)summary.BindingContext;
+                Assert.Equal("001700000301", vm.LoanAccountNumber);
+                Assert.Equal("001700000301", summary.FindByName<Label>("AccountNumber").Text);
+                Assert.EndsWith("% p.a.", vm.InterestRate);
+
+                // The transactions button: the loan's history from the back end, on the transactions page.
+                var transactions = ((Layout)summary.FindByName<Label>("AccountNumber").Parent).Children.OfType<Button>().Single(b => b.Text == "Transactions");
+                transactions.SendClicked();
+                session.Settle();
+
+                var page = Assert.IsType<LoanTransactions>(session.Shown);
+                page.Navigation.PopAsync();
+                summary.Navigation.PopAsync();
+                session.Settle();
+                var list = ((LoanTransactionsViewModel)page.BindingContext).ListItemCollection;
+                Assert.Contains(list.SelectMany(g => g), t => t.ProductName != null || t.AmountToDisplay != null);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+            }
+        }
+    }
+}
