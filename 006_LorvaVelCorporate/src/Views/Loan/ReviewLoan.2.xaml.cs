@@ -6,10 +6,12 @@ namespace LorvaVel.Corporate.Views.Loan;
 
 public partial class ReviewLoan : ContentPage, IQueryAttributable
 {
+#if REVIEWLOAN_REPEATS // repeats ReviewLoan.xaml.cs's constructor, which also hides the navigation bars
 	public ReviewLoan()
 	{
 		InitializeComponent();
 	}
+#endif
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
