@@ -12,9 +12,7 @@ using LorvaVel.Corporate.Views;
 #if PARTS_PENDING // 005: Views.Activate
 using LorvaVel.Corporate.Views.Activate;
 #endif
-#if PARTS_PENDING // 006: Views.FixedDeposit
 using LorvaVel.Corporate.Views.FixedDeposit;
-#endif
 #if PARTS_PENDING // 006: Views.FixedDepositSavings
 using LorvaVel.Corporate.Views.FixedDepositSavings;
 #endif
