@@ -76,8 +76,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("PhysicalCard", typeof(Views.Cards.PhysicalCard));
             Routing.RegisterRoute("PhysicalCardSettings", typeof(Views.Cards.PhysicalCardSettings));
             Routing.RegisterRoute("VirtualCardSettings", typeof(Views.Cards.VirtualCardSettings));
-            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             Routing.RegisterRoute("DepositList", typeof(Corporate.DepositAccount.DepositList));
+            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
             #endif
             #if PARTS_PENDING // absent from the tree: EWalletInput
@@ -97,20 +97,20 @@ namespace ValtaVik.Mobile
             #endif
             Routing.RegisterRoute("PaymentTemplate", typeof(Corporate.Favorites.PaymentTemplate));
             Routing.RegisterRoute("RenameTemplate", typeof(Corporate.Favorites.RenameTemplate));
+            Routing.RegisterRoute("FixedDeposit", typeof(Views.FixedDeposit.FixedDeposit));
+            Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
+            Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
             Routing.RegisterRoute("FDMatured", typeof(Views.FixedDeposit.FDMatured));
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
-            Routing.RegisterRoute("FixedDeposit", typeof(Views.FixedDeposit.FixedDeposit));
-            Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
-            Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
             #endif
             #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
             #endif
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("Help", typeof(Views.Help.Help));
+            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
@@ -120,18 +120,18 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: LoanForm02
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
             #endif
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
-            Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
-            Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             Routing.RegisterRoute("Login", typeof(Views.Login.Login));
-            Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("ReadFromImage", typeof(Views.OCR.ReadFromImage));
-            Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
+            Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
+            Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
+            Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
+            Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             #endif
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
@@ -258,15 +258,13 @@ namespace ValtaVik.Mobile
             #endif
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
+            Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
-            Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
             #endif
             Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
             Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
-            #if PARTS_PENDING // 006: TestPage
             Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
-            #endif
         }
     }
 }

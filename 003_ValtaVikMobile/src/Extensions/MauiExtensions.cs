@@ -40,9 +40,7 @@ namespace ValtaVik.Mobile.Extensions
             // Registration order inside this method does not matter for resolution, except that
             // when a type is registered twice, the later registration is the one that a single
             // resolution returns.
-            #if PARTS_PENDING // 006: Login
             services.AddTransient<View.Views.Login.Login>();
-            #endif
             services.AddTransient<View.Views.DialogBox.CustomDialogBox>();
             services.AddTransient<View.Views.Personalization.Personalization>();
 
@@ -91,8 +89,8 @@ namespace ValtaVik.Mobile.Extensions
 
             
 
-            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             services.AddTransient<View.DepositAccount.DepositList>();
+            #if PARTS_PENDING // 006: DepositList, OpenDeposit
             services.AddTransient<View.Views.DepositAccount.OpenDeposit>();
             #endif
 
@@ -115,14 +113,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Favorites.PaymentTemplate>();
             services.AddTransient<View.Favorites.RenameTemplate>();
 
+            services.AddTransient<View.Views.FixedDeposit.FixedDeposit>();
+            services.AddTransient<View.Views.FixedDeposit.FixedDepositNew>();
+            services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
             #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
 
             services.AddTransient<View.Views.FixedDeposit.FDMatured>();
             services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
-            services.AddTransient<View.Views.FixedDeposit.FixedDeposit>();
-            services.AddTransient<View.Views.FixedDeposit.FixedDepositNew>();
-            services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
 
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
             #endif
@@ -130,8 +128,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();
             #endif
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             services.AddTransient<View.Views.Help.Help>();
+            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
 
             services.AddTransient<View.Views.Home.Home>();
             services.AddTransient<View.Views.Home.HomeGuest>();
@@ -143,15 +141,18 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: LoanForm02
             services.AddTransient<View.Views.Loan.LoanForm02>();
             #endif
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
-            services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Loan.LoanSummary>();
             services.AddTransient<View.Loan.LoanTransactions>();
+            services.AddTransient<View.Views.OCR.ReadFromImage>();
+            services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
+            services.AddTransient<View.Views.Promotions.Promotion>();
+            services.AddTransient<View.Views.Promotions.PromotionDetails>();
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
+            services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Views.Loan.ReviewLoan>();
             
             services.AddTransient<View.Views.Notifications.Notifications>();
             
-            services.AddTransient<View.Views.OCR.ReadFromImage>();
             
             
             
@@ -161,10 +162,7 @@ namespace ValtaVik.Mobile.Extensions
             // see two entries.
             services.AddTransient<View.Views.Home.HomeNew>();
 
-            services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
 
-            services.AddTransient<View.Views.Promotions.Promotion>();
-            services.AddTransient<View.Views.Promotions.PromotionDetails>();
             #endif
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
@@ -297,9 +295,9 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
+            services.AddTransient<View.Views.Login.LoginSwapContract>();
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             services.AddTransient<View.Views.BranchATM.Locate2>();
-            services.AddTransient<View.Views.Login.LoginSwapContract>();
             #endif
 
             services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
@@ -307,9 +305,7 @@ namespace ValtaVik.Mobile.Extensions
 
             // Registered like any other page, so it can be resolved in any build that calls
             // ConfigureDependencies.
-            #if PARTS_PENDING // 006: TestPage
             services.AddTransient<View.Views.Login.TestPage.TestPage>();
-            #endif
 
             
         }
@@ -342,8 +338,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Authorization.InstructionAuthorisationHistoryViewModel>();
             services.AddTransient<ViewModel.Authorization.InstructionSUmmaryViewModel>();
             services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
-            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
+            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
             services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();
@@ -559,12 +555,12 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
+            services.AddTransient<ViewModel.Login.TestPageViewModel>();
             #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();
 
             // This is the second registration of TestPageViewModel. Removing either one leaves
             // resolution unchanged.
-            services.AddTransient<ViewModel.Login.TestPageViewModel>();
             #endif
 
         }

@@ -8,9 +8,7 @@ using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Corporate.Views.Activate;
-#if PARTS_PENDING // 006: Views.FixedDeposit
 using LorvaVel.Corporate.Views.FixedDeposit;
-#endif
 #if PARTS_PENDING // 006: Views.FixedDepositSavings
 using LorvaVel.Corporate.Views.FixedDepositSavings;
 #endif

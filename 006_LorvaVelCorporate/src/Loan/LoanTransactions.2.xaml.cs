@@ -2,15 +2,12 @@ namespace LorvaVel.Corporate.Loan;
 
 using System.Runtime.CompilerServices;
 using LorvaVel.Corporate.UserControls;
-using LorvaVel.Corporate.Utility;
 using LorvaVel.Corporate.ViewModel.Loan;
-using LorvaVel.Shared.LogicLayer;
 using LorvaVel.Shared.Resources;
 
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Platform;
 using Microsoft.Maui.Controls.Shapes;
-using LorvaVel.Corporate.Common.Core;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
 
@@ -179,8 +176,8 @@ public partial class LoanTransactions : ContentPage, IQueryAttributable
         loanTransactionsList.HasUnevenRows = true;
         loanTransactionsList.Margin = new Thickness(0);
         loanTransactionsList.SeparatorVisibility = SeparatorVisibility.None;
-        loanTransactionsList.GroupHeaderTemplate = new DataTemplate(LoadGroupHeaderTemplate);
-        loanTransactionsList.ItemTemplate = new DataTemplate(LoadItemTemplate);
+        loanTransactionsList.GroupHeaderTemplate = new DataTemplate(new cd().LoadDataTemplate);
+        loanTransactionsList.ItemTemplate = new DataTemplate(LoadTransactionTemplate);
         listStack.Children.Add(loanTransactionsList);
 
         contentStack.Children.Add(listStack);

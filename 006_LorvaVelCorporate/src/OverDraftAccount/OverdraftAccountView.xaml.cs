@@ -1,9 +1,9 @@
 namespace LorvaVel.Corporate.OverDraftAccount;
 
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.Xaml;
 using System.Collections.Generic;

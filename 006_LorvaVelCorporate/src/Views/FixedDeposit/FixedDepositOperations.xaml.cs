@@ -1,7 +1,6 @@
+using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Corporate.Helpers;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using LorvaVel.Corporate.ViewModel;
 using CommunityToolkit.Maui.Behaviors;

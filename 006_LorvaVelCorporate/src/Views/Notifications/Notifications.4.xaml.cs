@@ -1,14 +1,10 @@
 using CommunityToolkit.Maui.Views;
-using Bank_FlexApp.Corporate.Views;
-using Bank_FlexApp.Corporate.Views.Dashboard;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Notifications;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
-using LorvaVel.Shared.Managers;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Utility;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,14 +13,15 @@ using System.Threading.Tasks;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui;
 using Microcharts;
-using static LorvaVel.Corporate.Common.UiModel;
 using Plugin.Maui.Biometric;
 using Microsoft.Maui.Controls.Shapes;
 
 namespace LorvaVel.Corporate.Views.Notifications;
 
 [global::Microsoft.Maui.Controls.Xaml.XamlFilePath("Notifications\\Notifications.xaml")]
+#if NOTIFICATIONS_REPEATS // repeats Notifications.xaml.cs's attribute
 [global::Microsoft.Maui.Controls.Xaml.XamlCompilation(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
+#endif
 public partial class Notifications : ContentPage, IQueryAttributable
 {
     /// <summary>

@@ -1,11 +1,5 @@
-using LorvaVel.Corporate.Base;
-using LorvaVel.Corporate.Models.BmiTransactions;
-using LorvaVel.Corporate.Navigation;
-using LorvaVel.Corporate.Resources;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.ViewModel.Notifications;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Services;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
@@ -13,15 +7,19 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 namespace LorvaVel.Corporate.Views.Notifications;
 
+#if NOTIFICATIONS_REPEATS // repeats Notifications.xaml.cs's attribute
 [XamlCompilation(XamlCompilationOptions.Compile)]
+#endif
 public partial class Notifications : ContentPage, IQueryAttributable
 {
     public bool NotificationSeen { get; set; }
 
+#if NOTIFICATIONS_REPEATS // repeats Notifications.3's constructor, which also hides the navigation bars
     public Notifications()
     {
         InitializeComponent();
     }
+#endif
 
     /// <summary>
     /// Each read of this property builds a fresh DataTemplate; every cell it produces comes from
