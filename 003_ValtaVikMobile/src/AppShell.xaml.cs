@@ -152,17 +152,17 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
             #endif
+            Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
             #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
             Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
-            Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
             #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             Routing.RegisterRoute("LogOff", typeof(Corporate.SecurityTips.LogOff));
             Routing.RegisterRoute("PasswordPIN", typeof(Corporate.SecurityTips.PasswordPIN));
             #endif
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("SecurityTipsList", typeof(Corporate.SecurityTips.SecurityTipsList));
+            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("ChequeBookRequest", typeof(Corporate.ServiceRequest.ChequeBook.ChequeBookRequest));
             #endif
             #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
@@ -177,12 +177,12 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: ChangePassword
             Routing.RegisterRoute("ChangePassword", typeof(Corporate.Setting.ChangePassword));
             #endif
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("ContactDetails", typeof(Corporate.Setting.ContactDetails));
-            Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
-            Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
+            Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
+            Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
             #endif
             #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
@@ -258,10 +258,8 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
-            #if PARTS_PENDING // 007: SelectLanguage, SetupGuide
             Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
             Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOne, OnlineAccountView
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));

@@ -1,8 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 
-#if PARTS_PENDING // 007: Views.Welcome
 using LorvaVel.Corporate.Views.Welcome;
-#endif
 using ViewModel=LorvaVel.Corporate.ViewModel;
 using Views = LorvaVel.Corporate.Views;
 using View = LorvaVel.Corporate;
@@ -187,18 +185,18 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
             #endif
+            services.AddTransient<View.SecurityTips.DevicePhone>();
             #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.Schedule.Schedule>();
 
-            services.AddTransient<View.SecurityTips.DevicePhone>();
             #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
             #endif
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
+            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
 
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
             #endif
@@ -212,13 +210,13 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: ChangePassword
             services.AddTransient<View.Setting.ChangePassword>();
             #endif
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Setting.ContactDetails>();
+            services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
+            services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Views.Setting.Settings>();
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
 
-            services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
-            services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
 
             services.AddTransient<View.Views.TopUp.TopUp01>();
             #endif
@@ -299,10 +297,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             services.AddTransient<View.Views.Welcome.OnlineAccountView>();
             #endif
-            #if PARTS_PENDING // 007: SelectLanguage, SetupGuide
             services.AddTransient<View.Welcome.SelectLanguage>();
             services.AddTransient<View.Views.Welcome.SetupGuide>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
@@ -470,28 +466,28 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
             #endif
 
+            services.AddTransient<ViewModel.SecurityTips.DevicePhoneViewModel>();
+            services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
+            services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
+            services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
             #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
 
-            services.AddTransient<ViewModel.SecurityTips.DevicePhoneViewModel>();
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
             services.AddTransient<ViewModel.SecurityTips.PasswordPINViewModel>();
             // The lower-case securityTips namespace is a separate C# namespace from SecurityTips,
             // since namespaces are case-sensitive, so this line must keep its exact casing to
             // compile.
-            services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
 
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ServiceRequestViewModel>();
             services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
-            services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
             services.AddTransient<ViewModel.Setting.SettingViewModel>();
 
-            services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
             
             services.AddTransient<ViewModel.TopUp.VMTopup01>();
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
@@ -561,12 +557,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
             #endif
 
-            #if PARTS_PENDING // 008: SelectLanguageViewModel (in ViewModel.Setting)
             services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
-            #endif
-            #if PARTS_PENDING // 008: SetupGuideViewModel
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOneViewModel
             services.AddTransient<ViewModel.Welcome.WelcomeOneViewModel>();
             #endif

@@ -1,9 +1,7 @@
 using Acr.UserDialogs;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Common;
-#if PARTS_PENDING // 007: Setting
 using LorvaVel.Corporate.Setting;
-#endif
 #if PARTS_PENDING // 008: UserControls
 using LorvaVel.Corporate.UserControls;
 #endif
@@ -27,9 +25,7 @@ using LorvaVel.Corporate.Views.PinPad;
 #if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;
 #endif
-#if PARTS_PENDING // 007: Views.Welcome
 using LorvaVel.Corporate.Views.Welcome;
-#endif
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Data;
@@ -2223,7 +2219,8 @@ namespace ValtaVik.Mobile.Services
                     { "1", parentPage },
                     { "5", data },
                     { "2", parsedResponse },
-                    { "3", FromScreen }
+                    { "3", FromScreen },
+                    { "6", "CONSTRUCTOR_TYPE_2" }
                 };
 
             NavigateToAsync("TermsAndConditions", param, "PushOpenTermsAndConditions");

@@ -1,7 +1,8 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Setting;
-using LorvaVel.Shared.AppUtility;
+using LorvaVel.Shared;
+using static LorvaVel.Shared.AppUtility;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Devices;
 
@@ -47,7 +48,7 @@ public partial class ContactDetails : ContentPage, IQueryAttributable
         {
             // Any failure looking up the colour is swallowed and the current status bar colour
             // stays.
-            statusBar.StatusBarColor = (Color)AppUtility.AppUtility.MergedDictionaries["Colors"]["lipstick"];
+            statusBar.StatusBarColor = (Color)AppUtility.MergedDictionaries["Colors"]["lipstick"];
         }
         catch
         {
@@ -55,11 +56,11 @@ public partial class ContactDetails : ContentPage, IQueryAttributable
     }
     public void InitializeUIElement()
     {
-        vm.EmailAddress.Value = AppUtility.AppUtility.EmailAddress;
-        vm.MobileNumber.Value = AppUtility.AppUtility.CustomerPhoneNum;
+        vm.EmailAddress.Value = AppUtility.EmailAddress;
+        vm.MobileNumber.Value = AppUtility.CustomerPhoneNum;
 
-        int unMaskedEmailCharacters = AppUtility.AppUtility.UnmaskedEmailCharacters;
-        int unMaskedMobileCharacters = AppUtility.AppUtility.UnmaskedMobileCharacters;
+        int unMaskedEmailCharacters = AppUtility.UnmaskedEmailCharacters;
+        int unMaskedMobileCharacters = AppUtility.UnmaskedMobileCharacters;
         if (!string.IsNullOrEmpty(vm.EmailAddress.Value))
         {
             // Only the local part before '@' is masked; the domain after the first '@' is kept as
@@ -100,7 +101,7 @@ public partial class ContactDetails : ContentPage, IQueryAttributable
     {
         if (DeviceInfo.Platform == DevicePlatform.iOS)
         {
-            AppUtility.AppUtility.AppImpl.HideKeyboard();
+            AppUtility.AppImpl.HideKeyboard();
         }
     }
 }

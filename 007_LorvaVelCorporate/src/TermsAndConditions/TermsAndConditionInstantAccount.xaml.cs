@@ -1,6 +1,6 @@
 using LorvaVel.Corporate.ViewModel.TermsAndConditions;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
+using static LorvaVel.Shared.AppUtility;
 
 namespace LorvaVel.Corporate.TermsAndConditions;
 

@@ -340,6 +340,35 @@ namespace LorvaVel.Corporate.Common
             return page == null ? Task.CompletedTask : page.DisplayAlert(title, message, cancelText);
         }
 
+        /// <summary>A rooted or jailbroken device may not run the app: the user is told, then the app closes.</summary>
+        public static async void PerformSecurityCheck(Page page)
+        {
+            if (AppUtility.AppImpl?.IsDeviceCompromised() != true)
+            {
+                return;
+            }
+            page ??= GetPageForNavigationStack();
+            if (page != null)
+            {
+                await page.DisplayAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.rooted_jailbreak_device, BankFlexResx.btnOk);
+            }
+            AppUtility.AppImpl.CloseApp();
+        }
+
+        /// <summary>Activation needs a SIM card in the device; without one the user is told so over the page (when given).</summary>
+        public static async Task<bool> IsSIMInstalled(Page page)
+        {
+            if (AppUtility.AppImpl != null && await AppUtility.AppImpl.IsSimAvailable())
+            {
+                return true;
+            }
+            if (page != null)
+            {
+                await page.DisplayAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.no_valid_sim, BankFlexResx.btnOk);
+            }
+            return false;
+        }
+
         /// <summary>Tells the user the menu is not there yet.</summary>
         public static void DisplayComingSoonAlert()
         {

@@ -18,12 +18,6 @@ namespace LorvaVelCorporate.Tests.Start
     [Collection(nameof(StartCollection))]
     public class StartTests
     {
-        // Part 007's SetupGuide is not in the build yet: until AppShell registers it, this page
-        // stands in under its route.
-        private sealed class SetupGuide : ContentPage
-        {
-        }
-
         [Fact]
         public void NewUserSeesTheStartPageThenTheSetupGuide()
         {
@@ -37,14 +31,6 @@ namespace LorvaVelCorporate.Tests.Start
                 var dispatcher = StandInDispatcher.Install();
                 var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
                 application.OnCreate();
-                try
-                {
-                    Routing.RegisterRoute("SetupGuide", typeof(SetupGuide));
-                }
-                catch (ArgumentException)
-                {
-                    // AppShell registered the real page (part 007 is in).
-                }
                 var activity = new ValtaVik.Mobile.MainActivity();
                 activity.PerformCreate(new Android.OS.Bundle());
 
@@ -52,7 +38,7 @@ namespace LorvaVelCorporate.Tests.Start
 
                 Assert.True(shown.Count >= 2, $"pages shown: {string.Join(", ", shown)}");
                 Assert.IsType<EmptyPageToStart>(shown[0]);
-                Assert.Equal("SetupGuide", shown[1].GetType().Name);
+                Assert.IsType<LorvaVel.Corporate.Views.Welcome.SetupGuide>(shown[1]);
             }
             finally
             {

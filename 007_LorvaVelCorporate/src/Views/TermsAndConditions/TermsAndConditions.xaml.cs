@@ -4,7 +4,9 @@ using LorvaVel.Shared;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Pin;
+#if PARTS_PENDING // 005: LorvaVel.Corporate.Views.Activate (VerifyAccount...), out of this build
 using LorvaVel.Corporate.Views.Activate;
+#endif
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using LorvaVel.Corporate.ViewModel.TermsAndConditions;
@@ -160,9 +162,11 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                                 StaticTermsAndCondition.IsVisible = false;
                                 DynamicTermsText.Text = vm.ParsedResponse.Where(x => "112".Equals(x["1017"]) && AppUtility.MergedDictionaries["Styles"]["fd_product_id"].Equals(x["1822"])).Select(x => x["1792"]).FirstOrDefault();
                             }
+#if PARTS_PENDING // 005: Views.Activate.VerifyPhone
                             if (vm.ContentPage is VerifyPhone) {
                                 vm.NavigationAction = () => { return; };
                             }
+#endif
                             radioSelect.IsVisible = false;
                         } finally {
                             AppUtility.BankflexUtilityImpl?.HideLoader();
@@ -225,6 +229,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
 
     protected override bool OnBackButtonPressed() {
 
+#if PARTS_PENDING // 005: Views.Activate.VerifyPhone
         if (parent is VerifyPhone) {
 
             return true;
@@ -232,6 +237,9 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
         else {
             return false;
         }
+#else
+        return false;
+#endif
     }
     protected override void OnAppearing() {
         base.OnAppearing();
@@ -348,13 +356,13 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                 cdata = rList.First(x => "41".Equals(x["1017"]));
             }
             MainThread.BeginInvokeOnMainThread(() => {
-                LorvaVel.Shared.Enum.BiometricType type = (LorvaVel.Shared.Enum.BiometricType)AppUtility.DeviceSupportedBiometricType;
+                LorvaVel.Shared.Enum.BiometricType type = int.TryParse(AppUtility.DeviceSupportedBiometricType, out var biometricNumber) ? (LorvaVel.Shared.Enum.BiometricType)biometricNumber : LorvaVel.Shared.Enum.BiometricType.None;
                 LorvaVel.Shared.Data.LorvaVelDatabase lorvaVelDatabase_1 = AppUtility.GetDatabaseAsync(nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted)).Result!;
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("2302", cdata["1023"], nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("1024", cdata["1024"], nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("1025", !string.IsNullOrEmpty(cdata["1025"]) ? cdata["1025"].ToLower() : string.Empty, nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("USER_PIN", "USER_PIN", nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
-                if (!type.Equals(LorvaVel.Shared.Enum.BiometricType.Undefined)) {
+                if (!type.Equals(LorvaVel.Shared.Enum.BiometricType.None)) {
                     LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.HideLoader();
                 } else {
                     PerformLogin(cdata["1023"], cdata["1024"], cdata["1025"]);

@@ -66,6 +66,15 @@ namespace LorvaVel.Corporate.ViewModel.TermsAndConditions
             }
         }
 
+        /// <summary>The products' terms (PushOpenTAC's "4"); when given they are the terms shown.</summary>
+        public IList<BFDictionary<string, string>> ProductList { get; set; }
+
+        /// <summary>The row the terms were opened for (PushOpenTermsAndConditions' "5").</summary>
+        public BFDictionary<string, string> Data { get; set; }
+
+        /// <summary>How the page was opened: "CONSTRUCTOR_TYPE_1" (PushOpenTAC) or "CONSTRUCTOR_TYPE_2" (PushOpenTermsAndConditions).</summary>
+        public string ConstructorType { get; set; }
+
         public string FromScreen
         {
             get { return _fromScreen; }
