@@ -2610,7 +2610,8 @@ namespace ValtaVik.Mobile.Services
         public byte IsFixedDepositNewOrVerifyPhone(ContentPage parentPage, string FromScreen = null)
         {
             byte InvokeSendSMSCallFrom = byte.MaxValue; //NOT_SET = 255
-            #if PARTS_PENDING // 005, 006, 007: VerifyPhone, FixedDepositNew, FDSavingsNew, SetupGuide, TransferList (absent from the tree: LoanForm02)
+            // SetupGuide (007) is in; the branches for pages of parts still out wait behind PARTS_PENDING.
+            #if PARTS_PENDING // 006: FixedDepositNew
             if (parentPage is FixedDepositNew)
             {
                 if ((parentPage as FixedDepositNew).vm.DepositID == Convert.ToString(6600))
@@ -2622,11 +2623,16 @@ namespace ValtaVik.Mobile.Services
                     InvokeSendSMSCallFrom = 2;
                 }
             }
-            else if (parentPage is VerifyPhone)
+            else
+            #endif
+            #if PARTS_PENDING // 005: VerifyPhone
+            if (parentPage is VerifyPhone)
             {
                 InvokeSendSMSCallFrom = 4;
             }
-            else if (parentPage is SetupGuide && FromScreen.Equals("ByAccount"))
+            else
+            #endif
+            if (parentPage is SetupGuide && FromScreen.Equals("ByAccount"))
             {
                 InvokeSendSMSCallFrom = 5;
             }
@@ -2634,14 +2640,17 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 6;
             }
+            #if PARTS_PENDING // 006: FDSavingsNew
             else if (parentPage is FDSavingsNew)
             {
                 InvokeSendSMSCallFrom = 2;
             }
+            #endif
             else if (parentPage is SetupGuide && FromScreen.Equals("OpenInstantAccount"))
             {
                 InvokeSendSMSCallFrom = 7;
             }
+            #if PARTS_PENDING // 007 (Views/Transfer, p7a): TransferList; absent from the tree: LoanForm02
             else if (parentPage is TransferList && "SEND_MONEY_TO_WESTERN_UNION".Equals(FromScreen))
             {
                 InvokeSendSMSCallFrom = 8;

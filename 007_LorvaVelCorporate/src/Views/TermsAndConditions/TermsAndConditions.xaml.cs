@@ -44,6 +44,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
             if (query is not null) {
                 if (query.ContainsKey("1") && query["1"] is ContentPage) {
                     vm.ContentPage = query["1"] as ContentPage;
+                    parent = vm.ContentPage;
                 }
                 if (query.ContainsKey("2") && query["2"] is System.Collections.Generic.IList<LorvaVel.Shared.BFDictionary<string, string>>) {
                     vm.ParsedResponse = query["2"] as System.Collections.Generic.IList<LorvaVel.Shared.BFDictionary<string, string>>;
