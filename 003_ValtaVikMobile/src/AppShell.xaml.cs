@@ -171,17 +171,15 @@ namespace ValtaVik.Mobile
             #endif
             // This type sits one folder deeper than the other settings pages, under
             // Setting.SettingList.
-            #if PARTS_PENDING // 007: Languages
             Routing.RegisterRoute("Languages", typeof(Views.Setting.SettingList.Languages));
-            #endif
             #if PARTS_PENDING // absent from the tree: ChangePassword
             Routing.RegisterRoute("ChangePassword", typeof(Corporate.Setting.ChangePassword));
             #endif
             Routing.RegisterRoute("ContactDetails", typeof(Corporate.Setting.ContactDetails));
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
             #endif

@@ -8,5 +8,6 @@ public enum BiometricType
     None = 99,
     Fingerprint = 7,
     Face = 8,
-    BM = 9
+    BM = 9,
+    Iris = 10
 }

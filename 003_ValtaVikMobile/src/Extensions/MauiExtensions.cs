@@ -204,17 +204,15 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
             #endif
-            #if PARTS_PENDING // 007: Languages
             services.AddTransient<View.Views.Setting.SettingList.Languages>();
-            #endif
             #if PARTS_PENDING // absent from the tree: ChangePassword
             services.AddTransient<View.Setting.ChangePassword>();
             #endif
             services.AddTransient<View.Setting.ContactDetails>();
             services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Views.Setting.Settings>();
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
 
 
@@ -470,6 +468,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
             services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
             services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
+            services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
+            services.AddTransient<ViewModel.Setting.SettingViewModel>();
             #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
@@ -484,9 +484,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ServiceRequestViewModel>();
-            services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
-            services.AddTransient<ViewModel.Setting.SettingViewModel>();
 
             
             services.AddTransient<ViewModel.TopUp.VMTopup01>();

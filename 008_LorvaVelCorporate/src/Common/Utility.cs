@@ -369,6 +369,19 @@ namespace LorvaVel.Corporate.Common
             return false;
         }
 
+        /// <summary>The icon glyph and name of the biometric the user chose, else the one the device offers (empty for none).</summary>
+        public static Task<(string BiometricIcon, string BiometricLabel)> GetBiometricDetails()
+        {
+            (string, string) details = AppUtility.GetPreferedBiometricType() switch
+            {
+                LorvaVel.Shared.Enum.BiometricType.Face => ("\"", BankFlexResx.face),
+                LorvaVel.Shared.Enum.BiometricType.Fingerprint => ("!", BankFlexResx.fingerprint),
+                LorvaVel.Shared.Enum.BiometricType.BM => ("!", BankFlexResx.biometric),
+                _ => (string.Empty, string.Empty),
+            };
+            return Task.FromResult(details);
+        }
+
         /// <summary>Tells the user the menu is not there yet.</summary>
         public static void DisplayComingSoonAlert()
         {

@@ -1,17 +1,10 @@
-using LorvaVel.Corporate.Controls.Others;
-using LorvaVel.Corporate.FrameworkImplementation;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Services;
-using LorvaVel.Corporate.Services.Others;
 using LorvaVel.Corporate.ViewModel.Setting;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Base;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Controls;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Enum;
-using LorvaVel.Shared.FrameworkImplementation;
-using LorvaVel.Shared.Interface;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Alerts;

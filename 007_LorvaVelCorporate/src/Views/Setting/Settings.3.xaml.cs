@@ -20,7 +20,7 @@ public partial class Settings : ContentPage, IQueryAttributable
 		{
 			var _appDb = await AppUtility.GetDatabaseAsync();
 
-			var DeviceBiometricType = AppUtility.DeviceSupportedBiometricType;
+			var DeviceBiometricType = int.TryParse(AppUtility.DeviceSupportedBiometricType, out var biometricNumber) ? (Shared.Enum.BiometricType)biometricNumber : Shared.Enum.BiometricType.None;
 			// With no supported biometric type, switching on does nothing and stores nothing.
 			if(DeviceBiometricType != Shared.Enum.BiometricType.None)
 			{

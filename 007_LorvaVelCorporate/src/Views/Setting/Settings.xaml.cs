@@ -12,16 +12,12 @@ using System.Threading.Tasks;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Setting;
 using LorvaVel.Shared;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Shared.Data;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared.Enum;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Managers;
-using LorvaVel.Corporate.Model;
-using static LorvaVel.Base.Common.GlobalSettings;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class Settings : ContentPage, IQueryAttributable
@@ -211,6 +207,12 @@ public partial class Settings : ContentPage, IQueryAttributable
             , System.Threading.CancellationToken.None,
                 TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
         });
+    }
+
+    /// <summary>Binds the page to its view model (the fallback when the profile rows could not be loaded).</summary>
+    private void bindData()
+    {
+        BindingContext = vm;
     }
 
     private async Task RetrieveAutoLogoutDetails()
@@ -404,6 +406,7 @@ public partial class Settings : ContentPage, IQueryAttributable
         AutoLogoutPopUp.IsVisible = false;
     }
 
+#if SETTINGS_REPEATS // repeated in Settings.2.xaml.cs, whose copy (this app's RegisterBiometric call) is built; this one calls another app's BiometricManager
     public async void CallBiometricAuthentication(BiometricType bt)
     {
         string internalPIN = "";
@@ -493,6 +496,8 @@ public partial class Settings : ContentPage, IQueryAttributable
 
     }
 
+#endif
+
     public void NativeMBRegisterBiometricResult(IList<BFDictionary<string, string>> rlist)
     {
         var Result = rlist;
@@ -568,6 +573,7 @@ public partial class Settings : ContentPage, IQueryAttributable
 
     }
 
+#if SETTINGS_REPEATS // repeated in Settings.3.xaml.cs, whose copy is built; this one calls another app's Misc/ApplicationConstants
     /// <summary>
     /// Biometrics the toggle.
     /// </summary>
@@ -622,6 +628,8 @@ public partial class Settings : ContentPage, IQueryAttributable
             }
         }
     }
+
+#endif
 
     private void SetTransferLimit_Tapped(object sender, EventArgs e)
     {

@@ -181,6 +181,9 @@ namespace LorvaVel.Corporate.ViewModel.Setting
         /// Every set writes the flag straight through to the property store as "true" or "false",
         /// so the stored value always matches the switch after a change.
         /// </summary>
+        /// <summary>The biometric kind being switched on in Settings; sent with the registration ("1815").</summary>
+        public LorvaVel.Shared.Enum.BiometricType BiometricAuthenticationType { get; set; }
+
         public bool IsBiometricEnabled
 		{
 			get => _IsBiometricEnabled;
