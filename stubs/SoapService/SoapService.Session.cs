@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using Com.DraraRia.Common.Utils;
 
@@ -24,7 +25,7 @@ public partial class SoapService
             if (user == null || (company != "" && !IsCompany(company)))
                 return Fail(ErrorNumbers.ACTOR_AUTHENTICATION_FAILED, "The user id or password is not correct.");
             var mech = q["1233"] == "" ? DeviceConstants.AUTHENTICATION_TYPE_DRARARIA : q["1233"];
-            var secret = q["1080"];
+            var secret = FromTransport(q["1080"]);
             bool ok = mech switch
             {
                 DeviceConstants.AUTHENTICATION_TYPE_DRARARIA => secret != "" && (secret == user.Password || secret == user.Pin),
@@ -38,6 +39,19 @@ public partial class SoapService
             rows.AddRange(AccountSummaryRows(user));
             return rows;
         }, needsSession: false);
+
+    /// <summary>A secret the app encrypted with the key this service handed out in the hello (RSA, OAEP SHA-256, Base64); text that is not such a cipher is taken as it is.</summary>
+    string FromTransport(string text)
+    {
+        try
+        {
+            return System.Text.Encoding.UTF8.GetString(_rsa.Value.Decrypt(System.Convert.FromBase64String(text), RSAEncryptionPadding.OaepSHA256));
+        }
+        catch (Exception e) when (e is FormatException or CryptographicException)
+        {
+            return text;
+        }
+    }
 
     BFDictionary<string, string> ActorRow(User u) => Row(DeviceConstants.ACTOR_DATA_BUNDLE,
         "1022", _customer.Name, "1023", _customer.CustomerId, "1024", u.ActorId, "1025", u.LogonKey(_customer), "1240", u.Email, "1241", u.Mobile,

@@ -48,6 +48,16 @@ namespace LorvaVelCorporate.Tests.Part007
             return Current;
         }
 
+        /// <summary>Logs on as the seed's maker through the code the Login page itself calls.</summary>
+        public void LogOn(string userName = "maker01", string password = "Maker#2026")
+        {
+            string refused = null;
+            LorvaVel.Corporate.Common.Utility.InvokeLogon(string.Empty, userName, string.Empty, string.Empty, password, string.Empty, string.Empty,
+                string.Empty, 0, null, r => refused = r.ErrorMessage, Current);
+            Follow();
+            Xunit.Assert.Null(refused);
+        }
+
         /// <summary>A device with a SIM card: the platform stand-in answers as before, bar IsSimAvailable.</summary>
         public static void UseDeviceWithSim()
         {

@@ -1,0 +1,53 @@
+using System.Linq;
+using LorvaVel.Corporate.Views.Setting;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Corporate.Welcome;
+using LorvaVel.Corporate.Views.Welcome;
+using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part007
+{
+    [Collection(nameof(StartCollection))]
+    public class SettingsTests
+    {
+        /// <summary>1.2: on first run the user picks English; the choice is kept and the welcome guide follows.</summary>
+        [Fact]
+        public void PickingALanguageKeepsItAndOpensTheWelcomeGuide()
+        {
+            using var run = new ProgramRun();
+            AppUtility.BankflexUtilityImpl.PushOpenSelectLanguage();
+            var page = Assert.IsType<SelectLanguage>(run.Follow());
+
+            page.FindByName<Button>("btnEnglish").SendClicked();
+
+            Assert.IsType<SetupGuide>(run.Follow());
+            Assert.Equal("en-US", AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("APP_UI_CULTURE"));
+        }
+
+        /// <summary>13.1: a signed-on user opens the settings, sees the profile, and picks an auto-log-out
+        /// time, which the back end keeps for the next log-on.</summary>
+        [Fact]
+        public void ChosenAutoLogoutTimeIsKeptByTheBackEnd()
+        {
+            using var run = new ProgramRun();
+            // The offered times come from the app's configuration, which nothing in the tree sets.
+            AppUtility.AutoLogoutTimeOptions = "1m,5m,10m";
+            run.LogOn();
+            Assert.True(AppUtility.IsUserLoggedIn);
+
+            AppUtility.BankflexUtilityImpl.PushMenuSetting();
+            var settings = Assert.IsType<Settings>(run.Follow());
+            Assert.Contains(((LorvaVel.Corporate.ViewModel.Setting.SettingViewModel)settings.BindingContext).ROCollection, row => row.ROLabel == AppUtility.UserContext["1022"]);
+
+            var popup = settings.FindByName<PopupDropDown>("AutoLogoutPopUp");
+            popup.PopupSelectedItem = popup.PopupItemsSource.Single(o => o.OptionText.StartsWith("5 "));
+            run.Follow();
+
+            run.LogOn();
+            Assert.Equal("300", AppUtility.UserContext["1945"]);
+        }
+    }
+}
