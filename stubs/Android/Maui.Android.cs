@@ -30,11 +30,32 @@ namespace Microsoft.Maui
         public override void OnCreate()
         {
             IPlatformApplication.Current = this;
+#pragma warning disable CS0612, CS0618 // named font sizes ("Small", "Large"...) in the app's XAML still go through this service
+            Microsoft.Maui.Controls.DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new NamedFontSizes());
+#pragma warning restore CS0612, CS0618
             Services = CreateMauiApp().Services;
             Application = Services.GetRequiredService<IApplication>();
             base.OnCreate();
         }
     }
+
+#pragma warning disable CS0612, CS0618
+    /// <summary>The sizes, in device-independent units, that the phone gives XAML's named font sizes.</summary>
+    sealed class NamedFontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+    {
+        public double GetNamedSize(Microsoft.Maui.Controls.NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            Microsoft.Maui.Controls.NamedSize.Micro => 10,
+            Microsoft.Maui.Controls.NamedSize.Small => 14,
+            Microsoft.Maui.Controls.NamedSize.Medium => 17,
+            Microsoft.Maui.Controls.NamedSize.Large => 22,
+            Microsoft.Maui.Controls.NamedSize.Caption => 12,
+            Microsoft.Maui.Controls.NamedSize.Title => 24,
+            Microsoft.Maui.Controls.NamedSize.Header => 96,
+            _ => 14,
+        };
+    }
+#pragma warning restore CS0612, CS0618
 
     /// <summary>The activity that hosts the MAUI window: its OnCreate creates the application's window.</summary>
     public class MauiAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity

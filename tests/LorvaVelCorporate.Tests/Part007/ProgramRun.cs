@@ -30,6 +30,10 @@ namespace LorvaVelCorporate.Tests.Part007
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p007-" + Guid.NewGuid().ToString("N")));
             AppUtility.PublicKey = null;
+            // As in a new process: the start makes its proxy on another task, and the hello waits for it,
+            // so the proxy of an earlier run must not answer the hello.
+            AppUtility.WebServiceManager = null;
+            AppUtility.IsUserLoggedIn = false;
             Dispatcher = StandInDispatcher.Install();
             var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
             application.OnCreate();
@@ -77,6 +81,10 @@ namespace LorvaVelCorporate.Tests.Part007
                 .First(m => m.Name == "SendTapped");
             send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
         }
+
+        /// <summary>The elements of type T under the root, depth first.</summary>
+        public static IEnumerable<T> Descendants<T>(Element root) where T : Element =>
+            ((IElementController)root).LogicalChildren.SelectMany(child => (child is T t ? new[] { t } : Array.Empty<T>()).Concat(Descendants<T>(child)));
 
         public void Dispose()
         {

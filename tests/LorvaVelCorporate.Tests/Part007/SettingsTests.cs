@@ -49,5 +49,39 @@ namespace LorvaVelCorporate.Tests.Part007
             run.LogOn();
             Assert.Equal("300", AppUtility.UserContext["1945"]);
         }
+    
+
+        /// <summary>13.5: from the settings the user opens the contact details, shown masked: the
+        /// e-mail keeps its domain, the mobile number only its last digits.</summary>
+        [Fact]
+        public void ContactDetailsShowTheUsersAddressMasked()
+        {
+            using var run = new ProgramRun();
+            run.LogOn();
+            AppUtility.BankflexUtilityImpl.PushMenuSetting();
+            var settings = Assert.IsType<Settings>(run.Follow());
+
+            ProgramRun.Tap(ProgramRun.Descendants<StackLayout>(settings).Single(row => row.ClassId == "ContactDetails"));
+
+            var contact = Assert.IsType<LorvaVel.Corporate.Setting.ContactDetails>(run.Follow());
+            var texts = global::Start.PagePrinter.Texts(contact).ToList();
+            Assert.Contains(texts, t => t.EndsWith("@acme.example") && t.StartsWith("*"));
+            Assert.DoesNotContain(texts, t => t.Contains("dara.sok"));
+        }
+    
+
+        /// <summary>13.6: the security tips open the device and phone advice.</summary>
+        [Fact]
+        public void SecurityTipsOpenTheDeviceAdvice()
+        {
+            using var run = new ProgramRun();
+            AppUtility.BankflexUtilityImpl.NavigateToAsync("SecurityTipsList");
+            var tips = Assert.IsType<LorvaVel.Corporate.SecurityTips.SecurityTipsList>(run.Follow());
+
+            var device = ProgramRun.Descendants<Frame>(tips).Single(f => global::Start.PagePrinter.Texts(f).Contains("Device/Phone"));
+            ProgramRun.Tap(device);
+
+            Assert.IsType<LorvaVel.Corporate.SecurityTips.DevicePhone>(run.Follow());
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Shared;
@@ -34,7 +35,14 @@ namespace LorvaVelCorporate.Tests.Start
                 var activity = new ValtaVik.Mobile.MainActivity();
                 activity.PerformCreate(new Android.OS.Bundle());
 
+                // The page the window opens with, seen before the dispatcher runs: once the process is warm,
+                // the first work item the dispatcher runs may already move on from it.
+                var first = PagePrinter.Shown(activity.MauiWindow as Window);
                 var shown = PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(5), TimeSpan.FromMinutes(1));
+                if (first != null && !ReferenceEquals(first, shown.FirstOrDefault()))
+                {
+                    shown.Insert(0, first);
+                }
 
                 Assert.True(shown.Count >= 2, $"pages shown: {string.Join(", ", shown)}");
                 Assert.IsType<EmptyPageToStart>(shown[0]);
