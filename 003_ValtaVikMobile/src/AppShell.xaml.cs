@@ -179,8 +179,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
             Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
             #endif
             #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview

@@ -212,8 +212,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
             services.AddTransient<View.Views.Setting.Settings>();
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
 
 
             services.AddTransient<View.Views.TopUp.TopUp01>();

@@ -382,6 +382,10 @@ namespace LorvaVel.Corporate.Common
             return Task.FromResult(details);
         }
 
+        /// <summary>The app's short name as shown to the user (its configured name, else the channel's app-name text).</summary>
+        public static string ResolveAppShortName() =>
+            string.IsNullOrEmpty(AppUtility.AppName) ? AppUtility.GetResouceValueForChannel("label_app_name") : AppUtility.AppName;
+
         /// <summary>Tells the user the menu is not there yet.</summary>
         public static void DisplayComingSoonAlert()
         {

@@ -83,5 +83,25 @@ namespace LorvaVelCorporate.Tests.Part007
 
             Assert.IsType<LorvaVel.Corporate.SecurityTips.DevicePhone>(run.Follow());
         }
+    
+
+        /// <summary>13.3: a guest's settings show the app's version and languages, and "activate" leads to
+        /// the welcome guide.</summary>
+        [Fact]
+        public void SignedOutSettingsLeadToActivation()
+        {
+            using var run = new ProgramRun();
+            AppUtility.BankflexUtilityImpl.PushOpenGuestSetting();
+            var settings = Assert.IsType<SettingsSignedOut>(run.Follow());
+            var vm = (LorvaVel.Corporate.ViewModel.Setting.SettingViewModel)settings.BindingContext;
+            Assert.Equal("English", vm.Language);
+            Assert.NotEmpty(vm.LanguagesItemsSource);
+
+            var activate = ProgramRun.Descendants<StackLayout>(settings).Single(row => row.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                && global::Start.PagePrinter.Texts(row).Contains(LorvaVel.Shared.Resources.DraraRiaResx.label_activate_account));
+            ProgramRun.Tap(activate);
+
+            Assert.IsType<SetupGuide>(run.Follow());
+        }
     }
 }

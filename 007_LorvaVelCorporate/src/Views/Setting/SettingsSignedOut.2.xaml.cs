@@ -2,7 +2,7 @@ using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.ViewModel.Setting;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.Utilities;
+using LorvaVel.Corporate.Common;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Layouts;
@@ -210,9 +210,9 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
 
         var grid = new Grid { HorizontalOptions = LayoutOptions.FillAndExpand };
         grid.SetDynamicResource(VisualElement.StyleProperty, "Inner_Grid");
-        // Row height comes from the "Size60" app resource rather than a fixed number, unlike the
+        // Row height comes from the "Size60" app resource (a number of units) rather than a fixed number, unlike the
         // language row.
-        grid.RowDefinitions.Add(new RowDefinition(AppResource<GridLength>("Size60")));
+        grid.RowDefinitions.Add(new RowDefinition(new GridLength(AppResource<double>("Size60"))));
         grid.ColumnDefinitions.Add(new ColumnDefinition(new GridLength(44)));
         grid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
         grid.Add(CreateIcon("\uF021", AppResource<Color>("lipstick")), 0, 0);
@@ -231,7 +231,7 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
 
         var innerGrid = new Grid();
         innerGrid.SetDynamicResource(VisualElement.StyleProperty, "Inner_Grid");
-        innerGrid.RowDefinitions.Add(new RowDefinition(AppResource<GridLength>("Size60")));
+        innerGrid.RowDefinitions.Add(new RowDefinition(new GridLength(AppResource<double>("Size60"))));
         // An 0.8/0.2 star split gives the title four fifths of the width left after the 44-unit
         // icon column.
         innerGrid.ColumnDefinitions.Add(new ColumnDefinition(new GridLength(0.8, GridUnitType.Star)));
@@ -370,6 +370,7 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
     /// </summary>
     private static T AppResource<T>(string key) => (T)Application.Current.Resources[key];
 
+#if SETTINGSSIGNEDOUT_REPEATS // repeats ActivateTapGestureRecognizer_Tapped of SettingsSignedOut.xaml.cs, whose copy (PushOpenSetupGuide) is built; this one opens another app's Windows popup (WindowsPopupService, PopupSettingModel, Screen)
     /// <summary>
     /// async void event handler: an exception thrown after the await cannot be caught by the tap's
     /// caller and reaches the app's unhandled exception path.
@@ -397,4 +398,5 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
 
         await WindowsPopupService.ShowPopupAsync(this, LanguagePopUp, popupSettingModel);
     }
+#endif
 }

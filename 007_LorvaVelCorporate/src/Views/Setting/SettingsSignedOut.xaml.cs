@@ -133,7 +133,7 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
             else
             {
                 vm.LanguagesList.Add(new Language { Name = "English", Locale = "en" });
-                vm.LanguagesItemsSource.Add(new PopupDropDownModel("en", "English"));
+                vm.LanguagesItemsSource.Add(new PopupDropDownModel("English", "en"));
             }
             // Matches on Locale, the second constructor argument of each PopupDropDownModel, so a
             // saved culture naming no configured language leaves the picker unselected.
