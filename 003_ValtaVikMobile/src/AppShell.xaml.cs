@@ -143,18 +143,18 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
             #endif
+            Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));
             Routing.RegisterRoute("BranchQueueRequest", typeof(Corporate.QueueRequest.BranchQueueRequest));
-            Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
             #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
             #endif
             Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
+            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
             #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN

@@ -175,19 +175,19 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Promotions.Promotion>();
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
             #endif
+            services.AddTransient<View.Views.Rates.ExchangeRate>();
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
             services.AddTransient<View.QueueRequest.BranchQueueRequest>();
 
-            services.AddTransient<View.Views.Rates.ExchangeRate>();
             #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
             #endif
             services.AddTransient<View.SecurityTips.DevicePhone>();
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
+            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Schedule.Schedule>();
 
             #endif
@@ -470,9 +470,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
             services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
             services.AddTransient<ViewModel.Setting.SettingViewModel>();
-            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
+            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();

@@ -7,11 +7,9 @@ using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.ViewModel.Rates;
 using LorvaVel.Shared;
-using LorvaVel.Shared.BFBaseResponse;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.Shared.ViewModels;
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Graphics;
@@ -46,11 +44,11 @@ public partial class FixedDepositInterestRate : ContentPage, IQueryAttributable
         // arrival; later query applications keep the current rows and sort order.
         if (!vm.IsLoadedFirstTime)
         {
-            // Rows are taken only when key "2" holds an IList<BFDictionary<string, string>>;
-            // otherwise ParsedResponse keeps whatever value it already had.
-            if (query != null && query.ContainsKey("2") && query["2"] is IList<BFDictionary<string, string>>)
+            // Rows are taken only when key "5" (PushOpenFixedDepositInterestRate's) holds an
+            // IList<BFDictionary<string, string>>; otherwise ParsedResponse keeps whatever value it already had.
+            if (query != null && query.ContainsKey("5") && query["5"] is IList<BFDictionary<string, string>>)
             {
-                vm.ParsedResponse = query["2"] as IList<BFDictionary<string, string>>;
+                vm.ParsedResponse = query["5"] as IList<BFDictionary<string, string>>;
             }
 
             InitializeUIElement();
@@ -104,7 +102,7 @@ public partial class FixedDepositInterestRate : ContentPage, IQueryAttributable
 
         // Rows are added only when CheckForException returns true; otherwise the list is bound
         // empty.
-        if (vm.ParsedResponse.CheckForException(this))
+        if (Utility.CheckForException(vm.ParsedResponse, this))
         {
             foreach (var item in vm.ParsedResponse)
             {

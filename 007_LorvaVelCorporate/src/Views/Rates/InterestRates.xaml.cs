@@ -1,17 +1,6 @@
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
-using Bank_SeldaVel;
-using LorvaVel.Corporate.Functions;
-using ValtaVik.Api.Services;
-using ValtaVik.Api.Models_Request_Response;
-using ValtaVik.Api;
 using CommunityToolkit.Maui.Core.Extensions;
-using ValtaVik.Api.Services.Operations;
-using LorvaVel.Corporate.Utilities;
-using LorvaVel.Corporate.Views.Common;
-using LorvaVel.Models.Request_Response;
-using LorvaVelBase.Common.Enums;
-using LorvaVelBase.Common.Log;
 using Path = System.IO.Path;
 
 
