@@ -238,11 +238,11 @@ namespace ValtaVik.Mobile
             #endif
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
+            Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
+            Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
-            Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
-            Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             #endif

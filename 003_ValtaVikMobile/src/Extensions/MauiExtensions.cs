@@ -274,11 +274,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
+            services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
+            services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
             #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
 
-            services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
-            services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
             services.AddTransient<View.Views.Transfer.TransferList>();
 
             services.AddTransient<View.Views.eWallet.Wallet>();
@@ -532,6 +532,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
@@ -540,8 +542,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
-            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
