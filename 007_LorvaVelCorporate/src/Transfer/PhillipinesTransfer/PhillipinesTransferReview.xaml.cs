@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Interface;
 using LorvaVel.Corporate.ViewModel.Transfer.PhillipinesTransfer;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
