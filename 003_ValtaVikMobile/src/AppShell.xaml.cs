@@ -133,26 +133,26 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             #endif
+            Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));
             Routing.RegisterRoute("BranchQueueRequest", typeof(Corporate.QueueRequest.BranchQueueRequest));
-            Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
             #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
             #endif
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
-            Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
             Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
+            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
+            Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
             #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             Routing.RegisterRoute("LogOff", typeof(Corporate.SecurityTips.LogOff));
             Routing.RegisterRoute("PasswordPIN", typeof(Corporate.SecurityTips.PasswordPIN));
             #endif
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("SecurityTipsList", typeof(Corporate.SecurityTips.SecurityTipsList));
+            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("ChequeBookRequest", typeof(Corporate.ServiceRequest.ChequeBook.ChequeBookRequest));
             #endif
             #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
@@ -161,18 +161,16 @@ namespace ValtaVik.Mobile
             #endif
             // This type sits one folder deeper than the other settings pages, under
             // Setting.SettingList.
-            #if PARTS_PENDING // 007: Languages
             Routing.RegisterRoute("Languages", typeof(Views.Setting.SettingList.Languages));
-            #endif
             #if PARTS_PENDING // absent from the tree: ChangePassword
             Routing.RegisterRoute("ChangePassword", typeof(Corporate.Setting.ChangePassword));
             #endif
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("ContactDetails", typeof(Corporate.Setting.ContactDetails));
             Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
             #endif
             #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
@@ -233,9 +231,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
-            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
+            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             #endif
             #if PARTS_PENDING // absent from the tree: WalletNumber
@@ -248,10 +246,8 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
-            #if PARTS_PENDING // 007: SelectLanguage, SetupGuide
             Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
             Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOne, OnlineAccountView
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));

@@ -1,8 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 
-#if PARTS_PENDING // 007: Views.Welcome
 using LorvaVel.Corporate.Views.Welcome;
-#endif
 using ViewModel=LorvaVel.Corporate.ViewModel;
 using Views = LorvaVel.Corporate.Views;
 using View = LorvaVel.Corporate;
@@ -164,28 +162,28 @@ namespace ValtaVik.Mobile.Extensions
 
 
             #endif
+            services.AddTransient<View.Views.Rates.ExchangeRate>();
             #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
             services.AddTransient<View.QueueRequest.BranchQueueRequest>();
 
-            services.AddTransient<View.Views.Rates.ExchangeRate>();
             #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
             #endif
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
+            services.AddTransient<View.SecurityTips.DevicePhone>();
+            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Schedule.Schedule>();
 
-            services.AddTransient<View.SecurityTips.DevicePhone>();
             #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
             #endif
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
+            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
 
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
             #endif
@@ -193,19 +191,17 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
             #endif
-            #if PARTS_PENDING // 007: Languages
             services.AddTransient<View.Views.Setting.SettingList.Languages>();
-            #endif
             #if PARTS_PENDING // absent from the tree: ChangePassword
             services.AddTransient<View.Setting.ChangePassword>();
             #endif
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             services.AddTransient<View.Setting.ContactDetails>();
             services.AddTransient<View.Views.Setting.Settings>();
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
-
             services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
+            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
+
 
             services.AddTransient<View.Views.TopUp.TopUp01>();
             #endif
@@ -267,10 +263,10 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
-            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
-
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
+            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
+
 
             services.AddTransient<View.Views.eWallet.Wallet>();
             #endif
@@ -286,10 +282,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             services.AddTransient<View.Views.Welcome.OnlineAccountView>();
             #endif
-            #if PARTS_PENDING // 007: SelectLanguage, SetupGuide
             services.AddTransient<View.Welcome.SelectLanguage>();
             services.AddTransient<View.Views.Welcome.SetupGuide>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
@@ -443,28 +437,28 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
             #endif
 
-            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
+            services.AddTransient<ViewModel.SecurityTips.DevicePhoneViewModel>();
+            services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
+            services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
+            services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
+            services.AddTransient<ViewModel.Setting.SettingViewModel>();
+            services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
+            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
 
-            services.AddTransient<ViewModel.SecurityTips.DevicePhoneViewModel>();
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
             services.AddTransient<ViewModel.SecurityTips.PasswordPINViewModel>();
             // The lower-case securityTips namespace is a separate C# namespace from SecurityTips,
             // since namespaces are case-sensitive, so this line must keep its exact casing to
             // compile.
-            services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
 
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ServiceRequestViewModel>();
-            services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
-            services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
-            services.AddTransient<ViewModel.Setting.SettingViewModel>();
 
-            services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
             
             services.AddTransient<ViewModel.TopUp.VMTopup01>();
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
@@ -514,14 +508,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
             services.AddTransient<ViewModel.Transfer.TransferToSeltelixAcc.TransferToDalnevanViewViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
-            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
@@ -534,12 +528,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
             #endif
 
-            #if PARTS_PENDING // 008: SelectLanguageViewModel (in ViewModel.Setting)
             services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
-            #endif
-            #if PARTS_PENDING // 008: SetupGuideViewModel
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOneViewModel
             services.AddTransient<ViewModel.Welcome.WelcomeOneViewModel>();
             #endif

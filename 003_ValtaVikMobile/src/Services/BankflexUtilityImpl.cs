@@ -1,9 +1,7 @@
 using Acr.UserDialogs;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Common;
-#if PARTS_PENDING // 007: Setting
 using LorvaVel.Corporate.Setting;
-#endif
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
@@ -19,9 +17,7 @@ using LorvaVel.Corporate.Views.PinPad;
 #if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;
 #endif
-#if PARTS_PENDING // 007: Views.Welcome
 using LorvaVel.Corporate.Views.Welcome;
-#endif
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
 using LorvaVel.Shared.Data;
@@ -2185,7 +2181,8 @@ namespace ValtaVik.Mobile.Services
                     { "1", parentPage },
                     { "5", data },
                     { "2", parsedResponse },
-                    { "3", FromScreen }
+                    { "3", FromScreen },
+                    { "6", "CONSTRUCTOR_TYPE_2" }
                 };
 
             NavigateToAsync("TermsAndConditions", param, "PushOpenTermsAndConditions");
@@ -2571,7 +2568,8 @@ namespace ValtaVik.Mobile.Services
         public byte IsFixedDepositNewOrVerifyPhone(ContentPage parentPage, string FromScreen = null)
         {
             byte InvokeSendSMSCallFrom = byte.MaxValue; //NOT_SET = 255
-            #if PARTS_PENDING // 005, 006, 007: VerifyPhone, FixedDepositNew, FDSavingsNew, SetupGuide, TransferList (absent from the tree: LoanForm02)
+            // SetupGuide (007) is in; the branches for pages of parts still out wait behind PARTS_PENDING.
+            #if PARTS_PENDING // 006: FixedDepositNew
             if (parentPage is FixedDepositNew)
             {
                 if ((parentPage as FixedDepositNew).vm.DepositID == Convert.ToString(6600))
@@ -2583,11 +2581,16 @@ namespace ValtaVik.Mobile.Services
                     InvokeSendSMSCallFrom = 2;
                 }
             }
-            else if (parentPage is VerifyPhone)
+            else
+            #endif
+            #if PARTS_PENDING // 005: VerifyPhone
+            if (parentPage is VerifyPhone)
             {
                 InvokeSendSMSCallFrom = 4;
             }
-            else if (parentPage is SetupGuide && FromScreen.Equals("ByAccount"))
+            else
+            #endif
+            if (parentPage is SetupGuide && FromScreen.Equals("ByAccount"))
             {
                 InvokeSendSMSCallFrom = 5;
             }
@@ -2595,14 +2598,17 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 6;
             }
+            #if PARTS_PENDING // 006: FDSavingsNew
             else if (parentPage is FDSavingsNew)
             {
                 InvokeSendSMSCallFrom = 2;
             }
+            #endif
             else if (parentPage is SetupGuide && FromScreen.Equals("OpenInstantAccount"))
             {
                 InvokeSendSMSCallFrom = 7;
             }
+            #if PARTS_PENDING // 007 (Views/Transfer, p7a): TransferList; absent from the tree: LoanForm02
             else if (parentPage is TransferList && "SEND_MONEY_TO_WESTERN_UNION".Equals(FromScreen))
             {
                 InvokeSendSMSCallFrom = 8;

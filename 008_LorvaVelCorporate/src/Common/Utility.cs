@@ -26,13 +26,6 @@ namespace LorvaVel.Corporate.Common
             }
         }
 
-        /// <summary>Whether the device's biometric sensor is ready, and the label the PIN pad and Settings show for it.</summary>
-        public static async Task<(bool IsAvailable, string BiometricLabel)> GetBiometricDetails()
-        {
-            var status = await Plugin.Maui.Biometric.BiometricAuthenticationService.Default.GetAuthenticationStatusAsync();
-            return (status == Plugin.Maui.Biometric.BiometricHwStatus.Success, BankFlexResx.biometric);
-        }
-
         private const string BundleName = "1017";
         private const string ExceptionDataBundle = "39";
         private const string Exception = "1018";
@@ -459,6 +452,52 @@ namespace LorvaVel.Corporate.Common
             }
             return equivalentAmount <= AppUtility.TryCastToDecimal(documentValidationAmount);
         }
+
+        /// <summary>A rooted or jailbroken device may not run the app: the user is told, then the app closes.</summary>
+        public static async void PerformSecurityCheck(Page page)
+        {
+            if (AppUtility.AppImpl?.IsDeviceCompromised() != true)
+            {
+                return;
+            }
+            page ??= GetPageForNavigationStack();
+            if (page != null)
+            {
+                await page.DisplayAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.rooted_jailbreak_device, BankFlexResx.btnOk);
+            }
+            AppUtility.AppImpl.CloseApp();
+        }
+
+        /// <summary>Activation needs a SIM card in the device; without one the user is told so over the page (when given).</summary>
+        public static async Task<bool> IsSIMInstalled(Page page)
+        {
+            if (AppUtility.AppImpl != null && await AppUtility.AppImpl.IsSimAvailable())
+            {
+                return true;
+            }
+            if (page != null)
+            {
+                await page.DisplayAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.no_valid_sim, BankFlexResx.btnOk);
+            }
+            return false;
+        }
+
+        /// <summary>The icon glyph and name of the biometric the user chose, else the one the device offers (empty for none).</summary>
+        public static Task<(string BiometricIcon, string BiometricLabel)> GetBiometricDetails()
+        {
+            (string, string) details = AppUtility.GetPreferedBiometricType() switch
+            {
+                LorvaVel.Shared.Enum.BiometricType.Face => ("\"", BankFlexResx.face),
+                LorvaVel.Shared.Enum.BiometricType.Fingerprint => ("!", BankFlexResx.fingerprint),
+                LorvaVel.Shared.Enum.BiometricType.BM => ("!", BankFlexResx.biometric),
+                _ => (string.Empty, string.Empty),
+            };
+            return Task.FromResult(details);
+        }
+
+        /// <summary>The app's short name as shown to the user (its configured name, else the channel's app-name text).</summary>
+        public static string ResolveAppShortName() =>
+            string.IsNullOrEmpty(AppUtility.AppName) ? AppUtility.GetResouceValueForChannel("label_app_name") : AppUtility.AppName;
 
         /// <summary>Tells the user the menu is not there yet.</summary>
         public static void DisplayComingSoonAlert()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Shared;
@@ -18,12 +19,6 @@ namespace LorvaVelCorporate.Tests.Start
     [Collection(nameof(StartCollection))]
     public class StartTests
     {
-        // Part 007's SetupGuide is not in the build yet: until AppShell registers it, this page
-        // stands in under its route.
-        private sealed class SetupGuide : ContentPage
-        {
-        }
-
         [Fact]
         public void NewUserSeesTheStartPageThenTheSetupGuide()
         {
@@ -37,22 +32,21 @@ namespace LorvaVelCorporate.Tests.Start
                 var dispatcher = StandInDispatcher.Install();
                 var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
                 application.OnCreate();
-                try
-                {
-                    Routing.RegisterRoute("SetupGuide", typeof(SetupGuide));
-                }
-                catch (ArgumentException)
-                {
-                    // AppShell registered the real page (part 007 is in).
-                }
                 var activity = new ValtaVik.Mobile.MainActivity();
                 activity.PerformCreate(new Android.OS.Bundle());
 
+                // The page the window opens with, seen before the dispatcher runs: once the process is warm,
+                // the first work item the dispatcher runs may already move on from it.
+                var first = PagePrinter.Shown(activity.MauiWindow as Window);
                 var shown = PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(5), TimeSpan.FromMinutes(1));
+                if (first != null && !ReferenceEquals(first, shown.FirstOrDefault()))
+                {
+                    shown.Insert(0, first);
+                }
 
                 Assert.True(shown.Count >= 2, $"pages shown: {string.Join(", ", shown)}");
                 Assert.IsType<EmptyPageToStart>(shown[0]);
-                Assert.Equal("SetupGuide", shown[1].GetType().Name);
+                Assert.IsType<LorvaVel.Corporate.Views.Welcome.SetupGuide>(shown[1]);
             }
             finally
             {

@@ -1,0 +1,107 @@
+using System.Linq;
+using LorvaVel.Corporate.Views.Setting;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Corporate.Welcome;
+using LorvaVel.Corporate.Views.Welcome;
+using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part007
+{
+    [Collection(nameof(StartCollection))]
+    public class SettingsTests
+    {
+        /// <summary>1.2: on first run the user picks English; the choice is kept and the welcome guide follows.</summary>
+        [Fact]
+        public void PickingALanguageKeepsItAndOpensTheWelcomeGuide()
+        {
+            using var run = new ProgramRun();
+            AppUtility.BankflexUtilityImpl.PushOpenSelectLanguage();
+            var page = Assert.IsType<SelectLanguage>(run.Follow());
+
+            page.FindByName<Button>("btnEnglish").SendClicked();
+
+            Assert.IsType<SetupGuide>(run.Follow());
+            Assert.Equal("en-US", AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("APP_UI_CULTURE"));
+        }
+
+        /// <summary>13.1: a signed-on user opens the settings, sees the profile, and picks an auto-log-out
+        /// time, which the back end keeps for the next log-on.</summary>
+        [Fact]
+        public void ChosenAutoLogoutTimeIsKeptByTheBackEnd()
+        {
+            using var run = new ProgramRun();
+            // The offered times come from the app's configuration, which nothing in the tree sets.
+            AppUtility.AutoLogoutTimeOptions = "1m,5m,10m";
+            run.LogOn();
+            Assert.True(AppUtility.IsUserLoggedIn);
+
+            AppUtility.BankflexUtilityImpl.PushMenuSetting();
+            var settings = Assert.IsType<Settings>(run.Follow());
+            Assert.Contains(((LorvaVel.Corporate.ViewModel.Setting.SettingViewModel)settings.BindingContext).ROCollection, row => row.ROLabel == AppUtility.UserContext["1022"]);
+
+            var popup = settings.FindByName<PopupDropDown>("AutoLogoutPopUp");
+            popup.PopupSelectedItem = popup.PopupItemsSource.Single(o => o.OptionText.StartsWith("5 "));
+            run.Follow();
+
+            run.LogOn();
+            Assert.Equal("300", AppUtility.UserContext["1945"]);
+        }
+    
+
+        /// <summary>13.5: from the settings the user opens the contact details, shown masked: the
+        /// e-mail keeps its domain, the mobile number only its last digits.</summary>
+        [Fact]
+        public void ContactDetailsShowTheUsersAddressMasked()
+        {
+            using var run = new ProgramRun();
+            run.LogOn();
+            AppUtility.BankflexUtilityImpl.PushMenuSetting();
+            var settings = Assert.IsType<Settings>(run.Follow());
+
+            ProgramRun.Tap(ProgramRun.Descendants<StackLayout>(settings).Single(row => row.ClassId == "ContactDetails"));
+
+            var contact = Assert.IsType<LorvaVel.Corporate.Setting.ContactDetails>(run.Follow());
+            var texts = global::Start.PagePrinter.Texts(contact).ToList();
+            Assert.Contains(texts, t => t.EndsWith("@acme.example") && t.StartsWith("*"));
+            Assert.DoesNotContain(texts, t => t.Contains("dara.sok"));
+        }
+    
+
+        /// <summary>13.6: the security tips open the device and phone advice.</summary>
+        [Fact]
+        public void SecurityTipsOpenTheDeviceAdvice()
+        {
+            using var run = new ProgramRun();
+            AppUtility.BankflexUtilityImpl.NavigateToAsync("SecurityTipsList");
+            var tips = Assert.IsType<LorvaVel.Corporate.SecurityTips.SecurityTipsList>(run.Follow());
+
+            var device = ProgramRun.Descendants<Frame>(tips).Single(f => global::Start.PagePrinter.Texts(f).Contains("Device/Phone"));
+            ProgramRun.Tap(device);
+
+            Assert.IsType<LorvaVel.Corporate.SecurityTips.DevicePhone>(run.Follow());
+        }
+    
+
+        /// <summary>13.3: a guest's settings show the app's version and languages, and "activate" leads to
+        /// the welcome guide.</summary>
+        [Fact]
+        public void SignedOutSettingsLeadToActivation()
+        {
+            using var run = new ProgramRun();
+            AppUtility.BankflexUtilityImpl.PushOpenGuestSetting();
+            var settings = Assert.IsType<SettingsSignedOut>(run.Follow());
+            var vm = (LorvaVel.Corporate.ViewModel.Setting.SettingViewModel)settings.BindingContext;
+            Assert.Equal("English", vm.Language);
+            Assert.NotEmpty(vm.LanguagesItemsSource);
+
+            var activate = ProgramRun.Descendants<StackLayout>(settings).Single(row => row.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                && global::Start.PagePrinter.Texts(row).Contains(LorvaVel.Shared.Resources.DraraRiaResx.label_activate_account));
+            ProgramRun.Tap(activate);
+
+            Assert.IsType<SetupGuide>(run.Follow());
+        }
+    }
+}
