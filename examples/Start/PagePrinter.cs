@@ -16,6 +16,9 @@ public static class PagePrinter
 
     static Page Innermost(Page page) => page switch
     {
+        // A shell made the main page (the side-menu shell after log-on) keeps its own modal and navigation stacks.
+        Shell shell when shell.Navigation?.ModalStack?.LastOrDefault() is Page modal => Innermost(modal),
+        Shell shell when shell.Navigation?.NavigationStack?.LastOrDefault() is Page pushed => Innermost(pushed),
         // As the phone's shell renderer does, the shell's current content is made when it is shown.
         Shell shell when (shell.CurrentPage ?? (shell.CurrentItem?.CurrentItem?.CurrentItem as IShellContentController)?.GetOrCreateContent()) is Page shown
             => Innermost(shown),

@@ -16,7 +16,7 @@ namespace LorvaVelCorporate.Tests.Part004
         [Fact]
         public void TheUpdateNoticeShowsOnTheBootPageAndConfirmingItDoesNotLetTheUserIn()
         {
-            using var program = new StartedProgram();
+            using var program = new RunningProgram();
             program.Do(() => AppUtility.BankflexUtilityImpl.NavigateToAsync("EmptyPageToStart"));
             var boot = Assert.IsType<EmptyPageToStart>(program.Shown);
 
@@ -26,7 +26,7 @@ namespace LorvaVelCorporate.Tests.Part004
             Assert.Equal("Please install the new version to go on.", notice.PopupContent);
 
             var ok = notice.GetVisualTreeDescendants().OfType<Frame>().Last(f => f.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
-            program.Do(() => StartedProgram.Tap(ok));
+            program.Do(() => RunningProgram.Tap(ok));
 
             // The notice's OK closes the app (IApp.CloseApp); nothing opens behind it.
             Assert.False(notice.IsVisible);

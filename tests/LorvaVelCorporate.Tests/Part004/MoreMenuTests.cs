@@ -20,10 +20,10 @@ namespace LorvaVelCorporate.Tests.Part004
         [Fact]
         public void TheFavouritesTileOpensTheBanksFavouritesAndAGuestIsSentToLogOnFirst()
         {
-            using var program = new StartedProgram("FavoritesList", "Login");
+            using var program = new RunningProgram();
             Assert.Null(program.LogOn("maker01", "Maker#2026"));
             // The user's More menu, as the personalisation page saves it with the bank; the next log-on brings it.
-            program.Bank.NativeMBSavePersonalizationSettingsAsync(new ObservableCollection<Dictionary<string, string>>
+            RunningProgram.Bank.NativeMBSavePersonalizationSettingsAsync(new ObservableCollection<Dictionary<string, string>>
             {
                 new() { ["1017"] = "62", ["1971"] = "MYACCOUNTS,FAVOURITES" },
             }).Wait();
@@ -32,7 +32,7 @@ namespace LorvaVelCorporate.Tests.Part004
             if (drawer.CurrentItem == null)
             {
                 // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
-                program.Do(() => drawer.CurrentItem = new StartedProgram.StandInPage());
+                program.Do(() => drawer.CurrentItem = new RunningProgram.StandInPage());
             }
 
             // The page as the app opens it, and a tile as its collection makes it on screen (from its template).
@@ -53,9 +53,9 @@ namespace LorvaVelCorporate.Tests.Part004
             Assert.Equal(new[] { "1957", "1965" }, ((MoreViewModel)more.BindingContext).ItemCollectionOfAccountsPrivileges.Select(t => t.FrameID).OrderBy(id => id).ToArray());
 
             // Logged on, the favourites tile asks the bank for the favourites and opens their list.
-            program.Do(() => StartedProgram.Tap(Tile(more, "1965")));
-            Assert.True(program.RunUntil(() => program.Shown is StartedProgram.StandInPage { Query: not null }));
-            var list = (StartedProgram.StandInPage)program.Shown;
+            program.Do(() => RunningProgram.Tap(Tile(more, "1965")));
+            Assert.True(program.RunUntil(() => program.Shown is RunningProgram.StandInPage { Query: not null }));
+            var list = (RunningProgram.StandInPage)program.Shown;
             Assert.EndsWith("FavoritesList", drawer.CurrentState.Location.ToString());
             Assert.Equal("TRANSFER", list.Query["37"]);
             Assert.Equal(true, list.Query["18"]);
@@ -67,7 +67,7 @@ namespace LorvaVelCorporate.Tests.Part004
             AppUtility.IsFakeEnabled = -1;
             try
             {
-                program.Do(() => StartedProgram.Tap(Tile(more, "1965")));
+                program.Do(() => RunningProgram.Tap(Tile(more, "1965")));
                 Assert.EndsWith("Login", drawer.CurrentState.Location.ToString());
             }
             finally

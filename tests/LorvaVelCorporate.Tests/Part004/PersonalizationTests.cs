@@ -33,13 +33,13 @@ namespace LorvaVelCorporate.Tests.Part004
         [Fact]
         public void TheMenusSwitchedOnAreSavedWithTheBankAndComeBackAtTheNextLogOn()
         {
-            using var program = new StartedProgram();
+            using var program = new RunningProgram();
             Assert.Null(program.LogOn("maker01", "Maker#2026"));
             var drawer = Assert.IsType<LeftDrawer>(program.Window.Page);
             if (drawer.CurrentItem == null)
             {
                 // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
-                program.Do(() => drawer.CurrentItem = new StartedProgram.StandInPage());
+                program.Do(() => drawer.CurrentItem = new RunningProgram.StandInPage());
             }
 
             program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenPersonalization());

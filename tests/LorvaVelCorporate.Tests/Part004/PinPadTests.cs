@@ -17,13 +17,13 @@ namespace LorvaVelCorporate.Tests.Part004
         [Fact]
         public void ThePinTypedOnTheKeysGoesToTheCallerWhichLogsOnWithIt()
         {
-            using var program = new StartedProgram();
+            using var program = new RunningProgram();
             Assert.Null(program.LogOn("checker01", "Checker#2026"));
             var drawer = Assert.IsType<LeftDrawer>(program.Window.Page);
             if (drawer.CurrentItem == null)
             {
                 // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
-                program.Do(() => drawer.CurrentItem = new StartedProgram.StandInPage());
+                program.Do(() => drawer.CurrentItem = new RunningProgram.StandInPage());
             }
 
             string pin = null, otpId = null;
@@ -34,7 +34,7 @@ namespace LorvaVelCorporate.Tests.Part004
             // 2, 4, 7, then delete the 7, then 6, 8, 0, 0: six digits.
             foreach (var key in new[] { "2", "4", "7", "X", "6", "8", "0", "0" })
             {
-                program.Do(() => StartedProgram.Tap(pad.FindByName<Border>("i_" + key)), 0.3);
+                program.Do(() => RunningProgram.Tap(pad.FindByName<Border>("i_" + key)), 0.3);
             }
 
             Assert.True(program.RunUntil(() => pin != null));

@@ -16,7 +16,7 @@ namespace LorvaVelCorporate.Tests.Part004
         [Fact]
         public void AfterLogOnTheSideMenuShowsTheUserAndMyAccountsOpensTheAccountSummaryOfTheLogOn()
         {
-            using var program = new StartedProgram("AccountSummary");
+            using var program = new RunningProgram();
 
             Assert.Null(program.LogOn("maker01", "Maker#2026"));
 
@@ -24,7 +24,7 @@ namespace LorvaVelCorporate.Tests.Part004
             if (drawer.CurrentItem == null)
             {
                 // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
-                program.Do(() => drawer.CurrentItem = new StartedProgram.StandInPage());
+                program.Do(() => drawer.CurrentItem = new RunningProgram.StandInPage());
             }
             var home = program.Shown;
             var menu = (Layout)drawer.FlyoutContent;
@@ -33,10 +33,10 @@ namespace LorvaVelCorporate.Tests.Part004
             Assert.Contains(BankFlexResx.label_logout, texts);
 
             var myAccounts = menu.Children.OfType<StackLayout>().Single(row => row.ClassId == "1957");
-            program.Do(() => StartedProgram.Tap(myAccounts));
+            program.Do(() => RunningProgram.Tap(myAccounts));
 
             Assert.False(drawer.FlyoutIsPresented);
-            var summary = Assert.IsType<StartedProgram.StandInPage>(program.Shown);
+            var summary = Assert.IsType<RunningProgram.StandInPage>(program.Shown);
             Assert.NotSame(home, summary);
             Assert.EndsWith("AccountSummary", drawer.CurrentState.Location.ToString());
             var rows = Assert.IsAssignableFrom<IList<BFDictionary<string, string>>>(summary.Query["2"]);

@@ -13,7 +13,7 @@ namespace LorvaVelCorporate.Tests.Part005
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class AccountsTests
     {
-        private static AccountDetails OpenDetails(ViewsHarness app, string accountNumber)
+        private static AccountDetails OpenDetails(RunningProgram app, string accountNumber)
         {
             AppUtility.BankflexUtilityImpl.PushOpenAccountSummary();
             var summary = app.WaitFor<AccountSummary>();
@@ -26,18 +26,18 @@ namespace LorvaVelCorporate.Tests.Part005
         [Fact]
         public void TheKhrAccountIsMadeTheMainAccountFromItsMenu()
         {
-            using var app = new ViewsHarness();
-            app.LogOnAsMaker();
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
             var details = OpenDetails(app, "001100000102");
 
-            ViewsHarness.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(details).OfType<Label>().First(l => l.Text == "..."));
+            RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(details).OfType<Label>().First(l => l.Text == "..."));
             var menu = details.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenu>("Menuoption");
             app.Until(() => menu.IsVisible);
-            ViewsHarness.Tap((View)menu.FindByName<Label>("MainAcct").Parent);
+            RunningProgram.Tap((View)menu.FindByName<Label>("MainAcct").Parent);
 
             app.Until(() =>
             {
-                var rows = ViewsHarness.Server.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<System.Collections.Generic.Dictionary<string, string>>
+                var rows = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<System.Collections.Generic.Dictionary<string, string>>
                     { new System.Collections.Generic.Dictionary<string, string> { { "1017", "62" } } }).Result;
                 return rows.Any(r => r.GetValueOrDefault("1031") == "001100000102" && r.GetValueOrDefault("1750") == "Y");
             });
@@ -46,8 +46,8 @@ namespace LorvaVelCorporate.Tests.Part005
         [Fact]
         public void TheSummaryListsTheCompanysAccountsAndOneOpensWithItsTransactions()
         {
-            using var app = new ViewsHarness();
-            app.LogOnAsMaker();
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
 
             AppUtility.BankflexUtilityImpl.PushOpenAccountSummary();
             var summary = app.WaitFor<AccountSummary>();

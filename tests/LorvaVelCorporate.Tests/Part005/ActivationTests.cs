@@ -19,7 +19,7 @@ namespace LorvaVelCorporate.Tests.Part005
 
         private static Button Continue(Page page) => Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(page).OfType<Button>().First(b => b.IsEnabled && b.IsVisible);
 
-        private static VerifyPhone ReachVerifyPhone(ViewsHarness app)
+        private static VerifyPhone ReachVerifyPhone(RunningProgram app)
         {
             AppUtility.BankflexUtilityImpl.PushOpenByAccountCID();
             var account = app.WaitFor<VerifyAccount>();
@@ -43,9 +43,9 @@ namespace LorvaVelCorporate.Tests.Part005
         [Fact]
         public void ANewDeviceIsActivatedByAccountAndPhoneAndTheSmsCodeIsAccepted()
         {
-            using var app = new ViewsHarness();
+            using var app = new RunningProgram();
             var phone = ReachVerifyPhone(app);
-            var server = ViewsHarness.Server;
+            var server = RunningProgram.Bank;
             Assert.False(string.IsNullOrEmpty(server.LastIssuedOtp));
 
             EnterCode(phone, server.LastIssuedOtp);
@@ -64,9 +64,9 @@ namespace LorvaVelCorporate.Tests.Part005
         [Fact]
         public void AWrongSmsCodeIsRefusedOnThePage()
         {
-            using var app = new ViewsHarness();
+            using var app = new RunningProgram();
             var phone = ReachVerifyPhone(app);
-            var wrong = ViewsHarness.Server.LastIssuedOtp == "000000" ? "111111" : "000000";
+            var wrong = RunningProgram.Bank.LastIssuedOtp == "000000" ? "111111" : "000000";
 
             EnterCode(phone, wrong);
             var label = phone.FindByName<Label>("lblWrongOTP");

@@ -13,8 +13,8 @@ namespace LorvaVelCorporate.Tests.Part005
         [Fact]
         public void MyCardsShowTheCarouselAndTheSettingsOpenFromIt()
         {
-            using var app = new ViewsHarness();
-            app.LogOnAsMaker();
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
 
             AppUtility.BankflexUtilityImpl.PushOpenPhysicalCard();
             var cards = app.WaitFor<PhysicalCard>();
@@ -24,7 +24,7 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.NotEmpty((System.Collections.IEnumerable)cards.FindByName<CollectionView>("listOfTransactions").ItemsSource);
 
             var settings = cards.FindByName<StackLayout>("stackPhysicalCard").Children.OfType<Label>().First();
-            ViewsHarness.Tap(settings);
+            RunningProgram.Tap(settings);
             app.WaitFor<PhysicalCardSettings>();
         }
     }

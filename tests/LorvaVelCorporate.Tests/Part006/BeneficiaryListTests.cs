@@ -14,7 +14,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void TheCompanysBeneficiariesAreListedAndTheSearchNarrowsThem()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
 
             AppUtility.ServiceImpl.GetBeneficiaryList();
             var page = Assert.IsType<BeneficiaryList>(program.Pump());

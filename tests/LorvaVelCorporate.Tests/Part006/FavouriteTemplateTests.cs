@@ -17,9 +17,9 @@ namespace LorvaVelCorporate.Tests.Part006
     public class FavouriteTemplateTests
     {
         // A payment template as the new-favourite page saves it (that page is not in this build).
-        private static string SaveElectricityTemplate(FavouritesProgram program)
+        private static string SaveElectricityTemplate(RunningProgram program)
         {
-            var saved = FavouritesProgram.Call(program.Back.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
+            var saved = RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
             {
                 ["1436"] = "Electricity", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "412.75",
                 ["1125"] = "Electricite du Cambodge", ["1126"] = "EDC", ["1578"] = "UTIL", ["1991"] = "EDC-2026-1101",
@@ -27,8 +27,8 @@ namespace LorvaVelCorporate.Tests.Part006
             return saved.Single(r => r.ContainsKey("1440"))["1440"];
         }
 
-        private static IList<BFDictionary<string, string>> TemplatesAtTheBank(FavouritesProgram program) =>
-            FavouritesProgram.Call(program.Back.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "PAYMENT" })
+        private static IList<BFDictionary<string, string>> TemplatesAtTheBank(RunningProgram program) =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "PAYMENT" })
                 .Where(r => r["1017"] == "50").ToList();
 
         private static void Tap(View view)
@@ -39,7 +39,7 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         // The favourites list as the header star opens it, and the option button of its one row.
-        private static (FavoritesList List, Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) OpenTheList(FavouritesProgram program, string id)
+        private static (FavoritesList List, Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) OpenTheList(RunningProgram program, string id)
         {
             // The header star (App) reads the page on top of the stack: open a page first.
             AppUtility.ServiceImpl.GetBeneficiaryList();
@@ -63,7 +63,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void AFavouriteIsListedFromTheHeaderStarThenRenamedAndDeleted()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
             var id = SaveElectricityTemplate(program);
             var (list, option, menu) = OpenTheList(program, id);
 
@@ -89,7 +89,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void AnEmptyNameCannotBeSentAsTheNewName()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
             var id = SaveElectricityTemplate(program);
             var (list, option, menu) = OpenTheList(program, id);
 
@@ -108,7 +108,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void TheCorporatePaymentTemplatesAreListedFromTheSideMenu()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
             SaveElectricityTemplate(program);
 
             AppUtility.ServiceImpl.RetreivePaymentTemplate();

@@ -23,12 +23,12 @@ namespace LorvaVelCorporate.Tests.Part006
             var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
             try
             {
-                var session = Session.LoggedOn();
+                using var session = RunningProgram.LoggedOn();
                 // As AccountSummary does for a loan account: its schedule, then PushOpenLoanSummary.
                 var request = new ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62", ["1031"] = "001700000301" } };
                 var rows = AppUtility.WebServiceManager.NativeMBGetLoanPaymentScheduleAsync(request).Result;
                 AppUtility.BankflexUtilityImpl.PushOpenLoanSummary(rows, "Loan");
-                session.Settle();
+                session.Run(2);
 
                 var summary = Assert.IsType<LoanSummary>(session.Shown);
                 var vm = (LoanSummaryViewModel)summary.BindingContext;
@@ -39,12 +39,12 @@ namespace LorvaVelCorporate.Tests.Part006
                 // The transactions button: the loan's history from the back end, on the transactions page.
                 var transactions = ((Layout)summary.FindByName<Label>("AccountNumber").Parent).Children.OfType<Button>().Single(b => b.Text == "Transactions");
                 transactions.SendClicked();
-                session.Settle();
+                session.Run(2);
 
                 var page = Assert.IsType<LoanTransactions>(session.Shown);
                 page.Navigation.PopAsync();
                 summary.Navigation.PopAsync();
-                session.Settle();
+                session.Run(2);
                 var list = ((LoanTransactionsViewModel)page.BindingContext).ListItemCollection;
                 Assert.Contains(list.SelectMany(g => g), t => t.ProductName != null || t.AmountToDisplay != null);
             }

@@ -1,10 +1,13 @@
 using System;
+using System.Linq;
+using LorvaVel.Corporate.Views.UserControls;
 using System.Threading;
 using LorvaVel.Corporate.ViewModel.Login;
 using LorvaVel.Shared;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
 using Xunit;
+using LoginPage = LorvaVel.Corporate.Views.Login.Login;
 
 namespace LorvaVelCorporate.Tests.Part006
 {
@@ -19,26 +22,30 @@ namespace LorvaVelCorporate.Tests.Part006
             var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
             try
             {
-                var session = Session.Start();
-                AppUtility.IsUserLoggedIn = false;
-                var vm = (LoginViewModel)session.Login.BindingContext;
-                var button = session.Login.FindByName<Button>("btnLogin");
+                // maker01 registered on this device: the start goes to Login.
+                using var session = new RunningProgram(() => AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01"));
+                session.Run(5);
+                var login = session.Pages.OfType<LoginPage>().LastOrDefault();
+                Assert.True(login != null, $"pages shown: {string.Join(", ", session.Pages.Select(p => p.GetType().Name))}");
+                void Type(string name, string text) => login.FindByName<EntryItemTextTransparent>(name).InputText = text;
+                var vm = (LoginViewModel)login.BindingContext;
+                var button = login.FindByName<Button>("btnLogin");
 
                 // An empty password keeps the button off.
-                session.Type("txtUsername", "MAKER01");
+                Type("txtUsername", "MAKER01");
                 Assert.False(vm.IsButtonEnable);
 
                 // A wrong password: the back end refuses it and the user stays logged off.
-                session.Type("txtPassword", "Wrong#2026");
+                Type("txtPassword", "Wrong#2026");
                 Assert.True(vm.IsButtonEnable);
                 button.SendClicked();
-                session.Settle();
+                session.Run(2);
                 Assert.False(AppUtility.IsUserLoggedIn);
 
                 // The right password logs maker01 on.
-                session.Type("txtPassword", "Maker#2026");
+                Type("txtPassword", "Maker#2026");
                 button.SendClicked();
-                session.Settle();
+                session.Run(2);
                 Assert.True(AppUtility.IsUserLoggedIn);
                 Assert.Equal("maker01", AppUtility.UserName);
                 Assert.Equal("MAKER01", AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("DISPLAY_USER_NAME"));

@@ -33,9 +33,9 @@ namespace LorvaVelCorporate.Tests.Part006
         private static void Type(Element page, string field, string text) =>
             page.FindByName<EntryItemText>(field).FindByName<Entry>("customText").Text = text;
 
-        private static IEnumerable<(string Type, string Destination, string Name)> Recorded(FavouritesProgram program)
+        private static IEnumerable<(string Type, string Destination, string Name)> Recorded(RunningProgram program)
         {
-            var back = program.Back;
+            var back = RunningProgram.Bank;
             var list = (IEnumerable)back.GetType().GetField("_instructions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(back);
             foreach (var ins in list)
             {
@@ -44,7 +44,7 @@ namespace LorvaVelCorporate.Tests.Part006
             }
         }
 
-        private static (NewBeneficiary Page, NewBeneficiaryViewModel Vm) OpenFromTheList(FavouritesProgram program)
+        private static (NewBeneficiary Page, NewBeneficiaryViewModel Vm) OpenFromTheList(RunningProgram program)
         {
             try
             {
@@ -66,7 +66,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void ASameBankBeneficiaryIsAddedWithTheOtp()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
             var (page, vm) = OpenFromTheList(program);
 
             // The user picks "to an account of this bank" in the type drop-down and fills the form.
@@ -80,7 +80,7 @@ namespace LorvaVelCorporate.Tests.Part006
 
             // The back end asked for approval; the OTP it sent is entered on the PIN page.
             Assert.IsType<PinVerification>(program.Pump());
-            PinVerification.Submit(program.Back.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
+            PinVerification.Submit(RunningProgram.Bank.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
             program.Pump();
 
             Assert.Contains(("SETUP_ORDINARY_BENEFICIARY", "001200000202", "Mekong Supplies KHR"), Recorded(program));
@@ -89,7 +89,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void AnOverseasBeneficiaryIsAddedWithTheOtp()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
             var (page, vm) = OpenFromTheList(program);
 
             page.FindByName<PopupDropDown>("BeneficiaryTypePopup").PopupSelectedItem = vm.BeneficiaryTypeItemsSource.First(x => x.OptionValue == "1369");
@@ -104,7 +104,7 @@ namespace LorvaVelCorporate.Tests.Part006
             page.FindByName<Button>("btnCreate").SendClicked();
 
             Assert.IsType<PinVerification>(program.Pump());
-            PinVerification.Submit(program.Back.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
+            PinVerification.Submit(RunningProgram.Bank.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
             program.Pump();
 
             Assert.Contains(("SETUP_OVERSEAS_BENEFICIARY", "SG1200998877", "Merlion Traders Pte"), Recorded(program));
@@ -113,7 +113,7 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void AnEmptyFormOrAWrongOtpCreatesNothing()
         {
-            using var program = new FavouritesProgram();
+            using var program = RunningProgram.LoggedOn();
             var (page, vm) = OpenFromTheList(program);
 
             page.FindByName<PopupDropDown>("BeneficiaryTypePopup").PopupSelectedItem = vm.BeneficiaryTypeItemsSource.First(x => x.OptionValue == "1820");

@@ -15,8 +15,8 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void ExchangeRatesListTheBanksRates()
         {
-            using var run = new ProgramRun();
-            run.LogOn();
+            using var run = new RunningProgram();
+            run.LogOnOrFail();
             _ = AppUtility.ServiceImpl.GetExchangeRate();
             var page = Assert.IsType<ExchangeRate>(run.Follow());
 
@@ -31,7 +31,7 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void FixedDepositRatesSortByCurrency()
         {
-            using var run = new ProgramRun();
+            using var run = new RunningProgram();
             _ = AppUtility.ServiceImpl.GetFixedDepositRate();
             var page = Assert.IsType<FixedDepositInterestRate>(run.Follow());
 

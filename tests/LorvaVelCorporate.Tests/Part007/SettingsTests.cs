@@ -17,7 +17,7 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void PickingALanguageKeepsItAndOpensTheWelcomeGuide()
         {
-            using var run = new ProgramRun();
+            using var run = new RunningProgram();
             AppUtility.BankflexUtilityImpl.PushOpenSelectLanguage();
             var page = Assert.IsType<SelectLanguage>(run.Follow());
 
@@ -32,10 +32,10 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void ChosenAutoLogoutTimeIsKeptByTheBackEnd()
         {
-            using var run = new ProgramRun();
+            using var run = new RunningProgram();
             // The offered times come from the app's configuration, which nothing in the tree sets.
             AppUtility.AutoLogoutTimeOptions = "1m,5m,10m";
-            run.LogOn();
+            run.LogOnOrFail();
             Assert.True(AppUtility.IsUserLoggedIn);
 
             AppUtility.BankflexUtilityImpl.PushMenuSetting();
@@ -46,7 +46,7 @@ namespace LorvaVelCorporate.Tests.Part007
             popup.PopupSelectedItem = popup.PopupItemsSource.Single(o => o.OptionText.StartsWith("5 "));
             run.Follow();
 
-            run.LogOn();
+            run.LogOnOrFail();
             Assert.Equal("300", AppUtility.UserContext["1945"]);
         }
     
@@ -56,12 +56,12 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void ContactDetailsShowTheUsersAddressMasked()
         {
-            using var run = new ProgramRun();
-            run.LogOn();
+            using var run = new RunningProgram();
+            run.LogOnOrFail();
             AppUtility.BankflexUtilityImpl.PushMenuSetting();
             var settings = Assert.IsType<Settings>(run.Follow());
 
-            ProgramRun.Tap(ProgramRun.Descendants<StackLayout>(settings).Single(row => row.ClassId == "ContactDetails"));
+            RunningProgram.Tap(RunningProgram.Descendants<StackLayout>(settings).Single(row => row.ClassId == "ContactDetails"));
 
             var contact = Assert.IsType<LorvaVel.Corporate.Setting.ContactDetails>(run.Follow());
             var texts = global::Start.PagePrinter.Texts(contact).ToList();
@@ -74,12 +74,12 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void SecurityTipsOpenTheDeviceAdvice()
         {
-            using var run = new ProgramRun();
+            using var run = new RunningProgram();
             AppUtility.BankflexUtilityImpl.NavigateToAsync("SecurityTipsList");
             var tips = Assert.IsType<LorvaVel.Corporate.SecurityTips.SecurityTipsList>(run.Follow());
 
-            var device = ProgramRun.Descendants<Frame>(tips).Single(f => global::Start.PagePrinter.Texts(f).Contains("Device/Phone"));
-            ProgramRun.Tap(device);
+            var device = RunningProgram.Descendants<Frame>(tips).Single(f => global::Start.PagePrinter.Texts(f).Contains("Device/Phone"));
+            RunningProgram.Tap(device);
 
             Assert.IsType<LorvaVel.Corporate.SecurityTips.DevicePhone>(run.Follow());
         }
@@ -90,16 +90,16 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void SignedOutSettingsLeadToActivation()
         {
-            using var run = new ProgramRun();
+            using var run = new RunningProgram();
             AppUtility.BankflexUtilityImpl.PushOpenGuestSetting();
             var settings = Assert.IsType<SettingsSignedOut>(run.Follow());
             var vm = (LorvaVel.Corporate.ViewModel.Setting.SettingViewModel)settings.BindingContext;
             Assert.Equal("English", vm.Language);
             Assert.NotEmpty(vm.LanguagesItemsSource);
 
-            var activate = ProgramRun.Descendants<StackLayout>(settings).Single(row => row.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+            var activate = RunningProgram.Descendants<StackLayout>(settings).Single(row => row.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
                 && global::Start.PagePrinter.Texts(row).Contains(LorvaVel.Shared.Resources.DraraRiaResx.label_activate_account));
-            ProgramRun.Tap(activate);
+            RunningProgram.Tap(activate);
 
             Assert.IsType<SetupGuide>(run.Follow());
         }

@@ -16,9 +16,9 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void ActivateByAccountShowsTheSubscriptionTermsToAccept()
         {
-            using var run = new ProgramRun();
-            var guide = Assert.IsType<SetupGuide>(run.Current);
-            ProgramRun.UseDeviceWithSim();
+            using var run = new RunningProgram();
+            var guide = Assert.IsType<SetupGuide>(run.Shown);
+            RunningProgram.UseDeviceWithSim();
 
             guide.FindByName<Button>("btnByAccount").SendClicked();
             var terms = Assert.IsType<TermsAndConditions>(run.Follow());
@@ -28,7 +28,7 @@ namespace LorvaVelCorporate.Tests.Part007
             var next = terms.FindByName<Button>("bttnTermsAndCondition");
             Assert.False(next.IsEnabled);
 
-            ProgramRun.Tap(terms.FindByName<Image>("radioUnSelect").Parent as View);
+            RunningProgram.Tap(terms.FindByName<Image>("radioUnSelect").Parent as View);
             Assert.True(next.IsEnabled);
             Assert.True(terms.FindByName<Image>("radioSelect").IsVisible);
         }
