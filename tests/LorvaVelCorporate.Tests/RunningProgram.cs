@@ -149,6 +149,10 @@ namespace LorvaVelCorporate.Tests
             Do(() => Utility.InvokeLogon("1231", user, null, secret, null, null, "en", null, 0, null, r => { refused = r; done = true; }, Shown, company), 0.2);
             RunUntil(() => AppUtility.IsUserLoggedIn || done);
             Run();
+            // The side-menu shell shows 006's Home first; Home is out of the build, so a stand-in
+            // takes its place and the pages the program opens are pushed on it.
+            if (Window?.Page is Shell { CurrentItem: null } drawer)
+                Do(() => drawer.CurrentItem = new StandInPage());
             return refused;
         }
 
