@@ -173,6 +173,14 @@ namespace LorvaVelCorporate.Tests
             send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
         }
 
+        /// <summary>Types the digits (a PIN or the OTP the bank issued) on 004's PIN pad, shown now, key by key.</summary>
+        public void EnterOnPad(string digits)
+        {
+            var pad = WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
+            foreach (var key in digits)
+                Do(() => Tap(pad.FindByName<Border>("i_" + key)), 0.3);
+        }
+
         /// <summary>
         /// Taps the row of <paramref name="list"/> that shows the item <paramref name="pick"/> finds: the row is
         /// made from the list's item template as the list makes it (headless lists make none) and its tappable part is tapped.
