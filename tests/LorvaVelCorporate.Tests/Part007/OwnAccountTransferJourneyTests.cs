@@ -1,274 +1,175 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Collections.ObjectModel;
-using System.Threading;
-using LorvaVel.Corporate.Common;
+using LorvaVel.Corporate.Authorization;
+using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.ViewModel.Transfer;
+using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using LorvaVel.Corporate.Views.Transfer;
 using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
 using LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;
-using LorvaVel.Corporate.ViewModel.TransferToCABAcc;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Service;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
-using Start;
 using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part007
 {
-    /// <summary>Jobs 4.1-4.3: the transfer menu, then transfers between own accounts and to another customer of the bank, from the start to the back end.</summary>
+    /// <summary>Jobs 4.1-4.3: the transfer menu, transfers between own accounts and to another customer of the bank, and the checker's approval.</summary>
     [Collection(nameof(StartCollection))]
     public class OwnAccountTransferJourneyTests
     {
-        // 007's SetupGuide (p7b) and 004's PinVerification are not in this build: these pages
-        // stand in under their routes. The PIN pad hands the code typed to the caller's callback ("7").
-        private sealed class SetupGuide : ContentPage
+        /// <summary>The maker, logged on, with the balances the dashboard fetches after log-on.</summary>
+        private static RunningProgram Maker()
         {
+            var program = RunningProgram.LoggedOn();
+            program.Do(() => _ = AppUtility.GetAccountBalance());
+            program.Until(() => AppUtility.AccountBalanceResponseList != null);
+            return program;
         }
 
-        private sealed class PinVerification : ContentPage, IQueryAttributable
+        /// <summary>4.1: the transfer menu's item with this name, tapped.</summary>
+        private static void OpenFromTransferList(RunningProgram program, string item)
         {
-            public static Action<string, string, Action, string> Callback;
-
-            public void ApplyQueryAttributes(IDictionary<string, object> query)
-            {
-                Callback = query["7"] as Action<string, string, Action, string>;
-            }
-        }
-
-        private static void Register(string route, Type page)
-        {
-            try
-            {
-                Routing.RegisterRoute(route, page);
-            }
-            catch (ArgumentException)
-            {
-                // Registered already (by AppShell once the page's part is in, or by an earlier test).
-            }
-        }
-
-        private static void Pump(StandInDispatcher dispatcher, Func<bool> done, string what)
-        {
-            var until = DateTime.UtcNow.AddSeconds(30);
-            while (!done())
-            {
-                Assert.True(DateTime.UtcNow < until, "timed out waiting for " + what + " (showing " + Current()?.GetType().Name + ")");
-                dispatcher.RunOnce(TimeSpan.FromMilliseconds(20));
-            }
-        }
-
-        private static void Tap(View view)
-        {
-            var recognizer = view.GestureRecognizers.OfType<TapGestureRecognizer>().First();
-            var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name == "SendTapped");
-            send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
-        }
-
-        private static IEnumerable<T> Descendants<T>(Element root) where T : Element
-        {
-            return ((IElementController)root).LogicalChildren.SelectMany(child => (child is T t ? new[] { t } : Array.Empty<T>()).Concat(Descendants<T>(child)));
-        }
-
-        private static Page Current() => Shell.Current?.CurrentPage;
-
-        private static StandInDispatcher dispatcher;
-        private static SoapService backEnd;
-
-        /// <summary>
-        /// Starts the program once (as examples/Start does), logs the maker on through the call
-        /// the Login page makes, and fetches the balances as the dashboard does after log-on.
-        /// </summary>
-        private static void StartAndLogOn()
-        {
-            dispatcher = StandInDispatcher.Install();
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p7a-" + Guid.NewGuid().ToString("N")));
-            AppUtility.PublicKey = null;
-            var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-            application.OnCreate();
-            Register("SetupGuide", typeof(SetupGuide));
-            Register("PinVerification", typeof(PinVerification));
-            var activity = new ValtaVik.Mobile.MainActivity();
-            activity.PerformCreate(new Android.OS.Bundle());
-            PagePrinter.Follow(dispatcher, () => activity.MauiWindow as Window, TextWriter.Null, TimeSpan.FromSeconds(2), TimeSpan.FromMinutes(1));
-
-            Pump(dispatcher, () => AppUtility.WebServiceManager != null && !string.IsNullOrEmpty(AppUtility.PublicKey), "the back end's greeting");
-            // The stand-in compares 1080 in clear and has no key to open what EncryptForTransport
-            // seals with the greeting's public key: the secret travels in clear (gap reported).
-            AppUtility.PublicKey = null;
-            string refused = null;
-            Utility.InvokeLogon("", "maker01", null, "Maker#2026", null, null, null, null, 0, null, r => refused = r.ErrorMessage, null);
-            Pump(dispatcher, () => AppUtility.IsUserLoggedIn || refused != null, "log-on");
-            Assert.Null(refused);
-            // The dashboard (004, not in this build) fetches the balances after log-on.
-            _ = AppUtility.GetAccountBalance();
-            Pump(dispatcher, () => AppUtility.AccountBalanceResponseList != null, "the balances");
-            backEnd = (SoapService)typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppUtility.WebServiceManager);
-        }
-
-        /// <summary>From the transfer menu (4.1), the item with this name.</summary>
-        private static void OpenFromTransferList(string item)
-        {
-            AppUtility.BankflexUtilityImpl.PushOpenTransferList();
-            Pump(dispatcher, () => Current() is TransferList, "the transfer list");
-            var list = (TransferList)Current();
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenTransferList());
+            var list = program.WaitFor<TransferList>();
             var listItem = list.FindByName<ListItem>(item);
-            // The menu shows only the transfers the user's privileges allow ("Y").
             Assert.True(listItem.IsVisible, item + " is not offered");
-            Tap(listItem);
+            program.Do(() => RunningProgram.Tap(listItem));
         }
 
-        /// <summary>Confirm on the review, choose OTP and type <paramref name="otp"/> (default: the one the back end issued).</summary>
-        private static void EnterOtp(ContentPage review, Action onError, string otp = null)
+        /// <summary>Confirm on the review, choose the OTP, and type the one the bank issued (or another) on the PIN pad.</summary>
+        private static void ConfirmWithOtp(RunningProgram program, Page review, bool wrongOtp = false)
         {
-            Descendants<Button>(review).First().SendClicked();
+            program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
             var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
-            Pump(dispatcher, () => methods.IsVisible, "the choice of approval method");
-            methods.PerformOTPInvoke("1230");
-            Pump(dispatcher, () => Current() is PinVerification && PinVerification.Callback != null, "the OTP pad");
-            var enterOtp = PinVerification.Callback;
-            PinVerification.Callback = null;
-            enterOtp(otp ?? backEnd.LastIssuedOtp, "1230", onError, "");
+            program.Until(() => methods.IsVisible);
+            program.Do(() => methods.PerformOTPInvoke("1230"));
+            program.WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
+            var sent = RunningProgram.Bank.LastIssuedOtp;
+            program.EnterOnPad(!wrongOtp ? sent : sent == "000000" ? "111111" : "000000");
         }
 
-        /// <summary>Confirm with the issued OTP; the result pop-up shows.</summary>
-        private static void ConfirmWithTheIssuedOtp(ContentPage review)
+        /// <summary>4.2 up to the review: USD account to KHR account, this amount.</summary>
+        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount)
         {
-            EnterOtp(review, null);
-            Pump(dispatcher, () => Current() is BankFlexModalPopup, "the result pop-up");
-        }
-
-        /// <summary>4.1 then 4.2 up to the review: USD account to KHR account, this amount.</summary>
-        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(string amount)
-        {
-            OpenFromTransferList("InterAccount");
-            Pump(dispatcher, () => Current() is TransferBetweenYourAccount, "the own-account transfer form");
-            var form = (TransferBetweenYourAccount)Current();
+            OpenFromTransferList(program, "InterAccount");
+            var form = program.WaitFor<TransferBetweenYourAccount>();
             var vm = (BetweenYourAccountViewModel)form.BindingContext;
-            form.FindByName<EntryItemAmount>("txtDebitAmount").InputText = amount;
-            form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float";
-            vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
-            vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
-            Pump(dispatcher, () => vm.IsButtonEnable, "the form to be complete");
-            Assert.False(string.IsNullOrEmpty(vm.ExchangeRate));
-            Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
-            Pump(dispatcher, () => Current() is BetweenYourAccountsReview, "the review page");
-            return (BetweenYourAccountsReview)Current();
-        }
-
-        private static BFDictionary<string, string> LastInstruction(string type)
-        {
-            var listed = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result;
-            return listed.Last(r => r.GetValueOrDefault("1444") == type);
-        }
-
-        /// <summary>Runs the queued work until none has come for a second (loaders, late navigations).</summary>
-        private static void Drain()
-        {
-            var quiet = 0;
-            var until = DateTime.UtcNow.AddSeconds(15);
-            while (quiet < 5 && DateTime.UtcNow < until)
+            program.Do(() =>
             {
-                quiet = dispatcher.RunOnce(TimeSpan.FromMilliseconds(200)) ? 0 : quiet + 1;
-            }
-        }
-
-        private static void Journey(Action steps)
-        {
-            var context = SynchronizationContext.Current;
-            var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            try
-            {
-                StartAndLogOn();
-                steps();
-            }
-            finally
-            {
-                // Back to the first page, as the next start expects to find it.
-                var navigation = Shell.Current?.Navigation;
-                if (navigation != null && dispatcher != null)
-                {
-                    Drain();
-                    var popped = navigation.PopToRootAsync(false);
-                    Pump(dispatcher, () => popped.IsCompleted, "the way back");
-                    Drain();
-                }
-                SynchronizationContext.SetSynchronizationContext(context);
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-                AppUtility.IsUserLoggedIn = false;
-                AppUtility.AccountBalanceResponseList = null;
-                AppUtility.PublicKey = null;
-            }
-        }
-
-        [Fact(Skip = "OwnAccountTransferJourneyTests still has its own harness and PinVerification stand-in (not yet moved to RunningProgram): PinVerification is now 004's real page, so the stand-in's callback stays null (NullReferenceException), and pages are now pushed on LeftDrawer -- move it to RunningProgram and drive the real PIN pad / OTP entry")]
-        public void MakerMovesMoneyFromTheUsdToTheKhrAccountWithTheIssuedOtp()
-        {
-            Journey(() =>
-            {
-                ConfirmWithTheIssuedOtp(ReviewOwnAccountTransfer("100"));
-
-                // The back end holds the instruction, from the USD account, waiting for the checker.
-                var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
-                Assert.Equal("001100000101", row["1078"]);
-                Assert.Equal("Waiting For Checker", row["1473"]);
+                form.FindByName<EntryItemAmount>("txtDebitAmount").InputText = amount;
+                form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float";
+                vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
+                vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
             });
+            program.Until(() => vm.IsButtonEnable);
+            program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
+            return program.WaitFor<BetweenYourAccountsReview>();
         }
 
-        [Fact(Skip = "OwnAccountTransferJourneyTests still has its own harness and PinVerification stand-in (not yet moved to RunningProgram): PinVerification is now 004's real page, so the stand-in's callback stays null (NullReferenceException), and pages are now pushed on LeftDrawer -- move it to RunningProgram and drive the real PIN pad / OTP entry")]
+        private static BFDictionary<string, string> LastInstruction(string type) =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>()).Last(r => r.GetValueOrDefault("1444") == type);
+
+        private static decimal Balance(string account) =>
+            decimal.Parse(RunningProgram.Call(RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync, new Dictionary<string, string>())
+                .First(r => r.GetValueOrDefault("1031") == account)["1584"], System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>9.1: the checker logs on, opens others' instructions, picks this one, approves with the OTP the bank sent.</summary>
+        internal static void CheckerApproves(RunningProgram program, string instructionId)
+        {
+            program.LogOnOrFail("checker01", "Checker#2026");
+            // The approvals page opens on the user's own list, and an empty one is refused: the checker has set up a payee of his own.
+            RunningProgram.Call(RunningProgram.Bank.NativeMBCreateBeneficiaryAsync, new Dictionary<string, string>
+                { ["2522"] = "2", ["1233"] = "1827", ["1084"] = "246800", ["1058"] = "001200000202", ["1051"] = "Checker's payee", ["1043"] = "KHR" });
+            AppUtility.AuthorizationTypes = "AUTHORISATION_TYPE_TRANSFERS,AUTHORISATION_TYPE_PAYMENTS,AUTHORISATION_TYPE_PAYROLL,AUTHORISATION_TYPE_OTHERS";
+            program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
+            var page = program.WaitFor<MaintainAuthorization>();
+            var vm = (MaintainAuthorizationViewModel)page.BindingContext;
+            program.Do(() => RunningProgram.Descendants<Switch>(RunningProgram.Private<StackLayout>(page, "toggleInst")).First().IsToggled = true);
+            var waiting = vm.AuthorisationIntructionList.First(i => vm.AllInstructionsBundle.Any(r => r["1547"] == i.SelectedMenu && r["1439"] == instructionId));
+            program.Do(() =>
+            {
+                vm.LongPressCommand.Execute(waiting);
+                RunningProgram.Private<Button>(page, "btnApprove").SendClicked();
+            });
+            program.Do(() => RunningProgram.Private<AuthorisationMechanismPopup>(page, "authorisationMechanism").PerformOTPInvoke("1230"));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            program.Run();
+        }
+
+        [Fact]
+        public void MakerMovesMoneyFromTheUsdToTheKhrAccountAndTheCheckerApprovesIt()
+        {
+            using var program = Maker();
+            ConfirmWithOtp(program, ReviewOwnAccountTransfer(program, "100"));
+            program.WaitFor<BankFlexModalPopup>();
+
+            var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
+            Assert.Equal("001100000101", row["1078"]);
+            Assert.Equal("Waiting For Checker", row["1473"]);
+            var before = Balance("001100000101");
+
+            CheckerApproves(program, row["1439"]);
+            Assert.Equal(before - 100m, Balance("001100000101"));
+        }
+
+        [Fact]
         public void MakerPaysAnotherCustomerOfTheBankInKhrFromTheUsdAccount()
         {
-            Journey(() =>
+            using var program = Maker();
+            OpenFromTransferList(program, "SameBank");
+            var form = program.WaitFor<Payment>();
+            var vm = (TransferToCABAccPaymentViewModel)form.BindingContext;
+            program.Do(() =>
             {
-                OpenFromTransferList("SameBank");
-                Pump(dispatcher, () => Current() is Payment, "the same-bank transfer form");
-
-                // 4.3: account, payee, payment currency, amount and purpose; Continue prices it and opens the review.
-                var form = (Payment)Current();
-                var vm = (TransferToCABAccPaymentViewModel)form.BindingContext;
                 form.FindByName<EntryItemAmount>("txtAmount").InputText = "50000";
                 form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 2026-118";
                 // Picked in the drop-down pop-ups, as the user does (a pick there prices the transfer).
-                var fromPopup = form.FindByName<PopUpAccountDropDown>("TransferFromPopUp");
-                fromPopup.PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
-                var payeePopup = form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup");
-                payeePopup.PopupSelectedItem = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue == "001200000201");
-                var currencyPopup = form.FindByName<PopupDropDown>("CurrencyPopup");
-                currencyPopup.PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue == "KHR");
-                Pump(dispatcher, () => vm.IsButtonEnable, "the form to be complete");
-                Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
-                Pump(dispatcher, () => Current() is Review, "the review page");
-                ConfirmWithTheIssuedOtp((ContentPage)Current());
-
-                var row = LastInstruction("TRANSFER_TO_SAME_BANK");
-                Assert.Equal("001100000101", row["1078"]);
-                Assert.Equal("001200000201", row["1058"]);
-                Assert.Equal("Waiting For Checker", row["1473"]);
+                form.FindByName<PopUpAccountDropDown>("TransferFromPopUp").PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
+                form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup").PopupSelectedItem = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue == "001200000201");
+                form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue == "KHR");
             });
+            program.Until(() => vm.IsButtonEnable);
+            program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
+            ConfirmWithOtp(program, program.WaitFor<Review>());
+            program.WaitFor<BankFlexModalPopup>();
+
+            var row = LastInstruction("TRANSFER_TO_SAME_BANK");
+            Assert.Equal("001100000101", row["1078"]);
+            Assert.Equal("001200000201", row["1058"]);
+            Assert.Equal("Waiting For Checker", row["1473"]);
+            var before = Balance("001100000101");
+
+            CheckerApproves(program, row["1439"]);
+            Assert.True(Balance("001100000101") < before);
         }
-    
-        [Fact(Skip = "OwnAccountTransferJourneyTests still has its own harness and PinVerification stand-in (not yet moved to RunningProgram): PinVerification is now 004's real page, so the stand-in's callback stays null (NullReferenceException), and pages are now pushed on LeftDrawer -- move it to RunningProgram and drive the real PIN pad / OTP entry")]
-        public void AWrongOtpAndAnAmountAboveTheBalanceAreRefusedAndNothingIsRecorded()
+
+        [Fact]
+        public void AWrongOtpAnAmountAboveTheBalanceAndAnEmptyAmountAreRefusedAndNothingIsRecorded()
         {
-            foreach (var (amount, otp) in new[] { ("100", "000000"), ("30000", (string)null) })
+            using var program = Maker();
+            int Count() => RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>()).Count;
+            var before = Count();
+
+            // An empty amount: the form keeps Continue off.
+            OpenFromTransferList(program, "InterAccount");
+            var form = program.WaitFor<TransferBetweenYourAccount>();
+            var vm = (BetweenYourAccountViewModel)form.BindingContext;
+            program.Do(() =>
             {
-                Journey(() =>
-                {
-                    var before = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result.Count;
-                    var refused = false;
-                    EnterOtp(ReviewOwnAccountTransfer(amount), () => refused = true, otp);
-                    // The PIN pad is told (its onError), no result pop-up comes and the back end holds nothing new.
-                    Pump(dispatcher, () => refused, "the refusal");
-                    Assert.IsNotType<BankFlexModalPopup>(Current());
-                    var after = backEnd.NativeMBRetrieveListForMaintainFundsTransferAsync(new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { "1017", "62" } } }).Result.Count;
-                    Assert.Equal(before, after);
-                });
+                vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
+                vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
+            });
+            Assert.False(vm.IsButtonEnable);
+
+            // A wrong OTP, then an amount above the balance: no result pop-up, nothing recorded.
+            foreach (var (amount, wrongOtp) in new[] { ("100", true), ("30000", false) })
+            {
+                ConfirmWithOtp(program, ReviewOwnAccountTransfer(program, amount), wrongOtp);
+                program.Run();
+                Assert.IsNotType<BankFlexModalPopup>(program.Shown);
+                Assert.Equal(before, Count());
             }
         }
     }
