@@ -180,9 +180,7 @@ namespace ValtaVik.Mobile
             #endif
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.
-            #if PARTS_PENDING // 007: BakongTransfer
             Routing.RegisterRoute("BakongTransfer", typeof(Views.Transfer.BakongTransfer.BakongTransfer));
-            #endif
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             Routing.RegisterRoute("BakongTransferDestination", typeof(Views.Transfer.BakongTransfer.BakongTransferDestination));
             #endif
@@ -190,8 +188,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
             Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
+            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
             Routing.RegisterRoute("TransferOversea01", typeof(Views.Transfer.Transfer_Overseas.TransferOversea01));
@@ -212,9 +210,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
             Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             // This review page lives under TransferDomestic, not TransferDomesticBank like the
             // pages registered just above it.
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));

@@ -211,9 +211,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.TopUp.TopUpReview>();
             #endif
 
-            #if PARTS_PENDING // 007: BakongTransfer
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransfer>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferDestination>();
             #endif
@@ -221,9 +219,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
+            services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
-            services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
@@ -247,10 +245,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
             services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
-
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferLocalBank>();
+            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
+
 
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingOrder>();
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
@@ -466,9 +464,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
             #endif
 
-            #if PARTS_PENDING // absent from the tree: VMBakongTransferBank
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
-            #endif
             services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
@@ -481,7 +477,6 @@ namespace ValtaVik.Mobile.Extensions
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
 
-            services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
@@ -497,8 +492,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
 
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
             #endif
@@ -506,6 +499,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
+            services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();

@@ -20,6 +20,12 @@ public partial class InterAccountTransferView : ContentPage, IQueryAttributable
 
     void IQueryAttributable.ApplyQueryAttributes(IDictionary<string, object> query)
     {
+        // PushOpenInterAccountTransferView hands the instruction itself under "138", not the values below.
+        if (query.ContainsKey("138"))
+        {
+            ShowInstruction(query);
+            return;
+        }
         (BindingContext as InterAccountTransferViewViewModel)!.AmountInNumber = query["AmountInNumber"] == null ? (BindingContext as InterAccountTransferViewViewModel)!.AmountInNumber : (string)query["AmountInNumber"];
         (BindingContext as InterAccountTransferViewViewModel)!.TransactionDate = query["TransactionDate"] == null ? (BindingContext as InterAccountTransferViewViewModel)!.TransactionDate : (string)query["TransactionDate"];
         (BindingContext as InterAccountTransferViewViewModel)!.ReceiverAccountName = query["ReceiverAccountName"] == null ? (BindingContext as InterAccountTransferViewViewModel)!.ReceiverAccountName : (string)query["ReceiverAccountName"];

@@ -1,9 +1,5 @@
-using LorvaVel.Corporate.Helper;
-using LorvaVel.Corporate.Transfer.TransferLocal;
-using LorvaVel.Corporate.ViewModel.Payment;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Shared.Helpers;
 using LorvaVel.Shared.Models;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;

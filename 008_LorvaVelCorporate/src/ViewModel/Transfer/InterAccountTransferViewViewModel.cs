@@ -507,5 +507,29 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
                 OnPropertyChanged("TransferFee");
             }
         }
+
+        string _transferFrequency;
+        /// <summary>How often a recurring instruction runs (the instruction's 1328).</summary>
+        public string TransferFrequency
+        {
+            get => _transferFrequency;
+            set
+            {
+                _transferFrequency = value;
+                OnPropertyChanged("TransferFrequency");
+            }
+        }
+
+        string _debitLabelValue;
+        /// <summary>Whether the amount is debited at each run or not (the instruction's payment mode).</summary>
+        public string DebitLabelValue
+        {
+            get => _debitLabelValue;
+            set
+            {
+                _debitLabelValue = value;
+                OnPropertyChanged("DebitLabelValue");
+            }
+        }
     }
 }

@@ -14,7 +14,6 @@ using System.Linq.Expressions;
 namespace LorvaVel.Corporate.Views.Transfer.BakongTransfer;
 
 [global::Microsoft.Maui.Controls.Xaml.XamlCompilation(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
-[global::Microsoft.Maui.Controls.Xaml.XamlFilePath("Transfer\\BakongTransfer\\BakongTransfer.xaml")]
 public partial class BakongTransfer : ContentPage, IQueryAttributable
 {
     public bool IsFormDisappearing { get; set; }

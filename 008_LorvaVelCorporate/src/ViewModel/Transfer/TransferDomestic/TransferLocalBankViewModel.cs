@@ -1378,6 +1378,20 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
             }
         }
 
+        /// <summary>Starts the form afresh (TransferLocalBank, on each navigation to it): what was typed is cleared.</summary>
+        public void ResetWorkSession()
+        {
+            Amount.Value = string.Empty;
+            Notes.Value = string.Empty;
+            Narration.Value = string.Empty;
+        }
+
+        /// <summary>Resumes the form with its drop-downs closed.</summary>
+        public void OnResumeWorkSession()
+        {
+            ResetPopups();
+        }
+
         public void GoToTransferList()
         {
             // Does nothing when no utility implementation is registered.
