@@ -20,7 +20,7 @@ namespace LorvaVelCorporate.Tests.Part007
     public class OwnAccountTransferJourneyTests
     {
         /// <summary>The maker, logged on, with the balances the dashboard fetches after log-on.</summary>
-        private static RunningProgram Maker()
+        internal static RunningProgram Maker()
         {
             var program = RunningProgram.LoggedOn();
             program.Do(() => _ = AppUtility.GetAccountBalance());
@@ -29,7 +29,7 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>4.1: the transfer menu's item with this name, tapped.</summary>
-        private static void OpenFromTransferList(RunningProgram program, string item)
+        internal static void OpenFromTransferList(RunningProgram program, string item)
         {
             program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenTransferList());
             var list = program.WaitFor<TransferList>();
@@ -75,8 +75,8 @@ namespace LorvaVelCorporate.Tests.Part007
             decimal.Parse(RunningProgram.Call(RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync, new Dictionary<string, string>())
                 .First(r => r.GetValueOrDefault("1031") == account)["1584"], System.Globalization.CultureInfo.InvariantCulture);
 
-        /// <summary>9.1: the checker logs on, opens others' instructions, picks this one, approves with the OTP the bank sent.</summary>
-        internal static void CheckerApproves(RunningProgram program, string instructionId)
+        /// <summary>9.1: the checker logs on and opens others' instructions; the page, its view model and the row of this instruction.</summary>
+        internal static (MaintainAuthorization, MaintainAuthorizationViewModel, AuthorisationIntructionModel) CheckerOpens(RunningProgram program, string instructionId)
         {
             program.LogOnOrFail("checker01", "Checker#2026");
             // The approvals page opens on the user's own list, and an empty one is refused: the checker has set up a payee of his own.
@@ -87,7 +87,13 @@ namespace LorvaVelCorporate.Tests.Part007
             var page = program.WaitFor<MaintainAuthorization>();
             var vm = (MaintainAuthorizationViewModel)page.BindingContext;
             program.Do(() => RunningProgram.Descendants<Switch>(RunningProgram.Private<StackLayout>(page, "toggleInst")).First().IsToggled = true);
-            var waiting = vm.AuthorisationIntructionList.First(i => vm.AllInstructionsBundle.Any(r => r["1547"] == i.SelectedMenu && r["1439"] == instructionId));
+            return (page, vm, vm.AuthorisationIntructionList.First(i => vm.AllInstructionsBundle.Any(r => r["1547"] == i.SelectedMenu && r["1439"] == instructionId)));
+        }
+
+        /// <summary>9.1: the checker picks the instruction and approves it with the OTP the bank sent.</summary>
+        private static void CheckerApproves(RunningProgram program, string instructionId)
+        {
+            var (page, vm, waiting) = CheckerOpens(program, instructionId);
             program.Do(() =>
             {
                 vm.LongPressCommand.Execute(waiting);
