@@ -220,9 +220,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
+            services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
-            services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
 
@@ -477,7 +477,6 @@ namespace ValtaVik.Mobile.Extensions
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
 
-            services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
 
@@ -500,6 +499,7 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
+            services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();

@@ -624,6 +624,26 @@ namespace LorvaVel.Corporate.ViewModel.DomesticPaymentBulk
                 OnPropertyChanged("TransactionSStatusColor");
             }
         }
+
+        string _transferType;
+        /// <summary>Now or later (the instruction's 1319).</summary>
+        public string TransferType
+        {
+            get => _transferType;
+            set
+            {
+                _transferType = value;
+                OnPropertyChanged(nameof(TransferType));
+            }
+        }
+        /// <summary>The recurring frequency chosen on a scheduled batch (its IsNotValid marks an empty choice).</summary>
+        public PropertyBase Frequency { get; set; } = new PropertyBase();
+        /// <summary>The frequency text (1328) of the batch shown.</summary>
+        public string TransferFrequency { get; set; }
+        /// <summary>The schedule being changed.</summary>
+        public BFDictionary<string, string> SchedulePaymentMap { get; set; }
+        /// <summary>True while an OTP is being asked for.</summary>
+        public bool IsOtpGenerating { get; set; }
     }
 
     public class BatchPaymentModel
