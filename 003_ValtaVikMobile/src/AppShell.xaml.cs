@@ -227,6 +227,8 @@ namespace ValtaVik.Mobile
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
             Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
+            Routing.RegisterRoute("PhillipinesTransferReview", typeof(Corporate.Transfer.PhillipinesTransfer.PhillipinesTransferReview));
+            Routing.RegisterRoute("PhilippinesCompletionPopup", typeof(Corporate.UserControls.PhilippinesCompletionPopup));
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));

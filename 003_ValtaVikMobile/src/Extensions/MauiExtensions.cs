@@ -260,6 +260,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
+            services.AddTransient<View.Transfer.PhillipinesTransfer.PhillipinesTransferReview>();
+            services.AddTransient<View.UserControls.PhilippinesCompletionPopup>();
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
@@ -500,6 +502,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
+            services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesCompletionModalPopUpViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
