@@ -303,6 +303,20 @@ namespace LorvaVel.Corporate.ViewModel.InternationalPaymentBulk
 				OnPropertyChanged("TransactionStatus");
 			}
 		}
+		string _transferType;
+		/// <summary>"Transfer later" for a scheduled payment (1319), else "Transfer now".</summary>
+		public string TransferType
+		{
+			get { return _transferType; }
+			set { _transferType = value; OnPropertyChanged("TransferType"); }
+		}
+		string _transferFrequency;
+		/// <summary>The frequency of a recurring payment (1328).</summary>
+		public string TransferFrequency
+		{
+			get { return _transferFrequency; }
+			set { _transferFrequency = value; OnPropertyChanged("TransferFrequency"); }
+		}
 		public string TransactionDate
 		{
 			get { return _transactionDate; }

@@ -1,5 +1,4 @@
 using System;
-using LorvaVel.Base;
 using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.ViewModel.Transfer.ReceiveMoneyWesternUnion;
 using LorvaVel.Shared.Resources;
@@ -16,7 +15,7 @@ public partial class ReceiveMoneyWesternUnion : ContentPage, IQueryAttributable
     {
         // The vm.RetreiveTemplate method group is handed to the alert as a callback rather than
         // called here, so the template is saved only when the alert invokes it.
-        await BankflexUtilityImpl?.ShowBankflexAlert(AppUtility.AppUtility.GetResouceValueForChannel("bankflex"),
+        await BankflexUtilityImpl?.ShowBankflexAlert(GetResouceValueForChannel("bankflex"),
                        BankFlexResx.template_Created_information,
                        BankFlexResx.btnYes,
                        null,

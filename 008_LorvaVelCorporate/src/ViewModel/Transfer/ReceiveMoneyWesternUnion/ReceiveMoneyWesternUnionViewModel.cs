@@ -84,6 +84,12 @@ public class ReceiveMoneyWesternUnionViewModel : ViewModelBase
 		NavigationTextColor = "#ffffff";
 		EntryTappedCommand = new Command<string>(ProcessKeyTapped);
 	}
+	/// <summary>The "template created" alert's answer: the payment templates are fetched and shown again.</summary>
+	public void RetreiveTemplate(Request r)
+	{
+		AppUtility.ServiceImpl?.RetreivePaymentTemplate();
+	}
+
 	public IList<BFDictionary<string, string>> ParsedResponse
 	{
 		get { return _ParsedResponse; }
