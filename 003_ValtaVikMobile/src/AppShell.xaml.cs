@@ -190,13 +190,13 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
             Routing.RegisterRoute("InternationalTransferReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
+            Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
             Routing.RegisterRoute("InterAccountTransferView", typeof(Corporate.Transfer.BetweenYourAccount.InterAccountTransferView));
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
             Routing.RegisterRoute("TransferOversea01", typeof(Views.Transfer.Transfer_Overseas.TransferOversea01));
             Routing.RegisterRoute("TransferOversea03", typeof(Views.Transfer.Transfer_Overseas.TransferOversea03));
-            Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
             Routing.RegisterRoute("TransferOverseas", typeof(Views.Transfer.Transfer_Overseas.TransferOverseas));
             #endif
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
@@ -212,6 +212,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
             Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
+            Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
             #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
@@ -222,7 +223,6 @@ namespace ValtaVik.Mobile
             #endif
             #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
             Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
-            Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
             Routing.RegisterRoute("TransferStandingOrderOptionList", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList));
             Routing.RegisterRoute("TransferToDalnevanView", typeof(Corporate.Transfer.TransferToSeltelixAcc.TransferToDalnevanView));
             #endif
@@ -233,6 +233,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
+            Routing.RegisterRoute("ReceiveMoneyWesternUnion", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion));
             #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             #endif

@@ -284,7 +284,7 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             var rows = Recurring().Select(i => InstructionRow(i, "TRANSFER_STANDING_ORDER")).ToList();
-            foreach (var r in rows) r["1903"] = r["1439"];
+            foreach (var r in rows) { r["1903"] = r["1439"]; r["1307"] = Req.Get(_instructions.First(i => i.Id == r["1439"]).Map, "1307"); }
             return rows.Count > 0 ? rows : Fail(ErrorNumbers.NO_INSTRUCTIONS_FOUND, "There are no standing orders.");
         });
 

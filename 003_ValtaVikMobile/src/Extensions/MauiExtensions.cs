@@ -221,6 +221,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
+            services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
@@ -230,7 +231,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea01>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
-            services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseas>();
             #endif
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
@@ -247,6 +247,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
             services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
+            services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
             #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
 
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
@@ -257,7 +258,6 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
-            services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
@@ -265,6 +265,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
+            services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion>();
             #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
 
 
@@ -476,6 +477,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
+            services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
+            services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
@@ -489,11 +492,9 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOversea01ViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TranferOverseas03ViewModel>();
-            services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
-            services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
@@ -510,9 +511,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
-            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
             services.AddTransient<ViewModel.Transfer.TransferToSeltelixAcc.TransferToDalnevanViewViewModel>();
 
