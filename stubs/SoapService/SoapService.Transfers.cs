@@ -284,7 +284,7 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             var rows = Recurring().Select(i => InstructionRow(i, "TRANSFER_STANDING_ORDER")).ToList();
-            foreach (var r in rows) { r["1903"] = r["1439"]; r["1307"] = Req.Get(_instructions.First(i => i.Id == r["1439"]).Map, "1307"); }
+            foreach (var r in rows) r["1903"] = r["1439"];
             return rows.Count > 0 ? rows : Fail(ErrorNumbers.NO_INSTRUCTIONS_FOUND, "There are no standing orders.");
         });
 
@@ -308,6 +308,7 @@ public partial class SoapService
     /// <summary>Looks up a Philippines/remittance transfer by the MTCN the bank issued.</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBPerformWesternUnionTransactionEnquiryAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => _instructions.FirstOrDefault(i => i.Result != "" && i.Result == q["2230"]) is { } ins
-            ? Rows(Row("128", "1066", ins.Status, "1036", Amt(ins.Amount), "1043", ins.Currency, "2230", ins.Result, "1051", ins.DestinationName, "1046", Day(ins.Created)))
+            ? Rows(Row("128", "1066", ins.Status, "1036", Amt(ins.Amount), "1043", ins.Currency, "2230", ins.Result, "1051", ins.DestinationName, "1046", Day(ins.Created),
+                "1985", $"{Amt(ins.Amount)} {ins.Currency} to {ins.DestinationName}, sent {Day(ins.Created)}"))
             : Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "No transfer has this MTCN."));
 }
