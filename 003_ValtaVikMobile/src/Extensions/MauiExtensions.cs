@@ -222,12 +222,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
             services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
+            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
 
-            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea01>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
@@ -479,6 +479,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
             #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
@@ -487,7 +488,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
 
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOversea01ViewModel>();

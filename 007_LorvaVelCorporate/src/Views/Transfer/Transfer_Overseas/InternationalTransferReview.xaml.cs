@@ -145,7 +145,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
 
     private void NavigateToPin()
     {
-        _page = AppUtility.DrarariaUtilityImpl?.PushOpenPinVerification(PerformNavigation, (byte)AuthenticationType.None,"",otpId);
+        _page = AppUtility.DrarariaUtilityImpl?.PushOpenPinVerification(PerformNavigation, 0x01, "", otpId);
     }
 
     private void PerformNavigation(string pinCode, string authenticationType, Action onError, string otpid = "")

@@ -1,0 +1,132 @@
+using System.Collections.ObjectModel;
+using LorvaVel.Corporate.Common;
+using LorvaVel.Corporate.Models;
+using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
+using LorvaVel.Shared.Resources;
+
+namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
+
+/// <summary>
+/// The international transfer form (its own pieces are another app's design and stay out), written from
+/// its callers and from the same-bank form (TransferToCABAcc/Payment): TransferList, LeftDrawer and
+/// PushOpenOverseasPaymentBeneficiary hand it the transfer screen's answer ("2") and the commercial
+/// rates ("158"); Next builds the payment InternationalTransferReview sends to PerformOverseasPaymentForCreate.
+/// </summary>
+public partial class InternationalTransfer : ContentPage, IQueryAttributable
+{
+    private readonly InternationalTransferViewModel vm;
+
+    public InternationalTransfer(InternationalTransferViewModel vm)
+    {
+        InitializeComponent();
+        this.vm = vm;
+        vm.ContentPage = this;
+        BindingContext = vm;
+    }
+
+    public void ApplyQueryAttributes(IDictionary<string, object> query)
+    {
+        if (vm.IsLoadedFirstTime || query == null)
+            return;
+        if (query.TryGetValue("158", out var rates) && rates is IList<BFDictionary<string, string>> commercialRates)
+            vm.CommertialExchangeRates = commercialRates;
+        if (query.TryGetValue("2", out var parsed) && parsed is IList<BFDictionary<string, string>> response)
+        {
+            vm.ParsedResponse = response;
+            Populate(response);
+        }
+        vm.IsLoadedFirstTime = true;
+        AppUtility.DrarariaUtilityImpl?.HideLoader();
+    }
+
+    /// <summary>The accounts (44), the overseas beneficiaries (47/38), the currencies (93) and the charge payers.</summary>
+    private void Populate(IList<BFDictionary<string, string>> response)
+    {
+        vm.AllAccountList = response.Where(x => "44".Equals(x["1017"])).ToList();
+        vm.EquivalentDataBundle = response.Where(x => "142".Equals(x["1017"])).ToList();
+        vm.AllBeneficiaryList = response.Where(x => ("47".Equals(x["1017"]) || "38".Equals(x["1017"])) && "ACTIVE".Equals(x.GetValueOrDefault("1105"))).ToList();
+        vm.OriginalTransferCurrencyList = response.Where(x => "93".Equals(x["1017"])).Select(x => new PopupDropDownModel(x["1043"], x["1043"])).ToList();
+        vm.PaymentCurrencyItemsSource = new ObservableCollection<PopupDropDownModel>(vm.OriginalTransferCurrencyList);
+        vm.AccountItemsSource = AppUtility.CreateDataSourceForFromAccountDropDown(AppUtility.CreateFromAccountDropDownModel(response),
+            BankFlexResx.label_main_small_case, BankFlexResx.label_account_small_case);
+        vm.BeneficiaryItemsSource = new ObservableCollection<PopupDropDownModel>(vm.AllBeneficiaryList.Select(b =>
+            new PopupDropDownModel($"{b["1051"]} - {b["1055"]} - {b["1058"]}", b["1058"]) { Currency = b["1043"] }));
+        vm.WhoShallPayItemsSource = new ObservableCollection<PopupDropDownModel>(new[] { "OUR", "BEN", "SHA" }
+            .Select(code => new PopupDropDownModel(AppUtility.GetResource("COMMISSION_TYPE_" + code), code)));
+    }
+
+    /// <summary>A choice picked from a drop-down goes to the view model, whose setters do the rest.</summary>
+    private void Choice_Changed(object sender, EventArgs e)
+    {
+        if (sender is not Picker { SelectedItem: PopupDropDownModel item } picker)
+            return;
+        if (picker == ddlTransferFrom) vm.TransferFromItemSelected = item;
+        else if (picker == ddlBeneficiary) vm.BeneficiaryItemSelected = item;
+        else if (picker == ddlCurrency) vm.PaymentCurrencyItemSelected = item;
+        else if (picker == ddlWhoShallPay) vm.WhoShallPayItemSelected = item;
+    }
+
+    /// <summary>Each required choice and entry marked when missing; true when all are there.</summary>
+    private bool ValidateForm()
+    {
+        vm.TransferFrom.IsNotValid = string.IsNullOrEmpty(vm.TransferFromItemSelected?.AccountNumber);
+        vm.Beneficiary.IsNotValid = string.IsNullOrEmpty(vm.BeneficiaryItemSelected?.OptionValue);
+        vm.PaymentCurrency.IsNotValid = string.IsNullOrEmpty(vm.PaymentCurrencyItemSelected?.OptionValue);
+        vm.Amount.IsNotValid = AppUtility.ValidateAmount(vm.Amount.Value);
+        vm.WhoShallPay.IsNotValid = string.IsNullOrEmpty(vm.WhoShallPayItemSelected?.OptionValue);
+        vm.Notes.IsNotValid = string.IsNullOrWhiteSpace(vm.Notes.Value);
+        return !(vm.TransferFrom.IsNotValid || vm.Beneficiary.IsNotValid || vm.PaymentCurrency.IsNotValid
+            || vm.Amount.IsNotValid || vm.WhoShallPay.IsNotValid || vm.Notes.IsNotValid);
+    }
+
+    /// <summary>
+    /// The overseas payment as the review sends it: source account (1078, and 102 which the review reads
+    /// as the sender's), the beneficiary's account, name, bank and BIC (1058, 1051, 1055, 1054), amount and
+    /// currency, who pays the charges (1555, 2558), the purpose, and immediate execution.
+    /// </summary>
+    private BFDictionary<string, string> CreatePaymentMap()
+    {
+        var source = vm.AllAccountList.First(i => i["1031"].Equals(vm.TransferFromItemSelected.AccountNumber));
+        var beneficiary = vm.AllBeneficiaryList.First(x => x["1058"].Equals(vm.BeneficiaryItemSelected.OptionValue));
+        return new BFDictionary<string, string>
+        {
+            { "1017", "62" },
+            { "DEBIT_ACCOUNT_TO_DISPLAY", source["1031"] }, { "1078", source["1031"] }, { "102", source["1031"] }, { "1064", source["1033"] },
+            { "1058", beneficiary["1058"] }, { "CREDIT_ACCOUNT_TO_DISPLAY", beneficiary["1058"] }, { "1051", beneficiary["1051"] },
+            { "1050", beneficiary.GetValueOrDefault("1050") ?? string.Empty }, { "1077", beneficiary["1043"] },
+            { "1055", beneficiary.GetValueOrDefault("1055") ?? string.Empty }, { "1054", beneficiary.GetValueOrDefault("1054") ?? string.Empty },
+            { "1360", beneficiary.GetValueOrDefault("1360") ?? string.Empty }, { "1386", beneficiary.GetValueOrDefault("1386") ?? string.Empty },
+            { "1036", vm.Amount.Value.Trim() }, { "1515", Utility.ConvertToCultureInvariantAmount(vm.Amount.Value) },
+            { "1216", vm.PaymentCurrencyItemSelected.OptionValue },
+            { "1555", vm.WhoShallPayItemSelected.OptionValue }, { "2558", vm.WhoShallPayItemSelected.OptionValue },
+            { "1067", vm.Notes.Value.Trim() }, { "1566", vm.IsDebitAdviseChecked.ToString() },
+            { "1035", AppUtility.CurrentDate }, { "1070", AppUtility.CurrentDate }, { "1063", "Immediate" }, { "1304", "Immediate" }, { "1309", "false" },
+        };
+    }
+
+    /// <summary>Next: when the form holds, the review opens with the payment ("62", "63").</summary>
+    private void OnNextButtonClicked(object sender, EventArgs e)
+    {
+        if (!ValidateForm())
+            return;
+        var paymentMap = CreatePaymentMap();
+        var amount = AppUtility.ConvertAmountToCurrencySpecific(vm.Amount.Value, paymentMap["1216"]);
+        var reviewDataModel = new ReviewDataModel
+        {
+            PaymentMap = paymentMap,
+            Currency = paymentMap["1216"],
+            SourceAccountNumber = vm.TransferFrom.Value,
+            DestinationAccountNumber = paymentMap["1058"],
+            ReceiverName = paymentMap["1051"],
+            Amount = amount,
+            DisplayAmount = amount,
+            Notes = paymentMap["1067"],
+            IsShowRate = false,
+            UploadedFileList = new List<BFDictionary<string, string>>(),
+        };
+        var parameters = new Dictionary<string, object> { { "62", new VMPaymentConfirmation() }, { "63", reviewDataModel } };
+        AppUtility.DrarariaUtilityImpl?.NavigateToAsync("InternationalTransferReview", parameters, nameof(OnNextButtonClicked));
+    }
+}
