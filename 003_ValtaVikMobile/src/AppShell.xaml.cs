@@ -202,8 +202,8 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             Routing.RegisterRoute("TransferOverseasReview", typeof(Views.Transfer.Transfer_Overseas.TransferOverseasReview));
             #endif
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             Routing.RegisterRoute("TransferOverseasView", typeof(Corporate.Transfer.Transfer_Overseas.TransferOverseasView));
+            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
             #endif
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination

@@ -236,8 +236,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseasReview>();
             #endif
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
+            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
 
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
             #endif
@@ -480,6 +480,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
@@ -494,7 +495,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferOversea.TranferOverseas03ViewModel>();
 
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using LorvaVel.Corporate.Authorization;
+using LorvaVel.Corporate.Transfer.Transfer_Overseas;
 using LorvaVel.Corporate.ViewModel.Transfer.TransferOversea;
 using LorvaVel.Corporate.Views.Transfer;
 using LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
@@ -64,6 +66,28 @@ namespace LorvaVelCorporate.Tests.Part007
             var instruction = Assert.Single(Instructions());
             Assert.Equal(("001100000101", Iban, "1200.00", "USD", "Waiting For Checker"),
                 (instruction["1078"], instruction["1058"], instruction["1036"], instruction["1216"], instruction["1105"]));
+        }
+
+        /// <summary>9.3: the instruction opened by type (as MaintainAuthorization opens it) shows its details and its history.</summary>
+        [Fact]
+        public void InternationalInstructionViewShowsItsDetailsAndHistory()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var created = RunningProgram.Call(RunningProgram.Bank.NativeMBPerformOverseasPaymentForCreateAsync, new Dictionary<string, string>
+            {
+                { "1078", "001100000101" }, { "1058", Iban }, { "1051", "Rhein Maschinen GmbH" }, { "1055", "Rhein Handelsbank" }, { "1054", "RHBKDEFF" },
+                { "1036", "800.00" }, { "1216", "USD" }, { "1555", "OUR" }, { "1067", "Spare parts" }, { "1626", "135790" },
+            }).Single(r => r["1017"] == "50");
+            var instruction = RunningProgram.Call(RunningProgram.Bank.NativeMBGetInstructionDetailsNewAsync, new Dictionary<string, string> { { "1439", created["1439"] } })
+                .First(r => r["1017"] == "22");
+
+            run.Do(() => AppUtility.DrarariaUtilityImpl.PushOpenOverseasTransferView(instruction, "maintain", "", null, new List<BFDictionary<string, string>>()));
+            var view = run.WaitFor<TransferOverseasView>();
+            var vm = (TransferOverseasViewViewModel)view.BindingContext;
+            Assert.Equal((Iban, "RHBKDEFF", "800.00 USD", "Spare parts"), (vm.BeneficiaryAccount, vm.ReceiverSwift, vm.AmountInNumberToShow, vm.TransferPurpose));
+
+            run.Do(() => view.FindByName<Button>("btnHistory").SendClicked());
+            run.WaitFor<InstructionAuthorisationHistory>();
         }
 
         /// <summary>Missing purpose or amount keeps the form; a wrong OTP and an amount above the balance are refused by the bank.</summary>
