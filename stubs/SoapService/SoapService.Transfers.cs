@@ -308,6 +308,7 @@ public partial class SoapService
     /// <summary>Looks up a Philippines/remittance transfer by the MTCN the bank issued.</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBPerformWesternUnionTransactionEnquiryAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => _instructions.FirstOrDefault(i => i.Result != "" && i.Result == q["2230"]) is { } ins
-            ? Rows(Row("128", "1066", ins.Status, "1036", Amt(ins.Amount), "1043", ins.Currency, "2230", ins.Result, "1051", ins.DestinationName, "1046", Day(ins.Created)))
+            ? Rows(Row("128", "1066", ins.Status, "1036", Amt(ins.Amount), "1043", ins.Currency, "2230", ins.Result, "1051", ins.DestinationName, "1046", Day(ins.Created),
+                "1985", $"{Amt(ins.Amount)} {ins.Currency} to {ins.DestinationName}, sent {Day(ins.Created)}"))
             : Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "No transfer has this MTCN."));
 }

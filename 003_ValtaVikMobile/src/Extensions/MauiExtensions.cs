@@ -219,23 +219,23 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
+            services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
+            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
             services.AddTransient<View.Transfer.BetweenYourAccount.InterAccountTransferView>();
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
             #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
 
 
-            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea01>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
-            services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseas>();
             #endif
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseasReview>();
             #endif
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
+            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
 
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
             #endif
@@ -245,6 +245,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
             services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
+            services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferLocalBank>();
             #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
@@ -255,7 +256,6 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
-            services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
@@ -265,6 +265,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
+            services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion>();
             #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
 
 
@@ -474,22 +475,22 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
+            services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
+            services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
 
 
-            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
 
 
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOversea01ViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TranferOverseas03ViewModel>();
-            services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
 
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
-            services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
@@ -510,9 +511,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
-            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
             services.AddTransient<ViewModel.Transfer.TransferToSeltelixAcc.TransferToDalnevanViewViewModel>();
 
