@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Views.Activate;
@@ -11,67 +9,92 @@ using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part005
 {
-    /// <summary>Jobs 1.5 and 1.6: activating the app by account number and contact, then the phone by SMS OTP.</summary>
+    /// <summary>Jobs 1.5 and 1.6: from the welcome guide, activating the app by account number and phone, then the phone by SMS OTP and the new PIN.</summary>
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class ActivationTests
     {
         private static void Type(EntryItemText field, string text) => field.FindByName<CustomEntry>("customText").Text = text;
 
-        private static Button Continue(Page page) => Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(page).OfType<Button>().First(b => b.IsEnabled && b.IsVisible);
+        private static Button Continue(Page page) => page.GetVisualTreeDescendants().OfType<Button>().First(b => b.IsEnabled && b.IsVisible);
 
-        private static VerifyPhone ReachVerifyPhone(RunningProgram app)
+        /// <summary>The welcome guide's "by account" button, the subscription terms accepted, then the account number.</summary>
+        private static VerifyAccount ReachVerifyAccount(RunningProgram app)
         {
-            AppUtility.BankflexUtilityImpl.PushOpenByAccountCID();
-            var account = app.WaitFor<VerifyAccount>();
+            var guide = app.WaitFor<LorvaVel.Corporate.Views.Welcome.SetupGuide>();
+            RunningProgram.UseDeviceWithSim();
+            guide.FindByName<Button>("btnByAccount").SendClicked();
+            var terms = app.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
+            RunningProgram.Tap(terms.FindByName<Image>("radioUnSelect").Parent as View);
+            terms.FindByName<Button>("bttnTermsAndCondition").SendClicked();
+            return app.WaitFor<VerifyAccount>();
+        }
+
+        private static VerifyContact ReachVerifyContact(RunningProgram app)
+        {
+            var account = ReachVerifyAccount(app);
             Type(account.FindByName<EntryItemText>("txtAccountNo"), "001100000101");
             app.Pump(System.TimeSpan.FromMilliseconds(300));
             Continue(account).SendClicked();
+            return app.WaitFor<VerifyContact>();
+        }
 
-            var contact = app.WaitFor<VerifyContact>();
+        private static VerifyPhone ReachVerifyPhone(RunningProgram app)
+        {
+            var contact = ReachVerifyContact(app);
             Type(contact.FindByName<EntryItemText>("txtPhoneNumber"), "012345601");
             app.Pump(System.TimeSpan.FromMilliseconds(300));
             Continue(contact).SendClicked();
             return app.WaitFor<VerifyPhone>();
         }
 
-        private static void EnterCode(VerifyPhone page, string code)
-        {
-            for (int i = 0; i < 6; i++)
-                page.FindByName<Entry>("txtCode" + i).Text = code[i].ToString();
-        }
+        private static void EnterCode(RunningProgram app, VerifyPhone page, string code) =>
+            app.Dispatcher.Dispatch(() => { for (int i = 0; i < 6; i++) page.FindByName<Entry>("txtCode" + i).Text = code[i].ToString(); });
 
-        [Fact(Skip = "PushOpenByAccountCID from the SetupGuide start: VerifyAccount is never the page shown (stays SetupGuide, now 007's real page instead of the old stand-in) -- find where VerifyAccount lands (AppShell stack vs the page SetupGuide was pushed on) and whether PagePrinter.Shown must look there")]
-        public void ANewDeviceIsActivatedByAccountAndPhoneAndTheSmsCodeIsAccepted()
+        [Fact]
+        public void ANewDeviceIsActivatedByAccountAndPhoneAndTheNewPinLogsOn()
         {
             using var app = new RunningProgram();
             var phone = ReachVerifyPhone(app);
-            var server = RunningProgram.Bank;
-            Assert.False(string.IsNullOrEmpty(server.LastIssuedOtp));
 
-            EnterCode(phone, server.LastIssuedOtp);
-            app.Pump(System.TimeSpan.FromSeconds(1));
+            EnterCode(app, phone, RunningProgram.Bank.LastIssuedOtp);
+            // The new PIN, then again on the confirming pad.
+            var choose = app.WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
+            app.EnterOnPad("975310");
+            app.Until(() => app.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification pad && pad != choose);
+            app.EnterOnPad("975310");
 
-            Assert.False(phone.FindByName<Label>("lblWrongOTP").IsVisible);
-            // The back end took the code: the registration that follows the PIN is now open to this OTP.
-            var otpId = ((LorvaVel.Corporate.ViewModel.Activate.VerifyPhoneNumberViewModel)phone.BindingContext).OTPId;
-            var register = server.NativeMBRegisterSubscriberVerifyPhoneAsync(new ObservableCollection<Dictionary<string, string>>
-            {
-                new Dictionary<string, string> { { "1017", "62" }, { "1232", otpId }, { "USER_PIN", "" } },
-            }).Result;
-            Assert.DoesNotContain(register, r => r.GetValueOrDefault("1017") == "39" || r.GetValueOrDefault("1017") == "1018");
+            // The bank registered the new PIN: the log-on that follows is made with it.
+            app.Until(() => AppUtility.IsUserLoggedIn);
+            Assert.Equal("maker01", AppUtility.UserName);
+            Assert.IsType<LorvaVel.Corporate.LeftDrawer>(app.Window.Page);
         }
 
-        [Fact(Skip = "PushOpenByAccountCID from the SetupGuide start: VerifyAccount is never the page shown (stays SetupGuide, now 007's real page instead of the old stand-in) -- find where VerifyAccount lands (AppShell stack vs the page SetupGuide was pushed on) and whether PagePrinter.Shown must look there")]
-        public void AWrongSmsCodeIsRefusedOnThePage()
+        [Fact]
+        public void AnEmptyAccountAnUnknownPhoneAndAWrongSmsCodeAreRefused()
         {
             using var app = new RunningProgram();
-            var phone = ReachVerifyPhone(app);
-            var wrong = RunningProgram.Bank.LastIssuedOtp == "000000" ? "111111" : "000000";
+            var account = ReachVerifyAccount(app);
+            Assert.DoesNotContain(account.GetVisualTreeDescendants().OfType<Button>(), b => b.IsEnabled && b.IsVisible);
 
-            EnterCode(phone, wrong);
-            var label = phone.FindByName<Label>("lblWrongOTP");
-            app.Until(() => label.IsVisible);
-            Assert.False(string.IsNullOrEmpty(label.Text));
+            Type(account.FindByName<EntryItemText>("txtAccountNo"), "001100000101");
+            app.Pump(System.TimeSpan.FromMilliseconds(300));
+            Continue(account).SendClicked();
+            var contact = app.WaitFor<VerifyContact>();
+            Type(contact.FindByName<EntryItemText>("txtPhoneNumber"), "099999999");
+            app.Pump(System.TimeSpan.FromMilliseconds(300));
+            Continue(contact).SendClicked();
+            app.Pump();
+            Assert.Same(contact, app.Shown);
+            Assert.Contains(contact.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(), a => a.PopupContent == "No user of this company has that phone number.");
+
+            Type(contact.FindByName<EntryItemText>("txtPhoneNumber"), "012345601");
+            app.Pump(System.TimeSpan.FromMilliseconds(300));
+            Continue(contact).SendClicked();
+            var phone = app.WaitFor<VerifyPhone>();
+            EnterCode(app, phone, RunningProgram.Bank.LastIssuedOtp == "000000" ? "111111" : "000000");
+            app.Until(() => phone.FindByName<Label>("lblWrongOTP").IsVisible);
+            Assert.Equal("The code you entered is not correct.", phone.FindByName<Label>("lblWrongOTP").Text);
+            Assert.Same(phone, app.Shown);
         }
     }
 }

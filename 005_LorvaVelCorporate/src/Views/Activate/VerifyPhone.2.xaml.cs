@@ -275,8 +275,9 @@ namespace LorvaVel.Corporate.Views.Activate
 
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    // Signs in with the user name from field 1108. The PIN is read from the stored
-                    // app property instead of the PIN just entered.
+                    // Signs in with the user name from field 1108 and the PIN the bank just registered,
+                    // kept in the app property that PerformLogin reads (Home removes it).
+                    AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty(AppConstants.USER_PIN, vm.PIN);
                     PerformLogin(data[AppConstants._1108], data[AppConstants._1023], data[AppConstants._1084]);
 
                     bool isVareifyCNICAndCompleteAccount = !string.IsNullOrEmpty(vm.ServiceName) && (vm.ServiceName.Equals(AppConstants.SERVICE_NAME_VERIFY_CNIC)
