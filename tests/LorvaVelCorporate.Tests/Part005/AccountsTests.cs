@@ -23,7 +23,7 @@ namespace LorvaVelCorporate.Tests.Part005
             return app.WaitFor<AccountDetails>();
         }
 
-        [Fact(Skip = "PushOpenAccountSummary after log-on: AccountSummary is never shown on LeftDrawer (stays on the Home stand-in) -- Shell.Current.GoToAsync(\"AccountSummary\") in BankflexUtilityImpl.NavigateToAsync does not reach the side-menu shell's stack headless; same cause as SideMenuTests")]
+        [Fact]
         public void TheKhrAccountIsMadeTheMainAccountFromItsMenu()
         {
             using var app = new RunningProgram();
@@ -43,7 +43,7 @@ namespace LorvaVelCorporate.Tests.Part005
             });
         }
 
-        [Fact(Skip = "PushOpenAccountSummary after log-on: AccountSummary is never shown on LeftDrawer (stays on the Home stand-in) -- Shell.Current.GoToAsync(\"AccountSummary\") in BankflexUtilityImpl.NavigateToAsync does not reach the side-menu shell's stack headless; same cause as SideMenuTests")]
+        [Fact]
         public void TheSummaryListsTheCompanysAccountsAndOneOpensWithItsTransactions()
         {
             using var app = new RunningProgram();
