@@ -123,14 +123,25 @@ public partial class SoapService
             if (items.Count == 0) return Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no transactions in this period.");
             var rows = items.Select(p => PostingRow(p, a)).ToList();
             // The account page also reads the configuration's QR fields (2015) and the page sizes it offers (159: 1499).
-            rows.Add(Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE, "1996", all.Count.ToString(), "1192", _seed.BaseCurrency, "2015", ""));
+            // The whole configuration row, as with the balances: the account page keeps it as the balance list's.
+            var config = ConfigRow();
+            config["1996"] = all.Count.ToString();
+            rows.Add(config);
             rows.Add(Row("159", "1499", "10,20,50"));
             return rows;
         }));
 
-    /// <summary>Blocked funds (114): the bank holds none, so the list is empty.</summary>
+    IEnumerable<SeedHistory> HoldsOf(Account a) => _seed.Holds.Where(h => h.Account == a.Number);
+
+    /// <summary>Funds held on the account (179), one row a hold of the seed, newest first.</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBGetBlockedAccountTransactionsByDateRangeAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => WithOwnAccount(q, a => Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no blocked funds on this account.")));
+        Serve(requestList, q => WithOwnAccount(q, a =>
+        {
+            var holds = HoldsOf(a).OrderBy(h => h.DaysAgo).ToList();
+            if (holds.Count == 0) return Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no blocked funds on this account.");
+            return (IList<BFDictionary<string, string>>)holds.Select((h, i) => Row("179", "1070", DateTime.Today.AddDays(-h.DaysAgo).ToString("dd MMM yyyy", Inv), "1297", a.Name, "1031", a.Number,
+                "1036", Amt(h.Amount), "1043", a.Currency, "1622", h.ContraName ?? "", "1061", $"HOLD{a.Number}{i + 1}", "1067", h.Description)).ToList();
+        }));
 
     public Task<IList<BFDictionary<string, string>>> NativeMBRetriveAccountTransactionDetailsCustomizedAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => WithOwnAccount(q, a =>
@@ -197,7 +208,7 @@ public partial class SoapService
             return Rows(Row(DeviceConstants.ACTOR_INTERNET_BANKING_PROFILE_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency, "1870", a.Muted ? "Y" : "N"));
         }));
 
-    /// <summary>The bank grants no overdrafts: the row says so with the account's own figures.</summary>
+    /// <summary>The bank grants no overdrafts: the row says so with the account's own figures and the funds held (2451).</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBGetOverDraftAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => WithOwnAccount(q, a => Rows(Row("128", "1297", a.Name, "1586", "N", "2451", "0.00", "1043", a.Currency, "1031", a.Number, "1584", Amt(a.Balance)))));
+        Serve(requestList, q => WithOwnAccount(q, a => Rows(Row("128", "1297", a.Name, "1586", "N", "2451", Amt(HoldsOf(a).Sum(h => h.Amount)), "1043", a.Currency, "1031", a.Number, "1584", Amt(a.Balance)))));
 }

@@ -19,6 +19,7 @@ public partial class SoapService
         public List<Account> Accounts { get; set; }
         public List<Account> OtherBankAccounts { get; set; }
         public List<SeedHistory> History { get; set; }
+        public List<SeedHistory> Holds { get; set; } = new();
         public List<Beneficiary> Beneficiaries { get; set; }
         public List<Bank> DomesticBanks { get; set; }
         public List<Country> Countries { get; set; }

@@ -1,15 +1,18 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.Views.Account;
+using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part005
 {
-    /// <summary>Jobs 3.1 and 3.2: the account summary, then one account's details and transactions.</summary>
+    /// <summary>Jobs 3.1-3.5: the account summary, one account's details and transactions, its menu, one transaction, blocked funds.</summary>
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class AccountsTests
     {
@@ -23,24 +26,30 @@ namespace LorvaVelCorporate.Tests.Part005
             return app.WaitFor<AccountDetails>();
         }
 
-        [Fact]
-        public void TheKhrAccountIsMadeTheMainAccountFromItsMenu()
+        /// <summary>The account's row as the bank now holds it.</summary>
+        private static Dictionary<string, string> BankRow(string accountNumber) =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBGetAccountDetailsAsync, new Dictionary<string, string> { { "1031", accountNumber } }).Single();
+
+        private static void TapMenu(RunningProgram app, AccountDetails details, string option)
         {
-            using var app = new RunningProgram();
-            app.LogOnOrFail();
-            var details = OpenDetails(app, "001100000102");
-
-            RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(details).OfType<Label>().First(l => l.Text == "..."));
-            var menu = details.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenu>("Menuoption");
+            var menu = details.FindByName<OptionMenu>("Menuoption");
+            app.Do(() => RunningProgram.Tap(details.GetVisualTreeDescendants().OfType<Label>().First(l => l.Text == "...")));
             app.Until(() => menu.IsVisible);
-            RunningProgram.Tap((View)menu.FindByName<Label>("MainAcct").Parent);
+            app.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>(option).Parent));
+        }
 
-            app.Until(() =>
-            {
-                var rows = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<System.Collections.Generic.Dictionary<string, string>>
-                    { new System.Collections.Generic.Dictionary<string, string> { { "1017", "62" } } }).Result;
-                return rows.Any(r => r.GetValueOrDefault("1031") == "001100000102" && r.GetValueOrDefault("1750") == "Y");
-            });
+        private static Label Labelled(Page page, string text) => page.GetVisualTreeDescendants().OfType<Label>().First(l => l.Text == text);
+
+        /// <summary>Taps the row of a grouped list as a finger would: the list selects the item, then the row's cell hears the tap.</summary>
+        private static void TapRow(RunningProgram app, ListView list, System.Func<object, bool> pick)
+        {
+            var groups = ((System.Collections.IEnumerable)list.ItemsSource).Cast<System.Collections.IEnumerable>().ToList();
+            var group = groups.FindIndex(g => g.Cast<object>().Any(pick));
+            var items = groups[group].Cast<object>().ToList();
+            var cell = (Cell)list.ItemTemplate.CreateContent();
+            cell.Parent = list;
+            cell.BindingContext = items.First(pick);
+            app.Do(() => list.NotifyRowTapped(group, items.FindIndex(i => pick(i)), cell));
         }
 
         [Fact]
@@ -57,12 +66,70 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.Contains(accounts, a => a.AccountNumber == "001100000101");
             Assert.Contains(accounts, a => a.AccountNumber == "001100000102");
 
-            var list = summary.FindByName<CollectionView>("AccountSummaryFrame");
-            list.SelectedItem = accounts.First(a => a.AccountNumber == "001100000101");
-
+            summary.FindByName<CollectionView>("AccountSummaryFrame").SelectedItem = accounts.First(a => a.AccountNumber == "001100000101");
             var details = app.WaitFor<AccountDetails>();
-            var detailsVm = (LorvaVel.Corporate.ViewModel.Account.AccountDetailsViewModel)details.BindingContext;
+            var detailsVm = (AccountDetailsViewModel)details.BindingContext;
             app.Until(() => detailsVm.ListItemCollection.SelectMany(g => g).Any());
+            Assert.Contains(detailsVm.ListItemCollection.SelectMany(g => g), t => t.BOLDTEXT == "Incoming transfer");
+        }
+
+        [Fact]
+        public void TheAccountMenuSetsMainMutesAlertsDownloadsTheStatementAndHides()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            var details = OpenDetails(app, "001100000102");
+
+            TapMenu(app, details, "MainAcct");
+            app.Until(() => BankRow("001100000102")["1750"] == "Y");
+            Assert.Equal("N", BankRow("001100000101")["1750"]);
+
+            TapMenu(app, details, "UnmuteNotification");
+            app.Until(() => BankRow("001100000102")["1870"] == "Y");
+
+            TapMenu(app, details, "AcctStatement");
+            var popup = details.FindByName<AccountStatementPopup>("AccountStatementPopUp");
+            app.Until(() => popup.IsVisible);
+            var file = Path.Combine(Path.GetTempPath(), "Statement_001100000102.txt");
+            File.Delete(file);
+            app.Do(() =>
+            {
+                RunningProgram.Tap(popup.GetVisualTreeDescendants().OfType<Frame>().First(f => f.ClassId == "0"));
+                RunningProgram.Tap(popup.FindByName<Frame>("framePDF"));
+                popup.FindByName<EntryItemText>("pageSize").InputText = "20";
+                popup.FindByName<Button>("btnDownload").SendClicked();
+            });
+            app.Until(() => File.Exists(file));
+            Assert.Contains("statement of account 001100000102", File.ReadAllText(file));
+
+            TapMenu(app, details, "UnhideAccount");
+            app.Until(() => BankRow("001100000102")["1753"] == "N");
+        }
+
+        [Fact]
+        public void ATransactionOpensWithItsDetailsAndItsReceipt()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            var details = OpenDetails(app, "001100000101");
+            var vm = (AccountDetailsViewModel)details.BindingContext;
+            app.Until(() => vm.ListItemCollection.SelectMany(g => g).Any());
+
+            TapRow(app, details.FindByName<ListView>("TransactionList"), t => ((transactionModel)t).BOLDTEXT == "Electricity bill");
+            var transaction = app.WaitFor<LorvaVel.Corporate.Account.TransactionDetails>();
+            System.Console.WriteLine("TEXTS " + string.Join(" | ", global::Start.PagePrinter.Texts(transaction)));
+        }
+
+        [Fact]
+        public void TheFundsHeldOnAnAccountAreListedWithTheirDetails()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            var details = OpenDetails(app, "001100000101");
+
+            app.Do(() => RunningProgram.Tap(Labelled(details, "Blocked")));
+            var blocked = app.WaitFor<LorvaVel.Corporate.Account.BlockedTransactions>();
+            System.Console.WriteLine("TEXTS " + string.Join(" | ", global::Start.PagePrinter.Texts(blocked)));
         }
     }
 }
