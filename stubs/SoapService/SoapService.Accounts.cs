@@ -110,7 +110,7 @@ public partial class SoapService
         "1046", Day(p.Date), "1035", p.Date.ToString("dd MMM yyyy", Inv), "1621", p.Date.ToString("dd MMM yyyy HH:mm", Inv), "1068", p.Date.ToString("yyyy-MM-dd HH:mm:ss", Inv),
         "1036", Amt(p.Amount), "1043", p.Currency, "1587", p.Debit ? "TRUE" : "false", "1041", p.Description, "1038", p.Description, "1031", a.Number, "1297", a.Name,
         "1789", a.ProductId ?? "", "1423", p.Contra ?? "", "1622", p.ContraName ?? "", "1061", p.Id, "2253", p.Type, "1105", "Processed", "2377", p.Description,
-        "2378", p.InstructionId ?? "", "2379", "", "2380", "", "1136", Amt(p.Amount), "2278", p.Currency, "2000", "false", "1584", Amt(p.BalanceAfter), "1619", p.Id);
+        "2378", p.InstructionId ?? "", "2379", "", "2380", "", "1136", Amt(p.Amount), "2278", p.Currency, "2000", p.InstructionId != null ? "true" : "false", "1584", Amt(p.BalanceAfter), "1619", p.Id);
 
     /// <summary>Recorded postings in the 1107/1108 range, newest first, PageSize a page (2421, or after entry 1619).</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountTransactionsByDateRangeAsync(ObservableCollection<Dictionary<string, string>> requestList) =>

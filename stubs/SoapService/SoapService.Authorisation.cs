@@ -45,8 +45,18 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveInstructionByInstructionIdAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => WithInstruction(q, ins => Rows(InstructionRow(ins))));
 
+    /// <summary>The instruction (22); asked for an account transaction (1060), its record (50) and the instruction behind it, if any.</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBMaintainInstructionRetrieveSingleInstructionDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => WithInstruction(q, ins => Rows(InstructionRow(ins))));
+        Serve(requestList, q => _postings.FirstOrDefault(p => p.Id == q["1060"] && Own(p.Account) != null) is { } p ? TransactionRecord(p) : WithInstruction(q, ins => Rows(InstructionRow(ins))));
+
+    IList<BFDictionary<string, string>> TransactionRecord(Posting p)
+    {
+        var ins = _instructions.FirstOrDefault(i => i.Id == p.InstructionId);
+        var rows = Rows(Row(DeviceConstants.FINANCIAL_TRANSACTION_DATA_BUNDLE, "1060", p.Id, "1078", p.Account, "1442", p.Date.ToString("dd/MM/yyyy HH:mm", Inv),
+            "1036", Amt(p.Amount), "1043", p.Currency, "1444", ins?.Type ?? p.Type, "1439", ins?.Id ?? ""));
+        if (ins != null) rows.Add(InstructionRow(ins));
+        return rows;
+    }
 
     public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveSingleInstructionDetailAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => WithInstruction(q, ins => Rows(InstructionRow(ins))));

@@ -275,6 +275,15 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
     }
     void NativeMBMaintainInstructionRetrieveSingleInstructionDetailsResult(IList<BFDictionary<string, string>> rsList)
     {
+        AppUtility.BankflexUtilityImpl?.HideLoader();
+        if (Utility.CheckForException(rsList, this))
+        {
+            // The transaction's record (50) is what the receipt asks for; the instruction behind it
+            // (1439, 1444) is what a repeat opens.
+            vm.FinancialTransactionDB = rsList.FirstOrDefault(x => "50".Equals(x["1017"]));
+            instructionId = vm.FinancialTransactionDB?.GetValueOrDefault("1439") ?? string.Empty;
+            instructionType = vm.FinancialTransactionDB?.GetValueOrDefault("1444") ?? string.Empty;
+        }
     }
 
     #region Bindable Properties
@@ -376,7 +385,13 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
 
     void NativeMBRetrieveSingleInstructionDetailResult(IList<BFDictionary<string, string>> rsList)
     {
-        
+        AppUtility.BankflexUtilityImpl?.HideLoader();
+        if (Utility.CheckForException(rsList, this) && rsList.FirstOrDefault(x => "22".Equals(x["1017"])) is { } instruction)
+        {
+            transData.Clear();
+            GetInputData(instruction);
+            NavigateToScreen();
+        }
     }
 
     /// <summary>

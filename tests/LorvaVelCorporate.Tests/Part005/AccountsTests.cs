@@ -117,7 +117,14 @@ namespace LorvaVelCorporate.Tests.Part005
 
             TapRow(app, details.FindByName<ListView>("TransactionList"), t => ((transactionModel)t).BOLDTEXT == "Electricity bill");
             var transaction = app.WaitFor<LorvaVel.Corporate.Account.TransactionDetails>();
-            System.Console.WriteLine("TEXTS " + string.Join(" | ", global::Start.PagePrinter.Texts(transaction)));
+            Assert.Equal("Electricite du Cambodge", transaction.FindByName<Label>("ValbeneficiaryName").Text);
+            var id = transaction.FindByName<Label>("lblTransactionId").Text;
+
+            var file = Path.Combine(Path.GetTempPath(), $"Receipt_{id}.txt");
+            File.Delete(file);
+            app.Do(() => RunningProgram.Tap(transaction.FindByName<Label>("lblPdf")));
+            app.Until(() => File.Exists(file));
+            Assert.Contains("Debit: 320.50 USD", File.ReadAllText(file));
         }
 
         [Fact]
@@ -125,11 +132,21 @@ namespace LorvaVelCorporate.Tests.Part005
         {
             using var app = new RunningProgram();
             app.LogOnOrFail();
-            var details = OpenDetails(app, "001100000101");
+            var account = OpenDetails(app, "001100000101");
 
-            app.Do(() => RunningProgram.Tap(Labelled(details, "Blocked")));
+            app.Do(() => RunningProgram.Tap(Labelled(account, "Blocked")));
             var blocked = app.WaitFor<LorvaVel.Corporate.Account.BlockedTransactions>();
-            System.Console.WriteLine("TEXTS " + string.Join(" | ", global::Start.PagePrinter.Texts(blocked)));
+            Assert.Contains("750.00 USD", global::Start.PagePrinter.Texts(blocked));
+            var list = RunningProgram.Private<ListView>(blocked, "TransactionList");
+            var hold = ((IEnumerable<BlockedAccountsTransactionModel>)list.ItemsSource).SelectMany(g => g).Single();
+            Assert.Equal("Mekong Supplies Co.", hold.ContraPartyName);
+
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.Parent = list;
+            cell.BindingContext = hold;
+            app.Do(() => RunningProgram.Tap(cell.View));
+            var details = app.WaitFor<LorvaVel.Corporate.Account.BlockedTransactionDetails>();
+            Assert.Contains("Cheque deposit awaiting clearing", global::Start.PagePrinter.Texts(details));
         }
     }
 }
