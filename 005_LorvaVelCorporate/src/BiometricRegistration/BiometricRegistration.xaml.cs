@@ -316,8 +316,10 @@ public partial class BiometricRegistration : ContentPage, IQueryAttributable
                     otpId = response["1232"];
                     dbList.Add(bundle);
                     // The code screen calls PerformNavigation back with the code the user entered.
-                    // That callback relies on bundle still holding the "21" fields added above.
-                    AppUtility.BankflexUtilityImpl?.NavigateToBiometricOTPVerification(PerformNavigation, dbList, authenticationType, (byte)BiometricRegistrationEvent.registration, "", "1230");
+                    // That callback relies on bundle still holding the "21" fields added above. The
+                    // code screen hands back (and resends) the OTP id it is given under "131", so it
+                    // gets the one the bank issued.
+                    AppUtility.BankflexUtilityImpl?.NavigateToBiometricOTPVerification(PerformNavigation, dbList, authenticationType, (byte)BiometricRegistrationEvent.registration, "", otpId);
                 }
                 if (parsedResponse.Any(x => "41".Equals(x["1017"])))
                 {

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using LorvaVel.Corporate.BiometricRegistration;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using Microsoft.Maui.Controls;
+using Plugin.Maui.Biometric;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part005
+{
+    /// <summary>Job 1.10: registering biometric log-on from the log-on page.</summary>
+    [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
+    public class BiometricRegistrationTests
+    {
+        [Fact]
+        public void AnEnrolledFingerIsRegisteredWithThePasswordAndTheSmsCode()
+        {
+            var sensor = (BiometricAuthenticationService)BiometricAuthenticationService.Default;
+            sensor.Status = BiometricHwStatus.Success;
+            try
+            {
+                // maker01 registered on this device: the start goes to Login.
+                using var app = new RunningProgram(() => AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01"));
+                var login = app.WaitFor<LorvaVel.Corporate.Views.Login.Login>();
+                // The log-on page offers it on a device that reports a fingerprint sensor (as Login does for the user).
+                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistration("maker01", (byte)LorvaVel.Shared.Enum.BiometricType.Fingerprint);
+
+                var register = app.WaitFor<BiometricRegistration>();
+                register.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Maker#2026";
+                app.Do(() => register.FindByName<Button>("btnRegister").SendClicked());
+                app.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+
+                app.WaitFor<BiometricRegistrationCompletion>();
+                // The device keeps the fingerprint's secret, and the bank now logs maker01 on with it.
+                var hash = AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("FINGERPRINT_HASH_maker01");
+                Assert.False(string.IsNullOrEmpty(hash));
+                var logon = RunningProgram.Call(q => RunningProgram.Bank.NativeMBLogonAsync(q, false),
+                    new Dictionary<string, string> { { "1025", "maker01" }, { "1233", "1332" }, { "1496", hash } });
+                Assert.Contains(logon, r => r["1017"] == "21" && r["2302"] == "maker01");
+            }
+            finally
+            {
+                sensor.Status = BiometricHwStatus.NotEnrolled;
+            }
+        }
+    }
+}
