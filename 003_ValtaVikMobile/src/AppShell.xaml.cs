@@ -100,10 +100,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FixedDeposit", typeof(Views.FixedDeposit.FixedDeposit));
             Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
             Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
-            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
             Routing.RegisterRoute("FDMatured", typeof(Views.FixedDeposit.FDMatured));
-            Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
+            #if PARTS_PENDING // 006: FDNewForm01, FDSavingsNew
+            Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
             #endif
             #if PARTS_PENDING // absent from the tree: FAQ
@@ -127,8 +127,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));

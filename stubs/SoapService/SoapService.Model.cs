@@ -87,6 +87,8 @@ public partial class SoapService
         public decimal Principal { get; set; }
         public System.DateTime Opened { get; set; }
         public string Rollover { get; set; } = "";
+        /// <summary>Seed deposits: opened this many months before today.</summary>
+        public int OpenedMonthsAgo { get; set; }
     }
 
     sealed class SeedHistory { public string Account { get; set; } public int DaysAgo { get; set; } public decimal Amount { get; set; } public bool Debit { get; set; } public string Description { get; set; } public string Contra { get; set; } public string ContraName { get; set; } }

@@ -227,7 +227,7 @@ public partial class SoapService
                     "1570", a.Term > 0 ? Day(a.Opened.AddMonths(a.Term)) : "", "1809", Day(a.Opened), "2382", Day(a.Opened), "1818", a.Term.ToString(), "1539", Amt(interest),
                     "1097", Amt(a.Balance), "1403", Amt(a.Balance), "1798", a.Rate.ToString("0.00", Inv), "1810", "", "1816", Amt(a.Principal + interest - tax),
                     "1817", a.Rollover, "1819", Amt(tax), "1820", Amt(interest - tax), "1821", Amt(interest), "2383", Amt(interest), "2375", a.Type + " Account",
-                    "1105", "ACTIVE", "1149", a.ProductName));
+                    "1105", a.Term > 0 && a.Opened.AddMonths(a.Term) <= DateTime.Today ? "MATURED" : "ACTIVE", "1149", a.ProductName));
                 rows.AddRange(_postings.Where(p => p.Account == a.Number).Select(p => Row(DeviceConstants.ACCOUNT_FINANCIAL_TRANSACTION_HISTORY_DATA_BUNDLE,
                     "1622", p.ContraName ?? "", "1061", p.Id, "1171", Amt(p.Amount), "2407", p.Currency, "1070", Day(p.Date), "1031", a.Number)));
             }

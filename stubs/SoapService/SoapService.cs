@@ -46,7 +46,7 @@ public partial class SoapService : ISoapService
             ?? throw new InvalidOperationException("SoapServiceSeed.json is not embedded in the program assembly.");
         _seed = JsonSerializer.Deserialize<Seed>(stream, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
         _customer = _seed.Customer;
-        foreach (var a in _seed.Accounts) { a.Own = true; a.Branch = _customer.Branch; _accounts.Add(a); }
+        foreach (var a in _seed.Accounts) { a.Own = true; a.Branch = _customer.Branch; if (a.OpenedMonthsAgo > 0) a.Opened = DateTime.Today.AddMonths(-a.OpenedMonthsAgo); _accounts.Add(a); }
         _accounts.AddRange(_seed.OtherBankAccounts);
         _beneficiaries = _seed.Beneficiaries.ToList();
         // The seed balances are today's; the history is already in them, so running balances are worked back from them.

@@ -114,11 +114,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FixedDeposit>();
             services.AddTransient<View.Views.FixedDeposit.FixedDepositNew>();
             services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
-            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
-
             services.AddTransient<View.Views.FixedDeposit.FDMatured>();
-            services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
+            #if PARTS_PENDING // 006: FDNewForm01, FDSavingsNew
+            services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
 
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
             #endif
@@ -145,8 +144,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
             services.AddTransient<View.Views.Promotions.Promotion>();
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             services.AddTransient<View.Loan.LoanSchedule>();
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             services.AddTransient<View.Views.Loan.ReviewLoan>();
             
             services.AddTransient<View.Views.Notifications.Notifications>();

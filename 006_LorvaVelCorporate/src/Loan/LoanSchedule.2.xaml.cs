@@ -19,6 +19,10 @@ namespace LorvaVel.Corporate.Loan
         private TemplatedView controlTemplate;
         private ListView LoanScheduleList;
 
+        // The constructor, ApplyQueryAttributes ("TPageTitle" on a PublicComponent1 no layout holds) and the
+        // export handler (ExporttoExcel, which no view model has) repeat LoanSchedule.xaml.cs's members;
+        // the code-built layout below is the page's.
+#if LOANSCHEDULE_REPEATS
         public LoanSchedule()
         {
             InitializeComponent();
@@ -47,6 +51,8 @@ namespace LorvaVel.Corporate.Loan
             var vm = BindingContext as LoanScheduleViewModel;
             vm.ExporttoExcel();
         }
+
+#endif
 
         private void InitializeComponent()
         {
@@ -126,7 +132,7 @@ namespace LorvaVel.Corporate.Loan
             LoanScheduleList.Margin = new Thickness(0);
             LoanScheduleList.SeparatorVisibility = SeparatorVisibility.None;
             LoanScheduleList.VerticalOptions = LayoutOptions.FillAndExpand;
-            LoanScheduleList.ItemTemplate = new DataTemplate(LoadScheduleItemTemplate);
+            LoanScheduleList.ItemTemplate = new DataTemplate(LoadLoanScheduleItemTemplate);
             scrollLayout.Children.Add(LoanScheduleList);
 
             scrollContainer.Content = scrollLayout;

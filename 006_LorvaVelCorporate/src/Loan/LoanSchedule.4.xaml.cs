@@ -7,11 +7,9 @@ using Microsoft.Maui.Graphics;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Common;
-using View = LorvaVel.Corporate.Common.CommonFunction.View;
 
 namespace LorvaVel.Corporate.Loan
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LoanSchedule : ContentPage, IQueryAttributable
     {
         /// <summary>

@@ -24,6 +24,9 @@ public partial class FDOnGoing : ContentPage, IQueryAttributable
     FDOnGoingViewModel ViewModel;
     #endregion
 
+    // Another app's members (OnGoingData, PageNameConstant, BankFlexCommon, COF): FDOnGoing.xaml.cs is the page;
+    // the code-built layout below is built.
+#if FDONGOING_OTHER_APP
     #region METHODS
     public FDOnGoing()
 	{
@@ -120,6 +123,7 @@ public partial class FDOnGoing : ContentPage, IQueryAttributable
     }
 
     #endregion
+#endif
 
     #region LAYOUT
     private StatusBarBehavior statusBar;

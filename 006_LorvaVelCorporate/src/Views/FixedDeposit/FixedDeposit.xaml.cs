@@ -300,6 +300,15 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
                 temp["MatureDate"] = fd.MatureDate;
                 temp["DepositDate"] = fd.openDate;
                 temp["CustomerName"] = fd.Alias;
+                // FDOnGoing reads these too (each by indexer).
+                temp["AccountType"] = fd.Alias;
+                temp["AccountName"] = fd.Alias;
+                temp["CurrentBalance"] = temp["Amount"];
+                temp["StartDate"] = fd.openDate;
+                temp["InterestAmount"] = fd.interestAmount + " " + fd.Currency;
+                temp["InterestAtMaturity"] = temp["TotalATax"];
+                temp["ContraPartyName"] = string.Empty;
+                temp["TransactionId"] = string.Empty;
                 Dictionary<string, object> pageParameter = new Dictionary<string, object>() { { "122", temp } };
                 AppUtility.DrarariaUtilityImpl?.NavigateToAsync("FDOnGoing", pageParameter);
             }

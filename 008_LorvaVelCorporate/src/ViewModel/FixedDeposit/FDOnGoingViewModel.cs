@@ -106,6 +106,17 @@ namespace LorvaVel.Corporate.ViewModel.FixedDeposit
             }
         }
 
+        private string _AccountName;
+        public string AccountName
+        {
+            get { return _AccountName; }
+            set
+            {
+                _AccountName = value;
+                OnPropertyChanged("AccountName");
+            }
+        }
+
         public string CustomerName
         {
             get { return _customerName; }

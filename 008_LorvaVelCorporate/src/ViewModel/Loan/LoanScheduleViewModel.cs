@@ -50,6 +50,16 @@ namespace LorvaVel.Corporate.ViewModel.Loan
 				OnPropertyChanged("IsLoanScheduleResultEmpty");
 			}
 		}
+		private string _AccountNumber;
+		public string AccountNumber
+		{
+			get { return _AccountNumber; }
+			set
+			{
+				_AccountNumber = value;
+				OnPropertyChanged("AccountNumber");
+			}
+		}
 		public string ErrorMessage
 		{
 			get { return _ErrorMessage; }
