@@ -41,5 +41,28 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal("Principal and interest to account", vm.MaturityOpt);
             Assert.StartsWith("10,", vm.MatureAmount);
         }
+        [Fact]
+        public void ARunningDepositShowsItsDetailsAndOpensItsOperations()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            // A deposit opened as FDNewForm01 opens it (the checker's own instruction is processed at once).
+            var opened = RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFixedDepositAccountAsync, new Dictionary<string, string>
+            {
+                ["1253"] = "OPEN_FIXED_DEPOSIT", ["1078"] = "001100000101", ["1043"] = "USD", ["1036"] = "2000", ["1569"] = "6", ["1626"] = "246800",
+            });
+            Assert.Equal("Processed", opened.Single(r => r["1017"] == "50")["1473"]);
+
+            var (_, list, rows) = OpenMyDeposits(program);
+            var running = rows.Single(d => !d.Matured && d.availableBalance.StartsWith("2,000.00"));
+            program.Do(() => list.SelectedItem = running);
+            var details = program.WaitFor<FDOnGoing>();
+            var vm = (FDOnGoingViewModel)details.BindingContext;
+            Assert.Equal("Fixed Deposit", vm.AccountName);
+            Assert.Equal("4.00 % p.a", vm.IntRate);
+
+            program.Do(() => RunningProgram.Descendants<Button>(details).Single().SendClicked());
+            var operations = program.WaitFor<FixedDepositOperations>();
+            Assert.Equal("Fixed Deposit", ((FixedDepositOperationsViewModel)operations.BindingContext).AccountName);
+        }
     }
 }
