@@ -117,8 +117,9 @@ public partial class SoapService
 
     DepositProduct Product(Req q) => _seed.DepositProducts.FirstOrDefault(p => p.Id == q["1789"]);
 
-    BFDictionary<string, string> ProductRow(DepositProduct p) => Row(p.Kind == "OPEN_FIXED_DEPOSIT" ? DeviceConstants.FIXED_DEPOSIT_PRODUCT_TYPE_DATA_BUNDLE : DeviceConstants.DEPOSIT_PRODUCT_LIST,
-        "1789", p.Id, "1791", p.Name, "1822", p.Code, "2103", p.Code, "1149", p.Name, "1161", "Y", "2066", "", "1801", "P,PI", "1264", p.Name);
+    // Every product list of the app (FixedDepositNew, DepositList, OpenDeposit) reads the products as 112 rows; 1161 is read as a bool.
+    BFDictionary<string, string> ProductRow(DepositProduct p) => Row(DeviceConstants.DEPOSIT_PRODUCT_LIST,
+        "1789", p.Id, "1791", p.Name, "1822", p.Code, "2103", p.Code, "1149", p.Name, "1161", "True", "2066", "", "1801", "P,PI", "1264", p.Name);
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAllFixedDepositProductTypeAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>

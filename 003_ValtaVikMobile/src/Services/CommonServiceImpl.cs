@@ -236,6 +236,13 @@ namespace ValtaVik.Mobile.Services
             // On a false result, nothing here hides the loader shown before the request.
             if (LorvaVel.Corporate.Common.Utility.CheckForException(parsedResponse))
             {
+                // As from the local cache above: the terms travel in the product list, which the
+                // terms page shows and hands on.
+                if (productList != null && !ReferenceEquals(productList, parsedResponse))
+                {
+                    foreach (var row in productList.Where(x => "143".Equals(x["1017"]) || "144".Equals(x["1017"])).ToList()) productList.Remove(row);
+                    foreach (var row in parsedResponse.Where(x => "143".Equals(x["1017"]) || "144".Equals(x["1017"]))) productList.Add(row);
+                }
                 LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.PushOpenTAC(_parent, fromScreen, parsedResponse, productList);
             }
         }

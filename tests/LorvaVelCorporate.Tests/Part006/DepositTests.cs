@@ -64,5 +64,20 @@ namespace LorvaVelCorporate.Tests.Part006
             var operations = program.WaitFor<FixedDepositOperations>();
             Assert.Equal("Fixed Deposit", ((FixedDepositOperationsViewModel)operations.BindingContext).AccountName);
         }
+        [Fact]
+        public void ADepositProductIsChosenFromTheNewButtonAndItsTermsAreShown()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var (page, _, _) = OpenMyDeposits(program);
+
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Image>(page).Single(i => i.GestureRecognizers.Count > 0)));
+            var products = program.WaitFor<FixedDepositNew>();
+            var list = products.FindByName<ListView>("FixedDepositColVw");
+            Assert.Contains(((FixedDepositNewViewModel)products.BindingContext).FDList, p => p.HeadlineText == "Fixed Deposit");
+
+            program.Do(() => RunningProgram.TapRow(list, p => ((NewFixedDepositList)p).classID == "FD-STD"));
+            var terms = program.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
+            Assert.Contains("early withdrawal", terms.FindByName<Label>("DynamicTermsText").Text);
+        }
     }
 }
