@@ -197,7 +197,13 @@ public partial class SoapService
             return Rows(Row(DeviceConstants.ACTOR_INTERNET_BANKING_PROFILE_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency, "1870", a.Muted ? "Y" : "N"));
         }));
 
-    /// <summary>The bank grants no overdrafts: the row says so with the account's own figures.</summary>
+    /// <summary>The account's overdraft facility (1586 Y with its limit, use, a month's interest on the use and the excess over the limit), or 1586 N.</summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBGetOverDraftAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => WithOwnAccount(q, a => Rows(Row("128", "1297", a.Name, "1586", "N", "2451", "0.00", "1043", a.Currency, "1031", a.Number, "1584", Amt(a.Balance)))));
+        Serve(requestList, q => WithOwnAccount(q, a =>
+        {
+            var used = Math.Max(0, -a.Balance);
+            return Rows(Row("128", "1297", a.Name, "1586", a.OverdraftLimit > 0 ? "Y" : "N", "2451", "0.00", "1043", a.Currency, "1031", a.Number, "1584", Amt(a.Balance),
+                "1338", Amt(a.OverdraftLimit), "2454", Amt(used), "2455", Amt(Math.Round(used * a.OverdraftRate / 1200m, 2)), "2456", Amt(Math.Max(0, used - a.OverdraftLimit)),
+                "1710", a.OverdraftExpiry, "1290", a.OverdraftRate.ToString("0.00", Inv), "2453", "0.00"));
+        }));
 }

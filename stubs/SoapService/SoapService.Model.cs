@@ -87,6 +87,10 @@ public partial class SoapService
         public decimal Principal { get; set; }
         public System.DateTime Opened { get; set; }
         public string Rollover { get; set; } = "";
+        // Overdraft facility (none when the limit is 0).
+        public decimal OverdraftLimit { get; set; }
+        public decimal OverdraftRate { get; set; }
+        public string OverdraftExpiry { get; set; } = "";
         /// <summary>Seed deposits: opened this many months before today.</summary>
         public int OpenedMonthsAgo { get; set; }
     }

@@ -168,7 +168,7 @@ public partial class OverdraftAccountView : ContentPage,IQueryAttributable
             },
             ColumnDefinitions =
             {
-                new ColumnDefinition((GridLength)GetStaticResource("Size80")),
+                new ColumnDefinition(new GridLength((double)GetStaticResource("Size80"))),
                 new ColumnDefinition(GridLength.Star)
             }
         };

@@ -16,6 +16,38 @@ namespace LorvaVelCorporate.Tests.Part006
     [Collection(nameof(StartCollection))]
     public class LoanTests
     {
+        // As AccountSummary does for a loan account: its schedule, then PushOpenLoanSummary.
+        private static LoanSummary OpenSummary(RunningProgram session)
+        {
+            var request = new ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62", ["1031"] = "001700000301" } };
+            var rows = AppUtility.WebServiceManager.NativeMBGetLoanPaymentScheduleAsync(request).Result;
+            session.Do(() => AppUtility.BankflexUtilityImpl.PushOpenLoanSummary(rows, "Loan"));
+            return session.WaitFor<LoanSummary>();
+        }
+
+        private static Button Named(LoanSummary summary, string text) =>
+            ((Layout)summary.FindByName<Label>("AccountNumber").Parent).Children.OfType<Button>().Single(b => b.Text == text);
+
+        /// <summary>Job 8.2: the schedule button lists every instalment (the paid ones marked) and the export saves the bank's file.</summary>
+        [Fact]
+        public void TheRepaymentScheduleIsListedFromTheSummaryAndExported()
+        {
+            using var session = RunningProgram.LoggedOn();
+            var summary = OpenSummary(session);
+
+            session.Do(() => Named(summary, "Schedule").SendClicked());
+            var page = session.WaitFor<LoanSchedule>();
+            var vm = (LoanScheduleViewModel)page.BindingContext;
+            Assert.Equal(24, vm.LoanScheduleList.Count);
+            Assert.Equal(5, vm.LoanScheduleList.Count(r => r.Status == "PAID"));
+            Assert.Equal("001700000301", vm.AccountNumber);
+
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LoanSchedule_001700000301.txt");
+            System.IO.File.Delete(file);
+            session.Do(() => RunningProgram.Descendants<Button>(page).Single().SendClicked());
+            Assert.Contains("repayment schedule of loan 001700000301", System.IO.File.ReadAllText(file));
+        }
+
         [Fact]
         public void TheLoanSummaryShowsTheLoanAndOpensItsTransactions()
         {
