@@ -92,9 +92,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));
             Routing.RegisterRoute("NewBeneficiary", typeof(Corporate.Favorites.NewBeneficiary));
-            #if PARTS_PENDING // 006: NewFavourite
             Routing.RegisterRoute("NewFavourite", typeof(Views.Favorites.NewFavourite));
-            #endif
             Routing.RegisterRoute("PaymentTemplate", typeof(Corporate.Favorites.PaymentTemplate));
             Routing.RegisterRoute("RenameTemplate", typeof(Corporate.Favorites.RenameTemplate));
             Routing.RegisterRoute("FixedDeposit", typeof(Views.FixedDeposit.FixedDeposit));

@@ -105,9 +105,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Favorites.BeneficiaryView>();
             services.AddTransient<View.Views.Favorites.FavoritesList>();
             services.AddTransient<View.Favorites.NewBeneficiary>();
-            #if PARTS_PENDING // 006: NewFavourite
             services.AddTransient<View.Views.Favorites.NewFavourite>();
-            #endif
             services.AddTransient<View.Favorites.PaymentTemplate>();
             services.AddTransient<View.Favorites.RenameTemplate>();
 

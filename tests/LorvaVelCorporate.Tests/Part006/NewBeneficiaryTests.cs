@@ -16,20 +16,6 @@ namespace LorvaVelCorporate.Tests.Part006
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class NewBeneficiaryTests
     {
-        // Part 004's PinVerification is not in this build: until AppShell registers it, this page
-        // stands in under its route, holding what PushOpenPinVerification hands it.
-        private sealed class PinVerification : ContentPage, IQueryAttributable
-        {
-            public static Action<string, string, Action, string> Submit;
-            public static string OtpId;
-
-            public void ApplyQueryAttributes(IDictionary<string, object> query)
-            {
-                Submit = query["7"] as Action<string, string, Action, string>;
-                OtpId = query["131"] as string;
-            }
-        }
-
         private static void Type(Element page, string field, string text) =>
             page.FindByName<EntryItemText>(field).FindByName<Entry>("customText").Text = text;
 
@@ -46,13 +32,6 @@ namespace LorvaVelCorporate.Tests.Part006
 
         private static (NewBeneficiary Page, NewBeneficiaryViewModel Vm) OpenFromTheList(RunningProgram program)
         {
-            try
-            {
-                Routing.RegisterRoute("PinVerification", typeof(PinVerification));
-            }
-            catch (ArgumentException)
-            {
-            }
             AppUtility.ServiceImpl.GetBeneficiaryList();
             var list = Assert.IsType<BeneficiaryList>(program.Pump());
             var add = list.FindByName<Image>("bttnAddNewFavourite");
@@ -63,7 +42,7 @@ namespace LorvaVelCorporate.Tests.Part006
             return (page, (NewBeneficiaryViewModel)page.BindingContext);
         }
 
-        [Fact(Skip = "PinVerification is now 004's real page (the test's stand-in route is refused): the OTP step must be driven through the real PinVerification's OTP entry instead of the stand-in's stored callback")]
+        [Fact]
         public void ASameBankBeneficiaryIsAddedWithTheOtp()
         {
             using var program = RunningProgram.LoggedOn();
@@ -78,15 +57,14 @@ namespace LorvaVelCorporate.Tests.Part006
             page.FindByName<Button>("btnCreate").SendClicked();
             program.Pump();
 
-            // The back end asked for approval; the OTP it sent is entered on the PIN page.
-            Assert.IsType<PinVerification>(program.Pump());
-            PinVerification.Submit(RunningProgram.Bank.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
+            // The back end asked for approval; the OTP it sent is entered on the PIN pad.
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
             program.Pump();
 
             Assert.Contains(("SETUP_ORDINARY_BENEFICIARY", "001200000202", "Mekong Supplies KHR"), Recorded(program));
         }
 
-        [Fact(Skip = "PinVerification is now 004's real page (the test's stand-in route is refused): the OTP step must be driven through the real PinVerification's OTP entry instead of the stand-in's stored callback")]
+        [Fact]
         public void AnOverseasBeneficiaryIsAddedWithTheOtp()
         {
             using var program = RunningProgram.LoggedOn();
@@ -103,14 +81,13 @@ namespace LorvaVelCorporate.Tests.Part006
             page.FindByName<EntryItemDropdown>("ddlBankSwift").InputText = "MERLSGSG";
             page.FindByName<Button>("btnCreate").SendClicked();
 
-            Assert.IsType<PinVerification>(program.Pump());
-            PinVerification.Submit(RunningProgram.Bank.LastIssuedOtp, "1230", () => { }, PinVerification.OtpId);
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
             program.Pump();
 
             Assert.Contains(("SETUP_OVERSEAS_BENEFICIARY", "SG1200998877", "Merlion Traders Pte"), Recorded(program));
         }
 
-        [Fact(Skip = "PinVerification is now 004's real page (the test's stand-in route is refused): the OTP step must be driven through the real PinVerification's OTP entry instead of the stand-in's stored callback")]
+        [Fact]
         public void AnEmptyFormOrAWrongOtpCreatesNothing()
         {
             using var program = RunningProgram.LoggedOn();
@@ -127,12 +104,10 @@ namespace LorvaVelCorporate.Tests.Part006
             Type(page, "txtBeneficiaryAccountNumber", "001200000202");
             Type(page, "txtBeneficiaryName", "Mekong Supplies KHR");
             page.FindByName<Button>("btnCreate").SendClicked();
-            Assert.IsType<PinVerification>(program.Pump());
-            var refused = false;
-            PinVerification.Submit("000000", "1230", () => refused = true, PinVerification.OtpId);
+            var wrong = RunningProgram.Bank.LastIssuedOtp == "000000" ? "111111" : "000000";
+            program.EnterOnPad(wrong);
             program.Pump();
 
-            Assert.True(refused);
             Assert.DoesNotContain(Recorded(program), r => r.Type == "SETUP_ORDINARY_BENEFICIARY");
         }
     }

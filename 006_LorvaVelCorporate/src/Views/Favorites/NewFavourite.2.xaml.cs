@@ -1,13 +1,8 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Extensions;
 using LorvaVel.Corporate.ViewModel.Favourite;
-using LorvaVel.Corporate.Views.ScreenIndicators;
 using LorvaVel.Corporate.Views.UserControls;
-using LorvaVel.Corporate.WebserviceManager;
 using LorvaVel.Shared;
-using LorvaVel.Shared.IServices;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Repository;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Extensions;
@@ -20,7 +15,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 {
 	private async Task GetPaymentTypes(string Type)
 	{
-		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 		ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 		Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 		pStateMenuItem.Add("1017", "62");
@@ -61,7 +56,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 			});
 			// The loader is hidden only when the response has rows. With an empty list it stays
 			// visible.
-			AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+			AppUtility.BankflexUtilityImpl?.HideLoader();
 		}
 	}
 
@@ -72,10 +67,10 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 		IList<BFDictionary<string, string>> parsedResponse = rList;
 		// The loader is hidden before the exception check so that it does not stay visible when
 		// CheckForException rejects the response.
-		AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.HideLoader();
 		if (CheckForException(parsedResponse, this))
 		{
-			AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+			AppUtility.BankflexUtilityImpl?.HideLoader();
 			MainThread.BeginInvokeOnMainThread(async () =>
 			{
 				ObservableCollection<PopupDropDownModel> ServiceList = new ObservableCollection<PopupDropDownModel>();
@@ -191,7 +186,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 			// type.
 			if (!string.IsNullOrEmpty(InstructionType) && !fromListPage)
 			{
-				AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+				AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 				ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 				Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 				// The incoming instructions dictionary is reused as the request body, so its other
@@ -271,7 +266,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 
 	private async void TapOverseasAccounts_Tapped()
 	{
-		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 		ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 		Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 		pStateMenuItem.Add("1017", "62");
@@ -287,12 +282,12 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 		// removed. For example, "My Rent" gives "<label>,MyRent". The pushed screen presumably
 		// parses this pair, so the comma format must stay.
 		string PageName = BankFlexResx.label_Template + "," + Convert.ToString(txtFavouriteName.InputText).Replace(" ", "");
-		AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
-		AppUtility.BankflexUtilityImpl?.PushOpenOverSeasTransfer(rList: parsedResponse, PageName: PageName);
+		AppUtility.BankflexUtilityImpl?.HideLoader();
+		AppUtility.BankflexUtilityImpl?.PushOpenOverSeasTransfer(parsedResponse, PageName);
 	}
 	private async void TapSWU_Tapped()
 	{
-		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 		ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 		Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 		pStateMenuItem.Add("1017", "62");
@@ -305,12 +300,12 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 	{
 		IList<BFDictionary<string, string>> parsedResponse = rList;
 		string PageName = BankFlexResx.label_Template + "," + Convert.ToString(txtFavouriteName.InputText).Replace(" ", "");
-		AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
-		AppUtility.BankflexUtilityImpl?.PushOpenWUSendTransfer(rList: parsedResponse, PageName: PageName);
+		AppUtility.BankflexUtilityImpl?.HideLoader();
+		AppUtility.BankflexUtilityImpl?.PushOpenWUSendTransfer(parsedResponse, PageName);
 	}
 	private async void TapRWU_Tapped()
 	{
-		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 		ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 		Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 		pStateMenuItem.Add("1017", "62");
@@ -323,12 +318,12 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 	{
 		IList<BFDictionary<string, string>> parsedResponse = rList;
 		string PageName = BankFlexResx.label_Template + "," + Convert.ToString(txtFavouriteName.InputText).Replace(" ", "");
-		AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
-		AppUtility.BankflexUtilityImpl?.PushOpenWUReceiveTransfer(rList: parsedResponse, PageName: PageName);
+		AppUtility.BankflexUtilityImpl?.HideLoader();
+		AppUtility.BankflexUtilityImpl?.PushOpenWUReceiveTransfer(parsedResponse, PageName);
 	}
 	private async void TapPhillipinesTransfer_Tapped()
 	{
-		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 		ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 		Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 		pStateMenuItem.Add("1017", "62");
@@ -341,13 +336,13 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 	{
 		IList<BFDictionary<string, string>> parsedResponse = rList;
 		string PageName = BankFlexResx.label_Template + "," + Convert.ToString(txtFavouriteName.InputText).Replace(" ", "");
-		AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
-		AppUtility.BankflexUtilityImpl?.PushOpenPhillipinesTransfer(rList: parsedResponse, PageName: PageName);
+		AppUtility.BankflexUtilityImpl?.HideLoader();
+		AppUtility.BankflexUtilityImpl?.PushOpenPhillipinesTransfer(parsedResponse, PageName);
 	}
 	public void NativeMBCreateFavoriteResult(IList<BFDictionary<string, string>> rList)
 	{
 		IList<BFDictionary<string, string>> parsedResponse = rList;
-		AppUtility.BankflexUtilityImpl?.HideLoader(filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.HideLoader();
 		if (CheckForException(parsedResponse, this))
 		{
 			MainThread.BeginInvokeOnMainThread(async () =>
@@ -361,8 +356,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 					var message = !string.IsNullOrEmpty(AdhocInstructionId) ? BankFlexResx.template_Updated_information : BankFlexResx.template_Created_information;
 					AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(BankFlexResx.Information_header_box, message, BankFlexResx.btnOk,
 					new Request(), CreateFavoriteResultAlertCallback, true, true,
-					source: (Utility.GetPageForNavigationStack() as ContentPage)!,
-					moreInfo: "");
+					cp: (Utility.GetPageForNavigationStack() as ContentPage)!);
 
 				}
 				else
@@ -391,7 +385,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 	}
 	private async void GetFavoriteList(string Type)
 	{
-		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg, filePath: GetCurrentFilePath(), memberName: GetCurrentMethodName(), LineNumber: GetCurrentLineNumber());
+		AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
 		ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>();
 		Dictionary<string, string> pStateMenuItem = new Dictionary<string, string>();
 		pStateMenuItem.Add("1017", "62");

@@ -1,21 +1,11 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.DI;
-using LorvaVel.Corporate.Helpers.HelperMethods;
-using LorvaVel.Corporate.Messaging;
-using LorvaVel.Corporate.Validators;
-using LorvaVel.Corporate.Validators.FormValidators;
 using LorvaVel.Corporate.ViewModel.Favourite;
-using LorvaVel.Corporate.Views.PopupViews;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppInterface;
-using LorvaVel.Shared.AppInterface.AppImplementation;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Enum;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Myna;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.SessionManager;
-using LorvaVel.Shared.WsResponse;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Platform;
 using System;
@@ -274,7 +264,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
                 }
 
             }
-            AppUtility.BankflexUtilityImpl?.UpdateHomeMenuTapped();
+            AppUtility.BankflexUtilityImpl?.UpdateHomeMenuTapped(false);
         });
 
     }
@@ -384,7 +374,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
 
-                    AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(AppInfo.Current.Name, BankFlexResx.no_wallet_available, BankFlexResx.btnCapitalOK, page: Utility.GetPageForNavigationStack() as ContentPage);
+                    AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(AppInfo.Current.Name, BankFlexResx.no_wallet_available, BankFlexResx.btnCapitalOK, cp: Utility.GetPageForNavigationStack() as ContentPage);
 
                 });
             }
@@ -438,10 +428,10 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         var doshowPopup = Utility.CheckForException(parsedResponse, this);
         if (doshowPopup == true)
         {
-            MainThread.BeginInvokeOnMainThread(() =>
+            MainThread.BeginInvokeOnMainThread(async () =>
             {
-
-
+                this.parsedResponse = parsedResponse;
+                await SubFetchSuccessMethod();
             });
             isbillerinfo = false;
             if (favlist == null)

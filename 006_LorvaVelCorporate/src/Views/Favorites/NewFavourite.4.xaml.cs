@@ -4,27 +4,19 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.Common.QRCode;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Models.QR;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Common;
 using LorvaVel.Shared.Contracts;
-using LorvaVel.Shared.CustomControl;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-using LorvaVel.ViewModel.Favourite;
-using LorvaVel.ViewModel.Payments;
-using LorvaVel.Views.Validation;
-using ValtaVik.ViewsFP.Favorites;
 using Microsoft.Maui.Animations;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using static LorvaVel.Corporate.Common.Constants.QrTagConstants;
 
 namespace LorvaVel.Corporate.Views.Favorites
 {

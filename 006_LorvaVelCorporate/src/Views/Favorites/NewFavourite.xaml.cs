@@ -6,17 +6,15 @@ using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.PlatformConfig;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Shared;
-using LorvaVel.Shared.Constants.Common;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui.Platform;
 
 public partial class NewFavourite : ContentPage, IQueryAttributable
 {
-    private void PrepareTransferToIATScreen()
+    private async void PrepareTransferToIATScreen()
     {
         AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
         ObservableCollection<Dictionary<string, string>> list = new()
@@ -27,6 +25,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
                 {"1253", "INTER_ACCOUNT_TRANSFER"}
             }
         };
+        MoveToRespectiveScreen(await AppUtility.WebServiceManager.NativeMBPrepareTransferScreenAsync(list), "INTER_ACCOUNT_TRANSFER");
     }
 
     private void DdlCurrency_textChanged(object sender, EventArgs e)

@@ -1807,7 +1807,13 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
         }
         #endregion
 
-
+        // Set by NewFavourite from the biller's validation rows and limits.
+        private string _selectedDebitCurrency = string.Empty, _transLimit = string.Empty, _serviceLimit = string.Empty;
+        private bool _isDailyLimitApplicable;
+        public string SelectedDebitCurrency { get => _selectedDebitCurrency; set { _selectedDebitCurrency = value; OnPropertyChanged(nameof(SelectedDebitCurrency)); } }
+        public string TransLimit { get => _transLimit; set { _transLimit = value; OnPropertyChanged(nameof(TransLimit)); } }
+        public string ServiceLimit { get => _serviceLimit; set { _serviceLimit = value; OnPropertyChanged(nameof(ServiceLimit)); } }
+        public bool IsDailyLimitApplicable { get => _isDailyLimitApplicable; set { _isDailyLimitApplicable = value; OnPropertyChanged(nameof(IsDailyLimitApplicable)); } }
     }
 
 }

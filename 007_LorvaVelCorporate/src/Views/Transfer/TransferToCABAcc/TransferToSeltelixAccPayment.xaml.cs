@@ -207,12 +207,10 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
                 localDB.CheckAndRemoveAppProperty("REPEAT_BUTTON_TAPPED");
                 this.Navigation.PopAsync();
             }
-#if PARTS_PENDING // 006: Views.Favorites.FavoritesList
-            else if (((page is FavoritesList) && (_page != this)))
+            else if (((page is LorvaVel.Corporate.Views.Favorites.FavoritesList) && (_page != this)))
             {
                 this.Navigation.PopAsync();
             }
-#endif
             else if (string.IsNullOrEmpty(tempName) && vm.TransBundle == null)
             {
                 var retrievedTapped = localDB.CheckAndRetrieveAppProperty("RETRIEVE_BUTTON_TAPPED");
