@@ -80,14 +80,12 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // 006: DepositList, OpenDeposit
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
             #endif
-            #if PARTS_PENDING // absent from the tree: EWalletInput
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
-            #endif
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion (nothing opens it)
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
-            Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
             #endif
+            Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));

@@ -92,14 +92,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.DepositAccount.OpenDeposit>();
             #endif
 
-            #if PARTS_PENDING // absent from the tree: EWalletInput
             services.AddTransient<View.EWallet.EWalletInput>();
-            #endif
             services.AddTransient<View.EWallet.EWalletReview>();
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion (nothing opens it)
             services.AddTransient<View.EWallet.EWalletSecretQuestion>();
-            services.AddTransient<View.EWallet.EWalletSuccess>();
             #endif
+            services.AddTransient<View.EWallet.EWalletSuccess>();
 
             services.AddTransient<View.Favorites.BeneficiaryList>();
             services.AddTransient<View.Favorites.BeneficiaryView>();

@@ -470,7 +470,8 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         if (mode == "PAYMENT")
         {
             var deviceServiceLocalResponse = Common.Utility.GetDeviceServiceResponseFromLocalDatabase("BILL_PAYMENTS_CACHED_DATA", true);
-            NativeMBRetrieveBillerCategoryResult(deviceServiceLocalResponse);
+            // Without the cached bill-payment data the categories come from the back end.
+            if (deviceServiceLocalResponse != null) NativeMBRetrieveBillerCategoryResult(deviceServiceLocalResponse); else await GetPaymentTypes(mode);
             vm.Mode = mode;
         }
         else

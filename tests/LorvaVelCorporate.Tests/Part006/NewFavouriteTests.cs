@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using LorvaVel.Corporate.ViewModel.Favourite;
+using LorvaVel.Corporate.Views.Favorites;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part006
+{
+    /// <summary>Job 6.3: a favourite created blank from the favourites list, or saved from a finished transfer.</summary>
+    [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
+    public class NewFavouriteTests
+    {
+        private static void TypeName(NewFavourite page, string name) =>
+            page.FindByName<EntryItemText>("txtFavouriteName").FindByName<Entry>("customText").Text = name;
+
+        private static List<BFDictionary<string, string>> Templates() =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "" })
+                .Where(r => r.ContainsKey("1440")).ToList();
+
+        // The star on a finished transfer's result (BankFlexModalPopup) hands the transfer to the page.
+        private static NewFavourite SaveAFinishedTransfer(RunningProgram program)
+        {
+            var transfer = new BFDictionary<string, string> { ["1017"] = "43", ["1078"] = "001100000101", ["1079"] = "001100000102", ["1036"] = "150.00", ["1064"] = "USD" };
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenFavourite(new BFDictionary<string, string>(), "150.00", "INTER_ACCOUNT_TRANSFER", transfer));
+            return program.WaitFor<NewFavourite>();
+        }
+
+        [Fact]
+        public void ABlankTransferFavouriteGoesOnToTheTransferScreenInTemplateMode()
+        {
+            using var program = RunningProgram.LoggedOn();
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            // The header star opens the favourites list; its Transfer tab, then its add button.
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            var list = program.WaitFor<FavoritesList>();
+            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
+            program.Do(() => RunningProgram.Tap(list.FindByName<Image>("bttnAddNewFavourite")));
+            var page = program.WaitFor<NewFavourite>();
+            var vm = (NewFavouriteViewModel)page.BindingContext;
+
+            // The transfer types the back end offers; the user picks "between your accounts" and names it.
+            Assert.Contains(vm.TransferItemsSource, x => x.OptionValue == "INTER_ACCOUNT_TRANSFER");
+            TypeName(page, "Payroll float");
+            page.FindByName<PopupDropDown>("TransferTypePopup").PopupSelectedItem = vm.TransferItemsSource.First(x => x.OptionValue == "INTER_ACCOUNT_TRANSFER");
+            program.Pump();
+            Assert.True(page.FindByName<Button>("bttnCreateFavourites").IsEnabled);
+            program.Do(() => page.FindByName<Button>("bttnCreateFavourites").SendClicked());
+
+            program.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+        }
+
+        [Fact]
+        public void AFinishedTransferIsSavedAsAFavouriteUnderItsName()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var page = SaveAFinishedTransfer(program);
+
+            TypeName(page, "Monthly sweep");
+            program.Do(() => page.FindByName<Button>("bttnCreateFavourites").SendClicked());
+
+            var saved = Assert.Single(Templates());
+            Assert.Equal("Monthly sweep", saved["1436"]);
+            Assert.Equal("INTER_ACCOUNT_TRANSFER", saved["1444"]);
+            Assert.Equal("001100000101", saved["1078"]);
+            // The bank's confirmation is shown on the page.
+            var alert = page.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>().Single();
+            Assert.True(alert.IsVisible);
+        }
+
+        [Fact]
+        public void ANamelessOrRepeatedNameSavesNothing()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var page = SaveAFinishedTransfer(program);
+            var vm = (NewFavouriteViewModel)page.BindingContext;
+
+            // No name (or one typed and cleared): the create button stays off and nothing goes to the bank.
+            TypeName(page, "Monthly sweep");
+            TypeName(page, "");
+            program.Pump();
+            Assert.False(page.FindByName<Button>("bttnCreateFavourites").IsEnabled);
+            Assert.True(vm.FavouriteName.IsNotValid);
+            Assert.Empty(Templates());
+
+            // A name the company already uses: the bank refuses it and keeps only the first.
+            RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string> { ["1436"] = "Monthly sweep", ["1444"] = "INTER_ACCOUNT_TRANSFER", ["1078"] = "001100000101" });
+            TypeName(page, "monthly SWEEP");
+            program.Do(() => page.FindByName<Button>("bttnCreateFavourites").SendClicked());
+            Assert.Equal("Monthly sweep", Assert.Single(Templates())["1436"]);
+            Assert.Same(page, program.Shown);
+        }
+    }
+}
