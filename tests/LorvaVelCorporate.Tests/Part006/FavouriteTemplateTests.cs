@@ -31,13 +31,6 @@ namespace LorvaVelCorporate.Tests.Part006
             RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "PAYMENT" })
                 .Where(r => r["1017"] == "50").ToList();
 
-        private static void Tap(View view)
-        {
-            var recognizer = view.GestureRecognizers.OfType<TapGestureRecognizer>().First();
-            var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "SendTapped");
-            send.Invoke(recognizer, send.GetParameters().Select((p, i) => i == 0 ? (object)view : p.DefaultValue == DBNull.Value ? null : p.DefaultValue).ToArray());
-        }
-
         // The favourites list as the header star opens it, and the option button of its one row.
         private static (FavoritesList List, Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) OpenTheList(RunningProgram program, string id)
         {
@@ -71,7 +64,7 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Pump();
             Assert.True(menu.IsVisible);
 
-            Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
+            RunningProgram.Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
             var rename = Assert.IsType<RenameTemplate>(program.Pump());
             var nameEntry = rename.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemText>("txtTemplateName").FindByName<Entry>("customText");
             nameEntry.Text = "Power bill";
@@ -81,9 +74,24 @@ namespace LorvaVelCorporate.Tests.Part006
 
             // Back on the list, the same menu deletes it.
             option.SendClicked();
-            Tap((View)menu.FindByName<Label>("AcctStatement").Parent);
+            RunningProgram.Tap((View)menu.FindByName<Label>("AcctStatement").Parent);
             program.Pump();
             Assert.Empty(TemplatesAtTheBank(program));
+        }
+
+        [Fact]
+        public void EditingAFavouriteOpensItOnTheNewFavouritePage()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var id = SaveElectricityTemplate(program);
+            var (list, option, menu) = OpenTheList(program, id);
+
+            program.Do(() => option.SendClicked());
+            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
+            var page = program.WaitFor<NewFavourite>();
+            var vm = (NewFavouriteViewModel)page.BindingContext;
+            Assert.Equal("Electricity", vm.FavouriteName.Value);
+            Assert.Equal(LorvaVel.Shared.Resources.BankFlexResx.label_update, page.FindByName<Button>("bttnCreateFavourites").Text);
         }
 
         [Fact]
@@ -94,7 +102,7 @@ namespace LorvaVelCorporate.Tests.Part006
             var (list, option, menu) = OpenTheList(program, id);
 
             option.SendClicked();
-            Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
+            RunningProgram.Tap((View)menu.FindByName<Label>("renameTemplate").Parent);
             var rename = Assert.IsType<RenameTemplate>(program.Pump());
             var nameEntry = rename.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemText>("txtTemplateName").FindByName<Entry>("customText");
             nameEntry.Text = "Power bill";

@@ -11,7 +11,7 @@ using LoginPage = LorvaVel.Corporate.Views.Login.Login;
 
 namespace LorvaVelCorporate.Tests.Part006
 {
-    /// <summary>Job 1.8: a registered user starts the program, reaches Login and logs on with user id and password.</summary>
+    /// <summary>Job 1.8: a registered user starts the program, reaches Login and logs on with user id and password; job 1.9: the contract chooser.</summary>
     [Collection(nameof(StartCollection))]
     public class LoginTests
     {
@@ -55,6 +55,28 @@ namespace LorvaVelCorporate.Tests.Part006
                 SynchronizationContext.SetSynchronizationContext(context);
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
             }
+        }
+
+        [Fact]
+        public void TheContractChooserListsTheUsersContractsAndTheCurrentOneKeepsTheSession()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The side menu's "switch contract" (LeftDrawer 2571) asks the bank for the user's contracts.
+            program.Do(() => AppUtility.ServiceImpl.GetCorporateUserList());
+            var page = program.WaitFor<LorvaVel.Corporate.Views.Login.LoginSwapContract>();
+            var vm = (LoginViewModel)page.BindingContext;
+            var contract = Assert.Single(vm.loginContractUserObs);
+            Assert.Equal("Acme Trading Co., Ltd.", contract.Name);
+            Assert.True(contract.existingUser);
+
+            // Choosing the contract already in use goes back without logging on again.
+            var list = page.FindByName<CollectionView>("LoginAccountList");
+            var row = (View)list.ItemTemplate.CreateContent();
+            row.BindingContext = contract;
+            program.Do(() => RunningProgram.Tap(row));
+            Assert.True(program.RunUntil(() => program.Shown is not LorvaVel.Corporate.Views.Login.LoginSwapContract));
+            Assert.True(AppUtility.IsUserLoggedIn);
+            Assert.Equal("maker01", AppUtility.UserName);
         }
     }
 }
