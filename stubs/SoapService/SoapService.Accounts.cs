@@ -30,7 +30,7 @@ public partial class SoapService
         "1192", _seed.BaseCurrency, "1848", string.Join(",", OwnAccounts.Select(a => a.Currency).Distinct()), "1499", "10,20,50", "2015", "", "1996", PageSize.ToString(),
         "2487", "30", "2488", "30", "2369", "10000", "2371", "pdf,jpg,png", "2372", "5", "2525", "140", "1093", DateTime.Today.ToString("yyyyMMdd"),
         "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", "TOPUP", "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", "UTIL",
-        "bill.payment.category.to.display", string.Join(",", _seed.BillerCategories.Select(c => c.Id)));
+        "bill.payment.category.to.display", string.Join(",", _seed.BillerCategories.Select(c => c.Id)), "amount.format.in.biller.merchant", "");
 
     /// <summary>Accounts (44) with the totals (4), configuration (52), privileges (42), limits (6, 84) and rates (46) that go with them.</summary>
     List<BFDictionary<string, string>> AccountSummaryRows(User u)
@@ -57,7 +57,7 @@ public partial class SoapService
         foreach (var list in new[] { "2069", "2070", "2073", "2074", "2090", "2169" }) privileges[list] = accounts;
         yield return privileges;
         yield return Row(DeviceConstants.DAILY_LIMIT_APPLICABLE_FOR_SERVICE_DATA_BUNDLE, "1635", "Y");
-        yield return Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency);
+        yield return Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency, "1253", "ALL");
     }
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountWithBalanceAsync(ObservableCollection<Dictionary<string, string>> requestList) =>

@@ -18,9 +18,13 @@ public partial class SoapService
         foreach (var b in _seed.Billers.Where(which))
         {
             yield return Row(DeviceConstants.BILLER_DATA_BUNDLE, "1125", b.Name, "1126", b.Id, "1578", b.Category, "1579", b.Code, "1580", b.Account, "1105", "ACTIVE",
-                "2005", "", "2046", b.Name, "2047", b.Name, "2530", b.Name, "1043", b.Currency, "1577", "N");
-            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", "Invoice Number", "1142", "1", "1885", "Y",
+                "2005", "", "2046", b.Name, "2047", b.Name, "2530", b.Name, "1043", b.Currency, "1577", "N",
+                // what the biller pickers (BillPaymentMerchantList, NewFavourite) read from the biller itself: currency, limits, no prefix, captions
+                "1216", b.Currency, "1849", Amt(b.Min), "1878", Amt(b.Max), "1794", "", "1877", "", "1880", "", "1881", "", "1876", "", "1806", "", "1141", "Invoice Number",
                 "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number");
+            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", "Invoice Number", "1142", "1", "1885", "Y",
+                "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number",
+                "1882", "4"); // the field's input kind as the pages parse it (4 = alphanumeric)
             yield return Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE, "1126", b.Id, "1849", Amt(b.Min), "1878", Amt(b.Max), "1794", "", "1882", "ALPHANUMERIC",
                 "1877", "N", "1880", "Y", "1881", "", "1876", b.Prefix, "1806", b.Prefix.Length.ToString(), "1043", b.Currency);
         }
@@ -32,6 +36,8 @@ public partial class SoapService
         rows.AddRange(BillerRows(which));
         rows.Add(ConfigRow());
         rows.AddRange(LimitRows(_user));
+        // The bill pages look up each biller's service limit by "1253" = "<service> - <biller id>".
+        rows.AddRange(_seed.Billers.Where(which).Select(b => Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1253", "PAYMENT - " + b.Id, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency)));
         rows.AddRange(PaymentAccountRows());
         // One row per currency held (1043) with its balances' base-currency equivalent (1036); 1585 is the total.
         var equivalentTotal = Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)));

@@ -249,10 +249,17 @@ public partial class SoapService
         {
             var name = q["1436"] != "" ? q["1436"] : q["1149"];
             if (name == "") return Fail(ErrorNumbers.VALUE_REQUIRED_MISMATCH_ERROR, "Give the template a name.");
-            if (_templates.Any(t => t.Name.Equals(name, StringComparison.OrdinalIgnoreCase))) return Fail(ErrorNumbers.DUPLICATE_KEY_EXCEPTION_ERROR_NUMBER, "A template with this name already exists.");
+            // "1440" names the template being updated (NewFavourite's edit); it keeps its id.
+            var updating = _templates.FirstOrDefault(t => q["1440"] != "" && t.Id == q["1440"]);
+            if (_templates.Any(t => t != updating && t.Name.Equals(name, StringComparison.OrdinalIgnoreCase))) return Fail(ErrorNumbers.DUPLICATE_KEY_EXCEPTION_ERROR_NUMBER, "A template with this name already exists.");
             var map = new Dictionary<string, string>(q.Map);
             if (Req.Get(map, "1078") == "") map["1078"] = q["1031"];
             var type = q["1444"] != "" ? q["1444"] : q["1235"] != "" ? q["1235"] : q["1304"];
+            if (updating != null)
+            {
+                updating.Name = name; updating.Type = type; updating.Map = map;
+                return Ok("The template has been updated.", "1440", updating.Id, "1436", updating.Name);
+            }
             var t = new Template { Id = NextId("T"), Name = name, Type = type, Map = map };
             _templates.Add(t);
             return Ok("The template has been saved.", "1440", t.Id, "1436", t.Name);

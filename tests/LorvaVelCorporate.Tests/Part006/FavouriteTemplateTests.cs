@@ -80,18 +80,38 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         [Fact]
-        public void EditingAFavouriteOpensItOnTheNewFavouritePage()
+        public void AFavouriteIsEditedOnTheNewFavouritePage()
         {
             using var program = RunningProgram.LoggedOn();
-            var id = SaveElectricityTemplate(program);
-            var (list, option, menu) = OpenTheList(program, id);
+            var id = RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
+            {
+                ["1436"] = "School fees", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "950.00", ["1125"] = "Northbridge International School",
+                ["1126"] = "4101", ["1578"] = "EDU", ["1991"] = "STU-20931",
+            }).Single(r => r.ContainsKey("1440"))["1440"];
+            // The balances the pay-from list is built from (the side menu's accounts entry).
+            program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            var list = program.WaitFor<FavoritesList>();
+            var cell = (ViewCell)list.FindByName<ListView>("FavoriteList").ItemTemplate.CreateContent();
+            cell.BindingContext = Assert.Single(((FavoritesListViewModel)list.BindingContext).FavoriteListDataSource);
+            program.Do(() => ((Button)((INameScope)NameScope.GetNameScope(cell)).FindByName("option")).SendClicked());
+            program.Do(() => RunningProgram.Tap((View)list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption").FindByName<Label>("UnmuteNotification").Parent));
 
-            program.Do(() => option.SendClicked());
-            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
+            // The template fills the page; the user changes the student number and updates it.
             var page = program.WaitFor<NewFavourite>();
             var vm = (NewFavouriteViewModel)page.BindingContext;
-            Assert.Equal("Electricity", vm.FavouriteName.Value);
-            Assert.Equal(LorvaVel.Shared.Resources.BankFlexResx.label_update, page.FindByName<Button>("bttnCreateFavourites").Text);
+            Assert.True(program.RunUntil(() => vm.ConsumerNumber.Value == "STU-20931"));
+            Assert.Equal(("School fees", "4101"), (vm.FavouriteName.Value, vm.ServiceProviderItemSelected.OptionValue));
+            var update = page.FindByName<Button>("bttnCreateFavourites");
+            Assert.Equal(LorvaVel.Shared.Resources.BankFlexResx.label_update, update.Text);
+            page.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemText>("txtConsumerNumberCard").FindByName<Entry>("customText").Text = "STU-20932";
+            program.Do(() => update.SendClicked());
+
+            var saved = Assert.Single(TemplatesAtTheBank(program));
+            Assert.Equal((id, "School fees", "STU-20932"), (saved["1440"], saved["1436"], saved["1991"]));
         }
 
         [Fact]

@@ -58,6 +58,39 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         [Fact]
+        public void ABillFavouriteIsCreatedFromThePaymentTemplatesAddButton()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The side menu's accounts entry fetches the balances the pay-from list is built from.
+            program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());
+            program.Do(() => AppUtility.ServiceImpl.RetreivePaymentTemplate());
+            var templates = program.WaitFor<LorvaVel.Corporate.Favorites.PaymentTemplate>();
+            program.Do(() => RunningProgram.Tap(templates.FindByName<Image>("bttnAddNewFavourite")));
+            var page = program.WaitFor<NewFavourite>();
+            var vm = (NewFavouriteViewModel)page.BindingContext;
+
+            // Categories that take a direct invoice number or need no template are not offered.
+            Assert.Equal(new[] { "EDU" }, vm.ServiceItemsSource.Select(x => x.OptionValue));
+            TypeName(page, "School fees");
+            page.FindByName<PopupDropDown>("ServiceTypePopup").PopupSelectedItem = vm.ServiceItemsSource.Single();
+            program.Pump();
+            page.FindByName<PopupDropDown>("ServiceProviderPopup").PopupSelectedItem = vm.ServiceProviderItemsSource.Single(x => x.OptionValue == "4101");
+            program.Pump();
+            Assert.Equal("001100000101", vm.PayFromItemSelected.AccountNumber);
+            page.FindByName<EntryItemText>("txtConsumerNumberCard").FindByName<Entry>("customText").Text = "STU-20931";
+            program.Pump();
+            program.Do(() => page.FindByName<Button>("bttnCreateFavourites").SendClicked());
+
+            var saved = Assert.Single(Templates());
+            Assert.Equal(("School fees", "PAYMENT", "4101", "STU-20931", "001100000101"), (saved["1436"], saved["1444"], saved["1126"], saved["1991"], saved["1078"]));
+            // The bank's confirmation; its OK goes to the favourites list, which shows the new one.
+            var alert = page.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>().Single();
+            program.Do(() => RunningProgram.Tap(alert.GetVisualTreeDescendants().OfType<Frame>().Last(f => f.GestureRecognizers.OfType<TapGestureRecognizer>().Any())));
+            var list = program.WaitFor<FavoritesList>();
+            Assert.Equal("School fees", Assert.Single(((FavoritesListViewModel)list.BindingContext).FavoriteListDataSource).Name);
+        }
+
+        [Fact]
         public void AFinishedTransferIsSavedAsAFavouriteUnderItsName()
         {
             using var program = RunningProgram.LoggedOn();

@@ -159,7 +159,9 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 						}
 						bttnCreateFavourites.Text = BankFlexResx.label_update;
 
-						if (!string.IsNullOrEmpty(vm.ServiceTypeItemSelected?.OptionValue))
+						// Setting the category above already loaded its billers (ddlServiceType_TextChanged)
+						// when the back end answered at once; they are loaded once.
+						if (!string.IsNullOrEmpty(vm.ServiceTypeItemSelected?.OptionValue) && !isbillerinfo)
 						{
 							await GetBillerData();
 						}

@@ -90,6 +90,7 @@ public partial class NewFavourite
             instructions = Value(query, "34") as BFDictionary<string, string>;
             return;
         }
+        fromListPage = true;
         if (query.TryGetValue("6", out var constructorType))
             vm.ConstructorType = Convert.ToString(constructorType);
         if (query.TryGetValue("21", out var favType))
