@@ -134,27 +134,21 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             #endif
             Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
-            #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));
             Routing.RegisterRoute("BranchQueueRequest", typeof(Corporate.QueueRequest.BranchQueueRequest));
-            #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
             #endif
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
             Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
-            #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             Routing.RegisterRoute("LogOff", typeof(Corporate.SecurityTips.LogOff));
             Routing.RegisterRoute("PasswordPIN", typeof(Corporate.SecurityTips.PasswordPIN));
             #endif
             Routing.RegisterRoute("SecurityTipsList", typeof(Corporate.SecurityTips.SecurityTipsList));
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("ChequeBookRequest", typeof(Corporate.ServiceRequest.ChequeBook.ChequeBookRequest));
-            #endif
             #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             Routing.RegisterRoute("MaintainServiceList", typeof(Corporate.ServiceRequest.MaintainServiceList));
             Routing.RegisterRoute("ServiceRequest", typeof(Views.ServiceRequest.ServiceRequest));
@@ -233,9 +227,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Review", typeof(Views.Transfer.TransferToCABAcc.Review));
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
-            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
-            #endif
             #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             #endif

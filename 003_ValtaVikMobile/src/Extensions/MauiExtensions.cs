@@ -163,30 +163,24 @@ namespace ValtaVik.Mobile.Extensions
 
             #endif
             services.AddTransient<View.Views.Rates.ExchangeRate>();
-            #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
             services.AddTransient<View.QueueRequest.BranchQueueRequest>();
 
-            #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
             #endif
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.SecurityTips.DevicePhone>();
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Schedule.Schedule>();
 
-            #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
             #endif
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
 
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
-            #endif
             #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
@@ -265,11 +259,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
-            #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
 
 
             services.AddTransient<View.Views.eWallet.Wallet>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WalletNumber
             services.AddTransient<View.Views.eWallet.WalletNumber>();
             #endif
@@ -427,15 +419,9 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Promotions.VmPromotion>();
             services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
-            #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
-            #endif
-            #if PARTS_PENDING // 008: BranchQueueRequestReviewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestReviewViewModel>();
-            #endif
-            #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
-            #endif
 
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
@@ -445,8 +431,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
             services.AddTransient<ViewModel.Setting.SettingViewModel>();
             services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
-            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
+            services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
+            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
             services.AddTransient<ViewModel.SecurityTips.PasswordPINViewModel>();
@@ -454,7 +441,6 @@ namespace ValtaVik.Mobile.Extensions
             // since namespaces are case-sensitive, so this line must keep its exact casing to
             // compile.
 
-            services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ServiceRequestViewModel>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
@@ -519,9 +505,7 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
-            #if PARTS_PENDING // absent from the tree: MWalletViewModel
             services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
-            #endif
             #if PARTS_PENDING // 008: VMWalletNumber, VMWalletPayment, VMWalletReview
             services.AddTransient<ViewModel.eWallet.VMWalletNumber>();
             services.AddTransient<ViewModel.eWallet.VMWalletPayment>();

@@ -1,11 +1,8 @@
 using LorvaVel.Corporate.Common;
-using LorvaVel.Corporate.RequestHelper;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.QueueRequest;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.RequestHelper;
-using LorvaVel.Shared.RequestModel;
 using LorvaVel.Shared.Resources;
 using Microsoft.Maui.Controls;
 using System;

@@ -213,9 +213,9 @@ public partial class BranchQueueRequest : ContentPage, IQueryAttributable
     private void OnDateChange(object? sender, EventArgs e)
     {
         var s = (sender as DatePicker);
-        vm.TxtQueueDate = s.Date;
-        vm.QueueDate.Value = s.Date.ToString("MMM dd, yyyy");
-        vm.FormatedQueueDate.Value = s.Date.ToString("yyyyMMdd");
+        vm.TxtQueueDate = s.Date.GetValueOrDefault();
+        vm.QueueDate.Value = vm.TxtQueueDate.ToString("MMM dd, yyyy");
+        vm.FormatedQueueDate.Value = vm.TxtQueueDate.ToString("yyyyMMdd");
         OnChangeEvent(sender, e);
     }
 
@@ -291,7 +291,7 @@ public partial class BranchQueueRequest : ContentPage, IQueryAttributable
     {
         var s = (sender as TimePicker);
         // "hh" with TimeSpan is hours 00–23. For example, 14:05 becomes "14:05:00".
-        vm.QueueTime.Value = s.Time.ToString(@"hh\:mm\:ss");
+        vm.QueueTime.Value = s.Time.GetValueOrDefault().ToString(@"hh\:mm\:ss");
         OnChangeEvent(sender, e);
     }
 

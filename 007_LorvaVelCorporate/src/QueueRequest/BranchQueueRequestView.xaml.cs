@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using LorvaVel.Corporate.ViewModel.QueueRequest;
-using LorvaVel.Corporate.Base;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using System.Linq;
-using LorvaVel.Corporate.Views.Forgotpassword;
 using CommunityToolkit.Maui.Behaviors;
 namespace LorvaVel.Corporate.QueueRequest;
 
@@ -78,7 +76,7 @@ public partial class BranchQueueRequestView : ContentPage, IQueryAttributable
                 vm.QueueDate = detail["2105"];
                 vm.QueueTime = detail["2106"];
                 vm.RequestDate = detail["1442"];
-                vm.Note = DraraRiaResx.queuerequest_note;
+                vm.Notes = DraraRiaResx.queuerequest_note;
                 vm.QueueNumber = detail["2107"];
                 vm.BranchName = detail["1680"];
             }

@@ -1,11 +1,7 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Resources;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Corporate.ViewModel.Schedule;
-using LorvaVel.Shared.Utilities;
-using LorvaVel.Corporate.Utilities;
 using CommunityToolkit.Maui.Views;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;

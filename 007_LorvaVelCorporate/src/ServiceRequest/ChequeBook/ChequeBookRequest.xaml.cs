@@ -2,7 +2,6 @@ using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.ViewModel.ServiceRequest.ChequeBook;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Models.Response.APIResponse.ChequeBook;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
@@ -14,7 +13,9 @@ namespace LorvaVel.Corporate.ServiceRequest.ChequeBook;
 [XamlFilePath("ServiceRequest\\ChequeBook\\ChequeBookRequest.xaml")]
 public partial class ChequeBookRequest : ContentPage, IQueryAttributable
 {
+#if CHEQUEBOOKREQUEST_OTHER_API // another API's account list type; nothing here reads the field
     public ObservableCollection<GetAccountListData> AccountDetailsList = new();
+#endif
     public ObservableCollection<PopupDropDownModel> AccountItemsSource { get; set; }
     public ObservableCollection<PopupDropDownModel> RequestTypeItemsSource { get; set; }
     public ObservableCollection<PopupDropDownModel> PickUpBranchItemsSource { get; set; }
@@ -37,7 +38,7 @@ public partial class ChequeBookRequest : ContentPage, IQueryAttributable
     public ChequeBookRequest()
     {
         InitializeComponent();
-        BindingContext = new VMChequeBookRequest();
+        BindingContext = new VMChequeBookRequest { ContentPage = this };
         this.SetValue(Shell.NavBarIsVisibleProperty, false);
         this.SetValue(NavigationPage.HasNavigationBarProperty, false);
         // InitializeComponent creates statusBar, so this must run after it. The indexer throws if

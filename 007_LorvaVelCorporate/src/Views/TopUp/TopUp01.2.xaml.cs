@@ -2,9 +2,7 @@ using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.Renderer;
 using LorvaVel.Corporate.UserControls;
-using LorvaVel.Corporate.Utilities;
 using LorvaVel.Corporate.ViewModel.TopUp;
-using LorvaVel.Corporate.ViewModel.UserPreferences;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
@@ -339,11 +337,13 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
         vMTopup.UpdateFilters(_Filters);
     }    
 
+#if TOPUP01_REPEATS // repeats TopUp01.xaml.cs's handler, whose copy (pricing, then the review) is built
     private void btnContinue_Clicked(object sender, EventArgs e)
     {
         VMTopup01 viewModel = BindingContext as VMTopup01;
         viewModel.ContinueCommand.Execute(null);
     }
+#endif
     private void payCollection_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         VMTopup01 OTPBase = BindingContext as VMTopup01;

@@ -5,7 +5,6 @@ using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Corporate.ViewModel.TopUp;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
-using Bank_Flex;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Compatibility;

@@ -1,8 +1,7 @@
 using System.CodeDom.Compiler;
 using LorvaVel.Corporate.Common;
-using LorvaVel.Shared.AppUtility;
+using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
-using LorvaVel.Shared.Utilities;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.eWallet;

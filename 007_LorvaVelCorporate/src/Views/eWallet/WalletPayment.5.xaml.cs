@@ -2,7 +2,7 @@ using System.Runtime.Loader;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.eWallet;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
+using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
@@ -14,7 +14,9 @@ namespace LorvaVel.Corporate.Views.eWallet;
 
 public partial class WalletPayment : ContentPage, IQueryAttributable
 {
+#if WALLETPAYMENT_REPEATS // declared in WalletPayment.xaml.cs
     VMWalletPayment _vm;
+#endif
 
 
     async void AccountItemsSource_Success()

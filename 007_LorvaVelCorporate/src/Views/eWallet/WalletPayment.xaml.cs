@@ -1,17 +1,12 @@
-using LorvaVel.Base.Shared;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.ViewModel.eWallet;
 using LorvaVel.Shared;
-using LorvaVel.Shared.AppUtility;
-using LorvaVel.Shared.AppUtility.Enum;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Enum;
 using LorvaVel.Shared.Models;
-using LorvaVel.Shared.Validations;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel;
-using LorvaVel.Corporate.Views.ApplicationTnC;
-using LorvaVel.Corporate.Views.CommissionAndTax;
-using LorvaVel.Corporate.Views.CommissionAndTax.Vat;
 using LorvaVel.Corporate.Views.eWallet;
 using LorvaVel.Corporate.Views.UserControls;
 using CommunityToolkit.Maui.Behaviors;
@@ -23,12 +18,8 @@ using static LorvaVel.Corporate.Views.UserControls.EntryItemAmount;
 using EntryItemAmount = LorvaVel.Corporate.Views.UserControls.EntryItemAmount;
 using static LorvaVel.Corporate.Views.UserControls.EntryItemText;
 using EntryItemText = LorvaVel.Corporate.Views.UserControls.EntryItemText;
-using PickerItem = LorvaVel.Shared.Models.PickerItem;
 using Permissions = Microsoft.Maui.ApplicationModel.Permissions;
-using static LorvaVel.Corporate.ViewModel.ValidateHelper;
 using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
-using LorvaVelCore.Constants;
-using LorvaVel.Corporate.Views.AvailableCredit;
 
 namespace LorvaVel.Corporate.Views.eWallet;
 [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -264,7 +264,7 @@ public partial class WalletReview : ContentPage, IQueryAttributable
 
     private void NavigateToPin()
     {
-        _page = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation, (byte)PinUsage.TransactionAuthentication);
+        _page = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation, (byte)1);
     }
 
     /// <summary>

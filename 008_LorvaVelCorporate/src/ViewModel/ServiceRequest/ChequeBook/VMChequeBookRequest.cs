@@ -74,6 +74,16 @@ namespace LorvaVel.Corporate.ViewModel.ServiceRequest.ChequeBook
         }
         #endregion
 
+        /// <summary>Fills the form on each appearance: the customer's accounts (from the balances the log-on fetched), today's date and the time now.</summary>
+        public void SetProperties()
+        {
+            if (AppUtility.AccountBalanceResponseList != null)
+                AccountItemsSource = AppUtility.CreateDataSourceForFromAccountDropDown(AppUtility.CreateFromAccountDropDownModel(AppUtility.AccountBalanceResponseList),
+                    BankFlexResx.label_main_small_case, BankFlexResx.label_account_small_case);
+            CurrentDate = DateTime.Now.Date;
+            CurrentTime = DateTime.Now.TimeOfDay;
+        }
+
         #region Properties
         /// <summary>
         /// Handles a tap on a field keyed by its name. Each drop-down key shows only its own popup
