@@ -136,7 +136,8 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAllWalletAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
-            var rows = _seed.Wallets.Select(w => Row(DeviceConstants.BILLER_DATA_BUNDLE, "1125", w.Name, "1126", w.Id, "1578", "EWALLET", "1579", w.Code, "1581", w.Prefix, "2005", "", "2067", w.Name, "2071", w.Prefix)).ToList();
+            var rows = _seed.Wallets.Select(w => Row(DeviceConstants.BILLER_DATA_BUNDLE, "1125", w.Name, "1126", w.Id, "1578", "EWALLET", "1579", w.Code, "1581", w.Prefix, "2005", "", "2067", w.Name, "2071", w.Prefix,
+                "1877", w.Prefix, "1881", "", "1105", "Active", "2059", "Wallet id", "2046", "", "2047", "", "2060", "", "2061", "")).ToList();
             rows.AddRange(PaymentAccountRows());
             rows.AddRange(LimitRows(_user));
             return rows;

@@ -54,7 +54,7 @@ public partial class BranchQueueRequestReview : ContentPage, IQueryAttributable
                 {
 
                     // assign map here
-                    branchQueueRequestModel = query["63"] as BFDictionary<string, string>;
+                    branchQueueRequestModel = query["5"] as BFDictionary<string, string>;
 
                 }
 

@@ -20,6 +20,16 @@ public partial class Schedule
         BindingContext = viewModel;
     }
 
+    /// <summary>The names the view model looks the filters up by (FindByName), as XAML's x:Name would register them.</summary>
+    private void RegisterNames()
+    {
+        Microsoft.Maui.Controls.Internals.INameScope scope = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, scope);
+        foreach (var (name, element) in new (string, object)[] { ("ddlPaymentType", ddlPaymentType), ("ddlAllStatus", ddlAllStatus),
+                     ("PopupPaymentType", PopupPaymentType), ("PopupAllStatus", PopupAllStatus), ("authorisationMechanism", authorisationMechanism) })
+            scope.RegisterName(name, element);
+    }
+
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
         if (query.TryGetValue("2", out var value) && value is IList<BFDictionary<string, string>> response)
@@ -42,11 +52,11 @@ public partial class Schedule
             InstructionType = r["1444"],
             PaymentType = AppUtility.GetInstructionTypeText(r["1444"], true),
             DisplayTo = r["1051"],
-            NextPaymentDate = r.GetValueOrDefault("2382"),
-            IsNextPaymentVisible = !string.IsNullOrEmpty(r.GetValueOrDefault("2382")),
+            NextPaymentDate = long.TryParse(r.GetValueOrDefault("1302"), out var start) ? new DateTime(start).ToString("MMM dd, yyyy") : null,
+            IsNextPaymentVisible = !string.IsNullOrEmpty(r.GetValueOrDefault("1302")),
             Status = r["1105"],
             Frequency = r.GetValueOrDefault("1328"),
-            Remarks = r.GetValueOrDefault("1060"),
+            Remarks = r.GetValueOrDefault("1067"),
             TransactionCurrency = r["1043"],
             TransactionAmount = r["1036"],
             TransactionAmountDisplay = AppUtility.ConvertAmountToCurrencySpecific(r["1036"], r["1043"], true) + " " + r["1043"],

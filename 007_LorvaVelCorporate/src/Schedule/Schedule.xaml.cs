@@ -143,7 +143,7 @@ public partial class Schedule : ContentPage, IQueryAttributable
             Padding = new Thickness(0, 0),
             BackgroundColor = Colors.White
         };
-        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = GetResource<GridLength>("Size60") });
+        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(GetResource<double>("Size60")) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.7, GridUnitType.Star) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) });
 
@@ -275,6 +275,7 @@ public partial class Schedule : ContentPage, IQueryAttributable
         mainStack.Children.Add(contentLayout);
         AbsoluteMainLayout.Children.Add(mainStack);
         Content = AbsoluteMainLayout;
+        RegisterNames();
     }
 
     /// <summary>

@@ -218,6 +218,7 @@ public partial class ChequeBookRequest : ContentPage, IQueryAttributable
         AbsoluteMainLayout.Children.Add(NoOfBookPopUp);
 
         Content = AbsoluteMainLayout;
+        RegisterNames();
     }
 
     /// <summary>

@@ -29,6 +29,8 @@ namespace LorvaVel.Corporate.ViewModel.QueueRequest
             HeaderText = BankFlexResx.branch_queue_request;
             NavigationBackgroundColor = "#0a3b7d";
             EntryTappedCommand = new Command<string>(ProcessKeyTapped);
+            // The date entry's InputText is a DateTime: the shown date must parse from the start (the page sets it to tomorrow).
+            QueueDate.Value = DateTime.Today.AddDays(1).ToString("MMM dd, yyyy");
         }
 
         public ICommand EntryTappedCommand { get; }

@@ -71,6 +71,8 @@ namespace LorvaVel.Corporate.ViewModel.ServiceRequest.ChequeBook
             
            
             EntryTappedCommand = new Command<string>(ProcessKeyTapped);
+            // The date entry's InputText is a DateTime: the shown date must parse from the start (the picker opens on today).
+            txtRequestdate.Value = MinDOB.ToString("MMM dd, yyyy");
         }
         #endregion
 

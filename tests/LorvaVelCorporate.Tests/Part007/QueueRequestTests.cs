@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LorvaVel.Corporate.CustomControl;
+using LorvaVel.Corporate.QueueRequest;
+using LorvaVel.Corporate.ViewModel.QueueRequest;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part007
+{
+    [Collection(nameof(StartCollection))]
+    public class QueueRequestTests
+    {
+        /// <summary>11.3: the maker picks a branch, a service of that branch, a currency, an amount, a day and a time,
+        /// sees the next queue number, confirms with the PIN, and the bank books the ticket.</summary>
+        [Fact]
+        public void MakerBooksABranchQueueTicketWithThePin()
+        {
+            using var run = RunningProgram.LoggedOn();
+            // Nothing in the tree opens the form; it takes the branches, their services and currencies (rows 94, 146, 145) as its query.
+            var offer = new List<BFDictionary<string, string>>
+            {
+                new() { ["1017"] = "94", ["1316"] = "Head Office", ["1634"] = "001", ["1725"] = "False" },
+                new() { ["1017"] = "146", ["1047"] = "001", ["2092"] = "Cash deposit" },
+                new() { ["1017"] = "145", ["1047"] = "001", ["1043"] = "USD" },
+            };
+            run.Do(() => AppUtility.BankflexUtilityImpl.NavigateToAsync("BranchQueueRequest", new Dictionary<string, object> { ["2"] = offer }));
+            var form = run.WaitFor<BranchQueueRequest>();
+            var vm = (BranchQueueRequestViewModel)form.BindingContext;
+
+            run.Do(() => form.FindByName<PopupDropDown>("BranchPopup").PopupSelectedItem = vm.BranchItemsSource.Single());
+            run.Do(() => form.FindByName<PopupDropDown>("ServicePopup").PopupSelectedItem = vm.ServiceItemsSource.Single());
+            run.Do(() => form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.CurrencyItemsSource.Single());
+            run.Do(() => vm.Amount.Value = "50");
+            var day = DateTime.Today.AddDays(1);
+            run.Do(() => form.FindByName<EntryItemDate>("txtQueueDate").FindByName<CustomDatePicker>("customDate").Date = day);
+            var time = form.FindByName<EntryItemTime>("txtQueueTime").FindByName<CustomTimePicker>("customTime");
+            run.Do(() => { ((Microsoft.Maui.IView)time).IsFocused = true; time.Time = new TimeSpan(9, 30, 0); ((Microsoft.Maui.IView)time).IsFocused = false; });
+            Assert.True(vm.IsButtonEnable);
+
+            run.Do(() => RunningProgram.Descendants<Button>(form).Single(b => b.Text == LorvaVel.Shared.Resources.DraraRiaResx.button_continue).SendClicked());
+            var review = run.WaitFor<BranchQueueRequestReview>();
+            run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
+            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            run.Until(() => methods.IsVisible);
+            run.Do(() => methods.PerformPinInvoke("1827"));
+            run.EnterOnPad("135790");
+            run.Until(() => review.FindByName<AlertPopUp>("AlertPopUpCtrl").IsVisible);
+
+            var booked = RunningProgram.Call(AppUtility.WebServiceManager.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>());
+            Assert.Contains(booked, r => r.GetValueOrDefault("1444") == "BRANCH_QUEUE_REQUEST" && decimal.Parse(r["1036"]) == 50 && r["1051"] == "Head Office");
+        }
+    }
+}
