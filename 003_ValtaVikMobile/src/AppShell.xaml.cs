@@ -156,9 +156,7 @@ namespace ValtaVik.Mobile
             // This type sits one folder deeper than the other settings pages, under
             // Setting.SettingList.
             Routing.RegisterRoute("Languages", typeof(Views.Setting.SettingList.Languages));
-            #if PARTS_PENDING // absent from the tree: ChangePassword
             Routing.RegisterRoute("ChangePassword", typeof(Corporate.Setting.ChangePassword));
-            #endif
             Routing.RegisterRoute("ContactDetails", typeof(Corporate.Setting.ContactDetails));
             Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));

@@ -186,9 +186,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
             #endif
             services.AddTransient<View.Views.Setting.SettingList.Languages>();
-            #if PARTS_PENDING // absent from the tree: ChangePassword
             services.AddTransient<View.Setting.ChangePassword>();
-            #endif
             services.AddTransient<View.Setting.ContactDetails>();
             services.AddTransient<View.Views.Setting.Settings>();
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
@@ -433,6 +431,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
+            services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
             #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
@@ -443,7 +442,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ServiceRequestViewModel>();
-            services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
 
             
             services.AddTransient<ViewModel.TopUp.VMTopup01>();

@@ -2654,13 +2654,11 @@ namespace ValtaVik.Mobile.Services
 
         public bool IsChangePassword(ContentPage cp)
         {
-            #if PARTS_PENDING // absent from the tree: ChangePassword
-            if (cp is ChangePassword)
+            if (cp is LorvaVel.Corporate.Setting.ChangePassword)
             {
                 return true;
             }
             else
-            #endif
             {
                 return false;
             }
