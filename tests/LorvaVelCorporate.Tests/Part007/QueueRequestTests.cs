@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.QueueRequest;
+using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.QueueRequest;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
@@ -21,12 +22,40 @@ namespace LorvaVelCorporate.Tests.Part007
         public void MakerBooksABranchQueueTicketWithThePin()
         {
             using var run = RunningProgram.LoggedOn();
+            var review = ContinueToReview(run, "001");
+            ConfirmWithPin(run, review, "135790");
+            run.Until(() => review.FindByName<AlertPopUp>("AlertPopUpCtrl").IsVisible);
+
+            Assert.Contains(Booked(), r => decimal.Parse(r["1036"]) == 50 && r["1051"] == "Head Office");
+        }
+
+        /// <summary>11.3's rules: a wrong PIN is refused (the pad stays) and nothing is booked; a branch the bank takes no queue
+        /// requests for is refused on the form, before the review.</summary>
+        [Fact]
+        public void WrongPinAndAClosedBranchAreRefused()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var review = ContinueToReview(run, "001");
+            ConfirmWithPin(run, review, "111111");
+            run.Run();
+            Assert.IsType<LorvaVel.Corporate.Views.PinPad.PinVerification>(run.Shown);
+            Assert.Empty(Booked());
+
+            var form = OpenFilledForm(run, "A01");
+            run.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(form).Any());
+            Assert.Equal("This branch takes no queue requests.", RunningProgram.Descendants<DraraRiaAlertPopUp>(form).Last().PopupContent);
+            Assert.Same(form, run.Shown);
+        }
+
+        /// <summary>Opens the form with one branch (its service and currency), fills it as a user would and taps Continue.</summary>
+        private static BranchQueueRequest OpenFilledForm(RunningProgram run, string branch)
+        {
             // Nothing in the tree opens the form; it takes the branches, their services and currencies (rows 94, 146, 145) as its query.
             var offer = new List<BFDictionary<string, string>>
             {
-                new() { ["1017"] = "94", ["1316"] = "Head Office", ["1634"] = "001", ["1725"] = "False" },
-                new() { ["1017"] = "146", ["1047"] = "001", ["2092"] = "Cash deposit" },
-                new() { ["1017"] = "145", ["1047"] = "001", ["1043"] = "USD" },
+                new() { ["1017"] = "94", ["1316"] = "Head Office", ["1634"] = branch, ["1725"] = "False" },
+                new() { ["1017"] = "146", ["1047"] = branch, ["2092"] = "Cash deposit" },
+                new() { ["1017"] = "145", ["1047"] = branch, ["1043"] = "USD" },
             };
             run.Do(() => AppUtility.BankflexUtilityImpl.NavigateToAsync("BranchQueueRequest", new Dictionary<string, object> { ["2"] = offer }));
             var form = run.WaitFor<BranchQueueRequest>();
@@ -36,23 +65,32 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => form.FindByName<PopupDropDown>("ServicePopup").PopupSelectedItem = vm.ServiceItemsSource.Single());
             run.Do(() => form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.CurrencyItemsSource.Single());
             run.Do(() => vm.Amount.Value = "50");
-            var day = DateTime.Today.AddDays(1);
-            run.Do(() => form.FindByName<EntryItemDate>("txtQueueDate").FindByName<CustomDatePicker>("customDate").Date = day);
+            run.Do(() => form.FindByName<EntryItemDate>("txtQueueDate").FindByName<CustomDatePicker>("customDate").Date = DateTime.Today.AddDays(1));
             var time = form.FindByName<EntryItemTime>("txtQueueTime").FindByName<CustomTimePicker>("customTime");
             run.Do(() => { ((Microsoft.Maui.IView)time).IsFocused = true; time.Time = new TimeSpan(9, 30, 0); ((Microsoft.Maui.IView)time).IsFocused = false; });
             Assert.True(vm.IsButtonEnable);
 
             run.Do(() => RunningProgram.Descendants<Button>(form).Single(b => b.Text == LorvaVel.Shared.Resources.DraraRiaResx.button_continue).SendClicked());
-            var review = run.WaitFor<BranchQueueRequestReview>();
+            return form;
+        }
+
+        private static BranchQueueRequestReview ContinueToReview(RunningProgram run, string branch)
+        {
+            OpenFilledForm(run, branch);
+            return run.WaitFor<BranchQueueRequestReview>();
+        }
+
+        private static void ConfirmWithPin(RunningProgram run, BranchQueueRequestReview review, string pin)
+        {
             run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
             var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
             run.Until(() => methods.IsVisible);
             run.Do(() => methods.PerformPinInvoke("1827"));
-            run.EnterOnPad("135790");
-            run.Until(() => review.FindByName<AlertPopUp>("AlertPopUpCtrl").IsVisible);
-
-            var booked = RunningProgram.Call(AppUtility.WebServiceManager.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>());
-            Assert.Contains(booked, r => r.GetValueOrDefault("1444") == "BRANCH_QUEUE_REQUEST" && decimal.Parse(r["1036"]) == 50 && r["1051"] == "Head Office");
+            run.EnterOnPad(pin);
         }
+
+        private static IEnumerable<BFDictionary<string, string>> Booked() =>
+            RunningProgram.Call(AppUtility.WebServiceManager.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())
+                .Where(r => r.GetValueOrDefault("1444") == "BRANCH_QUEUE_REQUEST");
     }
 }
