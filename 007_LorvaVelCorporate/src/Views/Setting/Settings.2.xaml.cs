@@ -22,7 +22,7 @@ public partial class Settings : ContentPage, IQueryAttributable
 {
     private static readonly string TAG = typeof(Settings).Name;
 
-    private async void RetrieveLanguageDetails(string appUICulture)
+    private void RetrieveLanguageDetails(string appUICulture)
     {
         if (!string.IsNullOrEmpty(AppUtility.AppLanguages))
         {
@@ -64,8 +64,6 @@ public partial class Settings : ContentPage, IQueryAttributable
         }
 
         vm.LanguagesItemSelected = vm.LanguagesItemsSource.Where(x => x.OptionValue.Equals(vm.Locale)).FirstOrDefault();
-
-        await this.RetrieveAutoLogoutDetails();
     }
 
     private async void CallBiometricAuthentication(BiometricType bt)

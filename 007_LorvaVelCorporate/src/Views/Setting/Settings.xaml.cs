@@ -172,6 +172,7 @@ public partial class Settings : ContentPage, IQueryAttributable
             appUICulture = "English (United States)";
             vm.Language = "English";
         }
+        RetrieveLanguageDetails(appUICulture);
         MainThread.BeginInvokeOnMainThread(() =>
         {
             // The continuation runs only when the task faults, on the UI context. It hides the
