@@ -130,27 +130,21 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             #endif
             Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
-            #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));
             Routing.RegisterRoute("BranchQueueRequest", typeof(Corporate.QueueRequest.BranchQueueRequest));
-            #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
             #endif
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
             Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
-            #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             Routing.RegisterRoute("LogOff", typeof(Corporate.SecurityTips.LogOff));
             Routing.RegisterRoute("PasswordPIN", typeof(Corporate.SecurityTips.PasswordPIN));
             #endif
             Routing.RegisterRoute("SecurityTipsList", typeof(Corporate.SecurityTips.SecurityTipsList));
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
             Routing.RegisterRoute("ChequeBookRequest", typeof(Corporate.ServiceRequest.ChequeBook.ChequeBookRequest));
-            #endif
             #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             Routing.RegisterRoute("MaintainServiceList", typeof(Corporate.ServiceRequest.MaintainServiceList));
             Routing.RegisterRoute("ServiceRequest", typeof(Views.ServiceRequest.ServiceRequest));
@@ -158,9 +152,7 @@ namespace ValtaVik.Mobile
             // This type sits one folder deeper than the other settings pages, under
             // Setting.SettingList.
             Routing.RegisterRoute("Languages", typeof(Views.Setting.SettingList.Languages));
-            #if PARTS_PENDING // absent from the tree: ChangePassword
             Routing.RegisterRoute("ChangePassword", typeof(Corporate.Setting.ChangePassword));
-            #endif
             Routing.RegisterRoute("ContactDetails", typeof(Corporate.Setting.ContactDetails));
             Routing.RegisterRoute("Settings", typeof(Views.Setting.Settings));
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
@@ -230,9 +222,19 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("ReceiveMoneyWesternUnion", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion));
-            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
-            #endif
+            Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
+            Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
+            Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
+            Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
+            Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
+            Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
+            Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
+            Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
+        }
+    }
+}
+            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             #endif
@@ -243,22 +245,11 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
-            Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
-            Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
             #if PARTS_PENDING // absent from the tree: WelcomeOne, OnlineAccountView
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
-            Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             Routing.RegisterRoute("DraraRiaModalPopup", typeof(Views.UserControls.DraraRiaModalPopup));
-            Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
-            Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             #endif
-            Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
-            Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
-            Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
-        }
-    }
-}

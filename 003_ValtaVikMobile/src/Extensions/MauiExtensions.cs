@@ -158,38 +158,30 @@ namespace ValtaVik.Mobile.Extensions
 
             #endif
             services.AddTransient<View.Views.Rates.ExchangeRate>();
-            #if PARTS_PENDING // 007: BranchQueueRequestView, BranchQueueRequestReview, BranchQueueRequest, Exchang...
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
             services.AddTransient<View.QueueRequest.BranchQueueRequest>();
 
-            #endif
             #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
             #endif
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.SecurityTips.DevicePhone>();
-            #if PARTS_PENDING // 007: FixedDepositInterestRate, Schedule, DevicePhone
             services.AddTransient<View.Schedule.Schedule>();
 
-            #endif
             #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
             #endif
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
-            #if PARTS_PENDING // 007: SecurityTipsList, ChequeBookRequest
 
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
-            #endif
             #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
             #endif
             services.AddTransient<View.Views.Setting.SettingList.Languages>();
-            #if PARTS_PENDING // absent from the tree: ChangePassword
             services.AddTransient<View.Setting.ChangePassword>();
-            #endif
             services.AddTransient<View.Setting.ContactDetails>();
             services.AddTransient<View.Views.Setting.Settings>();
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
@@ -261,11 +253,116 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
             services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion>();
+            services.AddTransient<View.Views.eWallet.Wallet>();
+            services.AddTransient<View.Welcome.SelectLanguage>();
+            services.AddTransient<View.Views.Welcome.SetupGuide>();
+            services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
+            services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
+            services.AddTransient<View.Views.Login.LoginSwapContract>();
+            services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
+            services.AddTransient<View.BiometricRegistration.BiometricRegistrationCompletion>();
+            services.AddTransient<View.Views.Login.TestPage.TestPage>();
+        }
+        private static void InjectVMs(IServiceCollection services)
+        {
+            services.AddTransient<ViewModel.Login.LoginViewModel>();
+            services.AddTransient<ViewModel.Personalization.PersonalizationViewModel>();
+            services.AddTransient<ViewModel.Favourite.PinChangeViewModel>();
+            services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
+            services.AddTransient<ViewModel.More.MoreViewModel>();
+            services.AddTransient<ViewModel.LeftDrawerViewModel>();
+            services.AddTransient<ViewModel.Account.BlockedTransactionsDetailViewModel>();
+            services.AddTransient<ViewModel.Account.BlockedTransactionsViewModel>();
+            services.AddTransient<ViewModel.Account.TransactionDetailViewModel>();
+            services.AddTransient<ViewModel.Authorization.AuthorizationListViewModel>();
+            services.AddTransient<ViewModel.Authorization.InstructionAuthorisationHistoryViewModel>();
+            services.AddTransient<ViewModel.Authorization.InstructionSUmmaryViewModel>();
+            services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
+            services.AddTransient<ViewModel.Login.TestPageViewModel>();
+            services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
+            services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
+            services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
+            services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
+            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
+            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
+            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.DepositListViewModel>();
+            services.AddTransient<ViewModel.FixedDepositWedding.OpenDepositViewModel>();
+            services.AddTransient<ViewModel.EWallet.EWalletViewModel>();
+            services.AddTransient<ViewModel.EWallet.EWalletReviewViewModel>();
+            services.AddTransient<ViewModel.EWallet.EWalletSecretQuestionViewModal>();
+            services.AddTransient<ViewModel.EWallet.EWalletSuccessViewModel>();
+            services.AddTransient<ViewModel.Favourite.BeneficiaryListViewModel>();
+            services.AddTransient<ViewModel.Favourite.BeneficiaryViewViewModel>();
+            services.AddTransient<ViewModel.Favourite.FavoritesListViewModel>();
+            services.AddTransient<ViewModel.Favourite.NewBeneficiaryViewModel>();
+            services.AddTransient<ViewModel.Favourite.NewFavouriteViewModel>();
+            services.AddTransient<ViewModel.Favourite.PaymentTemplateViewModel>();
+            services.AddTransient<ViewModel.Favourite.FavoritesListViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FDMaturedViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FDNewForm01ViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FDOnGoingViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FixedDepositViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FixedDepositNewViewModel>();
+            services.AddTransient<ViewModel.FixedDeposit.FixedDepositOperationsViewModel>();
+            services.AddTransient<ViewModel.FixedDepositSavings.FDSavingsNewViewModel>();
+            services.AddTransient<ViewModel.Help.FAQViewModel>();
+            services.AddTransient<ViewModel.Help.VMHelp>();
+            services.AddTransient<ViewModel.Home.HomeViewModel>();
+            services.AddTransient<ViewModel.Home.HomeGuestViewModel>();
+            services.AddTransient<ViewModel.Home.HomeNewViewModel>();
+            services.AddTransient<ViewModel.Loan.ApplyForLoanViewViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanForm01ViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanForm02ViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanScheduleViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanSummaryViewModel>();
+            services.AddTransient<ViewModel.Loan.LoanTransactionsViewModel>();
+            services.AddTransient<ViewModel.Loan.ReviewLoanViewModel>();
+            services.AddTransient<ViewModel.Notifications.NotificationsViewModel>();
+            services.AddTransient<ViewModel.Home.HomeNewViewModel>();
+            services.AddTransient<ViewModel.Account.OverdraftAccountViewModel>();
+            services.AddTransient<ViewModel.Promotions.VmPromotion>();
+            services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
+            services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
+            services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestReviewViewModel>();
+            services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
+            services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
+            services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
+            services.AddTransient<ViewModel.SecurityTips.DevicePhoneViewModel>();
+            services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
+            services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
+            services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
+            services.AddTransient<ViewModel.Setting.SettingViewModel>();
+            services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
+            services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
+            services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
+            services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
+            services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
+            services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
+            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
+            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
+            services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
+            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
+            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
+            services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
+            services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
+            services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
+            services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
+            services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
+            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
+            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
+            services.AddTransient<ViewModel.Login.TestPageViewModel>();
+        }
+    }
+}
             #if PARTS_PENDING // 007: Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wallet
 
 
-            services.AddTransient<View.Views.eWallet.Wallet>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WalletNumber
             services.AddTransient<View.Views.eWallet.WalletNumber>();
             #endif
@@ -278,57 +375,32 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             services.AddTransient<View.Views.Welcome.OnlineAccountView>();
             #endif
-            services.AddTransient<View.Welcome.SelectLanguage>();
-            services.AddTransient<View.Views.Welcome.SetupGuide>();
             #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
-            services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
-            services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
-            services.AddTransient<View.Views.Login.LoginSwapContract>();
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             services.AddTransient<View.Views.BranchATM.Locate2>();
             #endif
 
-            services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
-            services.AddTransient<View.BiometricRegistration.BiometricRegistrationCompletion>();
 
             // Registered like any other page, so it can be resolved in any build that calls
             // ConfigureDependencies.
-            services.AddTransient<View.Views.Login.TestPage.TestPage>();
 
             
-        }
         /// <summary>
         /// View models are transient as well, so a page that injects its view model gets a new one
         /// each time, and two pages never share a view model through the container. A view model
         /// that is missing here makes constructor injection of any page that needs it fail at
         /// resolution time, not at startup.
         /// </summary>
-        private static void InjectVMs(IServiceCollection services)
-        {
-            services.AddTransient<ViewModel.Login.LoginViewModel>();
             // Personalization has a page and a view model registered in separate methods.
             // Injecting one into the other depends only on both being present when the provider is
             // built, not on their relative position.
-            services.AddTransient<ViewModel.Personalization.PersonalizationViewModel>();
             // A Favourite view model registered among the login and PIN entries. It is transient
             // like the rest, so its placement here has no effect on resolution.
-            services.AddTransient<ViewModel.Favourite.PinChangeViewModel>();
-            services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
-            services.AddTransient<ViewModel.More.MoreViewModel>();
-            services.AddTransient<ViewModel.LeftDrawerViewModel>();
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.
-            services.AddTransient<ViewModel.Account.BlockedTransactionsDetailViewModel>();
-            services.AddTransient<ViewModel.Account.BlockedTransactionsViewModel>();
-            services.AddTransient<ViewModel.Account.TransactionDetailViewModel>();
-            services.AddTransient<ViewModel.Authorization.AuthorizationListViewModel>();
-            services.AddTransient<ViewModel.Authorization.InstructionAuthorisationHistoryViewModel>();
-            services.AddTransient<ViewModel.Authorization.InstructionSUmmaryViewModel>();
-            services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
-            services.AddTransient<ViewModel.Login.TestPageViewModel>();
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
             services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();
@@ -349,98 +421,36 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
             #endif
-            services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
-            services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
-            services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
 
-            services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
 
             // The same view model type is registered three times in a row. Each extra call adds
             // one more identical transient descriptor, so a single resolution behaves as if it
             // were registered once, while IEnumerable of PhysicalCardsViewModel yields three
             // instances.
-            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
-            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
-            services.AddTransient<ViewModel.Cards.PhysicalCardsViewModel>();
 
             
 
-            services.AddTransient<ViewModel.FixedDeposit.DepositListViewModel>();
 
             // OpenDepositViewModel is taken from a different namespace than the DepositAccount
             // pages. Its namespace must stay in step with this line for the type to resolve.
-            services.AddTransient<ViewModel.FixedDepositWedding.OpenDepositViewModel>();
 
-            services.AddTransient<ViewModel.EWallet.EWalletViewModel>();
-            services.AddTransient<ViewModel.EWallet.EWalletReviewViewModel>();
-            services.AddTransient<ViewModel.EWallet.EWalletSecretQuestionViewModal>();
-            services.AddTransient<ViewModel.EWallet.EWalletSuccessViewModel>();
 
-            services.AddTransient<ViewModel.Favourite.BeneficiaryListViewModel>();
-            services.AddTransient<ViewModel.Favourite.BeneficiaryViewViewModel>();
             // FavoritesListViewModel is registered twice in this group, with the same effect as
             // the other duplicates: no change for single resolution and an extra entry for
             // enumerable resolution.
-            services.AddTransient<ViewModel.Favourite.FavoritesListViewModel>();
-            services.AddTransient<ViewModel.Favourite.NewBeneficiaryViewModel>();
-            services.AddTransient<ViewModel.Favourite.NewFavouriteViewModel>();
-            services.AddTransient<ViewModel.Favourite.PaymentTemplateViewModel>();
-            services.AddTransient<ViewModel.Favourite.FavoritesListViewModel>();
 
-            services.AddTransient<ViewModel.FixedDeposit.FDMaturedViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FDNewForm01ViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FDOnGoingViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FixedDepositViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FixedDepositNewViewModel>();
-            services.AddTransient<ViewModel.FixedDeposit.FixedDepositOperationsViewModel>();
 
-            services.AddTransient<ViewModel.FixedDepositSavings.FDSavingsNewViewModel>();
 
-            services.AddTransient<ViewModel.Help.FAQViewModel>();
-            services.AddTransient<ViewModel.Help.VMHelp>();
             
-            services.AddTransient<ViewModel.Home.HomeViewModel>();
-            services.AddTransient<ViewModel.Home.HomeGuestViewModel>();
-            services.AddTransient<ViewModel.Home.HomeNewViewModel>();
 
-            services.AddTransient<ViewModel.Loan.ApplyForLoanViewViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanForm01ViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanForm02ViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanScheduleViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanSummaryViewModel>();
-            services.AddTransient<ViewModel.Loan.LoanTransactionsViewModel>();
-            services.AddTransient<ViewModel.Loan.ReviewLoanViewModel>();
 
-            services.AddTransient<ViewModel.Notifications.NotificationsViewModel>();
             
             // HomeNewViewModel is registered a second time, matching the duplicate HomeNew page
             // registration.
-            services.AddTransient<ViewModel.Home.HomeNewViewModel>();
 
-            services.AddTransient<ViewModel.Account.OverdraftAccountViewModel>();
 
-            services.AddTransient<ViewModel.Promotions.VmPromotion>();
-            services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
-            #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel
-            services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
-            #endif
-            #if PARTS_PENDING // 008: BranchQueueRequestReviewViewModel
-            services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestReviewViewModel>();
-            #endif
-            #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewModel
-            services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
-            #endif
 
-            services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
-            services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
-            services.AddTransient<ViewModel.SecurityTips.DevicePhoneViewModel>();
-            services.AddTransient<ViewModel.securityTips.SecurityTipsListViewModel>();
-            services.AddTransient<ViewModel.Setting.LanguagesViewModel>();
-            services.AddTransient<ViewModel.Setting.ContactDetailsViewModel>();
-            services.AddTransient<ViewModel.Setting.SettingViewModel>();
-            services.AddTransient<ViewModel.TermsAndConditions.TermsAndConditionsViewModel>();
             #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
-            services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
             services.AddTransient<ViewModel.SecurityTips.PasswordPINViewModel>();
@@ -448,10 +458,8 @@ namespace ValtaVik.Mobile.Extensions
             // since namespaces are case-sensitive, so this line must keep its exact casing to
             // compile.
 
-            services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ServiceRequestViewModel>();
-            services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
 
             
             services.AddTransient<ViewModel.TopUp.VMTopup01>();
@@ -461,13 +469,6 @@ namespace ValtaVik.Mobile.Extensions
             #endif
 
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
-            services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
-            services.AddTransient<ViewModel.Transfer.BetweenYourAccountViewModel>();
-            services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
-            services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferReviewViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticReview>();
-            services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankReviewViewModel>();
-            services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.InternationalTransferViewModel>();
@@ -493,17 +494,12 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
-            services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesCompletionModalPopUpViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferLocalBankViewModel>();
-            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
-            services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
-            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
-            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
             #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
@@ -513,33 +509,23 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
-            #if PARTS_PENDING // absent from the tree: MWalletViewModel
-            services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
-            #endif
             #if PARTS_PENDING // 008: VMWalletNumber, VMWalletPayment, VMWalletReview
             services.AddTransient<ViewModel.eWallet.VMWalletNumber>();
             services.AddTransient<ViewModel.eWallet.VMWalletPayment>();
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
             #endif
 
-            services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
-            services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
             #if PARTS_PENDING // absent from the tree: WelcomeOneViewModel
             services.AddTransient<ViewModel.Welcome.WelcomeOneViewModel>();
             #endif
             // This registers a page type from the View namespace inside the view model method. The
             // container does not care which method adds a descriptor, so Payment still resolves as
             // a transient page, but it will not be found among the page registrations.
-            services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
             
-            services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
             #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
             #endif
 
-            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
-            services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
-            services.AddTransient<ViewModel.Login.TestPageViewModel>();
             #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();
 
@@ -547,6 +533,3 @@ namespace ValtaVik.Mobile.Extensions
             // resolution unchanged.
             #endif
 
-        }
-    }
-}

@@ -1,11 +1,7 @@
 using LorvaVel.Corporate.Models;
-using LorvaVel.Corporate.Resources;
-using LorvaVel.Corporate.Services;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Corporate.ViewModel.Schedule;
-using LorvaVel.Shared.Utilities;
-using LorvaVel.Corporate.Utilities;
 using CommunityToolkit.Maui.Views;
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Core;
@@ -147,7 +143,7 @@ public partial class Schedule : ContentPage, IQueryAttributable
             Padding = new Thickness(0, 0),
             BackgroundColor = Colors.White
         };
-        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = GetResource<GridLength>("Size60") });
+        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(GetResource<double>("Size60")) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.7, GridUnitType.Star) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) });
 
@@ -279,6 +275,7 @@ public partial class Schedule : ContentPage, IQueryAttributable
         mainStack.Children.Add(contentLayout);
         AbsoluteMainLayout.Children.Add(mainStack);
         Content = AbsoluteMainLayout;
+        RegisterNames();
     }
 
     /// <summary>

@@ -71,8 +71,20 @@ namespace LorvaVel.Corporate.ViewModel.ServiceRequest.ChequeBook
             
            
             EntryTappedCommand = new Command<string>(ProcessKeyTapped);
+            // The date entry's InputText is a DateTime: the shown date must parse from the start (the picker opens on today).
+            txtRequestdate.Value = MinDOB.ToString("MMM dd, yyyy");
         }
         #endregion
+
+        /// <summary>Fills the form on each appearance: the customer's accounts (from the balances the log-on fetched), today's date and the time now.</summary>
+        public void SetProperties()
+        {
+            if (AppUtility.AccountBalanceResponseList != null)
+                AccountItemsSource = AppUtility.CreateDataSourceForFromAccountDropDown(AppUtility.CreateFromAccountDropDownModel(AppUtility.AccountBalanceResponseList),
+                    BankFlexResx.label_main_small_case, BankFlexResx.label_account_small_case);
+            CurrentDate = DateTime.Now.Date;
+            CurrentTime = DateTime.Now.TimeOfDay;
+        }
 
         #region Properties
         /// <summary>
