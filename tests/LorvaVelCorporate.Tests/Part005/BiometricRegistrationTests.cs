@@ -44,5 +44,38 @@ namespace LorvaVelCorporate.Tests.Part005
                 sensor.Status = BiometricHwStatus.NotEnrolled;
             }
         }
+
+        [Fact]
+        public void ANotEnrolledSensorAndAWrongPasswordRegisterNothing()
+        {
+            var sensor = (BiometricAuthenticationService)BiometricAuthenticationService.Default;
+            using var app = new RunningProgram(() => AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01"));
+            app.WaitFor<LorvaVel.Corporate.Views.Login.Login>();
+            AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistration("maker01", (byte)LorvaVel.Shared.Enum.BiometricType.Fingerprint);
+            var register = app.WaitFor<BiometricRegistration>();
+            var issued = RunningProgram.Bank.LastIssuedOtp;
+            register.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Maker#2026";
+
+            // Nothing enrolled on the device: the sensor's refusal is shown, the bank is not asked.
+            app.Do(() => register.FindByName<Button>("btnRegister").SendClicked());
+            Assert.Contains(global::Start.PagePrinter.Texts(register), t => t == LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled);
+            Assert.Equal(issued, RunningProgram.Bank.LastIssuedOtp);
+
+            // Enrolled, but a wrong password: the bank refuses it and issues no code.
+            sensor.Status = BiometricHwStatus.Success;
+            try
+            {
+                register.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Wrong#2026";
+                app.Do(() => register.FindByName<Button>("btnRegister").SendClicked());
+                Assert.Same(register, app.Shown);
+                Assert.Contains("The user id or password is not correct.", global::Start.PagePrinter.Texts(register));
+                Assert.Equal(issued, RunningProgram.Bank.LastIssuedOtp);
+                Assert.Null(AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("FINGERPRINT_HASH_maker01"));
+            }
+            finally
+            {
+                sensor.Status = BiometricHwStatus.NotEnrolled;
+            }
+        }
     }
 }
