@@ -148,5 +148,28 @@ namespace LorvaVelCorporate.Tests.Part005
             var details = app.WaitFor<LorvaVel.Corporate.Account.BlockedTransactionDetails>();
             Assert.Contains("Cheque deposit awaiting clearing", global::Start.PagePrinter.Texts(details));
         }
+
+        [Fact]
+        public void TheHistoryFiltersMoneyInAndOutAndAnAccountWithoutHoldsSaysSo()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            var details = OpenDetails(app, "001100000101");
+            var vm = (AccountDetailsViewModel)details.BindingContext;
+            app.Until(() => vm.ListItemCollection.SelectMany(g => g).Any());
+            string[] Shown() => vm.ListItemCollection.SelectMany(g => g).Select(t => t.BOLDTEXT).ToArray();
+            Button Tab(string text) => details.GetVisualTreeDescendants().OfType<Button>().First(b => b.Text == text);
+
+            app.Do(() => Tab("In").SendClicked());
+            Assert.Equal(new[] { "Incoming transfer" }, Shown());
+            app.Do(() => Tab("Out").SendClicked());
+            Assert.Equal(new[] { "Electricity bill" }, Shown());
+
+            // The KHR account has no funds held: the bank says so and the account stays shown.
+            details = OpenDetails(app, "001100000102");
+            app.Do(() => RunningProgram.Tap(Labelled(details, "Blocked")));
+            Assert.Same(details, app.Shown);
+            Assert.Contains("There are no blocked funds on this account.", global::Start.PagePrinter.Texts(details));
+        }
     }
 }
