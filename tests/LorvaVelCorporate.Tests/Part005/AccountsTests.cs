@@ -171,5 +171,21 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.Same(details, app.Shown);
             Assert.Contains("There are no blocked funds on this account.", global::Start.PagePrinter.Texts(details));
         }
+
+        /// <summary>3.7: no menu or tile opens this page; it is reached by its registered route.</summary>
+        [Fact]
+        public void TheBalanceInViewTogglesItsAccountMenu()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            AppUtility.BankflexUtilityImpl.NavigateToAsync("AccountBalanceIn");
+            var page = app.WaitFor<AccountBalanceIn>();
+            var menu = RunningProgram.Private<OptionMenu>(page, "Menuoption");
+
+            app.Do(() => RunningProgram.Private<Button>(page, "option").SendClicked());
+            app.Until(() => menu.IsVisible);
+            app.Do(() => RunningProgram.Tap(RunningProgram.Private<StackLayout>(page, "blurbackground")));
+            app.Until(() => !menu.IsVisible);
+        }
     }
 }

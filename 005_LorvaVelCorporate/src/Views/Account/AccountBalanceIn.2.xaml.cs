@@ -190,7 +190,9 @@ public partial class AccountBalanceIn : ContentPage
         blurbackground = new StackLayout
         {
             BackgroundColor = Colors.Black,
-            Opacity = 0.5
+            Opacity = 0.5,
+            // Shown only with the menu (option_Clicked); both start hidden.
+            IsVisible = false
         };
         AbsoluteLayout.SetLayoutBounds(blurbackground, new Rect(1, 1, 1, 1));
         AbsoluteLayout.SetLayoutFlags(blurbackground, AbsoluteLayoutFlags.All);
@@ -201,6 +203,7 @@ public partial class AccountBalanceIn : ContentPage
 
         Menuoption = new OptionMenu
         {
+            IsVisible = false,
             HorizontalOptions = LayoutOptions.Center,
             VerticalOptions = LayoutOptions.Center
         };
