@@ -128,6 +128,25 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         [Fact]
+        public void ATransferMadeInTheAppIsRepeatedFromItsTransaction()
+        {
+            // The checker's own transfers are carried out at once: one made with his PIN is on the account.
+            using var app = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            RunningProgram.Call(RunningProgram.Bank.NativeMBPerformInterAccountTransferForCreateAsync, new Dictionary<string, string>
+                { { "1078", "001100000101" }, { "1058", "001100000102" }, { "1036", "100.00" }, { "1043", "USD" }, { "1233", "1827" }, { "1084", "246800" } });
+            var details = OpenDetails(app, "001100000101");
+            var vm = (AccountDetailsViewModel)details.BindingContext;
+            app.Until(() => vm.ListItemCollection.SelectMany(g => g).Any(t => t.IsInBankFlex));
+
+            TapRow(app, details.FindByName<ListView>("TransactionList"), t => ((transactionModel)t).IsInBankFlex && ((transactionModel)t).AMOUNT.Contains("100"));
+            var transaction = app.WaitFor<LorvaVel.Corporate.Account.TransactionDetails>();
+            var repeat = transaction.FindByName<Frame>("btnRepeatRefund");
+            app.Until(() => repeat.IsVisible);
+            app.Do(() => RunningProgram.Tap(repeat));
+            app.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+        }
+
+        [Fact]
         public void TheFundsHeldOnAnAccountAreListedWithTheirDetails()
         {
             using var app = new RunningProgram();
