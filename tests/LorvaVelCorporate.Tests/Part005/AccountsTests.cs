@@ -128,6 +128,25 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         [Fact]
+        public void ATransferMadeInTheAppIsRepeatedFromItsTransaction()
+        {
+            // The checker's own transfers are carried out at once: one made with his PIN is on the account.
+            using var app = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            RunningProgram.Call(RunningProgram.Bank.NativeMBPerformInterAccountTransferForCreateAsync, new Dictionary<string, string>
+                { { "1078", "001100000101" }, { "1058", "001100000102" }, { "1036", "100.00" }, { "1043", "USD" }, { "1233", "1827" }, { "1084", "246800" } });
+            var details = OpenDetails(app, "001100000101");
+            var vm = (AccountDetailsViewModel)details.BindingContext;
+            app.Until(() => vm.ListItemCollection.SelectMany(g => g).Any(t => t.IsInBankFlex));
+
+            TapRow(app, details.FindByName<ListView>("TransactionList"), t => ((transactionModel)t).IsInBankFlex && ((transactionModel)t).AMOUNT.Contains("100"));
+            var transaction = app.WaitFor<LorvaVel.Corporate.Account.TransactionDetails>();
+            var repeat = transaction.FindByName<Frame>("btnRepeatRefund");
+            app.Until(() => repeat.IsVisible);
+            app.Do(() => RunningProgram.Tap(repeat));
+            app.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+        }
+
+        [Fact]
         public void TheFundsHeldOnAnAccountAreListedWithTheirDetails()
         {
             using var app = new RunningProgram();
@@ -147,6 +166,45 @@ namespace LorvaVelCorporate.Tests.Part005
             app.Do(() => RunningProgram.Tap(cell.View));
             var details = app.WaitFor<LorvaVel.Corporate.Account.BlockedTransactionDetails>();
             Assert.Contains("Cheque deposit awaiting clearing", global::Start.PagePrinter.Texts(details));
+        }
+
+        [Fact]
+        public void TheHistoryFiltersMoneyInAndOutAndAnAccountWithoutHoldsSaysSo()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            var details = OpenDetails(app, "001100000101");
+            var vm = (AccountDetailsViewModel)details.BindingContext;
+            app.Until(() => vm.ListItemCollection.SelectMany(g => g).Any());
+            string[] Shown() => vm.ListItemCollection.SelectMany(g => g).Select(t => t.BOLDTEXT).ToArray();
+            Button Tab(string text) => details.GetVisualTreeDescendants().OfType<Button>().First(b => b.Text == text);
+
+            app.Do(() => Tab("In").SendClicked());
+            Assert.Equal(new[] { "Incoming transfer" }, Shown());
+            app.Do(() => Tab("Out").SendClicked());
+            Assert.Equal(new[] { "Electricity bill" }, Shown());
+
+            // The KHR account has no funds held: the bank says so and the account stays shown.
+            details = OpenDetails(app, "001100000102");
+            app.Do(() => RunningProgram.Tap(Labelled(details, "Blocked")));
+            Assert.Same(details, app.Shown);
+            Assert.Contains("There are no blocked funds on this account.", global::Start.PagePrinter.Texts(details));
+        }
+
+        /// <summary>3.7: no menu or tile opens this page; it is reached by its registered route.</summary>
+        [Fact]
+        public void TheBalanceInViewTogglesItsAccountMenu()
+        {
+            using var app = new RunningProgram();
+            app.LogOnOrFail();
+            AppUtility.BankflexUtilityImpl.NavigateToAsync("AccountBalanceIn");
+            var page = app.WaitFor<AccountBalanceIn>();
+            var menu = RunningProgram.Private<OptionMenu>(page, "Menuoption");
+
+            app.Do(() => RunningProgram.Private<Button>(page, "option").SendClicked());
+            app.Until(() => menu.IsVisible);
+            app.Do(() => RunningProgram.Tap(RunningProgram.Private<StackLayout>(page, "blurbackground")));
+            app.Until(() => !menu.IsVisible);
         }
     }
 }
