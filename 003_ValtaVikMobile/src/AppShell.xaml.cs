@@ -102,8 +102,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             Routing.RegisterRoute("FDMatured", typeof(Views.FixedDeposit.FDMatured));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
-            #if PARTS_PENDING // 006: FDNewForm01, FDSavingsNew
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
+            Routing.RegisterRoute("DepositedPopup", typeof(Views.UserControls.DepositedPopup));
+            #if PARTS_PENDING // 006: FDSavingsNew
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
             #endif
             #if PARTS_PENDING // absent from the tree: FAQ

@@ -104,7 +104,8 @@ public partial class SoapService
             case "OPEN_FIXED_DEPOSIT":
             case "OPEN_DEPOSIT_ACCOUNT":
                 var product = _seed.DepositProducts.FirstOrDefault(p => p.Id == Req.Get(m, "1789")) ?? _seed.DepositProducts.First(p => p.Kind == ins.Type);
-                var term = (int)Dec(Req.Get(m, "1569"));
+                // FDNewForm01 sends the months as the tenure (1568) and the term's text under 1569.
+                var term = (int)Dec(Req.Get(m, "1568") != "" ? Req.Get(m, "1568") : Req.Get(m, "1569"));
                 var account = new Account
                 {
                     Number = "0018" + _counter.ToString("00000000"), Currency = ins.DestinationCurrency, Balance = ins.Credit, Name = _customer.Name,

@@ -142,7 +142,7 @@ public partial class SoapService
             var products = _seed.DepositProducts.Where(p => (q["1789"] == "" ? p.Kind == "OPEN_FIXED_DEPOSIT" : p.Id == q["1789"]) && (q["1043"] == "" || p.Currencies.Contains(q["1043"])));
             var ccy = q["1043"] != "" ? q["1043"] : _seed.BaseCurrency;
             var rows = products.SelectMany(p => p.Rates.Select(r => Row(DeviceConstants.FIXED_DEPOSIT_RATE_DATA_BUNDLE, "1569", r.Term.ToString(), "1797", ccy,
-                "1798", r.Rate.ToString("0.00", Inv), "1801", "P,PI", "1796", Amt(Convert(p.MinUsd, _seed.BaseCurrency, ccy)), "1799", Amt(Convert(p.MaxUsd, _seed.BaseCurrency, ccy)),
+                "1798", r.Rate.ToString("0.00", Inv), "1801", "P PI", "2252", _seed.WithholdingTaxPercent.ToString("0.00", Inv), "1796", Amt(Convert(p.MinUsd, _seed.BaseCurrency, ccy)), "1799", Amt(Convert(p.MaxUsd, _seed.BaseCurrency, ccy)),
                 "1789", p.Id))).ToList();
             return rows.Count > 0 ? rows : Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "No deposit terms in " + ccy + ".");
         });
@@ -157,8 +157,8 @@ public partial class SoapService
             var amount = Dec(q["1036"]);
             var interest = Math.Round(amount * rate / 100m * term / 12m, 2);
             var tax = Math.Round(interest * _seed.WithholdingTaxPercent / 100m, 2);
-            return Rows(Row(DeviceConstants.FEE_DETAILS_DATA_BUNDLE, "1539", Amt(interest), "1213", "0.00", "1811", Amt(tax), "1478", "0.00", "1828", Day(DateTime.Today),
-                "1570", Day(DateTime.Today.AddMonths(term)), "1290", rate.ToString("0.00", Inv), "1816", Amt(amount + interest - tax)));
+            return Rows(Row(DeviceConstants.FEE_DETAILS_DATA_BUNDLE, "1539", Amt(interest), "1213", "0.00", "1811", Amt(tax), "1478", "0.00", "1828", DateTime.Today.ToString("yyyyMMdd", Inv),
+                "1570", DateTime.Today.AddMonths(term).ToString("yyyyMMdd", Inv), "1290", rate.ToString("0.00", Inv), "1816", Amt(amount + interest - tax)));
         });
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetPromotionCodeDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
@@ -195,6 +195,12 @@ public partial class SoapService
         if (rows[0]["1017"] == "50")
         {
             var kind = new BFDictionary<string, string>(rows[0]) { ["1017"] = kindBundle };
+            // The deposit once opened (FDNewForm01 reads its number, term, amount and dates, the dates as DateTime ticks).
+            if (Find(rows[0]["1058"]) is { ProductType: "Deposit" } d)
+            {
+                kind["1847"] = d.Number; kind["1818"] = d.Term.ToString(); kind["1276"] = Amt(d.Principal);
+                kind["1809"] = d.Opened.Ticks.ToString(Inv); kind["1570"] = d.Opened.AddMonths(d.Term).Ticks.ToString(Inv);
+            }
             rows.Add(kind);
         }
         return rows;

@@ -116,8 +116,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
             services.AddTransient<View.Views.FixedDeposit.FDMatured>();
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
-            #if PARTS_PENDING // 006: FDNewForm01, FDSavingsNew
             services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
+            services.AddTransient<View.Views.UserControls.DepositedPopup>();
+            services.AddTransient<ViewModel.BankFlexModalPopup.DepositPopUpViewModel>();
+            #if PARTS_PENDING // 006: FDSavingsNew
 
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
             #endif

@@ -79,5 +79,53 @@ namespace LorvaVelCorporate.Tests.Part006
             var terms = program.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
             Assert.Contains("early withdrawal", terms.FindByName<Label>("DynamicTermsText").Text);
         }
+        // FDNewForm01 as the side menu opens it (CommonServiceImpl.GetAllFixedDepositProductType), its terms loaded for the main account.
+        internal static (FDNewForm01 Form, FDNewForm01ViewModel Vm) OpenTheForm(RunningProgram program)
+        {
+            // The form offers the accounts whose balances the program holds (the home page fetches them after log-on).
+            AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync().Wait();
+            program.Do(() => AppUtility.ServiceImpl.GetAllFixedDepositProductType());
+            var form = program.WaitFor<FDNewForm01>();
+            var vm = (FDNewForm01ViewModel)form.BindingContext;
+            program.Until(() => vm.DepositTermItemsSource.Count > 0);
+            return (form, vm);
+        }
+
+        // Picks as the user does on the form's drop-downs and types the amount, then leaves the amount field.
+        internal static void Fill(RunningProgram program, FDNewForm01 form, FDNewForm01ViewModel vm, string term, string amount)
+        {
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("DepositTermPopUp").PopupSelectedItem = vm.DepositTermItemsSource.First(t => t.OptionValue == term));
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("MaturityPopUp").PopupSelectedItem = vm.MaturityItemsSource.First());
+            var entry = form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount");
+            program.Do(() => { ((Microsoft.Maui.IView)entry).IsFocused = true; entry.Text = amount; ((Microsoft.Maui.IView)entry).IsFocused = false; });
+        }
+
+        [Fact]
+        public void AFixedDepositIsOpenedWithThePinAndTheBankDebitsTheAccount()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            var before = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62" } }).Result
+                .Single(r => r["1017"] == "44" && r["1031"] == "001100000101")["1584"];
+            var (form, vm) = OpenTheForm(program);
+            Assert.Equal("001100000101", vm.AccntNumberFrom.Value);
+
+            Fill(program, form, vm, "12", "3000");
+            Assert.Equal("165.00", vm.IntAmount.Value);
+            Assert.True(vm.IsButtonEnable);
+
+            program.Do(() => RunningProgram.Descendants<Button>(form).Single(b => b.Text == "Continue").SendClicked());
+            var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => popup.IsVisible);
+            program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
+            program.EnterOnPad("246800");
+
+            program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            var deposit = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Where(r => r["1017"] == "109").Last();
+            Assert.Equal("12", deposit["1818"]);
+            Assert.Equal("3000.00", deposit["1403"]);
+            var after = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62" } }).Result
+                .Single(r => r["1017"] == "44" && r["1031"] == "001100000101")["1584"];
+            Assert.Equal(decimal.Parse(before) - 3000m, decimal.Parse(after));
+        }
     }
 }

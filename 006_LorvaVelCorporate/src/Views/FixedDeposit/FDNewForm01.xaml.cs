@@ -40,6 +40,7 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
         InitializeComponent();
         vm = _vm;
         vm.RemoveSafeAreaInset(this);
+        vm.ContentPage = this;
         BindingContext = vm;
     }
 
@@ -93,7 +94,9 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
         vm.NavigationAction = () => ProcessBackPress();
         authorisationMechanism.PerformFingerprintInvoke += PerformFingerpringAuthorization;
         authorisationMechanism.PerformDigipassInvoke += PerformDigiPassAuthorisation;
-        authorisationMechanism.PerformPinInvoke += PerformPinAuthorisation;
+        // The popup hands on only the mechanism chosen: PIN opens the PIN pad as DigiPass does
+        // (PerformPinAuthorisation is the pad's callback).
+        authorisationMechanism.PerformPinInvoke += PerformDigiPassAuthorisation;
         authorisationMechanism.LayoutChanged += AuthorisationMechanism_LayoutChanged;
         authorisationMechanism.OnPopupDisappeared += AuthorisationMechanismPopup_OnPopupDisappeared;
 

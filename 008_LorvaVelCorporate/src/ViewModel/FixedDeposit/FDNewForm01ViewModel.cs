@@ -56,7 +56,6 @@ public class FDNewForm01ViewModel : ViewModelBase
 	private bool _promoEnable;
 	private bool _isAmount;
 	private bool _IsFieldLabelVisible;
-	public ContentPage ContentPage { get; private set; }
 	public ICommand EntryTappedCommand { get; private set; }
 	private bool _isPromoCode;
 	private bool _IsPopUpDropDownOpen;
