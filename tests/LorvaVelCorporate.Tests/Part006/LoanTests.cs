@@ -48,6 +48,33 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Contains("repayment schedule of loan 001700000301", System.IO.File.ReadAllText(file));
         }
 
+        /// <summary>Job 9.3 for ApplyForLoanView: the authoriser opens a pending loan application as the approvals list does, and its document.</summary>
+        [Fact]
+        public void TheAuthoriserSeesAPendingLoanApplicationAndOpensItsDocument()
+        {
+            using var session = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            var application = new Dictionary<string, string>
+            {
+                ["1444"] = "APPLY_FOR_LOAN", ["1439"] = "I900", ["1440"] = "I900", ["1043"] = "USD", ["1476"] = "25000", ["1707"] = "8.50", ["1727"] = "24",
+                ["1721"] = "Working Capital Loan", ["1706"] = "Stock for the dry season", ["1442"] = "13/12/2026 09:30", ["2324"] = "Pending", ["1445"] = "1",
+                ["1547"] = "APPLY_FOR_LOAN|±|I900|±|Pending|±|25000.00|±|USD",
+            };
+            var document = new BFDictionary<string, string> { ["1407"] = "quotation.txt", ["1432"] = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("quotation")) };
+            session.Do(() => AppUtility.BankflexUtilityImpl.PushOpenApplyForLoanView(application, "maintain", "APPLY_FOR_LOAN", new List<BFDictionary<string, string>> { document }));
+
+            var page = session.WaitFor<ApplyForLoanView>();
+            var vm = (ApplyForLoanViewViewModel)page.BindingContext;
+            Assert.Equal("25,000.00 USD", vm.Amount);
+            Assert.Equal("Working Capital Loan", vm.LoanType);
+            Assert.Equal("24", vm.Duration);
+            Assert.True(vm.IsSupportingDocuemnt);
+
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "quotation.txt");
+            System.IO.File.Delete(file);
+            session.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Label>(page).Single(l => l.Text == "quotation.txt")));
+            Assert.Equal("quotation", System.IO.File.ReadAllText(file));
+        }
+
         [Fact]
         public void TheLoanSummaryShowsTheLoanAndOpensItsTransactions()
         {
