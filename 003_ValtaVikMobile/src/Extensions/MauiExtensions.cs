@@ -112,8 +112,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FixedDepositOperations>();
             services.AddTransient<View.Views.FixedDeposit.FDMatured>();
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
-            #if PARTS_PENDING // 006: FDNewForm01, FDSavingsNew
             services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
+            services.AddTransient<View.Views.UserControls.DepositedPopup>();
+            services.AddTransient<ViewModel.BankFlexModalPopup.DepositPopUpViewModel>();
+            #if PARTS_PENDING // 006: FDSavingsNew
 
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
             #endif
@@ -128,7 +130,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Home.HomeGuest>();
             services.AddTransient<View.Views.Home.HomeNew>();
 
-            services.AddTransient<View.Loan.ApplyForLoanView>();
             services.AddTransient<View.Views.Loan.LoanForm01>();
             #endif
             #if PARTS_PENDING // absent from the tree: LoanForm02
@@ -141,6 +142,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Promotions.Promotion>();
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
             services.AddTransient<View.Loan.LoanSchedule>();
+            services.AddTransient<View.Loan.ApplyForLoanView>();
             #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             services.AddTransient<View.Views.Loan.ReviewLoan>();
             
