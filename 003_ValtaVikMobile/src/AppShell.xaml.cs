@@ -110,10 +110,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
             #endif
             Routing.RegisterRoute("Help", typeof(Views.Help.Help));
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
+            #if PARTS_PENDING // 006: ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("ApplyForLoanView", typeof(Corporate.Loan.ApplyForLoanView));
             Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
             #endif
@@ -127,10 +127,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OverdraftAccountView", typeof(Corporate.OverDraftAccount.OverdraftAccountView));
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
+            Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
-            Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             #endif
             Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
@@ -255,9 +255,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
-            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
-            #endif
             Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
             Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
             Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));

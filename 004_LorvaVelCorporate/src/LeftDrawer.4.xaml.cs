@@ -44,7 +44,7 @@ public partial class LeftDrawer : Shell
     /// Each menu tap runs under synclockObject, so taps are handled one at a time. Logout
     /// visibility is refreshed and the loader shown before the sender is dispatched.
     /// </summary>
-    async void NavigateToFunction(object sender, EventArgs e)
+    internal async void NavigateToFunction(object sender, EventArgs e)
     {
 
         var x = this.synclockObject;

@@ -120,9 +120,7 @@ namespace LorvaVel.Corporate
             {
                 // The Home page and the privilege-based visibility are set only when data is
                 // present; with null data the drawer keeps its current item and menu visibility.
-#if PARTS_PENDING // 006: Home
                 CurrentItem = new Views.Home.Home(vm.Data, vm.UsingStoredLogonResponse) { IsBeingUpdated = true };
-#endif
                 SetVisibilityWithPriviledge();
             }
         }

@@ -127,11 +127,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Help.FAQ>();
             #endif
             services.AddTransient<View.Views.Help.Help>();
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
-
             services.AddTransient<View.Views.Home.Home>();
             services.AddTransient<View.Views.Home.HomeGuest>();
             services.AddTransient<View.Views.Home.HomeNew>();
+            #if PARTS_PENDING // 006: ApplyForLoanView, LoanForm01
 
             services.AddTransient<View.Loan.ApplyForLoanView>();
             services.AddTransient<View.Views.Loan.LoanForm01>();
@@ -145,11 +144,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.OverDraftAccount.OverdraftAccountView>();
             services.AddTransient<View.Views.Promotions.Promotion>();
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
+            services.AddTransient<View.Views.Notifications.Notifications>();
             #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Views.Loan.ReviewLoan>();
             
-            services.AddTransient<View.Views.Notifications.Notifications>();
             
             
             
@@ -290,9 +289,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             services.AddTransient<View.Views.Login.LoginSwapContract>();
-            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
             services.AddTransient<View.Views.BranchATM.Locate2>();
-            #endif
 
             services.AddTransient<View.BiometricRegistration.BiometricRegistration>();
             services.AddTransient<View.BiometricRegistration.BiometricRegistrationCompletion>();
@@ -546,12 +543,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
-            #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();
 
             // This is the second registration of TestPageViewModel. Removing either one leaves
             // resolution unchanged.
-            #endif
 
         }
     }

@@ -430,7 +430,6 @@ namespace ValtaVik.Mobile.Services
         {
             AppUtility.LoggingInfo("AppImpl-ParseAccountBalanceResponse...1", TAG, "ParseAccountBalanceResponse");
             Shell sp = Shell.Current.CurrentPage as Shell;
-            #if PARTS_PENDING // 006: Home
             LorvaVel.Corporate.Views.Home.Home h = Shell.Current.CurrentPage as LorvaVel.Corporate.Views.Home.Home;
             if (h == null && sp != null)
             {
@@ -450,11 +449,9 @@ namespace ValtaVik.Mobile.Services
                     }
                 }
             }
-            #endif
 
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 006: Home
                 if (h != null)
                 {
                     if (updateTotal)
@@ -462,14 +459,11 @@ namespace ValtaVik.Mobile.Services
                         h.IsBeingUpdated = true;
                     }
                 }
-                #endif
 
                 if (updateTotal)
                     AppUtility.IsBeingUpdated = true;
 
-                #if PARTS_PENDING // absent from the tree: Utility.LoadAccountWithBalanceResponse (008 Common/Utility.cs)
                 Utility.LoadAccountWithBalanceResponse(parsedResponse, updateTotal);
-                #endif
 
                 AppUtility.LoggingInfo("AppImpl-ParseAccountBalanceResponse...3", TAG, "ParseAccountBalanceResponse");
             });
@@ -687,7 +681,6 @@ namespace ValtaVik.Mobile.Services
         {
             AppUtility.LoggingInfo("AppImpl-UpdateHomeMenuTapped...1", TAG, "UpdateHomeMenuTapped");
             Shell sp = Application.Current.MainPage as Shell;
-            #if PARTS_PENDING // 006: Home
             LorvaVel.Corporate.Views.Home.Home h = Application.Current.MainPage as LorvaVel.Corporate.Views.Home.Home;
             if (h == null && sp != null)
             {
@@ -715,7 +708,6 @@ namespace ValtaVik.Mobile.Services
                     h.IsMenuTapped = isMenuTapped;
                 });
             }
-            #endif
         }
 
         public void PushOpenOverDraftView(BFDictionary<string, string> ema = null)
@@ -789,7 +781,6 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
@@ -822,7 +813,6 @@ namespace ValtaVik.Mobile.Services
                     h.PopulateTotalBalance(data);
                     h.IsBeingUpdated = false;
                 }
-                #endif
 
                 AppUtility.IsBeingUpdated = true;
             });
@@ -873,13 +863,11 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo("AppImpl-SetHomeAsMainPage...1", TAG, "SetHomeAsMainPage");
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 var leftDrawerPage = App.GetLeftDrawerPage();
                 leftDrawerPage.CurrentItem = new LorvaVel.Corporate.Views.Home.Home(data, usingStoredLogonResponse)
                 {
                     IsBeingUpdated = true
                 };
-                #endif
             });
         }
 
@@ -2052,9 +2040,7 @@ namespace ValtaVik.Mobile.Services
         {
             MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    #if PARTS_PENDING // 006: Home; absent from the tree: Utility.SetMainPage
                     Utility.SetMainPage<LorvaVel.Corporate.Views.Home.Home>(new LorvaVel.Corporate.Views.Home.Home(null, false));
-                    #endif
                 });
         }
 
@@ -2739,7 +2725,6 @@ namespace ValtaVik.Mobile.Services
             AppUtility.LoggingInfo($"## {DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss.FFF", CultureInfo.InvariantCulture)} ######## AppImpl-UpdateHomeModel...1", TAG, "UpdateHomeModel");
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                #if PARTS_PENDING // 006: Home (LeftDrawer of 004 is in)
                 LeftDrawer ld = App.GetLeftDrawerPage();
                 Shell sp = null;
                 LorvaVel.Corporate.Views.Home.Home h = null;
@@ -2772,18 +2757,15 @@ namespace ValtaVik.Mobile.Services
                     h.IsBeingUpdated = true;
                     h.UpdateModel(data, updateTotal);
                 }
-                #endif
 
                 AppUtility.IsBeingUpdated = true;
 
                 AppUtility.GetDatabaseAsync().Result.CheckAndRemoveAppProperty("UPDATE_HOME_BINDING_CONTEXT_2", "UpdateHomeModel", 2514);
 
-                #if PARTS_PENDING // 006: Home
                 if (h != null)
                 {
                     h.IsBeingUpdated = false;
                 }
-                #endif
 
                 AppUtility.IsBeingUpdated = false;
 

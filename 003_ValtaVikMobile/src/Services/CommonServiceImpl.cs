@@ -23,9 +23,7 @@ namespace ValtaVik.Mobile.Services
             {
                 System.Threading.Tasks.Task.Run(() =>
                 {
-                    #if PARTS_PENDING // absent from the tree: Utility.InvokeHome (008 Common/Utility.cs)
                     LorvaVel.Corporate.Common.Utility.InvokeHome();
-                    #endif
                 });
             }
             else

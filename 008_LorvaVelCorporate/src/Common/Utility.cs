@@ -46,7 +46,7 @@ namespace LorvaVel.Corporate.Common
         /// bank's alert over the page — unless isSilent — and returns false; the alert's callback
         /// gets the error number (1331) and message.
         /// </summary>
-        public static bool CheckForException(IList<BFDictionary<string, string>> response, ContentPage page = null,
+        public static bool CheckForException(this IList<BFDictionary<string, string>> response, ContentPage page = null,
             string headerText = "", string buttonText = "", bool isSilent = false, Action<Request> methodToCall = null,
             bool blur = true, bool isLightDismissEnabled = true)
         {
@@ -113,7 +113,7 @@ namespace LorvaVel.Corporate.Common
             var separator = key.IndexOf('_');
             var userName = string.IsNullOrEmpty(AppUtility.UserName) ? (separator < 0 ? key : key[..separator]) : AppUtility.UserName;
             var company = separator < 0 ? null : key[(separator + 1)..];
-            InvokeLogon("1231", userName, AppUtility.CustomerPhoneNum, null, pinPassword, null, null, null, 0, null, null, null, company);
+            InvokeLogon("1231", userName, AppUtility.CustomerPhoneNum, null, pinPassword, null, null, null, 0, null, _callBack, null, company);
             return Task.CompletedTask;
         }
 
@@ -591,5 +591,81 @@ namespace LorvaVel.Corporate.Common
             var digits = new string((phoneNumber ?? string.Empty).Where(char.IsDigit).ToArray());
             _ = Launcher.Default.OpenAsync(new Uri("https://wa.me/" + digits));
         }
+        #region Home (006)
+
+        /// <summary>The page to tell when the logon run again with the kept details (InvokeLogonWithPopulatedValues) is refused.</summary>
+        public static Action<Request> _callBack { get; set; }
+
+        /// <summary>
+        /// The home's balances asked for again: the user's accounts with their balances, handed to
+        /// the home (LoadAccountWithBalanceResponse); an error row is shown.
+        /// </summary>
+        public static async Task InvokeHomeWithPopulatedValues()
+        {
+            var request = new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { BundleName, "62" } } };
+            var response = await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(request);
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            LoadAccountWithBalanceResponse(response, true);
+        }
+
+        /// <summary>The side menu's Home: the home opened anew with the user's balances.</summary>
+        public static async void InvokeHome()
+        {
+            var request = new ObservableCollection<Dictionary<string, string>> { new Dictionary<string, string> { { BundleName, "62" } } };
+            var response = await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(request);
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            if (CheckForException(response))
+            {
+                AppUtility.AccountBalanceResponseList = response;
+                AppUtility.BankflexUtilityImpl?.PushOpenHome(response, false);
+            }
+        }
+
+        /// <summary>
+        /// The balances answer: kept as the cached balance list and shown on the home (its total
+        /// and account graph when <paramref name="updateTotal"/>); an error row is shown instead.
+        /// </summary>
+        public static void LoadAccountWithBalanceResponse(IList<BFDictionary<string, string>> response, bool updateTotal)
+        {
+            if (CheckForException(response))
+            {
+                AppUtility.AccountBalanceResponseList = response;
+                AppUtility.BankflexUtilityImpl?.UpdateHomeModel(response, updateTotal);
+            }
+        }
+
+        /// <summary>
+        /// Opens what a home tile or icon stands for: the tile's menu id (<paramref name="frameId"/>,
+        /// else <paramref name="classId"/>) through the side menu's own switch (LeftDrawer), the
+        /// "moreIcon" the More menu with the home's answer, the "notificationIcon" the notifications.
+        /// </summary>
+        public static void PushOpenSelectedPageFromHome(string classId, string frameId, ObservableCollection<BFDictionary<string, string>> response)
+        {
+            var id = string.IsNullOrEmpty(frameId) ? classId : frameId;
+            switch (id)
+            {
+                case "moreIcon":
+                    AppUtility.BankflexUtilityImpl?.PushOpenMore(response);
+                    break;
+                case "notificationIcon":
+                    AppUtility.BankflexUtilityImpl?.PushOpenNotifications();
+                    break;
+                case "2057":
+                    AppUtility.BankflexUtilityImpl?.PushOpenPromotion();
+                    break;
+                default:
+                    (Application.Current?.MainPage as LeftDrawer ?? AppUtility.AppShell as LeftDrawer)?.NavigateToFunction(id, EventArgs.Empty);
+                    break;
+            }
+        }
+
+        /// <summary>Where the device is (Locate2 centres the map there when the bank has no position of its own).</summary>
+        public static async Task<Location> GetCurrentLocation()
+        {
+            return await Geolocation.Default.GetLastKnownLocationAsync()
+                ?? await Geolocation.Default.GetLocationAsync(new GeolocationRequest(GeolocationAccuracy.Medium));
+        }
+
+        #endregion
     }
 }

@@ -86,7 +86,6 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
     public void OnbackButton()
     {
         //Navigate HOME
-        #if PARTS_PENDING // 006: Views.Home.Home (not yet in the build)
         if (ParentPage is Home.Home)
         {
             // Back goes to Home when this page was opened from Home; from any other parent it goes
@@ -94,7 +93,6 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
             vm.NavigationAction = vm.GoToHome;
             return;
         }
-        #endif
         //Re - Navigate to parent page
         vm.NavigationAction = vm.goBack;
     }

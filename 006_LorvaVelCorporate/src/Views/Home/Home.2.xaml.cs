@@ -415,7 +415,7 @@ public partial class Home : ContentPage, IQueryAttributable
                 {
                     bim.MenuOpacity = 1;
                     bim.MenuTextFontAttribute = FontAttributes.None;
-                    NavigateTo(vm.ItemCollectionOfPrivilegesSelected.FrameID);
+                    NavigateTo(vm.ItemCollectionOfPrivilegesSelected.FrameID, null, null);
                 }
 
             });

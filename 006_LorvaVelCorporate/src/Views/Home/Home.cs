@@ -428,7 +428,7 @@ namespace LorvaVel.Corporate.Views.Home
 				return false;
 			if (!invokingLogonAgain && AppUtility.IsFakeEnabled == 1)
 			{
-				Utility.ShowConfirmPopup(Utility.GetPageForNavigationStack() as ContentPage, DraraRiaResx.label_logout, DraraRiaResx.logout_message, DraraRiaResx.btnOk, DraraRiaResx.btnCancel, Logout);
+				Utility.ShowConfirmPopup(Utility.GetPageForNavigationStack() as ContentPage, DraraRiaResx.label_logout, DraraRiaResx.logout_message, DraraRiaResx.btnOk, DraraRiaResx.btnCancel, () => Logout(null));
 				return true;
 
 			}

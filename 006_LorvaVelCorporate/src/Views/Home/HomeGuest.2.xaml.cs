@@ -70,7 +70,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
 		catch (Exception) { }
 
 
-		if (LorvaVel.Base.AppUtilities.deviceInfo.IpadVersion())
+		if (DeviceInfo.Idiom == DeviceIdiom.Tablet)
 		{
 		    try
 			{

@@ -1,4 +1,5 @@
 using LorvaVel.Corporate.Common;
+using static LorvaVel.Corporate.Common.Utility;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Home;
 using LorvaVel.Shared;
@@ -23,7 +24,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
         // window, and that tap is ignored.
         if (!EventDebouncer.ShouldBounce(((Frame)sender).Id.ToString()))
             return;
-        _ = AppUtility.BankflexUtilityImpl?.NavigateToAsync("Promotion");
+        AppUtility.BankflexUtilityImpl?.NavigateToAsync("Promotion");
     }
 
     private void ActivateTapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -44,7 +45,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
     {
         if (!EventDebouncer.ShouldBounce(((Image)sender).Id.ToString()))
             return;
-        _ = AppUtility.BankflexUtilityImpl?.NavigateToAsync("PromotionDetails");
+        AppUtility.BankflexUtilityImpl?.NavigateToAsync("PromotionDetails");
     }
 
     #endregion
@@ -145,7 +146,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
 
     private void GetPromotionalBannerDetails()
     {
-        _ = AppUtility.BankflexUtilityImpl?.NavigateToAsync("Promotion");
+        AppUtility.BankflexUtilityImpl?.NavigateToAsync("Promotion");
     }
 
     private void NotImplementedTapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -161,7 +162,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
             //it's not implemented yet
             if (vm.AlertsAllowed())
                 MainThread.BeginInvokeOnMainThread(async () =>
-                    await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.functionality_not_implemented, BankFlexResx.btnCapitalOK, null, null, isSingleOption: true, isCancellable: true));
+                    await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.functionality_not_implemented, BankFlexResx.btnCapitalOK, null, null, isLightDismissEnabled: true));
         }
     }
 
@@ -225,7 +226,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
         else
         {
             MainThread.BeginInvokeOnMainThread(async () =>
-                    await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.rates_not_available, BankFlexResx.btnCapitalOK, null, null, isSingleOption: true, isCancellable: true));
+                    await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.rates_not_available, BankFlexResx.btnCapitalOK, null, null, isLightDismissEnabled: true));
         }
     }
 
@@ -235,7 +236,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
     {
         if (vm.AlertsAllowed())
             MainThread.BeginInvokeOnMainThread(async () =>
-                await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.functionality_not_implemented, BankFlexResx.btnCapitalOK, null, null, isSingleOption: true, isCancellable: true));
+                await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.functionality_not_implemented, BankFlexResx.btnCapitalOK, null, null, isLightDismissEnabled: true));
     }
 
     #region "-- Promotions --"
@@ -373,7 +374,7 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
                     // alerts.
                     if (vm.AlertsAllowed())
                         MainThread.BeginInvokeOnMainThread(async () =>
-                            await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.functionality_not_implemented, BankFlexResx.btnCapitalOK, null, null, isSingleOption: true, isCancellable: true));
+                            await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppInfo.Name, BankFlexResx.functionality_not_implemented, BankFlexResx.btnCapitalOK, null, null, isLightDismissEnabled: true));
                     break;
                 case "GLOAN":
                     GetLoanDetails();

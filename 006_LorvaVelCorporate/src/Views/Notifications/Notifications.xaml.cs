@@ -183,7 +183,7 @@ public partial class Notifications : IQueryAttributable
 
         #region DATABASE RETRIEVAL
         // This blocks on .Result until the database handle is available.
-        Database? db = AppUtility.GetDatabaseAsync(nameof(GetNotificationList), 132).Result;
+        LorvaVelDatabase? db = AppUtility.GetDatabaseAsync(nameof(GetNotificationList), 132).Result;
         #endregion
         if (notificationId.Equals("0"))
         {
@@ -372,11 +372,11 @@ public partial class Notifications : IQueryAttributable
         string? lastId = "";
         if ("ALL".Equals(_vm.CurrentTab))
         {
-            if (_vm.NotificationList.Any(x => NotificationType.News.ToString().Equals(x.Type)))
+            if (_vm.NotificationList.Any(x => NotificationType.NEWS.ToString().Equals(x.Type)))
             {
                 // The ids are strings, so this ordering is lexical. Among "9" and "10", "10" comes
                 // first.
-                lastId = _vm.NotificationList.Where(x => NotificationType.News.ToString().Equals(x.Type)).OrderBy(x => x.NotificationId).ToList().FirstOrDefault()?.NotificationId;
+                lastId = _vm.NotificationList.Where(x => NotificationType.NEWS.ToString().Equals(x.Type)).OrderBy(x => x.NotificationId).ToList().FirstOrDefault()?.NotificationId;
             }
         }
         return lastId;

@@ -76,5 +76,10 @@ namespace LorvaVel.Corporate.ViewModel.Home
                 OnPropertyChanged("PromotionalBannerToDownload");
             }
         }
+        /// <summary>Alerts may be shown while the guest home is on screen (or no page is tied to the view model).</summary>
+        public bool AlertsAllowed() => ContentPage == null || ContentPage.IsVisible;
+
+        /// <summary>Opens the page over the guest home.</summary>
+        public Task NavigateTo(ContentPage page) => AppUtility.AppShell.Navigation.PushAsync(page);
     }
 }

@@ -503,5 +503,26 @@ namespace LorvaVel.Corporate.ViewModel.Home
                 OnPropertyChanged("IsBalancePopulated");
             }
         }
+        private bool _isAuthenticationPending;
+        /// <summary>Whether the log-on is still to be confirmed (the PIN step) before a tile opens its page.</summary>
+        public bool IsAuthenticationPending { get => _isAuthenticationPending; set => SetProperty(ref _isAuthenticationPending, value); }
+
+        private bool _isNotificationToShow;
+        /// <summary>Whether the notification bell shows.</summary>
+        public bool IsNotificationToShow { get => _isNotificationToShow; set => SetProperty(ref _isNotificationToShow, value); }
+
+        private bool _isNotificationCountToShow;
+        /// <summary>Whether the unread-notification badge shows.</summary>
+        public bool IsNotificationCountToShow { get => _isNotificationCountToShow; set => SetProperty(ref _isNotificationCountToShow, value); }
+
+        private string _unreadNotificationCount;
+        public string UnreadNotificationCount { get => _unreadNotificationCount; set => SetProperty(ref _unreadNotificationCount, value); }
+
+        private string _unreadNotificationCountToShow;
+        public string UnreadNotificationCountToShow { get => _unreadNotificationCountToShow; set => SetProperty(ref _unreadNotificationCountToShow, value); }
+
+        private bool _isSubMenuVisible;
+        /// <summary>Whether the home's sub-menu is open (a tap on the page's background closes it).</summary>
+        public bool IsSubMenuVisible { get => _isSubMenuVisible; set => SetProperty(ref _isSubMenuVisible, value); }
     }
 }
