@@ -81,8 +81,8 @@ public static partial class AppUtility
     public static string BankHotlineNumber { get; set; }
     public static string BankContactDetailPhone { get; set; }
     public static string BankContactEmail { get; set; }
-    public static string BankWorkingDay { get; set; }
-    public static string BankWorkingHour { get; set; }
+    public static string BankWorkingDay { get; set; } = string.Empty;
+    public static string BankWorkingHour { get; set; } = string.Empty;
     public static double BankMapLatitude { get; set; }
     public static double BankMapLongitude { get; set; }
     public static string FileUploadUri { get; set; }

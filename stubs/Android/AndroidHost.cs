@@ -20,6 +20,8 @@ namespace Android
         internal static string VersionName => Setting("ANDROID_VERSION_NAME", "1.0");
         internal static string VersionCode => Setting("ANDROID_VERSION_CODE", "1");
         internal static string Signature => Setting("ANDROID_SIGNATURE", "3082stand-in-signing-certificate");
+        // Where the phone is, "latitude,longitude" (its location service's last fix).
+        internal static string Location => Setting("ANDROID_LOCATION", "11.5564,104.9282");
 
         // The screen: 1080 x 2400 pixels at density 2.625 (420 dpi).
         internal const int WidthPixels = 1080, HeightPixels = 2400, DensityDpi = 420;

@@ -2,7 +2,8 @@
 // Microsoft.Maui.Essentials only throws NotImplementedInReferenceAssemblyException; on a phone
 // its Android build answers. MauiApplication installs, through Essentials' own SetCurrent hooks,
 // Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost) and Preferences
-// (Android's shared preferences, held in memory: each run starts as a fresh install), and MainThread
+// (Android's shared preferences, held in memory: each run starts as a fresh install) and Geolocation
+// (the phone's position, AndroidHost.Location), and MainThread
 // below replaces the Essentials class of that name inside this assembly (compiler warning CS0436;
 // internal, so other assemblies still see Essentials' own): the main thread is the thread that
 // created the Android application, as Android's main looper, and work for it goes to the MAUI
@@ -64,6 +65,7 @@ namespace Microsoft.Maui
             SetCurrent(typeof(DeviceInfo), new AndroidDeviceInfo());
             SetCurrent(typeof(DeviceDisplay), new AndroidDeviceDisplay());
             SetCurrent(typeof(Microsoft.Maui.Storage.Preferences), new AndroidPreferences());
+            SetCurrent(typeof(Geolocation), new AndroidGeolocation());
         }
 
         static void SetCurrent(Type facade, object implementation) =>
@@ -104,6 +106,26 @@ namespace Microsoft.Maui
             public DevicePlatform Platform => DevicePlatform.Android;
             public DeviceIdiom Idiom => DeviceIdiom.Phone;
             public DeviceType DeviceType => DeviceType.Physical;
+        }
+
+        /// <summary>The location service: the phone's position (AndroidHost.Location) is its last fix and its current one.</summary>
+        sealed class AndroidGeolocation : IGeolocation
+        {
+            static Location Fix()
+            {
+                var parts = Android.AndroidHost.Location.Split(',');
+                return new Location(double.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)) { Timestamp = DateTimeOffset.Now };
+            }
+
+            public Task<Location> GetLastKnownLocationAsync() => Task.FromResult(Fix());
+            public Task<Location> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => Task.FromResult(Fix());
+            public bool IsListeningForeground { get; private set; }
+            public Task<bool> StartListeningForegroundAsync(GeolocationListeningRequest request) => Task.FromResult(IsListeningForeground = true);
+            public void StopListeningForeground() => IsListeningForeground = false;
+#pragma warning disable CS0067 // the stand-in phone does not move
+            public event EventHandler<GeolocationLocationChangedEventArgs> LocationChanged;
+            public event EventHandler<GeolocationListeningFailedEventArgs> ListeningFailed;
+#pragma warning restore CS0067
         }
 
         sealed class AndroidDeviceDisplay : IDeviceDisplay

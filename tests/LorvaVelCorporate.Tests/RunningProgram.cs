@@ -26,14 +26,6 @@ namespace LorvaVelCorporate.Tests
     {
         public const string Company = "CORP100200";
 
-        /// <summary>A page of a part still out of the build (006's Home, which the side-menu shell shows first), kept with the query it was handed.</summary>
-        internal sealed class StandInPage : ContentPage, IQueryAttributable
-        {
-            public IDictionary<string, object> Query { get; private set; }
-
-            public void ApplyQueryAttributes(IDictionary<string, object> query) => Query = new Dictionary<string, object>(query);
-        }
-
         private readonly SynchronizationContext _context = SynchronizationContext.Current;
         private readonly string _dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly ValtaVik.Mobile.MainActivity _activity;
@@ -53,6 +45,7 @@ namespace LorvaVelCorporate.Tests
             AppUtility.PublicKey = null;
             // As in a new process: the start makes its web client, and the greeting waits for it.
             AppUtility.WebServiceManager = null;
+            AppUtility.AccountBalanceResponseList = null;
             prepare?.Invoke();
             Dispatcher = StandInDispatcher.Install();
             var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
@@ -146,13 +139,14 @@ namespace LorvaVelCorporate.Tests
         {
             Request refused = null;
             var done = false;
-            Do(() => Utility.InvokeLogon("1231", user, null, secret, null, null, "en", null, 0, null, r => { refused = r; done = true; }, Shown, company), 0.2);
+            Do(() =>
+            {
+                // As Login: the balances are fetched beside the logon, for the home that follows it.
+                _ = AppUtility.WebServiceManager.NativeMBRetriveBalanceAndCachedDataAsync(company, user + "_" + company, "1231");
+                Utility.InvokeLogon("1231", user, null, secret, null, null, "en", null, 0, null, r => { refused = r; done = true; }, Shown, company);
+            }, 0.2);
             RunUntil(() => AppUtility.IsUserLoggedIn || done);
             Run();
-            // The side-menu shell shows 006's Home first; Home is out of the build, so a stand-in
-            // takes its place and the pages the program opens are pushed on it.
-            if (Window?.Page is Shell { CurrentItem: null } drawer)
-                Do(() => drawer.CurrentItem = new StandInPage());
             return refused;
         }
 

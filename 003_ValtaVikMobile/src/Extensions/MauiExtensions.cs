@@ -330,7 +330,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Authorization.InstructionSUmmaryViewModel>();
             services.AddTransient<ViewModel.Authorization.MaintainAuthorizationViewModel>();
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
-            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
             services.AddTransient<ViewModel.Account.AccountDetailsViewModel>();
@@ -347,7 +346,6 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BillPaymentMerchantInfoViewModel, BillPaymentMerchantListViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();

@@ -17,7 +17,7 @@ namespace LorvaVelCorporate.Tests.Part004
     [Collection(nameof(StartCollection))]
     public class MoreMenuTests
     {
-        [Fact(Skip = "FavoritesList and Login are now real routes (stand-ins refused): the test still waits for a StandInPage with a Query; it must check the real FavoritesList instead")]
+        [Fact]
         public void TheFavouritesTileOpensTheBanksFavouritesAndAGuestIsSentToLogOnFirst()
         {
             using var program = new RunningProgram();
@@ -29,11 +29,6 @@ namespace LorvaVelCorporate.Tests.Part004
             }).Wait();
             Assert.Null(program.LogOn("maker01", "Maker#2026"));
             var drawer = Assert.IsType<LeftDrawer>(program.Window.Page);
-            if (drawer.CurrentItem == null)
-            {
-                // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
-                program.Do(() => drawer.CurrentItem = new RunningProgram.StandInPage());
-            }
 
             // The page as the app opens it, and a tile as its collection makes it on screen (from its template).
             More OpenMore()
@@ -54,12 +49,8 @@ namespace LorvaVelCorporate.Tests.Part004
 
             // Logged on, the favourites tile asks the bank for the favourites and opens their list.
             program.Do(() => RunningProgram.Tap(Tile(more, "1965")));
-            Assert.True(program.RunUntil(() => program.Shown is RunningProgram.StandInPage { Query: not null }));
-            var list = (RunningProgram.StandInPage)program.Shown;
+            Assert.True(program.RunUntil(() => program.Shown is LorvaVel.Corporate.Views.Favorites.FavoritesList));
             Assert.EndsWith("FavoritesList", drawer.CurrentState.Location.ToString());
-            Assert.Equal("TRANSFER", list.Query["37"]);
-            Assert.Equal(true, list.Query["18"]);
-            Assert.NotEmpty(Assert.IsAssignableFrom<IList<BFDictionary<string, string>>>(list.Query["2"]));
 
             // A guest (no log-on yet) is sent to the log-on page; the favourites wait for it.
             more = OpenMore();

@@ -36,11 +36,6 @@ namespace LorvaVelCorporate.Tests.Part004
             using var program = new RunningProgram();
             Assert.Null(program.LogOn("maker01", "Maker#2026"));
             var drawer = Assert.IsType<LeftDrawer>(program.Window.Page);
-            if (drawer.CurrentItem == null)
-            {
-                // 006's Home, which the drawer shows first, is not in this build: a stand-in takes its place.
-                program.Do(() => drawer.CurrentItem = new RunningProgram.StandInPage());
-            }
 
             program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenPersonalization());
             var page = Assert.IsType<Personalization>(program.Shown);

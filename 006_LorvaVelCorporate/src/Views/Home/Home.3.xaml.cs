@@ -39,6 +39,9 @@ public partial class Home : ContentPage, IQueryAttributable
     /// </summary>
     private void InitializeComponent()
     {
+        // The names the page's code and the alerts look up (FindByName), as a XAML page has them.
+        var names = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, names);
         Shell.SetNavBarIsVisible(this, false);
         NavigationPage.SetHasNavigationBar(this, false);
 
@@ -58,6 +61,7 @@ public partial class Home : ContentPage, IQueryAttributable
         TapGestureRecognizer mainLayoutTap = new();
         mainLayoutTap.Tapped += AbsoluteLayout_Tapped;
         AbsoluteMainLayout.GestureRecognizers.Add(mainLayoutTap);
+        ((Microsoft.Maui.Controls.Internals.INameScope)names).RegisterName(nameof(AbsoluteMainLayout), AbsoluteMainLayout);
 
         StackLayout pageLayout = new()
         {

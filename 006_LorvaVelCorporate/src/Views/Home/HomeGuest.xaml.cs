@@ -85,9 +85,9 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
             {
                 HelpLineDataBundle = parsedResponse.Where(x => x["1017"].Equals("136")).First();
 
-                // The help page reads the selected row under key "127".
+                // The help page reads the selected row under key "5".
                 Dictionary<string, object> helpBundle = new Dictionary<string, object>(){
-                    { "127", HelpLineDataBundle }
+                    { "5", HelpLineDataBundle }
                 };
                 AppUtility.BankflexUtilityImpl?.NavigateToAsync("Help", helpBundle);
             }
