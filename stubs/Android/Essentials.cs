@@ -120,6 +120,7 @@ namespace Microsoft.Maui
             public Task<Location> GetLastKnownLocationAsync() => Task.FromResult(Fix());
             public Task<Location> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => Task.FromResult(Fix());
             public bool IsListeningForeground { get; private set; }
+            public bool IsEnabled => true;
             public Task<bool> StartListeningForegroundAsync(GeolocationListeningRequest request) => Task.FromResult(IsListeningForeground = true);
             public void StopListeningForeground() => IsListeningForeground = false;
 #pragma warning disable CS0067 // the stand-in phone does not move

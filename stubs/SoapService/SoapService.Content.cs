@@ -55,8 +55,10 @@ public partial class SoapService
             var rows = new List<BFDictionary<string, string>>();
             foreach (var p in _seed.Promotions)
             {
-                var fields = new[] { "1148", p.Id, "1149", p.Name, "1643", Day(DateTime.Today), "1131", Day(DateTime.Today.AddDays(p.DaysLeft)), "BANNER_IMAGE", "",
-                    "BANNER_DETAILS_EN", p.Details, "BANNER_DETAILS_KH", p.Details, "BANNER_DETAILS_CN", p.Details, "1904", p.Url };
+                // The guest home reads the dates as ticks, the id as the display order, and the details page's texts.
+                var fields = new[] { "1148", p.Id, "1149", p.Name, "1643", DateTime.Today.Ticks.ToString(), "1131", DateTime.Today.AddDays(p.DaysLeft).Ticks.ToString(), "BANNER_IMAGE", "",
+                    "BANNER_DETAILS_EN", p.Details, "BANNER_DETAILS_KH", p.Details, "BANNER_DETAILS_CN", p.Details, "1904", p.Url,
+                    "BANNER_DETAILS_IMAGE", "", "BANNER_DETAILS_BUTTON_TEXT", "", "BANNER_DETAILS_BUTTON_URL", p.Url, "BANNER_DETAILS_HEADER_TEXT", p.Name, "BANNER_DETAILS_TEXT", p.Details };
                 rows.Add(Row(DeviceConstants.PROMOTIONAL_BANNERS_DETAILS_DATA_BUNDLE, fields));
                 rows.Add(Row(DeviceConstants.PROMOTIONAL_BANNERS_DATA_BUNDLE, fields));
             }

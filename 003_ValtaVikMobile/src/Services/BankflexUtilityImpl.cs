@@ -831,11 +831,11 @@ namespace ValtaVik.Mobile.Services
                     m = sp.CurrentPage as More;
                 }
 
-                if (m == null && sp != null)
+                if (m == null)
                 {
                     var param = new Dictionary<string, object>
                 {
-                    { "5", data },
+                    { "2", data },
                 };
 
                     NavigateToAsync("More", param, "PushOpenMore");

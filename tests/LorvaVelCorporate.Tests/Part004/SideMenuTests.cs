@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using LorvaVel.Corporate;
@@ -6,7 +7,6 @@ using LorvaVel.Shared.Resources;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace LorvaVelCorporate.Tests.Part004
 {
@@ -14,9 +14,6 @@ namespace LorvaVelCorporate.Tests.Part004
     [Collection(nameof(StartCollection))]
     public class SideMenuTests
     {
-        private readonly ITestOutputHelper _out;
-        public SideMenuTests(ITestOutputHelper o) { _out = o; }
-
         [Fact]
         public void AfterLogOnTheSideMenuShowsTheUserAndEachEntryOpensItsPage()
         {
@@ -28,14 +25,26 @@ namespace LorvaVelCorporate.Tests.Part004
             Assert.Contains(BankFlexResx.label_my_accounts_home, texts);
             Assert.Contains(BankFlexResx.label_logout, texts);
 
-            foreach (var id in new[] { "1957", "1956", "1963", "2363", "2327", "2460", "1965", "1955", "1958", "1071", "1967", "1969", "1964", "2571" })
+            var entries = new Dictionary<string, Type>
+            {
+                ["1957"] = typeof(LorvaVel.Corporate.Views.Account.AccountSummary),
+                ["1956"] = typeof(LorvaVel.Corporate.Views.Transfer.TransferList),
+                ["2363"] = typeof(LorvaVel.Corporate.Favorites.BeneficiaryList),
+                ["1965"] = typeof(LorvaVel.Corporate.Views.Favorites.FavoritesList),
+                ["1071"] = typeof(LorvaVel.Corporate.Views.Rates.ExchangeRate),
+                ["1967"] = typeof(LorvaVel.Corporate.Views.BranchATM.Locate2),
+                ["1969"] = typeof(LorvaVel.Corporate.Views.Help.Help),
+                ["1964"] = typeof(LorvaVel.Corporate.Views.Setting.Settings),
+                ["2571"] = typeof(LorvaVel.Corporate.Views.Login.LoginSwapContract),
+            };
+            foreach (var (id, page) in entries)
             {
                 var row = menu.Children.OfType<StackLayout>().Single(r => r.ClassId == id);
-                program.Do(() => RunningProgram.Tap(row));
-                program.RunUntil(() => program.Shown != home, 10);
-                _out.WriteLine(id + " -> " + program.Shown?.GetType().Name + " " + drawer.CurrentState.Location);
-                program.Do(() => drawer.Navigation.PopToRootAsync(false));
-                program.RunUntil(() => program.Shown == home, 5);
+                program.Do(() => RunningProgram.Tap(row), 0.3);
+                Assert.True(program.RunUntil(() => program.Shown?.GetType() == page, 10), id + ": " + program.Shown?.GetType().Name);
+                Assert.False(drawer.FlyoutIsPresented);
+                program.Do(() => drawer.Navigation.PopToRootAsync(false), 0.3);
+                Assert.True(program.RunUntil(() => program.Shown == home, 5));
             }
         }
     }

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using LorvaVel.Corporate.ViewModel.Notifications;
+using LorvaVel.Corporate.Views;
+using LorvaVel.Corporate.Views.Notifications;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part006
+{
+    /// <summary>Job 14.1: the notifications, opened from the More page's bell, and the instruction one of them tells of.</summary>
+    [Collection(nameof(StartCollection))]
+    public class NotificationsTests
+    {
+        [Fact]
+        public void TheCheckerSeesTheMakersBillPaymentInTheNotificationsAndOpensIt()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The maker pays a bill (PIN 135790); it waits for the checker.
+            var made = RunningProgram.Call(RunningProgram.Bank.NativeMBMaintainInstructionCreateBillPaymentAsync, new Dictionary<string, string>
+            {
+                ["2522"] = "2", ["1233"] = "1827", ["1084"] = "135790", ["1078"] = "001100000101", ["1126"] = "EDC", ["1171"] = "120", ["1216"] = "USD", ["1991"] = "INV-778",
+            });
+            var instruction = made.First(r => r.ContainsKey("1439"))["1439"];
+            Assert.Null(program.LogOn("checker01", "Checker#2026"));
+
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenMore(AppUtility.AccountBalanceResponseList));
+            var more = program.WaitFor<More>();
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<StackLayout>(more).First(s => s.ClassId == "notificationIcon")));
+            var page = program.WaitFor<Notifications>();
+            var vm = (NotificationsViewModel)page.BindingContext;
+            Assert.True(program.RunUntil(() => vm.NotificationList.Any(n => n.ReferenceNumber == instruction)));
+
+            RunningProgram.TapRow(RunningProgram.Private<ListView>(page, "NotificationList"), n => ((NotificationModel)n).ReferenceNumber == instruction);
+            // The notice opens the bill payment it tells of.
+            var view = program.WaitFor<LorvaVel.Corporate.BillPayment.BillPaymentView>();
+            Assert.Contains(global::Start.PagePrinter.Texts(view), t => t.Contains("Electricite du Cambodge"));
+        }
+    }
+}
