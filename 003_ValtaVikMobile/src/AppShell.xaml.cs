@@ -82,10 +82,10 @@ namespace ValtaVik.Mobile
             #endif
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion (nothing opens it)
+            Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
             #endif
-            Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));
@@ -97,20 +97,21 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FixedDepositNew", typeof(Views.FixedDeposit.FixedDepositNew));
             Routing.RegisterRoute("FixedDepositOperations", typeof(Views.FixedDeposit.FixedDepositOperations));
             Routing.RegisterRoute("FDMatured", typeof(Views.FixedDeposit.FDMatured));
-            Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("DepositedPopup", typeof(Views.UserControls.DepositedPopup));
-            #if PARTS_PENDING // 006: FDSavingsNew
+            Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
+            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
             #endif
             #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
             #endif
             Routing.RegisterRoute("Help", typeof(Views.Help.Help));
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
+            Routing.RegisterRoute("ApplyForLoanView", typeof(Corporate.Loan.ApplyForLoanView));
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
+            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
             #endif
             #if PARTS_PENDING // absent from the tree: LoanForm02
@@ -124,11 +125,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Promotion", typeof(Views.Promotions.Promotion));
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
-            Routing.RegisterRoute("ApplyForLoanView", typeof(Corporate.Loan.ApplyForLoanView));
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
-            Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
+            Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
             #endif
             Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
@@ -199,7 +199,6 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
             Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
-            Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
             #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
@@ -208,6 +207,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
             #endif
+            Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
             #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
             Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
             Routing.RegisterRoute("TransferStandingOrderOptionList", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList));
@@ -224,18 +224,6 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("ReceiveMoneyWesternUnion", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
-            Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
-            Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
-            Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
-            Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
-            Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
-            Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
-            Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
-            Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
-        }
-    }
-}
-            #if PARTS_PENDING // 007: Payment, Review, Completion, WesternUnionTransactionEnquiry, TransferList, Wa...
             #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             #endif
@@ -246,11 +234,20 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
+            Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
+            Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
             #if PARTS_PENDING // absent from the tree: WelcomeOne, OnlineAccountView
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
+            Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             Routing.RegisterRoute("DraraRiaModalPopup", typeof(Views.UserControls.DraraRiaModalPopup));
-            #if PARTS_PENDING // 006: Locate2, LoginSwapContract
+            Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
+            Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
-            #endif
+            Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));
+            Routing.RegisterRoute("BiometricRegistrationCompletion", typeof(Corporate.BiometricRegistration.BiometricRegistrationCompletion));
+            Routing.RegisterRoute("TestPage", typeof(Views.Login.TestPage.TestPage));
+        }
+    }
+}
