@@ -68,7 +68,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 		// The loader is hidden before the exception check so that it does not stay visible when
 		// CheckForException rejects the response.
 		AppUtility.BankflexUtilityImpl?.HideLoader();
-		if (CheckForException(parsedResponse, this))
+		if (Utility.CheckForException(parsedResponse, this))
 		{
 			AppUtility.BankflexUtilityImpl?.HideLoader();
 			MainThread.BeginInvokeOnMainThread(async () =>
@@ -345,7 +345,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 	{
 		IList<BFDictionary<string, string>> parsedResponse = rList;
 		AppUtility.BankflexUtilityImpl?.HideLoader();
-		if (CheckForException(parsedResponse, this))
+		if (Utility.CheckForException(parsedResponse, this))
 		{
 			MainThread.BeginInvokeOnMainThread(async () =>
 			{
