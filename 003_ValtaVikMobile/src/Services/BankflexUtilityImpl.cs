@@ -2583,13 +2583,11 @@ namespace ValtaVik.Mobile.Services
             }
             else
             #endif
-            #if PARTS_PENDING // 005: VerifyPhone
             if (parentPage is VerifyPhone)
             {
                 InvokeSendSMSCallFrom = 4;
             }
             else
-            #endif
             if (parentPage is SetupGuide && FromScreen.Equals("ByAccount"))
             {
                 InvokeSendSMSCallFrom = 5;
