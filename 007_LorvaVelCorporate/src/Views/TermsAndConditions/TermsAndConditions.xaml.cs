@@ -4,9 +4,7 @@ using LorvaVel.Shared;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Pin;
-#if PARTS_PENDING // 005: LorvaVel.Corporate.Views.Activate (VerifyAccount...), out of this build
 using LorvaVel.Corporate.Views.Activate;
-#endif
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using LorvaVel.Corporate.ViewModel.TermsAndConditions;
@@ -163,11 +161,9 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                                 StaticTermsAndCondition.IsVisible = false;
                                 DynamicTermsText.Text = vm.ParsedResponse.Where(x => "112".Equals(x["1017"]) && AppUtility.MergedDictionaries["Styles"]["fd_product_id"].Equals(x["1822"])).Select(x => x["1792"]).FirstOrDefault();
                             }
-#if PARTS_PENDING // 005: Views.Activate.VerifyPhone
                             if (vm.ContentPage is VerifyPhone) {
                                 vm.NavigationAction = () => { return; };
                             }
-#endif
                             radioSelect.IsVisible = false;
                         } finally {
                             AppUtility.BankflexUtilityImpl?.HideLoader();
@@ -230,7 +226,6 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
 
     protected override bool OnBackButtonPressed() {
 
-#if PARTS_PENDING // 005: Views.Activate.VerifyPhone
         if (parent is VerifyPhone) {
 
             return true;
@@ -238,9 +233,6 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
         else {
             return false;
         }
-#else
-        return false;
-#endif
     }
     protected override void OnAppearing() {
         base.OnAppearing();
