@@ -200,10 +200,10 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             Routing.RegisterRoute("TransferOverseasReview", typeof(Views.Transfer.Transfer_Overseas.TransferOverseasReview));
             #endif
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
+            #if PARTS_PENDING // 007: TransferOverseasView
             Routing.RegisterRoute("TransferOverseasView", typeof(Corporate.Transfer.Transfer_Overseas.TransferOverseasView));
-            Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
             #endif
+            Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             Routing.RegisterRoute("TransferDomesticBankDestination", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination));
             #endif
@@ -253,6 +253,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
+            Routing.RegisterRoute("DraraRiaModalPopup", typeof(Views.UserControls.DraraRiaModalPopup));
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract

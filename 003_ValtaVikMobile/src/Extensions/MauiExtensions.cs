@@ -234,11 +234,11 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: TransferOverseasReview
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseasReview>();
             #endif
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
+            #if PARTS_PENDING // 007: TransferOverseasView
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
+            #endif
 
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
-            #endif
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
             #endif
@@ -288,6 +288,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
+            services.AddTransient<View.Views.UserControls.DraraRiaModalPopup>();
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             services.AddTransient<View.Views.Login.LoginSwapContract>();
             #if PARTS_PENDING // 006: Locate2, LoginSwapContract

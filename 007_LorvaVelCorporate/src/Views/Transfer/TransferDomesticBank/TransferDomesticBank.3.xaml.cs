@@ -11,9 +11,9 @@ public partial class TransferDomesticBank : ContentPage, IQueryAttributable
 		InitializeComponent();
 
 		// BindingContext is only set once InitializeComponent has run, so this check must come
-		// after it. If the XAML assigns no TransferDomesticBankViewModel, the Load and Unload
+		// after it. If the XAML assigns no VMTransferDomesticBank, the Load and Unload
 		// handlers are never attached.
-		if (BindingContext is TransferDomesticBankViewModel viewModel)
+		if (BindingContext is VMTransferDomesticBank viewModel)
         {
 			this.Unloaded += viewModel.HandleUnload;
 			this.Loaded += viewModel.HandleLoad;
@@ -24,21 +24,21 @@ public partial class TransferDomesticBank : ContentPage, IQueryAttributable
     {
 		// The cast throws if BindingContext holds another type. If BindingContext is null, the
 		// next line throws instead.
-		var viewModel = (TransferDomesticBankViewModel)BindingContext;
+		var viewModel = (VMTransferDomesticBank)BindingContext;
         viewModel.NextPageCommand = new AsyncRelayCommand(() => viewModel.NavigateToNextPage(this.Navigation));
         viewModel.NextPageCommand.Execute(null);
     }
 
     void BrowseDocuments_Tapped(object sender, TappedEventArgs e)
 	{
-		var viewModel = (TransferDomesticBankViewModel)BindingContext;
+		var viewModel = (VMTransferDomesticBank)BindingContext;
         viewModel.BrowseFilesCommand = new AsyncRelayCommand(viewModel.BrowseFiles);
         viewModel.BrowseFilesCommand.Execute(null);
     }
 
     private void redBtn_Tapped(object sender, EventArgs e)
     {
-        var viewModel = (TransferDomesticBankViewModel)BindingContext;
+        var viewModel = (VMTransferDomesticBank)BindingContext;
         viewModel.RemoveFileCommand = new RelayCommand<Button>(viewModel.RemoveFile);
         // The button is passed so the view model gets the clicked control, whose ClassId is bound
         // to btnClassID. The argument is null if the event comes from something other than a
@@ -48,7 +48,7 @@ public partial class TransferDomesticBank : ContentPage, IQueryAttributable
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
-        var viewModel = (TransferDomesticBankViewModel)BindingContext;
+        var viewModel = (VMTransferDomesticBank)BindingContext;
         viewModel.ApplyQueryAttributes(query);
     }
 

@@ -1,5 +1,5 @@
 using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
-using static LorvaVel.Shared.AppUtility;
+using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Core.Extensions;

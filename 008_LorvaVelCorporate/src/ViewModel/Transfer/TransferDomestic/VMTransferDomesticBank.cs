@@ -1674,6 +1674,158 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
             }
         }
 
+        #region What the TransferDomesticBank page calls
+
+        public ICommand NextPageCommand { get; set; }
+        public ICommand BrowseFilesCommand { get; set; }
+        public ICommand RemoveFileCommand { get; set; }
+
+        /// <summary>The page's Loaded handler: the pickers and entries are looked up on this page.</summary>
+        public void HandleLoad(object sender, EventArgs e)
+        {
+            ContentPage = sender as ContentPage ?? ContentPage;
+        }
+
+        /// <summary>The page's Unloaded handler: no picker stays open behind it.</summary>
+        public void HandleUnload(object sender, EventArgs e)
+        {
+            ResetPopups();
+        }
+
+        /// <summary>The "template created" alert's answer: the payment templates are fetched and shown again.</summary>
+        public void RetreiveTemplate(Request r)
+        {
+            AppUtility.ServiceImpl?.RetreivePaymentTemplate();
+        }
+
+        /// <summary>
+        /// The routes' query, kept once: the transfer screen's answer ("2"), a transfer to repeat
+        /// ("138"), the favourite it came from ("20", "27", "21") and a template name ("23").
+        /// The drop-downs are filled from the answer and a repeated transfer fills the form again.
+        /// </summary>
+        public void ApplyQueryAttributes(IDictionary<string, object> query)
+        {
+            if (IsLoadedFirstTime || query == null)
+            {
+                return;
+            }
+            ParsedResponse = query.TryGetValue("2", out var parsed) ? parsed as IList<BFDictionary<string, string>> : null;
+            tranBundle = query.TryGetValue("138", out var bundle) ? bundle as BFDictionary<string, string> : null;
+            FavList = query.TryGetValue("20", out var fav) ? fav as IList<FavoriteListModel> : null;
+            destList = query.TryGetValue("27", out var dest) ? dest as DomesticPaymentDestModel : null;
+            FavType = query.TryGetValue("21", out var type) ? type as string ?? string.Empty : string.Empty;
+            templateName = query.TryGetValue("23", out var name) ? name as string ?? string.Empty : string.Empty;
+            isFromFav = IsFromFavorite = FavList != null || destList != null;
+
+            var rows = ParsedResponse ?? new List<BFDictionary<string, string>>();
+            AllAccountList = rows.Where(x => "44".Equals(x.GetValueOrDefault("1017"))).ToList();
+            AllBankBranchList = rows.Where(x => "94".Equals(x.GetValueOrDefault("1017"))).ToList();
+            AccountItemsSource = AppUtility.CreateDataSourceForFromAccountDropDown(AppUtility.CreateFromAccountDropDownModel(rows), BankFlexResx.label_main_small_case, BankFlexResx.label_account_small_case);
+            DestBankItemsSource = new ObservableCollection<PopupDropDownModel>(AllBankBranchList.Select(x => new PopupDropDownModel(x["1316"], x["1634"]) { SwiftBic = x.GetValueOrDefault("1315") }));
+            PaymentCurrencyItemsSource = new ObservableCollection<PopupDropDownModel>(rows.Where(x => "93".Equals(x.GetValueOrDefault("1017"))).Select(x => new PopupDropDownModel(x["1043"], x["1043"])));
+
+            if (tranBundle != null)
+            {
+                var row = tranBundle;
+                var from = AccountItemsSource.FirstOrDefault(x => x.AccountNumber.Equals(row.GetValueOrDefault("1078")));
+                if (from != null) TransferFromItemSelected = from;
+                var bank = DestBankItemsSource.FirstOrDefault(x => x.OptionValue.Equals(row.GetValueOrDefault("1634")));
+                if (bank != null) DestinationBankItemSelected = bank;
+                var ccy = PaymentCurrencyItemsSource.FirstOrDefault(x => x.OptionValue.Equals(row.GetValueOrDefault("1043")));
+                if (ccy != null) PaymentCurrencyItemSelected = ccy;
+                ReceiverAccount.Value = row.GetValueOrDefault("1058") ?? string.Empty;
+                ReceiverName.Value = row.GetValueOrDefault("1051") ?? string.Empty;
+                Amount.Value = row.GetValueOrDefault("1036") ?? string.Empty;
+                Notes.Value = row.GetValueOrDefault("1067") ?? string.Empty;
+            }
+            IsLoadedFirstTime = true;
+            AppUtility.DrarariaUtilityImpl?.HideLoader();
+        }
+
+        /// <summary>
+        /// Continue: the form must name the account, the receiver's account, name and bank and an
+        /// amount; the transfer is priced by the bank (fee, rate) and the review opens with the
+        /// payment ("62", "63") and the documents picked.
+        /// </summary>
+        public async Task NavigateToNextPage(INavigation navigation)
+        {
+            ReceiverAccount.IsNotValid = string.IsNullOrWhiteSpace(ReceiverAccount.Value);
+            ReceiverName.IsNotValid = string.IsNullOrWhiteSpace(ReceiverName.Value);
+            Amount.IsNotValid = AppUtility.ValidateAmount(Amount.Value);
+            var source = AllAccountList.FirstOrDefault(x => x["1031"].Equals(AccntNumberFrom.Value));
+            var bank = AllBankBranchList.FirstOrDefault(x => x["1634"].Equals(DestinationBankItemSelected?.OptionValue));
+            if (source == null || bank == null || ReceiverAccount.IsNotValid || ReceiverName.IsNotValid || Amount.IsNotValid)
+            {
+                await AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert("Information", "Please selected required values!", "Ok", null, null, true, true);
+                return;
+            }
+            var currency = !string.IsNullOrEmpty(PaymentCurrency.Value) ? PaymentCurrency.Value : source["1033"];
+            var amount = Common.Utility.ConvertToCultureInvariantAmount(Amount.Value);
+
+            AppUtility.DrarariaUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
+            var quote = await AppUtility.WebServiceManager.NativeMBGetCommissionAndEquivalentAmountAsync(new ObservableCollection<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { { "1017", "62" }, { "1253", "DOMESTIC_PAYMENT_SINGLE" }, { "1036", amount }, { "1731", currency }, { "1078", source["1031"] }, { "1754", source["1033"] }, { "2309", currency } }
+            });
+            AppUtility.DrarariaUtilityImpl?.HideLoader();
+            if (!Common.Utility.CheckForException(quote, ContentPage))
+            {
+                return;
+            }
+            var priced = quote.First(x => "102".Equals(x["1017"]));
+            TransferFeeAmount = priced["1756"];
+            TransferFeeVisible = !AppUtility.ValidateAmount(TransferFeeAmount);
+            ExchangeRate = priced["1071"];
+            HighPriorityCurr = priced["1561"];
+            LowPriorityCurr = priced["1562"];
+            isShowRate = "True".Equals(priced["1760"]);
+            HashData = priced["1554"];
+
+            var map = new BFDictionary<string, string>
+            {
+                ["1078"] = source["1031"], ["1754"] = source["1033"], ["1058"] = ReceiverAccount.Value.Trim(), ["1051"] = ReceiverName.Value.Trim(),
+                ["1634"] = bank["1634"], ["1055"] = bank["1316"], ["1460"] = bank.GetValueOrDefault("1315") ?? string.Empty, ["1036"] = amount, ["1515"] = amount,
+                ["1077"] = currency, ["1216"] = currency, ["1067"] = Notes.Value?.Trim() ?? string.Empty, ["2305"] = Narration.Value?.Trim() ?? string.Empty,
+                ["1071"] = ExchangeRate, ["1554"] = HashData, ["1035"] = AppUtility.CurrentDate, ["1070"] = AppUtility.CurrentDate, ["1844"] = ClearingNetworkId ?? string.Empty,
+                ["1063"] = "Immediate", ["1309"] = "false",
+            };
+            var review = new ReviewDataModel
+            {
+                ExchangeRate = ExchangeRate, PaymentMap = map, PaymentCurrency = currency, UnformattedAmount = amount,
+                SourceAccountNumber = TransferFrom.Value, DestinationAccountNumber = map["1058"], Receiver = map["1051"], Notes = map["1067"],
+                IsShowRate = isShowRate, TransferFeeAmount = TransferFeeAmount, IsTransferFeeVisible = TransferFeeVisible, IsFromFavorite = IsFromFavorite,
+                HighPriorityCurr = HighPriorityCurr, LowPriorityCurr = LowPriorityCurr,
+            };
+            AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBankReview", new Dictionary<string, object> { { "62", new VMPaymentConfirmation { PaymentMap = map } }, { "63", review } });
+        }
+
+        /// <summary>A tapped upload box: the document picked is kept, with a slot showing its name and a remove button.</summary>
+        public async Task BrowseFiles()
+        {
+            var picked = await FilePicker.Default.PickAsync();
+            if (picked == null)
+            {
+                return;
+            }
+            using var stream = await picked.OpenReadAsync();
+            using var memory = new System.IO.MemoryStream();
+            await stream.CopyToAsync(memory);
+            SelectedFileList.Add(new FileDataModel { FileName = picked.FileName, FileContent = memory.ToArray() });
+            imageCollection.Add(new ImageUploadModel { docplaceHolder = picked.FileName, docValue = picked.FileName, btnClassID = picked.FileName, isremoveBtnVisible = true, FrameID = imageCollection.Count });
+            IsDocumentUploaded = true;
+        }
+
+        /// <summary>A slot's remove button (its ClassId is the document's name): the document is dropped.</summary>
+        public void RemoveFile(Button button)
+        {
+            var name = button?.ClassId;
+            foreach (var file in SelectedFileList.Where(x => x.FileName == name).ToList()) SelectedFileList.Remove(file);
+            foreach (var slot in imageCollection.Where(x => x.btnClassID == name).ToList()) imageCollection.Remove(slot);
+            IsDocumentUploaded = SelectedFileList.Count > 0;
+        }
+
+        #endregion
+
         /// <summary>
         /// Builds a document upload slot that shows an icon and no remove button. The slot is
         /// identified by FrameID and labelled with the placeholder text.
