@@ -41,6 +41,8 @@ public partial class TransferDomesticBankReview : ContentPage, IQueryAttributabl
     {
         if (!_vm.IsLoadedFirstTime)
         {
+            // The approval choices are wired once, as the other reviews do; nothing else called this.
+            InitializeUIElement();
             if (query != null && query.ContainsKey("62") && query["62"] is VMPaymentConfirmation)
             {
                 _detail = query["62"] as VMPaymentConfirmation;
@@ -78,6 +80,7 @@ public partial class TransferDomesticBankReview : ContentPage, IQueryAttributabl
                 _vm.ScreenShot = ImageSource.FromStream(() => { return new MemoryStream(_vm.dimgBAr); });
 
             }
+            _vm.IsLoadedFirstTime = true;
 
         }
         RestoreOriginalStatusBarColor();

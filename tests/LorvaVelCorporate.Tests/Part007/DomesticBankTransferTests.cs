@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Linq;
+using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
+using LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part007
+{
+    /// <summary>Job 4.4: a domestic transfer to another local bank, through TransferDomesticBank and its review.</summary>
+    [Collection(nameof(StartCollection))]
+    public class DomesticBankTransferTests
+    {
+        [Fact]
+        public void MakerRepeatsADomesticTransferToAnotherBankAndSubmitsItWithThePin()
+        {
+            using var program = OwnAccountTransferJourneyTests.Maker();
+            // A transfer repeated (TransactionDetails, the completion pop-up): the screen is prepared and the form opens.
+            var prepared = RunningProgram.Call(RunningProgram.Bank.NativeMBPrepareTransferScreenAsync, new Dictionary<string, string> { ["1017"] = "62", ["1253"] = "DOMESTIC_PAYMENT_SINGLE" });
+            program.Do(() => AppUtility.BankflexUtilityImpl.RepeatDomesticTransfer(prepared, new BFDictionary<string, string> { ["1058"] = "7700123456", ["1051"] = "Sokha Trading" }));
+            var form = program.WaitFor<TransferDomesticBank>();
+            var vm = (VMTransferDomesticBank)form.BindingContext;
+            Assert.Equal("7700123456", vm.ReceiverAccount.Value);
+
+            program.Do(() =>
+            {
+                form.FindByName<PopUpAccountDropDown>("TransferPopUp").PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
+                form.FindByName<PopupDropDown>("DestinationBankPopup").PopupSelectedItem = vm.DestBankItemsSource.First(x => x.OptionValue == "TSB");
+                form.FindByName<EntryItemAmount>("txtAmount").InputText = "250";
+                form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 77";
+                RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
+            });
+            var review = program.WaitFor<TransferDomesticBankReview>();
+            program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
+            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => methods.IsVisible);
+            program.Do(() => methods.PerformPinInvoke("1827"));
+            program.EnterOnPad("135790");
+            program.WaitFor<DraraRiaModalPopup>();
+
+            var row = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())
+                .Last(r => r.GetValueOrDefault("1444") == "DOMESTIC_PAYMENT_SINGLE");
+            Assert.Equal(("001100000101", "7700123456", "Sokha Trading", "250.00", "Waiting For Checker"), (row["1078"], row["1058"], row["1051"], row["1036"], row["1473"]));
+            Assert.Equal("Tonle Sap Bank", row["1055"]);
+        }
+    }
+}
