@@ -227,6 +227,7 @@ namespace ValtaVik.Mobile
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
             Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
+            Routing.RegisterRoute("PhillipinesTransfer", typeof(Views.Transfer.PhillipinesTransfer.PhillipinesTransfer));
             Routing.RegisterRoute("PhillipinesTransferReview", typeof(Corporate.Transfer.PhillipinesTransfer.PhillipinesTransferReview));
             Routing.RegisterRoute("PhilippinesCompletionPopup", typeof(Corporate.UserControls.PhilippinesCompletionPopup));
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));

@@ -260,6 +260,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
+            services.AddTransient<View.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer>();
             services.AddTransient<View.Transfer.PhillipinesTransfer.PhillipinesTransferReview>();
             services.AddTransient<View.UserControls.PhilippinesCompletionPopup>();
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
@@ -488,7 +489,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferOversea.TranferOverseas03ViewModel>();
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
@@ -503,6 +503,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             services.AddTransient<ViewModel.Transfer.InterAccountTransferViewViewModel>();
             services.AddTransient<ViewModel.DomesticPaymentBulk.DomesticPaymentBulkViewViewModel>();
+            services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesCompletionModalPopUpViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.TransferDomesticViewViewModel>();
