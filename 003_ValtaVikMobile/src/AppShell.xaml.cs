@@ -190,9 +190,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TransferOverseasReview", typeof(Views.Transfer.Transfer_Overseas.TransferOverseasReview));
             #endif
             Routing.RegisterRoute("TransferOverseasView", typeof(Corporate.Transfer.Transfer_Overseas.TransferOverseasView));
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
             Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
-            #endif
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             Routing.RegisterRoute("TransferDomesticBankDestination", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination));
             #endif
@@ -216,6 +214,7 @@ namespace ValtaVik.Mobile
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
             // later wants the same short name needs a different route string.
             Routing.RegisterRoute("TransferList", typeof(Views.Transfer.TransferList));
+            Routing.RegisterRoute("PhillipinesTransfer", typeof(Views.Transfer.PhillipinesTransfer.PhillipinesTransfer));
             Routing.RegisterRoute("PhillipinesTransferReview", typeof(Corporate.Transfer.PhillipinesTransfer.PhillipinesTransferReview));
             Routing.RegisterRoute("PhilippinesCompletionPopup", typeof(Corporate.UserControls.PhilippinesCompletionPopup));
             Routing.RegisterRoute("Payment", typeof(Views.Transfer.TransferToCABAcc.Payment));

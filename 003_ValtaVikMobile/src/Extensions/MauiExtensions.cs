@@ -222,10 +222,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseasReview>();
             #endif
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
-            #if PARTS_PENDING // 007: TransferOverseasView, TransferDomesticBank
-
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
-            #endif
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
             #endif
@@ -247,6 +244,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
+            services.AddTransient<View.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer>();
             services.AddTransient<View.Transfer.PhillipinesTransfer.PhillipinesTransferReview>();
             services.AddTransient<View.UserControls.PhilippinesCompletionPopup>();
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Review>();
@@ -272,6 +270,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
+            services.AddTransient<View.Views.UserControls.DraraRiaModalPopup>();
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             services.AddTransient<View.Views.Login.LoginSwapContract>();
             services.AddTransient<View.Views.BranchATM.Locate2>();
@@ -460,6 +459,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
@@ -471,7 +471,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOversea01ViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TranferOverseas03ViewModel>();
 
-            services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReviewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
