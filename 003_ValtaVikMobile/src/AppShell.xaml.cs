@@ -115,7 +115,6 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
-            Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
             #endif
             #if PARTS_PENDING // absent from the tree: LoanForm02
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
@@ -129,8 +128,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("PromotionDetails", typeof(Views.Promotions.PromotionDetails));
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("ApplyForLoanView", typeof(Corporate.Loan.ApplyForLoanView));
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
+            Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             #endif

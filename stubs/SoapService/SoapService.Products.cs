@@ -328,8 +328,10 @@ public partial class SoapService
             var rows = _seed.LoanProducts.Select(p => Row(DeviceConstants.LOAN_TYPE_DATA_BUNDLE, "1920", p.Id, "1822", p.Code, "1148", p.Id, "1149", p.Name, "1043", p.Currency,
                 "1849", Amt(p.Min), "1878", Amt(p.Max), "1918", p.MinMonths + "-" + p.MaxMonths, "2403", p.MinMonths.ToString(), "2404", p.MaxMonths.ToString(),
                 "2405", p.MinRate.ToString("0.00", Inv), "2406", p.MaxRate.ToString("0.00", Inv))).ToList();
-            rows.AddRange(new[] { "Mr", "Mrs", "Ms" }.Select(t => Row(DeviceConstants.APPLICANT_TITLE_ARRAY_DATA_BUNDLE, "1149", t)));
-            rows.AddRange(_seed.Countries.Select(c => Row(DeviceConstants.COUNTRY_DATA_BUNDLE, "1735", c.Name, "1734", c.Code)));
+            rows.AddRange(new[] { "Mr", "Mrs", "Ms" }.Select(t => Row(DeviceConstants.APPLICANT_TITLE_ARRAY_DATA_BUNDLE, "1149", t, "1198", t)));
+            rows.AddRange(_seed.Countries.Select(c => Row(DeviceConstants.COUNTRY_DATA_BUNDLE, "1735", c.Name, "1734", c.Code, "1733", c.Code, "1736", "")));
+            // The applicant's date of birth: 18 to 75 years before today (LoanForm01 reads "MMM dd, yyyy").
+            rows.Add(Row(DeviceConstants.DATE_OF_BIRTH, "1155", DateTime.Today.AddYears(-75).ToString("MMM dd, yyyy", Inv), "1156", DateTime.Today.AddYears(-18).ToString("MMM dd, yyyy", Inv)));
             return rows;
         }, needsSession: false);
 

@@ -134,7 +134,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Home.HomeGuest>();
             services.AddTransient<View.Views.Home.HomeNew>();
 
-            services.AddTransient<View.Views.Loan.LoanForm01>();
             #endif
             #if PARTS_PENDING // absent from the tree: LoanForm02
             services.AddTransient<View.Views.Loan.LoanForm02>();
@@ -147,8 +146,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Loan.ApplyForLoanView>();
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
+            services.AddTransient<View.Views.Loan.LoanForm01>();
             services.AddTransient<View.Views.Loan.ReviewLoan>();
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             
             services.AddTransient<View.Views.Notifications.Notifications>();
             

@@ -10,9 +10,7 @@ using LorvaVel.Corporate.Views.FixedDeposit;
 #if PARTS_PENDING // 006: Views.FixedDepositSavings
 using LorvaVel.Corporate.Views.FixedDepositSavings;
 #endif
-#if PARTS_PENDING // 006: Views.Loan
 using LorvaVel.Corporate.Views.Loan;
-#endif
 using LorvaVel.Corporate.Views.PinPad;
 #if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;

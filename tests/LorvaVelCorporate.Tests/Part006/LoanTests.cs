@@ -75,6 +75,26 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal("quotation", System.IO.File.ReadAllText(file));
         }
 
+        /// <summary>Job 8.3 as far as its code goes: the applicant form offers the bank's titles and countries and refuses empty required fields (its next step, LoanForm02, is absent).</summary>
+        [Fact]
+        public void TheLoanApplicationFormOffersTheBanksListsAndRefusesEmptyFields()
+        {
+            using var session = RunningProgram.LoggedOn();
+            var details = RunningProgram.Call(AppUtility.WebServiceManager.NativeMBGetLoanApplicationDetailsAsync, new Dictionary<string, string>());
+            session.Do(() => AppUtility.BankflexUtilityImpl.NavigateToAsync("LoanForm01", new Dictionary<string, object> { { "2", details } }));
+            var form = session.WaitFor<LorvaVel.Corporate.Views.Loan.LoanForm01>();
+            var vm = (LoanForm01ViewModel)form.BindingContext;
+            Assert.Equal(new[] { "Mr", "Mrs", "Ms" }, vm.TitleItemsSource.Select(t => t.OptionText.Trim()).ToArray());
+            Assert.Contains(vm.CountryItemsSource, c => c.OptionText.Trim() == "Cambodia");
+
+            vm.txtFamilyName.Value = "Sok";
+            session.Do(() => RunningProgram.Descendants<Button>(form).Single().SendClicked());
+            Assert.Same(form, session.Shown);
+            Assert.False(vm.txtFamilyName.IsNotValid);
+            Assert.True(vm.txtGivenName.IsNotValid);
+            Assert.True(vm.txtOccupation.IsNotValid);
+        }
+
         [Fact]
         public void TheLoanSummaryShowsTheLoanAndOpensItsTransactions()
         {

@@ -187,7 +187,8 @@ namespace LorvaVel.Corporate.Views.Loan
 
             DOB = new EntryItemDate();
             DOB.SetValue(EntryItemDate.LabelTextProperty, DraraRiaResx.label_date_of_birth);
-            Bind(DOB, EntryItemDate.InputTextProperty, "txtDOB.Value");
+            // InputText is a DateTime and txtDOB.Value the picked date's text (written by
+            // OnDateChange), which no binding converts back: the picker keeps its own date.
             Bind(DOB, EntryItemDate.InputIsNotValidProperty, "txtDOB.IsNotValid");
             Bind(DOB, EntryItemDate.ValidationMessgeToShowProperty, "txtDOB.IsNotValid");
             Bind(DOB, EntryItemDate.ErrorMessgeToShowProperty, "txtDOB.ValidationMessage", BindingMode.TwoWay);

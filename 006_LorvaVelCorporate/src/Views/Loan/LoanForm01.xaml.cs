@@ -211,14 +211,14 @@ namespace LorvaVel.Corporate.Views.Loan
             }
             //Need to resize frame when keyboard opened
             
-            App.Current.On<Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
+            Microsoft.Maui.Controls.Application.Current.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
             //Need to change back the config when changing to another page.
-            App.Current.On<Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Pan);
+            Microsoft.Maui.Controls.Application.Current.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Pan);
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace LorvaVel.Corporate.Views.Loan
             var widgetby = sender as DatePicker;
             // The date is stored as text in "MMM dd, yyyy" form, such as "Mar 07, 1985".
             // createpaymentMap parses it back with the same format and invariant culture.
-            vm.txtDOB.Value = widgetby.Date.ToString("MMM dd, yyyy");
+            vm.txtDOB.Value = widgetby.Date?.ToString("MMM dd, yyyy");
             vm.IsButtonEnable = vm.IsButtonEnable;
 
         }

@@ -18,7 +18,9 @@ public partial class ReviewLoan : ContentPage, IQueryAttributable
         var queryDictionary = query as Dictionary<string, object>;
         if (queryDictionary.TryGetValue("PromotionalLoans", out object loanItem))
         {
+#if REVIEWLOAN_OTHER_APP // LoanApplication is another app's model; the value is not used
             var loan = loanItem as LoanApplication;
+#endif
         }
     }
 

@@ -159,7 +159,7 @@ public partial class ReviewLoan : ContentPage, IQueryAttributable
             BackgroundColor = (Color)FindResource("white")
         };
         emilist.SetBinding(ListView.ItemsSourceProperty, new Binding("emiList", BindingMode.TwoWay));
-        emilist.ItemTemplate = new DataTemplate(LoadEmiTemplate);
+        emilist.ItemTemplate = CreateRepaymentTemplate();
         contentStack.Children.Add(emilist);
         mainStack.Children.Add(contentStack);
 
@@ -200,11 +200,12 @@ public partial class ReviewLoan : ContentPage, IQueryAttributable
     async private void TapGestureRecognizer_Tapped(object sender, TappedEventArgs e)
     {
         // Flips the popup's own flag on every tap anywhere on the layout.
-        loanPopUp.IsPopUp = !loanPopUp.IsPopUp;
+        // The popup's visibility is bound (two-way) to the view model's IsPopUp.
+        loanPopUp.IsVisible = !loanPopUp.IsVisible;
     }
     async private void Button_Clicked(object sender, EventArgs e)
     {
-        NavStack.Navigationpop();
+        await Navigation.PopAsync();
 
     }
 

@@ -23,7 +23,7 @@ namespace LorvaVel.Corporate.ViewModel.Loan
     /// </summary>
     public class LoanForm01ViewModel : ViewModelBase
     {
-        public ICommand EntryTappedCommand { get; private set; }
+        public ICommand EntryTappedCommand { get; set; }
         public LoanForm01ViewModel()
         {
             // Each field passes its own name as the command parameter. ProcessKeyTapped compares
