@@ -127,5 +127,31 @@ namespace LorvaVelCorporate.Tests.Part006
                 .Single(r => r["1017"] == "44" && r["1031"] == "001100000101")["1584"];
             Assert.Equal(decimal.Parse(before) - 3000m, decimal.Parse(after));
         }
+        [Fact]
+        public void ADepositBelowTheProductsMinimumOrAboveTheBalanceIsNotOpened()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            var (form, vm) = OpenTheForm(program);
+            int Deposits() => RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Count(r => r["1017"] == "109");
+            var before = Deposits();
+
+            // Below the product's minimum (500 USD): the form marks the amount and keeps Continue off.
+            Fill(program, form, vm, "6", "100");
+            Assert.True(vm.Amount.IsNotValid);
+            Assert.False(vm.IsButtonEnable);
+
+            // Above the account's balance: the form lets it through, the bank refuses it after the PIN.
+            Fill(program, form, vm, "6", "900000");
+            Assert.True(vm.IsButtonEnable);
+            program.Do(() => RunningProgram.Descendants<Button>(form).Single(b => b.Text == "Continue").SendClicked());
+            var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => popup.IsVisible);
+            program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
+            program.EnterOnPad("246800");
+            program.Run(2);
+
+            Assert.IsNotType<LorvaVel.Corporate.Views.UserControls.DepositedPopup>(program.Shown);
+            Assert.Equal(before, Deposits());
+        }
     }
 }
