@@ -10,6 +10,7 @@ using LorvaVel.Corporate.Common;
 
 namespace LorvaVel.Corporate.Loan
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LoanSchedule : ContentPage, IQueryAttributable
     {
         /// <summary>
