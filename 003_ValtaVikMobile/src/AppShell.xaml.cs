@@ -104,9 +104,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("DepositedPopup", typeof(Views.UserControls.DepositedPopup));
-            #if PARTS_PENDING // 006: FDSavingsNew
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
-            #endif
             #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
             #endif

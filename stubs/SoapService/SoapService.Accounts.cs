@@ -22,7 +22,7 @@ public partial class SoapService
             "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
             "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "#3E8AEE", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
             "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "",
-            "1056", a.Number, "1315", _seed.SwiftBic, "1316", _seed.BankName, "1633", _seed.BankCode, "1634", _seed.BankCode);
+            "1056", a.Number, "1315", _seed.SwiftBic, "1316", _seed.BankName, "1343", a.Nickname ?? "", "1633", _seed.BankCode, "1634", _seed.BankCode);
     }
 
     /// <summary>Configuration row (52): base currency, currency order, page sizes and limits callers read.</summary>

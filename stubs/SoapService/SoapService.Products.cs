@@ -115,7 +115,8 @@ public partial class SoapService
     decimal PromoBonus(DepositProduct p, string code) =>
         _seed.PromoCodes.FirstOrDefault(c => c.Code.Equals(code ?? "", StringComparison.OrdinalIgnoreCase) && c.Product == p.Id)?.Bonus ?? 0m;
 
-    DepositProduct Product(Req q) => _seed.DepositProducts.FirstOrDefault(p => p.Id == q["1789"]);
+    // The app keeps the chosen product's code (1822) as its product id.
+    DepositProduct Product(Req q) => _seed.DepositProducts.FirstOrDefault(p => p.Id == q["1789"] || p.Code == q["1789"]);
 
     // Every product list of the app (FixedDepositNew, DepositList, OpenDeposit) reads the products as 112 rows; 1161 is read as a bool.
     BFDictionary<string, string> ProductRow(DepositProduct p) => Row(DeviceConstants.DEPOSIT_PRODUCT_LIST,
@@ -198,7 +199,7 @@ public partial class SoapService
             // The deposit once opened (FDNewForm01 reads its number, term, amount and dates, the dates as DateTime ticks).
             if (Find(rows[0]["1058"]) is { ProductType: "Deposit" } d)
             {
-                kind["1847"] = d.Number; kind["1818"] = d.Term.ToString(); kind["1276"] = Amt(d.Principal);
+                kind["1847"] = d.Number; kind["1031"] = d.Number; kind["1297"] = d.Name; kind["1818"] = d.Term.ToString(); kind["1276"] = Amt(d.Principal);
                 kind["1809"] = d.Opened.Ticks.ToString(Inv); kind["1570"] = d.Opened.AddMonths(d.Term).Ticks.ToString(Inv);
             }
             rows.Add(kind);
@@ -215,7 +216,8 @@ public partial class SoapService
         {
             if (q["2010"] == "IS_VALIDATE")
                 return Product(q) is { } p ? Ok(p.Name + " can be opened.", "1789", p.Id) : Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "The product is not offered.");
-            var type = q["1253"] == "OPEN_FIXED_DEPOSIT" ? "OPEN_FIXED_DEPOSIT" : "OPEN_DEPOSIT_ACCOUNT";
+            // The instruction's type (1444) when sent: FDSavingsNew opens a deposit account under the fixed-deposit service.
+            var type = (q["1444"] != "" ? q["1444"] : q["1253"]) == "OPEN_FIXED_DEPOSIT" ? "OPEN_FIXED_DEPOSIT" : "OPEN_DEPOSIT_ACCOUNT";
             return OpenDeposit(q, type, type == "OPEN_FIXED_DEPOSIT" ? DeviceConstants.OPEN_FIXED_DEPOSIT : DeviceConstants.OPEN_DEPOSIT_ACCOUNT);
         });
 

@@ -119,10 +119,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FDNewForm01>();
             services.AddTransient<View.Views.UserControls.DepositedPopup>();
             services.AddTransient<ViewModel.BankFlexModalPopup.DepositPopUpViewModel>();
-            #if PARTS_PENDING // 006: FDSavingsNew
-
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
-            #endif
 
             #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();

@@ -7,9 +7,7 @@ using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
 using LorvaVel.Corporate.Views.Activate;
 using LorvaVel.Corporate.Views.FixedDeposit;
-#if PARTS_PENDING // 006: Views.FixedDepositSavings
 using LorvaVel.Corporate.Views.FixedDepositSavings;
-#endif
 using LorvaVel.Corporate.Views.Loan;
 using LorvaVel.Corporate.Views.PinPad;
 #if PARTS_PENDING // 007: Views.Transfer
@@ -2596,12 +2594,10 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 6;
             }
-            #if PARTS_PENDING // 006: FDSavingsNew
             else if (parentPage is FDSavingsNew)
             {
                 InvokeSendSMSCallFrom = 2;
             }
-            #endif
             else if (parentPage is SetupGuide && FromScreen.Equals("OpenInstantAccount"))
             {
                 InvokeSendSMSCallFrom = 7;

@@ -153,5 +153,32 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.IsNotType<LorvaVel.Corporate.Views.UserControls.DepositedPopup>(program.Shown);
             Assert.Equal(before, Deposits());
         }
+        [Fact]
+        public void ASavingsAccountIsOpenedWithThePinAndFundedFromTheMainAccount()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync().Wait();
+            // The savings product's card on FixedDepositNew keeps its code as the product chosen.
+            AppUtility.MergedDictionaries["Styles"]["fd_product_id"] = "SV-STD";
+            var products = RunningProgram.Call(RunningProgram.Bank.NativeMBGetAllFixedDepositProductTypeAsync, new Dictionary<string, string> { ["1253"] = "INTER_ACCOUNT_TRANSFER" });
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenSavingAccount(products));
+            var form = program.WaitFor<LorvaVel.Corporate.Views.FixedDepositSavings.FDSavingsNew>();
+            var vm = (LorvaVel.Corporate.ViewModel.FixedDepositSavings.FDSavingsNewViewModel)form.BindingContext;
+            program.Until(() => vm.PaymentCurrencyItemsSource.Count > 0);
+            Assert.Equal("001100000101", vm.AccntNumberFrom.Value);
+
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(c => c.OptionValue == "USD"));
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = "1500");
+            program.Do(() => RunningProgram.Descendants<Button>(form).Single().SendClicked());
+            var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => popup.IsVisible);
+            program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
+            program.EnterOnPad("246800");
+
+            program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            var account = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62" } }).Result
+                .Last(r => r["1017"] == "44" && r["1264"] == "Corporate Savings");
+            Assert.Equal("1500.00", account["1584"]);
+        }
     }
 }

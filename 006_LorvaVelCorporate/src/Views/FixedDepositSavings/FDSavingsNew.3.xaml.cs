@@ -318,6 +318,10 @@ public partial class FDSavingsNew : ContentPage, IQueryAttributable
     }
     #endregion
 
+    // OnDisappearing repeats FDSavingsNew.xaml.cs's (and resets the form through a ResetPageWithCurrency no
+    // file holds); ApplyQueryAttributes is another design's (tab index, SelectedAccountModel, InitialLoad,
+    // none in the tree): FDSavingsNew.Form.cs reads what PushOpenSavingAccount hands on.
+#if FDSAVINGSNEW_OTHER_DESIGN
     #region Page Related
 
     /// <summary>
@@ -396,4 +400,5 @@ public partial class FDSavingsNew : ContentPage, IQueryAttributable
     }
 
     #endregion
+#endif
 }
