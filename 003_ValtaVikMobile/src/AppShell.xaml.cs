@@ -100,9 +100,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("FDNewForm01", typeof(Views.FixedDeposit.FDNewForm01));
             Routing.RegisterRoute("DepositedPopup", typeof(Views.UserControls.DepositedPopup));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
-            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
-            #endif
             #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
             #endif
@@ -111,9 +109,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
             Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
-            #endif
             #if PARTS_PENDING // absent from the tree: LoanForm02
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
             #endif
@@ -127,9 +123,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("LoanSchedule", typeof(Corporate.Loan.LoanSchedule));
             Routing.RegisterRoute("Notifications", typeof(Views.Notifications.Notifications));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Login, Notifications...
             Routing.RegisterRoute("ReviewLoan", typeof(Views.Loan.ReviewLoan));
-            #endif
             Routing.RegisterRoute("ExchangeRate", typeof(Views.Rates.ExchangeRate));
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));

@@ -115,11 +115,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.UserControls.DepositedPopup>();
             services.AddTransient<ViewModel.BankFlexModalPopup.DepositPopUpViewModel>();
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
-            #if PARTS_PENDING // 006: FDMatured, FDNewForm01, FDOnGoing, FixedDeposit, FixedDepositNew, FixedDepositOperations, FDSavingsNew
-
-
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
-            #endif
 
             #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();
@@ -129,11 +125,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Home.Home>();
             services.AddTransient<View.Views.Home.HomeGuest>();
             services.AddTransient<View.Views.Home.HomeNew>();
-            #if PARTS_PENDING // 006: Help, Home, HomeGuest, HomeNew, ApplyForLoanView, LoanForm01
-
-
             services.AddTransient<View.Views.Loan.LoanForm01>();
-            #endif
             #if PARTS_PENDING // absent from the tree: LoanForm02
             services.AddTransient<View.Views.Loan.LoanForm02>();
             #endif
@@ -146,8 +138,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Views.Notifications.Notifications>();
             services.AddTransient<View.Views.Home.HomeNew>();
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             services.AddTransient<View.Views.Loan.ReviewLoan>();
+            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
             
             
             
