@@ -6,6 +6,7 @@ using LorvaVel.Corporate.Favorites;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Corporate.Views.Favorites;
 using LorvaVel.Shared;
+using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Xunit;
@@ -31,6 +32,15 @@ namespace LorvaVelCorporate.Tests.Part006
             RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "PAYMENT" })
                 .Where(r => r["1017"] == "50").ToList();
 
+        // The option button of the list's one row, as the list draws it, and the menu it opens.
+        private static (Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) RowOf(FavoritesList list)
+        {
+            var cell = (ViewCell)list.FindByName<ListView>("FavoriteList").ItemTemplate.CreateContent();
+            cell.BindingContext = Assert.Single(((FavoritesListViewModel)list.BindingContext).FavoriteListDataSource);
+            var option = (Button)((INameScope)NameScope.GetNameScope(cell)).FindByName("option");
+            return (option, list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption"));
+        }
+
         // The favourites list as the header star opens it, and the option button of its one row.
         private static (FavoritesList List, Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) OpenTheList(RunningProgram program, string id)
         {
@@ -46,11 +56,8 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal("Electricity", item.Name);
             Assert.Equal(id, item.ToTransferType);
 
-            // The row as the list draws it.
-            var cell = (ViewCell)list.FindByName<ListView>("FavoriteList").ItemTemplate.CreateContent();
-            cell.BindingContext = item;
-            var option = (Button)((INameScope)NameScope.GetNameScope(cell)).FindByName("option");
-            return (list, option, list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption"));
+            var (option, menu) = RowOf(list);
+            return (list, option, menu);
         }
 
         [Fact]
@@ -72,10 +79,13 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Pump();
             Assert.Equal("Power bill", Assert.Single(TemplatesAtTheBank(program))["1436"]);
 
-            // Back on the list, the same menu deletes it.
-            option.SendClicked();
-            RunningProgram.Tap((View)menu.FindByName<Label>("AcctStatement").Parent);
-            program.Pump();
+            // The bank's confirmation; its OK goes back to the list, whose menu then deletes it.
+            program.Until(() => program.Shown.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>().Any(a => a.IsVisible));
+            var alert = program.Shown.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>().First(a => a.IsVisible);
+            program.Do(() => RunningProgram.Tap(alert.GetVisualTreeDescendants().OfType<Frame>().Last(f => f.GestureRecognizers.OfType<TapGestureRecognizer>().Any())));
+            (option, menu) = RowOf(program.WaitFor<FavoritesList>());
+            program.Do(() => option.SendClicked());
+            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("AcctStatement").Parent));
             Assert.Empty(TemplatesAtTheBank(program));
         }
 
@@ -94,11 +104,9 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Pump();
             program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
-            var list = program.WaitFor<FavoritesList>();
-            var cell = (ViewCell)list.FindByName<ListView>("FavoriteList").ItemTemplate.CreateContent();
-            cell.BindingContext = Assert.Single(((FavoritesListViewModel)list.BindingContext).FavoriteListDataSource);
-            program.Do(() => ((Button)((INameScope)NameScope.GetNameScope(cell)).FindByName("option")).SendClicked());
-            program.Do(() => RunningProgram.Tap((View)list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption").FindByName<Label>("UnmuteNotification").Parent));
+            var (option, menu) = RowOf(program.WaitFor<FavoritesList>());
+            program.Do(() => option.SendClicked());
+            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
 
             // The template fills the page; the user changes the student number and updates it.
             var page = program.WaitFor<NewFavourite>();
