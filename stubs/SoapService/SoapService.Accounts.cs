@@ -22,15 +22,15 @@ public partial class SoapService
             "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
             "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "#3E8AEE", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
             "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "",
-            "1056", a.Number, "1315", _seed.SwiftBic, "1633", _seed.BankCode, "1634", _seed.BankCode);
+            "1056", a.Number, "1315", _seed.SwiftBic, "1316", _seed.BankName, "1633", _seed.BankCode, "1634", _seed.BankCode, "1105", "Active");
     }
 
     /// <summary>Configuration row (52): base currency, currency order, page sizes and limits callers read.</summary>
     BFDictionary<string, string> ConfigRow() => Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE,
         "1192", _seed.BaseCurrency, "1848", string.Join(",", OwnAccounts.Select(a => a.Currency).Distinct()), "1499", "10,20,50", "2015", "", "1996", PageSize.ToString(),
         "2487", "30", "2488", "30", "2369", "10000", "2371", "pdf,jpg,png", "2372", "5", "2525", "140", "1093", DateTime.Today.ToString("yyyyMMdd"),
-        "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", "TOPUP", "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", "UTIL",
-        "bill.payment.category.to.display", string.Join(",", _seed.BillerCategories.Select(c => c.Id)));
+        "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", _seed.TopUpCategory, "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", _seed.DirectInvoiceCategory,
+        "bill.payment.category.to.display", string.Join(",", _seed.BillerCategories.Select(c => c.Id)), "amount.format.in.biller.merchant", "");
 
     /// <summary>Accounts (44) with the totals (4), configuration (52), privileges (42), limits (6, 84) and rates (46) that go with them.</summary>
     List<BFDictionary<string, string>> AccountSummaryRows(User u)

@@ -26,6 +26,8 @@ public partial class SoapService
         public List<Rate> ExchangeRates { get; set; }
         public Dictionary<string, decimal> Fees { get; set; }
         public List<Named> BillerCategories { get; set; }
+        public string TopUpCategory { get; set; }
+        public string DirectInvoiceCategory { get; set; }
         public List<Biller> Billers { get; set; }
         public List<Invoice> Invoices { get; set; }
         public List<Biller> Wallets { get; set; }

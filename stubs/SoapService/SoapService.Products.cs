@@ -18,8 +18,10 @@ public partial class SoapService
         foreach (var b in _seed.Billers.Where(which))
         {
             yield return Row(DeviceConstants.BILLER_DATA_BUNDLE, "1125", b.Name, "1126", b.Id, "1578", b.Category, "1579", b.Code, "1580", b.Account, "1105", "ACTIVE",
-                "2005", "", "2046", b.Name, "2047", b.Name, "2530", b.Name, "1043", b.Currency, "1577", "N");
-            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", "Invoice Number", "1142", "1", "1885", "Y",
+                "2005", "", "2046", b.Name, "2047", b.Name, "2530", b.Name, "1043", b.Currency, "1577", "N", "1216", b.Currency, "1849", Amt(b.Min), "1878", Amt(b.Max),
+                "1141", "Invoice Number", "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number",
+                "1794", "", "1877", "", "1880", "Y", "1881", "2", "1876", "", "1806", "", "1810", "1");
+            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", "Invoice Number", "1142", "1", "1885", "Y", "1882", "4",
                 "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number");
             yield return Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE, "1126", b.Id, "1849", Amt(b.Min), "1878", Amt(b.Max), "1794", "", "1882", "ALPHANUMERIC",
                 "1877", "N", "1880", "Y", "1881", "", "1876", b.Prefix, "1806", b.Prefix.Length.ToString(), "1043", b.Currency);
@@ -28,10 +30,13 @@ public partial class SoapService
 
     List<BFDictionary<string, string>> BillScreenRows(Func<Biller, bool> which)
     {
-        var rows = _seed.BillerCategories.Select(c => Row(DeviceConstants.BILLER_CATEGORY_DATA_BUNDLE, "1871", c.Id, "1872", c.Name)).ToList();
+        var rows = _seed.BillerCategories.Select(c => Row(DeviceConstants.BILLER_CATEGORY_DATA_BUNDLE, "1871", c.Id, "1872", c.Name,
+            "2044", c.Name, "2045", c.Name, "2529", c.Name, "1105", "ACTIVE", "1873", "N", "1874", "false", "2005", "")).ToList();
         rows.AddRange(BillerRows(which));
         rows.Add(ConfigRow());
-        rows.AddRange(LimitRows(_user));
+        // The service limit (84) of each biller, named "<service> - <biller id>".
+        rows.AddRange(LimitRows(_user).Where(r => r["1017"] != DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE));
+        rows.AddRange(_seed.Billers.Where(which).Select(b => Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1253", "PAYMENT - " + b.Id, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency)));
         rows.AddRange(PaymentAccountRows());
         // One row per currency held (1043) with its balances' base-currency equivalent (1036); 1585 is the total.
         var equivalentTotal = Amt(OwnAccounts.Where(a => a.ProductType == "Operational").Sum(a => Convert(a.Balance, a.Currency, _seed.BaseCurrency)));
@@ -50,7 +55,9 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetInvoiceAdditionalDetailsByMerchantIdAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
-            var inv = _seed.Invoices.FirstOrDefault(i => (q["1126"] == "" || i.Biller == q["1126"]) && i.Number.Equals(q["1200"], StringComparison.OrdinalIgnoreCase));
+            // The biller comes by id, or by code (the payment page sends "code" or "code±category").
+            var biller = q["1126"].Split('±')[0];
+            var inv = _seed.Invoices.FirstOrDefault(i => (biller == "" || i.Biller == biller || _seed.Billers.Any(b => b.Id == i.Biller && b.Code == biller)) && i.Number.Equals(q["1200"], StringComparison.OrdinalIgnoreCase));
             if (inv == null || inv.Paid)
             {
                 var rows = Fail(ErrorNumbers.INVOICE_NOT_FOUND, inv == null ? "No unpaid invoice has this number." : "This invoice has already been paid.");
@@ -59,7 +66,8 @@ public partial class SoapService
             }
             var paying = Dec(q["1036"]);
             return Rows(Row("128", "2058", "00", "1983", "Invoice found", "1149", inv.CustomerName, "1980", Amt(inv.Amount), "2006", Amt(Math.Max(0, paying - inv.Amount)),
-                "1043", inv.Currency, "1036", Amt(inv.Amount), "1200", inv.Number, "1126", inv.Biller));
+                "1043", inv.Currency, "1036", Amt(inv.Amount), "1200", inv.Number, "1126", inv.Biller, "1022", inv.Currency, "1917", "",
+                "1978", "0.00", "1979", "0.00", "1076", "0", "2552", "0", "1981", "0.00", "1982", "0.00"));
         });
 
     static readonly Dictionary<string, string> BillStatusTexts = new()
@@ -93,14 +101,20 @@ public partial class SoapService
             q.Map["1216"] = currency;
             q.Map["1036"] = Amt(amount);
             var rows = CreatePayment(q, "PAYMENT", biller.Account, biller.Name, biller.Currency);
-            foreach (var r in rows.Where(r => r["1017"] == "50")) { r["1125"] = biller.Name; r["1991"] = invoice; }
+            // The bill payment's review reads the new instruction as an instruction row (22), to which it adds the
+            // biller's category, id and code itself.
+            foreach (var r in rows.Where(r => r["1017"] == DeviceConstants.FINANCIAL_TRANSACTION_DATA_BUNDLE))
+            {
+                r["1017"] = "22"; r["1125"] = biller.Name; r["1991"] = invoice;
+                r.Remove("1578"); r.Remove("1126"); r.Remove("1579");
+            }
             return rows;
         });
 
     public Task<IList<BFDictionary<string, string>>> NativeMBMobileNumberDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
-            var rows = _seed.Billers.Where(b => b.Category == "TOPUP").Select(b => Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE,
+            var rows = _seed.Billers.Where(b => b.Category == _seed.TopUpCategory).Select(b => Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE,
                 "1807", b.Prefix, "1806", b.Prefix.Length.ToString(), "2018", b.Prefix.Length.ToString(), "1126", b.Id, "1125", b.Name, "1578", b.Category,
                 "1794", "1,2,5,10,20", "1849", Amt(b.Min), "1850", Amt(b.Max), "1579", b.Code)).ToList();
             rows.Add(Row("TOPUP_OWN_MOBILE_PHONE", "1241", _user.Mobile, "1444", "TOPUP_OWN_MOBILE_PHONE", "1762", "", "1036", ""));

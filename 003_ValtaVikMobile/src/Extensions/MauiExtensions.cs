@@ -348,13 +348,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Activate.VerifyPhoneNumberViewModel>();
 
 
+            #endif
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
-            #endif
-            #if PARTS_PENDING // absent from the tree: BillPaymentMerchantInfoViewModel, BillPaymentMerchantListViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
-            #endif
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
             services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
             services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
@@ -539,9 +537,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
             
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
-            #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
-            #endif
 
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();

@@ -611,7 +611,7 @@ public partial class BillPaymentReview : ContentPage, IQueryAttributable
             {"1017","166"},
             {"1253","PAYMENT"},
             {"1171",formDict04["1036"]},
-            {"1216",(emaResponseDB !=null && !string.IsNullOrEmpty(_vm.PaymentMap["1043"]) ? (_vm.PaymentMap["1043"]): _vm.PaymentMap["1216"])}, //Currency
+            {"1216",(emaResponseDB !=null && !string.IsNullOrEmpty(emaResponseDB["1043"]) ? (emaResponseDB["1043"]): _vm.PaymentMap["1216"])}, //Currency
             {"1070",_vm.PaymentMap["1070"]},
             {"1061",string.Empty},
             {"1309","N"},
