@@ -13,8 +13,8 @@ public partial class SoapService
     IList<BFDictionary<string, string>> InstructionList(Req q, int pageSize)
     {
         var page = int.TryParse(q["2421"], out var n) && n > 1 ? n : 1;
-        var rows = VisibleInstructions(q).Skip((page - 1) * pageSize).Take(pageSize).Select(i => InstructionRow(i)).ToList();
-        return rows.Count > 0 ? rows : Fail(ErrorNumbers.NO_INSTRUCTIONS_FOUND, "No instructions found.");
+        // An empty list is answered as such: the approvals page opens on it and says so (a checker has no instructions of his own).
+        return VisibleInstructions(q).Skip((page - 1) * pageSize).Take(pageSize).Select(i => InstructionRow(i)).ToList();
     }
 
     public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveListForMaintainFundsTransferAsync(ObservableCollection<Dictionary<string, string>> requestList) =>

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using LorvaVel.Corporate.Models;
+using LorvaVel.Corporate.ViewModel.BillPayment;
+using LorvaVel.Corporate.Views.BillPayment;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using Microsoft.Maui.Controls;
+using Start;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part005
+{
+    /// <summary>Job 5.1: the maker pays a bill (category, biller, invoice and amount, review, OTP); it waits for the checker.</summary>
+    [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
+    public class BillPaymentTests
+    {
+        [Fact]
+        public void TheMakerPaysTheElectricityInvoiceWithTheOtp()
+        {
+            using var program = RunningProgram.LoggedOn();
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenBillPaymentList());
+            var categories = program.WaitFor<BillPaymentList>();
+            program.Do(() => RunningProgram.TapRow(categories.FindByName<ListView>("grdBillPaymentList"), c => ((BillPaymentListModel)c).MerchantCategoryName == "Utilities"));
+            var billers = program.WaitFor<BillPaymentMerchantList>();
+            program.Do(() => RunningProgram.TapRow(billers.FindByName<ListView>("MerchantList"), b => ((BillPaymentMerchantListModel)b).MerchantName == "Electricite du Cambodge"));
+
+            // The details: pay from the USD account, the invoice number (looked up when the entry is left), the amount.
+            var form = program.WaitFor<BillPaymentMerchantInfo>();
+            var vm = (BillPaymentMerchantInfoViewModel)form.BindingContext;
+            program.Do(() => form.FindByName<PopUpAccountDropDown>("PayFromPopup").PopupSelectedItem = vm.PayFromItemsSource.First(a => a.AccountNumber == "001100000101"));
+            var invoice = form.FindByName<EntryItemText>("txtConsumerNumberCard").FindByName<Entry>("customText");
+            program.Do(() => invoice.Text = "EDC-2026-1101");
+            program.Do(() => invoice.Unfocus());
+            program.Do(() => form.FindByName<EntryItemAmount>("txtDebitAmount").FindByName<Entry>("customAmount").Text = "412.75");
+            program.Do(() => form.FindByName<Button>("bttnCreateMerchantInfo").SendClicked());
+
+            var review = program.WaitFor<BillPaymentReview>();
+            Assert.Contains("Acme Trading Co., Ltd.", PagePrinter.Texts(review));
+            program.Do(() => RunningProgram.Descendants<Button>(review).First(b => b.Text == "Confirm").SendClicked());
+            var ways = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "FCards")));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+
+            var receipt = program.WaitFor<DraraRiaModalPopup>();
+            var shown = PagePrinter.Texts(receipt).ToList();
+            Assert.Contains("Electricite du Cambodge", shown);
+            Assert.Contains("412.75 USD", shown);
+            var made = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>()).Single();
+            Assert.Equal(("PAYMENT", "Waiting For Checker", "412.75", "EDC-2026-1101"), (made["1444"], made["1105"], made["1036"], made["1991"]));
+        }
+    }
+}
