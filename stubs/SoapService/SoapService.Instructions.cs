@@ -167,7 +167,7 @@ public partial class SoapService
             "1315", Req.Get(m, "1054"), "1316", Req.Get(m, "1055"), "1469", Req.Get(m, "1386"), "1470", "", "2264", "",
             "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N",
             "1083", Find(ins.Source)?.ProductType ?? "", "1446", _seed.SwiftBic, "1455", Day(ins.Created), "1123", Req.Get(m, "1123"), "1452", Req.Get(m, "1452"), "1495", Req.Get(m, "1495"),
-            "1308", Req.Get(m, "1308") != "" ? Req.Get(m, "1308") : "1", "1337", Req.Get(m, "1337"));
+            "1308", Req.Get(m, "1308") != "" ? Req.Get(m, "1308") : "1", "1337", Req.Get(m, "1337"), "1414", Req.Get(m, "1414"), "1509", ins.Maker.UserName);
         // The instruction views read the rest of what the maker sent (bill number and its labels, schedule, purpose...).
         foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1307", "1319", "1328", "1448", "1556", "1557", "1579", "1589", "1636", "1737", "1917",
                      "1991", "2059", "2060", "2061", "2324", "2325", "2352", "2466", "2494", "2495", "2528" })
@@ -187,7 +187,7 @@ public partial class SoapService
         var known = new[] { WaitingForChecker, Processed, "Authorised", "Rejected", "Deauthorised", "InProcess" };
         return _instructions.Where(i => i.Status != "Removed")
             .Where(i => !known.Contains(status, StringComparer.OrdinalIgnoreCase) || i.Status.Equals(status, StringComparison.OrdinalIgnoreCase))
-            .Where(i => type == "" || type.StartsWith("ALL", StringComparison.OrdinalIgnoreCase) || i.Type == type)
+            .Where(i => type == "" || type.StartsWith("ALL", StringComparison.OrdinalIgnoreCase) || type.Split(',').Contains(i.Type))
             .Where(i => q["2313"] != "OWN" || i.Maker == _user)
             .Where(i => InRange(i.Created, q))
             .OrderByDescending(i => i.Created);
