@@ -15,25 +15,37 @@ namespace LorvaVelCorporate.Tests.Part005
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class BillPaymentTests
     {
-        [Fact]
-        public void TheMakerPaysTheElectricityInvoiceWithTheOtp()
+        /// <summary>Bill payments, Utilities, the electricity company: its details form.</summary>
+        private static BillPaymentMerchantInfo OpenTheElectricityForm(RunningProgram program)
         {
-            using var program = RunningProgram.LoggedOn();
             program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenBillPaymentList());
             var categories = program.WaitFor<BillPaymentList>();
             program.Do(() => RunningProgram.TapRow(categories.FindByName<ListView>("grdBillPaymentList"), c => ((BillPaymentListModel)c).MerchantCategoryName == "Utilities"));
             var billers = program.WaitFor<BillPaymentMerchantList>();
             program.Do(() => RunningProgram.TapRow(billers.FindByName<ListView>("MerchantList"), b => ((BillPaymentMerchantListModel)b).MerchantName == "Electricite du Cambodge"));
+            return program.WaitFor<BillPaymentMerchantInfo>();
+        }
 
-            // The details: pay from the USD account, the invoice number (looked up when the entry is left), the amount.
-            var form = program.WaitFor<BillPaymentMerchantInfo>();
+        /// <summary>Pays from the USD account: the invoice number (looked up when the entry is left), the amount, Next.</summary>
+        private static void Fill(RunningProgram program, BillPaymentMerchantInfo form, string invoiceNumber, string amount)
+        {
             var vm = (BillPaymentMerchantInfoViewModel)form.BindingContext;
             program.Do(() => form.FindByName<PopUpAccountDropDown>("PayFromPopup").PopupSelectedItem = vm.PayFromItemsSource.First(a => a.AccountNumber == "001100000101"));
             var invoice = form.FindByName<EntryItemText>("txtConsumerNumberCard").FindByName<Entry>("customText");
-            program.Do(() => invoice.Text = "EDC-2026-1101");
+            program.Do(() => invoice.Text = invoiceNumber);
             program.Do(() => invoice.Unfocus());
-            program.Do(() => form.FindByName<EntryItemAmount>("txtDebitAmount").FindByName<Entry>("customAmount").Text = "412.75");
+            program.Do(() => form.FindByName<EntryItemAmount>("txtDebitAmount").FindByName<Entry>("customAmount").Text = amount);
             program.Do(() => form.FindByName<Button>("bttnCreateMerchantInfo").SendClicked());
+        }
+
+        private static IList<BFDictionary<string, string>> Recorded() =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>());
+
+        [Fact]
+        public void TheMakerPaysTheElectricityInvoiceWithTheOtp()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Fill(program, OpenTheElectricityForm(program), "EDC-2026-1101", "412.75");
 
             var review = program.WaitFor<BillPaymentReview>();
             Assert.Contains("Acme Trading Co., Ltd.", PagePrinter.Texts(review));
@@ -46,8 +58,22 @@ namespace LorvaVelCorporate.Tests.Part005
             var shown = PagePrinter.Texts(receipt).ToList();
             Assert.Contains("Electricite du Cambodge", shown);
             Assert.Contains("412.75 USD", shown);
-            var made = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>()).Single();
+            var made = Recorded().Single();
             Assert.Equal(("PAYMENT", "Waiting For Checker", "412.75", "EDC-2026-1101"), (made["1444"], made["1105"], made["1036"], made["1991"]));
+        }
+
+        [Fact]
+        public void AnUnknownInvoiceOrAnAmountAboveTheBalanceGoesNoFurtherThanTheDetails()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var form = OpenTheElectricityForm(program);
+
+            Fill(program, form, "EDC-0000-0000", "412.75");
+            Assert.Same(form, program.Shown);
+
+            Fill(program, form, "EDC-2026-1101", "30000");
+            Assert.Same(form, program.Shown);
+            Assert.Empty(Recorded());
         }
     }
 }
