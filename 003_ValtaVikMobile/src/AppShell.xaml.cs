@@ -236,6 +236,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             Routing.RegisterRoute("DraraRiaModalPopup", typeof(Views.UserControls.DraraRiaModalPopup));
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));
+            Routing.RegisterRoute("DraraRiaModalPopup", typeof(Views.UserControls.DraraRiaModalPopup));
             Routing.RegisterRoute("LoginSwapContract", typeof(Views.Login.LoginSwapContract));
             Routing.RegisterRoute("Locate2", typeof(Views.BranchATM.Locate2));
             Routing.RegisterRoute("BiometricRegistration", typeof(Corporate.BiometricRegistration.BiometricRegistration));

@@ -324,10 +324,8 @@ namespace ValtaVik.Mobile.Extensions
 
 
             #endif
-            #if PARTS_PENDING // absent from the tree: BillPaymentMerchantInfoViewModel, BillPaymentMerchantListViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
-            #endif
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
             services.AddTransient<ViewModel.ChequeBook.RequestChequeBookViewViewModel>();
             services.AddTransient<ViewModel.Payroll.PayrollViewViewModel>();
@@ -504,9 +502,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
             
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
-            #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
-            #endif
 
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();

@@ -23,7 +23,7 @@ namespace LorvaVelCorporate.Tests.Part006
             var saved = RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
             {
                 ["1436"] = "Electricity", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "412.75",
-                ["1125"] = "Electricite du Cambodge", ["1126"] = "EDC", ["1578"] = "UTIL", ["1991"] = "EDC-2026-1101",
+                ["1125"] = "Electricite du Cambodge", ["1126"] = "101", ["1578"] = "1", ["1991"] = "EDC-2026-1101",
             });
             return saved.Single(r => r.ContainsKey("1440"))["1440"];
         }
@@ -96,7 +96,7 @@ namespace LorvaVelCorporate.Tests.Part006
             var id = RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
             {
                 ["1436"] = "School fees", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "950.00", ["1125"] = "Northbridge International School",
-                ["1126"] = "4101", ["1578"] = "EDU", ["1991"] = "STU-20931",
+                ["1126"] = "4101", ["1578"] = "3", ["1991"] = "STU-20931",
             }).Single(r => r.ContainsKey("1440"))["1440"];
             // The balances the pay-from list is built from (the side menu's accounts entry).
             program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());

@@ -70,7 +70,7 @@ namespace LorvaVelCorporate.Tests.Part006
             var vm = (NewFavouriteViewModel)page.BindingContext;
 
             // Categories that take a direct invoice number or need no template are not offered.
-            Assert.Equal(new[] { "EDU" }, vm.ServiceItemsSource.Select(x => x.OptionValue));
+            Assert.Equal(new[] { "3" }, vm.ServiceItemsSource.Select(x => x.OptionValue));
             TypeName(page, "School fees");
             page.FindByName<PopupDropDown>("ServiceTypePopup").PopupSelectedItem = vm.ServiceItemsSource.Single();
             program.Pump();

@@ -22,7 +22,7 @@ namespace LorvaVelCorporate.Tests.Part006
             // The maker pays a bill (PIN 135790); it waits for the checker.
             var made = RunningProgram.Call(RunningProgram.Bank.NativeMBMaintainInstructionCreateBillPaymentAsync, new Dictionary<string, string>
             {
-                ["2522"] = "2", ["1233"] = "1827", ["1084"] = "135790", ["1078"] = "001100000101", ["1126"] = "EDC", ["1171"] = "120", ["1216"] = "USD", ["1991"] = "INV-778",
+                ["2522"] = "2", ["1233"] = "1827", ["1084"] = "135790", ["1078"] = "001100000101", ["1126"] = "101", ["1171"] = "120", ["1216"] = "USD", ["1991"] = "INV-778",
             });
             var instruction = made.First(r => r.ContainsKey("1439"))["1439"];
             Assert.Null(program.LogOn("checker01", "Checker#2026"));
