@@ -33,7 +33,8 @@ namespace LorvaVelCorporate.Tests.Part006
             var total = 25000m + 40000000m / decimal.Parse(khr["1044"], CultureInfo.InvariantCulture);
             Assert.Equal(total.ToString("N2", CultureInfo.InvariantCulture) + " USD", balance.Text);
             var vm = (HomeViewModel)home.BindingContext;
-            Assert.StartsWith("2 ", vm.TotalNumbersOfAccounts);
+            // The two current accounts and the matured deposit.
+            Assert.StartsWith("3 ", vm.TotalNumbersOfAccounts);
             Assert.Equal(new[] { "1956", "1957" }, vm.ItemCollectionOfPrivileges.Select(t => t.FrameID).OrderBy(id => id));
 
             // The transfers tile, as the menu grid draws it, opens the transfer menu.

@@ -69,10 +69,10 @@ namespace LorvaVelCorporate.Tests.Part006
             var page = program.WaitFor<NewFavourite>();
             var vm = (NewFavouriteViewModel)page.BindingContext;
 
-            // Categories that take a direct invoice number or need no template are not offered.
-            Assert.Equal(new[] { "3" }, vm.ServiceItemsSource.Select(x => x.OptionValue));
+            // The top-up category needs no template and is not offered.
+            Assert.Equal(new[] { "1", "3" }, vm.ServiceItemsSource.Select(x => x.OptionValue));
             TypeName(page, "School fees");
-            page.FindByName<PopupDropDown>("ServiceTypePopup").PopupSelectedItem = vm.ServiceItemsSource.Single();
+            page.FindByName<PopupDropDown>("ServiceTypePopup").PopupSelectedItem = vm.ServiceItemsSource.Single(x => x.OptionValue == "3");
             program.Pump();
             page.FindByName<PopupDropDown>("ServiceProviderPopup").PopupSelectedItem = vm.ServiceProviderItemsSource.Single(x => x.OptionValue == "4101");
             program.Pump();
