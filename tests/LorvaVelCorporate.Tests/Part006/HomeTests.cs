@@ -60,10 +60,13 @@ namespace LorvaVelCorporate.Tests.Part006
 
             // Job 12.4: the help tile asks the bank for its helpline and hands it to the help page
             // (whose call entries read it; the page's layout draws no such entry yet).
-            program.Do(() => RunningProgram.Tap(Tile("FHelp")));
+            program.Do(() => RunningProgram.Tap(Tile("FHelp")), 0.3);
             var help = program.WaitFor<LorvaVel.Corporate.Views.Help.Help>();
             var hotline = RunningProgram.Call(RunningProgram.Bank.NativeMBGetHelplineNumbersAsync, new Dictionary<string, string>()).Single()["1989"];
             Assert.Equal(hotline, RunningProgram.Private<BFDictionary<string, string>>(help, "helpDB")["1989"]);
+            // Back to the guest home: the help page's banner timer stops.
+            program.Do(() => program.Window.Page.Navigation.PopAsync(false), 0.3);
+            program.WaitFor<HomeGuest>();
         }
     }
 }
