@@ -64,7 +64,8 @@ public static partial class AppUtility
     public static string AutoLogoutTimeOptions { get; set; }
     /// <summary>";"-separated "CODE=text" pairs of the recurring-payment frequencies.</summary>
     public static string RecurringFrequency { get; set; } = string.Empty;
-    public static string AuthorizationTypes { get; set; } = string.Empty;
+    /// <summary>The authorisation groups the approval screens offer (MaintainAuthorization's groups); no answer of the bank in the tree carries them.</summary>
+    public static string AuthorizationTypes { get; set; } = "AUTHORISATION_TYPE_TRANSFERS,AUTHORISATION_TYPE_PAYMENTS,AUTHORISATION_TYPE_PAYROLL,AUTHORISATION_TYPE_OTHERS";
     public static string AuthorizationStatus { get; set; } = string.Empty;
     public static string MenusDisabled { get; set; } = string.Empty;
     public static string ApplicableAuthenticationMechanisms { get; set; } = string.Empty;

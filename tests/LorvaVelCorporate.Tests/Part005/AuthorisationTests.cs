@@ -31,8 +31,6 @@ namespace LorvaVelCorporate.Tests.Part005
                 ["2522"] = "2", ["1233"] = "1827", ["1084"] = "135790", ["1078"] = "001100000101", ["1126"] = "101", ["1171"] = "120", ["1216"] = "USD", ["1991"] = "EDC-2026-1101",
             }).First(r => r.ContainsKey("1439"))["1439"];
             program.LogOnOrFail("checker01", "Checker#2026");
-            // The authorisation groups the bank allows: kept after log-on by the home's account loader, which is not in the tree.
-            AppUtility.AuthorizationTypes = "AUTHORISATION_TYPE_TRANSFERS,AUTHORISATION_TYPE_PAYMENTS,AUTHORISATION_TYPE_PAYROLL,AUTHORISATION_TYPE_OTHERS";
             program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
             var page = program.WaitFor<MaintainAuthorization>();
             var vm = (MaintainAuthorizationViewModel)page.BindingContext;

@@ -82,7 +82,6 @@ namespace LorvaVelCorporate.Tests.Part007
             // The approvals page opens on the user's own list, and an empty one is refused: the checker has set up a payee of his own.
             RunningProgram.Call(RunningProgram.Bank.NativeMBCreateBeneficiaryAsync, new Dictionary<string, string>
                 { ["2522"] = "2", ["1233"] = "1827", ["1084"] = "246800", ["1058"] = "001200000202", ["1051"] = "Checker's payee", ["1043"] = "KHR" });
-            AppUtility.AuthorizationTypes = "AUTHORISATION_TYPE_TRANSFERS,AUTHORISATION_TYPE_PAYMENTS,AUTHORISATION_TYPE_PAYROLL,AUTHORISATION_TYPE_OTHERS";
             program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
             var page = program.WaitFor<MaintainAuthorization>();
             var vm = (MaintainAuthorizationViewModel)page.BindingContext;
