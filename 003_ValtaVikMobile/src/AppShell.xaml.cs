@@ -162,9 +162,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
-            #endif
             #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
             Routing.RegisterRoute("TopUpList", typeof(Views.TopUp.TopUpList));
             Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
@@ -229,10 +227,8 @@ namespace ValtaVik.Mobile
             #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             #endif
-            #if PARTS_PENDING // 007: WalletPayment, WalletReview
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));
             Routing.RegisterRoute("WalletReview", typeof(Views.eWallet.WalletReview));
-            #endif
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif

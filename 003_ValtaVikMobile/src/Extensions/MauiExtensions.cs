@@ -192,11 +192,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
             services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
-
-
             services.AddTransient<View.Views.TopUp.TopUp01>();
-            #endif
             #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
             services.AddTransient<View.Views.TopUp.TopUpList>();
             services.AddTransient<View.Views.TopUp.TopUpOther>();
@@ -263,10 +259,8 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: WalletNumber
             services.AddTransient<View.Views.eWallet.WalletNumber>();
             #endif
-            #if PARTS_PENDING // 007: WalletPayment, WalletReview
             services.AddTransient<View.Views.eWallet.WalletPayment>();
             services.AddTransient<View.Views.eWallet.WalletReview>();
-            #endif
             
 
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
@@ -504,11 +498,10 @@ namespace ValtaVik.Mobile.Extensions
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
             services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
-            #if PARTS_PENDING // 008: VMWalletNumber, VMWalletPayment, VMWalletReview
             services.AddTransient<ViewModel.eWallet.VMWalletNumber>();
-            services.AddTransient<ViewModel.eWallet.VMWalletPayment>();
+            // The page it is handed to sets its ContentPage; navigation falls back to the shell's.
+            services.AddTransient(_ => new ViewModel.eWallet.VMWalletPayment(null, null, string.Empty));
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
-            #endif
 
             services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();

@@ -215,7 +215,7 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
             VerticalItemSpacing = 10,
             HorizontalItemSpacing = 10
         };
-        payCollection.ItemTemplate = new DataTemplate(LoadPayCollectionItemTemplate);
+        payCollection.ItemTemplate = new DataTemplate(LoadAmountButtonTemplate);
         paymentStack.Children.Add(payCollection);
         formStack.Children.Add(paymentStack);
 
@@ -329,12 +329,24 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
+#if TOPUP01_OTHER_API // another design's query ("Filters", VMTopup01.UpdateFilters): no caller sends it
         // Throws if the query has no "Filters" key. The value is passed to whatever BindingContext
         // holds at that moment; if it is not yet a VMTopup01, vMTopup is null.
         Filters _Filters = (Filters)query["Filters"];
 
         VMTopup01 vMTopup = BindingContext as VMTopup01;
         vMTopup.UpdateFilters(_Filters);
+#endif
+        // PushOpenTopUpScreen sends the list under "5" and the service under "132";
+        // RepeatTopUpMobile under "137" and "42".
+        if ((query.TryGetValue("5", out var data) || query.TryGetValue("137", out data)) && data is IList<string> list)
+        {
+            dataList = list;
+        }
+        if ((query.TryGetValue("132", out var service) || query.TryGetValue("42", out service)) && service is string name && name.Length > 0)
+        {
+            serviceName = name;
+        }
     }    
 
 #if TOPUP01_REPEATS // repeats TopUp01.xaml.cs's handler, whose copy (pricing, then the review) is built

@@ -1,3 +1,4 @@
+using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
@@ -16,7 +17,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
 		// Blocking on the task here means this runs synchronously on the calling thread until the
 		// database is ready.
 		LorvaVelDatabase db = AppUtility.GetDatabaseAsync().Result;
-		string _calledFromFavData = db.CheckAndRetrieveAppProperty("To EWallet", "CalledFromFavorite", logIdentifier: 1001);
+		string _calledFromFavData = db.CheckAndRetrieveAppProperty("To EWallet", "CalledFromFavorite", callerLine: 1001);
 		if (!string.IsNullOrWhiteSpace(_calledFromFavData))
 		{
 			_vm.IsFavouriteIconVisible = false;
@@ -24,14 +25,14 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
 			{
 				isForEditTemplate = true;
 			}
-			TemplateName = db.CheckAndRetrieveAppProperty("1436", "CalledFromFavorite", logIdentifier: 1007);
+			TemplateName = db.CheckAndRetrieveAppProperty("1436", "CalledFromFavorite", callerLine: 1007);
 			_vm.IsFromTemplate = true;
 			_vm.IsFromTransfer = false;
 			// Both flags are read before either is removed. Clearing them means the next opening
 			// of the page falls into the ordinary transfer branch unless a favourite sets them
 			// again.
-			db.CheckAndRemoveAppProperty("To EWallet", "CalledFromFavorite", logIdentifier: 1010);
-			db.CheckAndRemoveAppProperty("1436", "CalledFromFavorite", logIdentifier: 1011);
+			db.CheckAndRemoveAppProperty("To EWallet", "CalledFromFavorite", callerLine: 1010);
+			db.CheckAndRemoveAppProperty("1436", "CalledFromFavorite", callerLine: 1011);
 		}
 		else
 		{

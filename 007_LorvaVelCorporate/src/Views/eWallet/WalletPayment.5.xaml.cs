@@ -1,3 +1,4 @@
+using LorvaVel.Corporate.Common;
 using System.Runtime.Loader;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.eWallet;
@@ -48,10 +49,10 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
         // joined to the amount with no space, e.g. "USD" and "150" give "USD150".
         BFDictionary<string, string> paymentMap = new BFDictionary<string, string>
             {{ "Beneficiary", _vm.WalletBeneficiaryName}
-            , { LanguageResourceImplement.GetString("eWalletID"), _vm.WalletID.Value }
-            , { LanguageResourceImplement.GetString("eWalletProvider"), _vm.HeaderText }
-            , { LanguageResourceImplement.GetString("txtNotes"), _vm.Notes.Value }
-            , { LanguageResourceImplement.GetString("transferAmount"),  _vm.isShowRate ? DispAmt : _vm.SourceAccountCurrency + _vm.Amount.Value}
+            , { Utility.GetResource("eWalletID"), _vm.WalletID.Value }
+            , { Utility.GetResource("eWalletProvider"), _vm.HeaderText }
+            , { Utility.GetResource("txtNotes"), _vm.Notes.Value }
+            , { Utility.GetResource("transferAmount"),  _vm.isShowRate ? DispAmt : _vm.SourceAccountCurrency + _vm.Amount.Value}
             };
 
          // This direct cast throws if the selected item is not a DropDownAccountModel; the null

@@ -129,7 +129,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
         {
             // Any failure reading the colour resource is swallowed and the status bar keeps its
             // current colour.
-            statusBar.StatusBarColor = (Color)AppUtility.MergedDictionaries[Constants.Colors][ColorCodesDictionary.Lipstick];
+            statusBar.StatusBarColor = (Color)AppUtility.MergedDictionaries["Colors"]["lipstick"];
         }
         catch
         {
@@ -315,7 +315,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
         // the entered values.
         _vm.IsButtonEnable = ValidateForm();
 
-        (Application.Current)?.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
+        (Microsoft.Maui.Controls.Application.Current)?.On<Microsoft.Maui.Controls.PlatformConfiguration.Android>().UseWindowSoftInputModeAdjust(WindowSoftInputModeAdjust.Resize);
     }
     /// <summary>
     /// Builds the account, balance, currency, fee and limit data from the service response on the

@@ -707,4 +707,57 @@ namespace LorvaVel.Corporate.ViewModel.TopUp;
             }
         }
 
-    }
+    
+        /// <summary>
+        /// Fills the form from the positional list the page was opened with (Values): number,
+        /// provider, category, predefined amounts (comma separated), provider id, minimum,
+        /// maximum and, for a repeat, "true", the source account and the amount.
+        /// </summary>
+        public Task PageAppearingEvent()
+        {
+            if (Values.Count < 7)
+            {
+                return Task.CompletedTask;
+            }
+            TopupNumber = Values[0];
+            MerchantName.Value = Values[1];
+            MerchantCategory.Value = Values[2];
+            PredefinedAmount.Value = Values[3];
+            MerchantID = Values[4];
+            MinBal = Values[5];
+            MaxBal = Values[6];
+            isRepeat = Values.Count > 7 && "true".Equals(Values[7]);
+            ItemPayCollection = new ObservableCollection<BoxImageModel>(Values[3]
+                .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                .Select(a => new BoxImageModel { FrameID = a, TextDescription = a, BoxColor = Color.FromArgb("#FFF5F1F1"), TextColor = Color.FromArgb("#FF000000") }));
+            HasPredefinedAmount = ItemPayCollection.Count > 0;
+            return Task.CompletedTask;
+        }
+
+        /// <summary>A picked amount tile sets the amount; Continue is enabled once an account is chosen too.</summary>
+        public void onPayCollectionSelect(object selectedItem)
+        {
+            if (selectedItem is BoxImageModel amount)
+            {
+                TopupAmount.Value = amount.FrameID;
+                IsButtonEnable = !string.IsNullOrEmpty(TopupAmount.Value) && !string.IsNullOrEmpty(TransferFrom.Value);
+            }
+        }
+
+        private bool _isDailyLimitApplicable;
+        private string _serviceLimit = string.Empty;
+
+        /// <summary>Whether the customer's daily service limit applies (shown under the amounts).</summary>
+        public bool IsDailyLimitApplicable
+        {
+            get { return _isDailyLimitApplicable; }
+            set { _isDailyLimitApplicable = value; OnPropertyChanged("IsDailyLimitApplicable"); }
+        }
+
+        /// <summary>The daily service limit as shown, amount and currency.</summary>
+        public string ServiceLimit
+        {
+            get { return _serviceLimit; }
+            set { _serviceLimit = value; OnPropertyChanged("ServiceLimit"); }
+        }
+}

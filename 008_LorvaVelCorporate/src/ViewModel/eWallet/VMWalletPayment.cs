@@ -1025,5 +1025,30 @@ namespace LorvaVel.Corporate.ViewModel.eWallet
                 OnPropertyChanged(nameof(CurrencyPopupHeight));
             }
         }
-    }
+    
+        private string _prefix = string.Empty;
+        private bool _isDailyLimitApplicable;
+        private string _serviceLimit = string.Empty;
+
+        /// <summary>The wallet provider's number prefix (put before the wallet id on display).</summary>
+        public string Prefix { get => _prefix; set { _prefix = value; OnPropertyChanged(nameof(Prefix)); } }
+
+        /// <summary>The payment currencies the response offers (its currency rows).</summary>
+        public List<string> currencyList = new List<string>();
+
+        /// <summary>Whether the customer's daily service limit applies to this service.</summary>
+        public bool IsDailyLimitApplicable { get => _isDailyLimitApplicable; set { _isDailyLimitApplicable = value; OnPropertyChanged(nameof(IsDailyLimitApplicable)); } }
+
+        /// <summary>The service's daily limit as shown, amount and base currency.</summary>
+        public string ServiceLimit { get => _serviceLimit; set { _serviceLimit = value; OnPropertyChanged(nameof(ServiceLimit)); } }
+
+        /// <summary>The form's screen capture, kept for the review's screenshot.</summary>
+        public byte[] dimgBAr;
+
+        /// <summary>After a template is created: the templates are fetched again.</summary>
+        public void RetreiveTemplate(Request request)
+        {
+            AppUtility.ServiceImpl?.RetreivePaymentTemplate();
+        }
+}
 }
