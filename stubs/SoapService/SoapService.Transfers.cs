@@ -35,7 +35,8 @@ public partial class SoapService
             "1460", b.Swift, "1054", b.Swift, "1634", b.BankCode, "1043", b.Currency, "1105", "ACTIVE", "1284", b.Type, "1360", b.Country,
             "1361", _seed.Countries.FirstOrDefault(c => c.Code == b.Country)?.Name ?? "", "1386", b.Address, "1283", b.Address, "1363", "", "1366", "", "1367", ""));
 
-    IEnumerable<BFDictionary<string, string>> PaymentAccountRows() => OwnAccounts.Where(a => a.ProductType == "Operational" && !a.Hidden).Select(a => AccountRow(a));
+    /// <summary>The accounts a payment may debit; 1048 (debit account) says so, TopUp01 reads it.</summary>
+    IEnumerable<BFDictionary<string, string>> PaymentAccountRows() => OwnAccounts.Where(a => a.ProductType == "Operational" && !a.Hidden).Select(a => { var row = AccountRow(a); row["1048"] = "Y"; return row; });
 
     /// <summary>What a transfer screen needs: source accounts, beneficiaries, currencies, limits, banks and countries.</summary>
     List<BFDictionary<string, string>> TransferScreenRows(string service)

@@ -117,7 +117,7 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
             RowSpacing = 0,
             ColumnSpacing = 0
         };
-        targetGrid.RowDefinitions.Add(new RowDefinition((GridLength)StaticResource("Size80")));
+        targetGrid.RowDefinitions.Add(new RowDefinition(new GridLength((double)StaticResource("Size80")))); // Size80 is an x:Double
         targetGrid.ColumnDefinitions.Add(new ColumnDefinition(new GridLength(0.8, GridUnitType.Star)));
         targetGrid.ColumnDefinitions.Add(new ColumnDefinition(new GridLength(0.2, GridUnitType.Star)));
 
