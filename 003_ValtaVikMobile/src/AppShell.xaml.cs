@@ -224,9 +224,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
-            #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
-            #endif
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));
             Routing.RegisterRoute("WalletReview", typeof(Views.eWallet.WalletReview));
             #if PARTS_PENDING // absent from the tree: OnlineAccountView

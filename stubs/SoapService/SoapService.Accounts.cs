@@ -57,7 +57,8 @@ public partial class SoapService
         foreach (var list in new[] { "2069", "2070", "2073", "2074", "2090", "2169" }) privileges[list] = accounts;
         yield return privileges;
         yield return Row(DeviceConstants.DAILY_LIMIT_APPLICABLE_FOR_SERVICE_DATA_BUNDLE, "1635", "Y");
-        yield return Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency);
+        // 1253 names the service the limit is for ("name - code"); this one is the actor's, over all services.
+        yield return Row(DeviceConstants.ACTOR_SERVICE_LIMIT_DATA_BUNDLE, "1310", Amt(AvailableDailyLimit()), "1043", _seed.BaseCurrency, "1253", "ALL SERVICES - ALL");
     }
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountWithBalanceAsync(ObservableCollection<Dictionary<string, string>> requestList) =>

@@ -256,9 +256,7 @@ namespace ValtaVik.Mobile.Extensions
 
 
             services.AddTransient<View.Views.eWallet.Wallet>();
-            #if PARTS_PENDING // absent from the tree: WalletNumber
             services.AddTransient<View.Views.eWallet.WalletNumber>();
-            #endif
             services.AddTransient<View.Views.eWallet.WalletPayment>();
             services.AddTransient<View.Views.eWallet.WalletReview>();
             

@@ -55,9 +55,8 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
             , { Utility.GetResource("transferAmount"),  _vm.isShowRate ? DispAmt : _vm.SourceAccountCurrency + _vm.Amount.Value}
             };
 
-         // This direct cast throws if the selected item is not a DropDownAccountModel; the null
-         // check below covers only an empty selection.
-         DropDownAccountModel selectedFromAccount = (DropDownAccountModel)_vm.TransferFromItemSelected;
+         // The drop-down holds PopupDropDownModel options: the account is found by its number.
+         DropDownAccountModel selectedFromAccount = _vm.FromAccountList?.FirstOrDefault(a => a.AccountNumber == _vm.TransferFromItemSelected?.AccountNumber);
  
 
          
@@ -65,7 +64,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
         ReviewDataModel reviewDataModel = new ReviewDataModel()
         {
             ExchangeRate = AppUtility.StringToDouble(_vm.ExchangeRate).ToString(),
-            PaymentMap = paymentMap,
+            PaymentMap = CreatePaymentMap(), // WalletReview sends this map (1036, 1216, 1070, 1515...) to the bank; paymentMap above is display text
             TransferFee =_vm.TransferFee,
             Fee =_vm.Fees.ToString(),
             IsFeeVisible= _vm.TransferFeeVisible,

@@ -89,7 +89,7 @@ public partial class WalletPayment
             return;
         }
         isCommissionBeingRetrieved = true;
-        var account = (DropDownAccountModel)_vm.TransferFromItemSelected;
+        PopupDropDownModel account = _vm.TransferFromItemSelected;
         var request = new ObservableCollection<Dictionary<string, string>>
         {
             new()
@@ -119,13 +119,15 @@ public partial class WalletPayment
     /// <summary>The transfer as the back end takes it (a favourite is created from it too).</summary>
     private BFDictionary<string, string> CreatePaymentMap()
     {
-        var account = _vm.TransferFromItemSelected as DropDownAccountModel;
+        PopupDropDownModel account = _vm.TransferFromItemSelected;
         return new BFDictionary<string, string>
         {
             { "1078", account?.AccountNumber ?? string.Empty },
             { "1975", _vm.WalletID.Value },
             { "1051", _vm.WalletBeneficiaryName ?? string.Empty },
-            { "1036", _vm.Amount.Value },
+            { "1036", Utility.ConvertToCultureInvariantAmount(_vm.Amount.Value) },
+            { "1515", Utility.ConvertToCultureInvariantAmount(_vm.Amount.Value) },
+            { "1070", AppUtility.CurrentDate },
             { "1216", _vm.PaymentCurrency.Value },
             { "1126", _vm.MerchantId ?? string.Empty },
             { "1579", _vm.MerchantCode ?? string.Empty },
@@ -143,6 +145,15 @@ public partial class WalletPayment
         confirmation.TopSection.Add(new Detail { Value = displayAmount, Style = "ConfirmationAmount" });
         confirmation.BottomSection.Add(new Detail { Value = _vm.WalletBeneficiaryName, Style = "Item1" });
         FnSubmitData(displayAmount, confirmation);
+    }
+
+    /// <summary>Continue (enabled by the view model once account, currency and amount are filled): the review.</summary>
+    private void btnContinue_Clicked(object sender, EventArgs e)
+    {
+        if (ValidateForm() && !isCommissionBeingRetrieved)
+        {
+            ExecuteCodeAfterLimitCheck();
+        }
     }
 
     /// <summary>Back: an open drop-down closes first; else the page before.</summary>
