@@ -163,10 +163,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
+            Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
+            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
             Routing.RegisterRoute("TopUpList", typeof(Views.TopUp.TopUpList));
             Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
-            Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
             #endif
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.

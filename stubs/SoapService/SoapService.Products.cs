@@ -97,6 +97,22 @@ public partial class SoapService
             return rows;
         });
 
+    /// <summary>A mobile top-up (TopUpReview): the provider (1126) credited for the number (1975), within its range.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBCreateTopUpPaymentInstructionAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var biller = _seed.Billers.FirstOrDefault(b => b.Id == q["1126"] || b.Code == q["1579"]);
+            if (biller == null) return Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "The provider is not known to the bank.");
+            var amount = Dec(q["1036"]);
+            var currency = q["1216"] != "" ? q["1216"] : biller.Currency;
+            var inBillerCcy = RateOf(currency) == null ? 0 : Convert(amount, currency, biller.Currency);
+            if (inBillerCcy < biller.Min || inBillerCcy > biller.Max)
+                return Fail(ErrorNumbers.INVALID_INVOICE_PAYMENT_AMOUNT, $"{biller.Name} tops up {Amt(biller.Min)} to {Amt(biller.Max)} {biller.Currency}.");
+            var rows = CreatePayment(q, q["1253"] != "" ? q["1253"] : "TOPUP_OTHER_NUMBER", biller.Account, biller.Name + " " + q["1975"], biller.Currency);
+            foreach (var r in rows.Where(r => r["1017"] == "50")) { r["1125"] = biller.Name; r["1975"] = q["1975"]; }
+            return rows;
+        });
+
     public Task<IList<BFDictionary<string, string>>> NativeMBMobileNumberDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {

@@ -193,10 +193,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
             services.AddTransient<View.Views.TopUp.TopUp01>();
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
+            services.AddTransient<View.Views.TopUp.TopUpReview>();
+            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
             services.AddTransient<View.Views.TopUp.TopUpList>();
             services.AddTransient<View.Views.TopUp.TopUpOther>();
-            services.AddTransient<View.Views.TopUp.TopUpReview>();
             #endif
 
             #if PARTS_PENDING // 007: BakongTransfer
@@ -424,6 +424,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
+            services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
             #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
@@ -439,7 +440,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TopUp.VMTopup01>();
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
             services.AddTransient<ViewModel.TopUp.VMTopupOther>();
-            services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
             #endif
 
             #if PARTS_PENDING // absent from the tree: VMBakongTransferBank

@@ -315,7 +315,7 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
             Amount = topUpAmount + " USD",
             TopAmount = topUpAmount,
             TopUpImage = vm.MerchantName.Value.ToLower()+".png",
-            AccountBundle = (vm.parsedResponse.Where(x => x["1031"] == vm.TransferFromItemSelected.AccountNumber)).First(),
+            AccountBundle = (vm.parsedResponse.Where(x => x.GetValueOrDefault("1031") == vm.TransferFromItemSelected.AccountNumber)).First(), // rows other than accounts carry no 1031
             TransferCurrency = vm.TransferCurrency.Value,
             MerchantID = vm.MerchantID,
             Currency = vm.Currency,
