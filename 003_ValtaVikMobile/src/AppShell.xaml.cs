@@ -153,13 +153,11 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("SettingsSignedOut", typeof(Views.Setting.SettingsSignedOut));
             Routing.RegisterRoute("TermsAndConditionInstantAccount", typeof(Corporate.TermsAndConditions.TermsAndConditionInstantAccount));
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
-            #endif
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
+            Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
+            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
             Routing.RegisterRoute("TopUpList", typeof(Views.TopUp.TopUpList));
             Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
-            Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
             #endif
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.
@@ -217,13 +215,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("ReceiveMoneyWesternUnion", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
-            #if PARTS_PENDING // absent from the tree: WalletNumber
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
-            #endif
-            #if PARTS_PENDING // 007: WalletPayment, WalletReview
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));
             Routing.RegisterRoute("WalletReview", typeof(Views.eWallet.WalletReview));
-            #endif
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
             #endif

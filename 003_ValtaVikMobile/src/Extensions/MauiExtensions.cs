@@ -179,15 +179,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Setting.SettingsSignedOut>();
             services.AddTransient<View.TermsAndConditions.TermsAndConditionInstantAccount>();
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
-            #if PARTS_PENDING // 007: ContactDetails, Settings, SettingsSignedOut, TermsAndConditionInstantAccount,...
-
-
             services.AddTransient<View.Views.TopUp.TopUp01>();
-            #endif
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther, TopUpReview
+            services.AddTransient<View.Views.TopUp.TopUpReview>();
+            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
             services.AddTransient<View.Views.TopUp.TopUpList>();
             services.AddTransient<View.Views.TopUp.TopUpOther>();
-            services.AddTransient<View.Views.TopUp.TopUpReview>();
             #endif
 
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransfer>();
@@ -244,13 +240,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
             services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion>();
             services.AddTransient<View.Views.eWallet.Wallet>();
-            #if PARTS_PENDING // absent from the tree: WalletNumber
             services.AddTransient<View.Views.eWallet.WalletNumber>();
-            #endif
-            #if PARTS_PENDING // 007: WalletPayment, WalletReview
             services.AddTransient<View.Views.eWallet.WalletPayment>();
             services.AddTransient<View.Views.eWallet.WalletReview>();
-            #endif
             
 
             #if PARTS_PENDING // absent from the tree: OnlineAccountView
@@ -413,6 +405,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
+            services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
             #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
@@ -428,7 +421,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TopUp.VMTopup01>();
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
             services.AddTransient<ViewModel.TopUp.VMTopupOther>();
-            services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
             #endif
 
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
@@ -485,11 +477,10 @@ namespace ValtaVik.Mobile.Extensions
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
             services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
-            #if PARTS_PENDING // 008: VMWalletNumber, VMWalletPayment, VMWalletReview
             services.AddTransient<ViewModel.eWallet.VMWalletNumber>();
-            services.AddTransient<ViewModel.eWallet.VMWalletPayment>();
+            // The page it is handed to sets its ContentPage; navigation falls back to the shell's.
+            services.AddTransient(_ => new ViewModel.eWallet.VMWalletPayment(null, null, string.Empty));
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
-            #endif
 
             services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();

@@ -1,3 +1,4 @@
+using LorvaVel.Corporate.Common;
 using System.Runtime.Loader;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.eWallet;
@@ -48,15 +49,14 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
         // joined to the amount with no space, e.g. "USD" and "150" give "USD150".
         BFDictionary<string, string> paymentMap = new BFDictionary<string, string>
             {{ "Beneficiary", _vm.WalletBeneficiaryName}
-            , { LanguageResourceImplement.GetString("eWalletID"), _vm.WalletID.Value }
-            , { LanguageResourceImplement.GetString("eWalletProvider"), _vm.HeaderText }
-            , { LanguageResourceImplement.GetString("txtNotes"), _vm.Notes.Value }
-            , { LanguageResourceImplement.GetString("transferAmount"),  _vm.isShowRate ? DispAmt : _vm.SourceAccountCurrency + _vm.Amount.Value}
+            , { Utility.GetResource("eWalletID"), _vm.WalletID.Value }
+            , { Utility.GetResource("eWalletProvider"), _vm.HeaderText }
+            , { Utility.GetResource("txtNotes"), _vm.Notes.Value }
+            , { Utility.GetResource("transferAmount"),  _vm.isShowRate ? DispAmt : _vm.SourceAccountCurrency + _vm.Amount.Value}
             };
 
-         // This direct cast throws if the selected item is not a DropDownAccountModel; the null
-         // check below covers only an empty selection.
-         DropDownAccountModel selectedFromAccount = (DropDownAccountModel)_vm.TransferFromItemSelected;
+         // The drop-down holds PopupDropDownModel options: the account is found by its number.
+         DropDownAccountModel selectedFromAccount = _vm.FromAccountList?.FirstOrDefault(a => a.AccountNumber == _vm.TransferFromItemSelected?.AccountNumber);
  
 
          
@@ -64,7 +64,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
         ReviewDataModel reviewDataModel = new ReviewDataModel()
         {
             ExchangeRate = AppUtility.StringToDouble(_vm.ExchangeRate).ToString(),
-            PaymentMap = paymentMap,
+            PaymentMap = CreatePaymentMap(), // WalletReview sends this map (1036, 1216, 1070, 1515...) to the bank; paymentMap above is display text
             TransferFee =_vm.TransferFee,
             Fee =_vm.Fees.ToString(),
             IsFeeVisible= _vm.TransferFeeVisible,
