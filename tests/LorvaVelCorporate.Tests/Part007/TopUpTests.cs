@@ -45,7 +45,7 @@ namespace LorvaVelCorporate.Tests.Part007
 
         private static TopUpReview ContinueToReview(RunningProgram run, string amount)
         {
-            var number = new List<string> { "0121234567", "Cellcard", "TOPUP", "5,10,20", "CELL", "1", "100" };
+            var number = new List<string> { "0121234567", "Cellcard", "2", "5,10,20", "103", "1", "100" };
             run.Do(() => AppUtility.BankflexUtilityImpl.PushOpenTopUpScreen(number, "TOPUP_OTHER_NUMBER"));
             var page = run.WaitFor<TopUp01>();
             var vm = (VMTopup01)page.BindingContext;
