@@ -140,10 +140,8 @@ namespace ValtaVik.Mobile
             #endif
             Routing.RegisterRoute("SecurityTipsList", typeof(Corporate.SecurityTips.SecurityTipsList));
             Routing.RegisterRoute("ChequeBookRequest", typeof(Corporate.ServiceRequest.ChequeBook.ChequeBookRequest));
-            #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             Routing.RegisterRoute("MaintainServiceList", typeof(Corporate.ServiceRequest.MaintainServiceList));
             Routing.RegisterRoute("ServiceRequest", typeof(Views.ServiceRequest.ServiceRequest));
-            #endif
             // This type sits one folder deeper than the other settings pages, under
             // Setting.SettingList.
             Routing.RegisterRoute("Languages", typeof(Views.Setting.SettingList.Languages));

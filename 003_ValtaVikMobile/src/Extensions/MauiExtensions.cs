@@ -168,10 +168,8 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
-            #if PARTS_PENDING // absent from the tree: MaintainServiceList, ServiceRequest
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
             services.AddTransient<View.Views.ServiceRequest.ServiceRequest>();
-            #endif
             services.AddTransient<View.Views.Setting.SettingList.Languages>();
             services.AddTransient<View.Setting.ChangePassword>();
             services.AddTransient<View.Setting.ContactDetails>();
@@ -406,7 +404,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.ServiceRequest.ChequeBook.VMChequeBookRequest>();
             services.AddTransient<ViewModel.Setting.ChangePasswordViewModel>();
             services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
-            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
 
             services.AddTransient<ViewModel.SecurityTips.LogOffViewModel>();
             services.AddTransient<ViewModel.SecurityTips.PasswordPINViewModel>();
@@ -421,7 +418,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TopUp.VMTopup01>();
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
             services.AddTransient<ViewModel.TopUp.VMTopupOther>();
-            #endif
 
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
             services.AddTransient<ViewModel.Transfer.BetweenYourAccountReviewViewModel>();
@@ -442,7 +438,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
-            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
             // still valid and only costs a descriptor.
@@ -458,7 +453,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
 
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
-            #endif
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
@@ -468,12 +462,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
-            #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
 
             services.AddTransient<ViewModel.Transfer.TransferToSeltelixAcc.TransferToDalnevanViewViewModel>();
 
-            #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
             services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
