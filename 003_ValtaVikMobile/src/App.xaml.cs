@@ -75,12 +75,10 @@ public partial class App : Application
 
         // Fast repeated taps on the same image are ignored, so the option menu is not opened
         // twice.
-        #if PARTS_PENDING // 008: Common/EventDebouncer
         if (!EventDebouncer.ShouldBounce(id))
         {
             return;
         }
-        #endif
 
         #if PARTS_PENDING // 007: TransferStandingOrder.OrderDetails
         if (AppUtility.OrderDetails != null)

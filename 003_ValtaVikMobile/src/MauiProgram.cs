@@ -1,11 +1,7 @@
 using LorvaVel.Corporate;
-#if PARTS_PENDING // 008: CustomControl, Renderer (the controls these handlers draw)
 using LorvaVel.Corporate.CustomControl;
-#endif
 using LorvaVel.Corporate.Droid.Renderer;
-#if PARTS_PENDING // 008: CustomControl, Renderer (the controls these handlers draw)
 using LorvaVel.Corporate.Renderer;
-#endif
 using LorvaVel.Shared;
 using CommunityToolkit.Maui;
 using Microsoft.Extensions.DependencyInjection;
@@ -43,20 +39,18 @@ namespace ValtaVik.Mobile
             .ConfigureMauiHandlers(handlers =>
             {
                 // handler
-                #if PARTS_PENDING // 008: CustomControl, Renderer (the controls these handlers draw)
-                handlers.AddHandler<CustomEntry, CustomEntryRenderer>();
+                handlers.AddHandler<LorvaVel.Corporate.CustomControl.CustomEntry, CustomEntryRenderer>();
                 handlers.AddHandler<CustomEntryTransparent, CustomEntryRendererTransparent>();
-                handlers.AddHandler<CustomEditor, CustomEditorRenderer>();
+                handlers.AddHandler<LorvaVel.Corporate.CustomControl.CustomEditor, CustomEditorRenderer>();
                 handlers.AddHandler<CustomSearchBar, CustomSearchBarRenderer>();
                 handlers.AddHandler<CustomTimePicker, CustomTimePickerRenderer>();
                 handlers.AddHandler<CustomDatePicker, CustomDatePickerRenderer>();
-                handlers.AddHandler<FormattedAmountEntry, FormattedAmountEntryRenderer>();
+                handlers.AddHandler<LorvaVel.Corporate.CustomControl.FormattedAmountEntry, FormattedAmountEntryRenderer>();
                 handlers.AddHandler<StackLayoutWithLogPressGesture, StackLayoutWithLongPressedGestureRenderer>();
                 handlers.AddHandler<CustomShadowFrame, CustomShadowFrameRenderer>();
                 handlers.AddHandler<MyView, MyViewRenderer>();
 
                 CustomSearchBarHandler.RemoveUnderLine();
-                #endif
             });
 
 #if __ANDROID__

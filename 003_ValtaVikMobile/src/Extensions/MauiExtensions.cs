@@ -306,9 +306,7 @@ namespace ValtaVik.Mobile.Extensions
             #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
             #endif
-            #if PARTS_PENDING // 008: BankFlexModalPopup
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
-            #endif
             #if PARTS_PENDING // 005: BillPaymentReview
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
             #endif
@@ -338,7 +336,6 @@ namespace ValtaVik.Mobile.Extensions
         /// </summary>
         private static void InjectVMs(IServiceCollection services)
         {
-            #if PARTS_PENDING // 008: LoginViewModel, PersonalizationViewModel, PinChangeViewModel, PinVerification...
             services.AddTransient<ViewModel.Login.LoginViewModel>();
             // Personalization has a page and a view model registered in separate methods.
             // Injecting one into the other depends only on both being present when the provider is
@@ -349,14 +346,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Favourite.PinChangeViewModel>();
             services.AddTransient<ViewModel.Pin.PinVerificationViewModel>();
             services.AddTransient<ViewModel.More.MoreViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: LeftDrawerViewModel
             services.AddTransient<ViewModel.LeftDrawerViewModel>();
             #endif
             // TestPageViewModel is registered again at the end of this method. The last
             // registration wins for single resolution, and both are plain transient, so the
             // duplicate changes nothing except IEnumerable resolution.
-            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
 
             services.AddTransient<ViewModel.Account.AccountBalanceInViewModel>();
@@ -381,12 +376,10 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BillPaymentMerchantInfoViewModel, BillPaymentMerchantListViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
             #endif
-            #if PARTS_PENDING // 008: BillPaymentViewViewModel, FingerPrintUnlockViewModel, PhysicalCardsViewModel,...
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
 
             services.AddTransient<ViewModel.Biometric.FingerPrintUnlockViewModel>();
@@ -459,18 +452,14 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Promotions.VmPromotion>();
             services.AddTransient<ViewModel.Promotions.VMPromotionDetails>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewViewModel>();
             #endif
-            #if PARTS_PENDING // 008: BranchQueueRequestReviewViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestReviewViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BranchQueueRequestViewModel
             services.AddTransient<ViewModel.QueueRequest.BranchQueueRequestViewModel>();
             #endif
 
-            #if PARTS_PENDING // 008: ExchangeRateViewModel, FixedDepositInterestRateViewModel, ScheduleViewModel, ...
             services.AddTransient<ViewModel.Rates.ExchangeRateViewModel>();
             services.AddTransient<ViewModel.Rates.FixedDepositInterestRateViewModel>();
             services.AddTransient<ViewModel.Schedule.ScheduleViewModel>();
@@ -497,12 +486,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.TopUp.VMTopUpList>();
             services.AddTransient<ViewModel.TopUp.VMTopupOther>();
             services.AddTransient<ViewModel.TopUp.VMTopUpReview>();
-            #endif
 
             #if PARTS_PENDING // absent from the tree: VMBakongTransferBank
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferBank>();
             #endif
-            #if PARTS_PENDING // 008: VMBakongTransferReview, BetweenYourAccountReviewViewModel, InterAccountTransf...
             services.AddTransient<ViewModel.Transfer.BakongTransfer.VMBakongTransferReview>();
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
@@ -534,11 +521,9 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMOrderDetails>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
-            #endif
             #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
             #endif
-            #if PARTS_PENDING // 008: VMStandingReview, VMTransferStandingOrder, TransferToDalnevanViewViewModel, T...
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingReview>();
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMTransferStandingOrder>();
 
@@ -549,24 +534,17 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.CompletionViewModel>();
             services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiryViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
-            #endif
             // eWallet view models use the lower-case eWallet namespace, which is a separate C#
             // namespace from the EWallet group registered earlier.
             #if PARTS_PENDING // absent from the tree: MWalletViewModel
             services.AddTransient<ViewModel.eWallet.MWalletViewModel>();
             #endif
-            #if PARTS_PENDING // 008: VMWalletNumber, VMWalletPayment, VMWalletReview
             services.AddTransient<ViewModel.eWallet.VMWalletNumber>();
             services.AddTransient<ViewModel.eWallet.VMWalletPayment>();
             services.AddTransient<ViewModel.eWallet.VMWalletReview>();
-            #endif
 
-            #if PARTS_PENDING // 008: SelectLanguageViewModel (in ViewModel.Setting)
             services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
-            #endif
-            #if PARTS_PENDING // 008: SetupGuideViewModel
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: WelcomeOneViewModel
             services.AddTransient<ViewModel.Welcome.WelcomeOneViewModel>();
             #endif
@@ -577,14 +555,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferToCABAcc.Payment>();
             #endif
             
-            #if PARTS_PENDING // 008: BankFlexModalPopupViewModel
             services.AddTransient<ViewModel.BankFlexModalPopup.BankFlexModalPopupViewModel>();
-            #endif
             #if PARTS_PENDING // absent from the tree: BillPaymentReviewViewModel
             services.AddTransient<ViewModel.BillPayment.BillPaymentReviewViewModel>();
             #endif
 
-            #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
             services.AddTransient<ViewModel.Location.VMLocate>();
 
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationViewModel>();
@@ -592,7 +567,6 @@ namespace ValtaVik.Mobile.Extensions
             // This is the second registration of TestPageViewModel. Removing either one leaves
             // resolution unchanged.
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
-            #endif
 
         }
     }

@@ -4,9 +4,7 @@ using LorvaVel.Corporate.Common;
 #if PARTS_PENDING // 007: Setting
 using LorvaVel.Corporate.Setting;
 #endif
-#if PARTS_PENDING // 008: UserControls
 using LorvaVel.Corporate.UserControls;
-#endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.Views;
 #if PARTS_PENDING // 005: Views.Activate
@@ -297,7 +295,6 @@ namespace ValtaVik.Mobile.Services
                 AbsoluteLayout al = page.FindByName("AbsoluteMainLayout") as AbsoluteLayout;
                 if (al != null)
                 {
-                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
                     DraraRiaAlertPopUp ap = new DraraRiaAlertPopUp(methodToCall, r);
 
                     if (blur)
@@ -330,7 +327,6 @@ namespace ValtaVik.Mobile.Services
                     al.Children.Add(ap);
 
                     ap.IsVisible = true;
-                    #endif
                 }
             }
             else
@@ -373,12 +369,10 @@ namespace ValtaVik.Mobile.Services
                             {
                                 foreach (var item in ap.Children)
                                 {
-                                    #if PARTS_PENDING // 008: UserControls.DraraRiaAlertPopUp
                                     if (item is DraraRiaAlertPopUp)
                                     {
                                         (item as DraraRiaAlertPopUp).IsVisible = false;
                                     }
-                                    #endif
                                 }
                             }
                         }
@@ -996,7 +990,6 @@ namespace ValtaVik.Mobile.Services
 
             if (Utility.CheckForException(parsedResponse))
             {
-                #if PARTS_PENDING // 008: ViewModel/FD.cs StandardFD
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     StandardFD sd = new StandardFD();
@@ -1103,7 +1096,6 @@ namespace ValtaVik.Mobile.Services
                         }
                     }
                 });
-                #endif
             }
         }
 

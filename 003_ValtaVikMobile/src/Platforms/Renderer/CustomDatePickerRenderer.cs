@@ -1,8 +1,6 @@
 using Android.Content.Res;
 using Android.Views;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Handlers;
@@ -22,12 +20,10 @@ namespace ValtaVik.Mobile.Platforms.Renderer
 
                       // Only CustomDatePicker views lose the tint; plain DatePickers keep the
                       // platform underline even though they share the mapper.
-                      #if PARTS_PENDING // 008: CustomControl
                       if (view is CustomDatePicker)
                       {
                           ((Android.Views.View)handler.PlatformView).BackgroundTintList = ColorStateList.ValueOf(Colors.Transparent.ToAndroid());
                       }
-                      #endif
                   });
         }
     }

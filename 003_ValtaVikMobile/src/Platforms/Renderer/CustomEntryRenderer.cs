@@ -4,9 +4,7 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Widget;
 using LorvaVel.Corporate;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Handlers;

@@ -9,9 +9,7 @@ using Microsoft.Maui.Controls.Handlers.Compatibility;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Platform;
 using Microsoft.Maui.Platform;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 
 namespace ValtaVik.Mobile.Platforms.Renderer
 {
@@ -54,7 +52,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
             // is left unchanged.
             if (Control.Background is GradientDrawable gradientDrawable)
             {
-                #if PARTS_PENDING // 008: CustomControl
                 var element = Element as CustomFrameCornerRadius;
                 var cornerRadius = element?.CornerRadius;
                 // The element is not a CustomFrameCornerRadius, or it has no radius, so the
@@ -82,7 +79,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
             };
 
                 gradientDrawable.SetCornerRadii(radii);
-                #endif
             }
         }
     }

@@ -9,9 +9,7 @@ using Microsoft.Maui.Controls.Handlers.Compatibility;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Platform;
 using Microsoft.Maui.Platform;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 
 namespace ValtaVik.Mobile.Platforms.Renderer
 {
@@ -50,7 +48,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
             // Only a GradientDrawable background can take per-corner radii.
             if (Control.Background is GradientDrawable gradientDrawable)
             {
-                #if PARTS_PENDING // 008: CustomControl
                 var element = Element as CustomFrame;
                 var cornerRadius = element?.CornerRadius;
                 if (!cornerRadius.HasValue)
@@ -74,7 +71,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
             };
 
                 gradientDrawable.SetCornerRadii(radii);
-                #endif
             }
         }
     }

@@ -1,9 +1,7 @@
 using Android.Content;
 using Android.Graphics;
 using LorvaVel.Corporate;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 using LorvaVel.Corporate.Droid.Renderer;
 using Microsoft.Maui.Controls.Handlers.Compatibility;
 using Microsoft.Maui.Controls.Platform;

@@ -1,8 +1,6 @@
 using Android.Text;
 using LorvaVel.Corporate;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 #if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 using LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
@@ -45,7 +43,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         {
             var nativeEditText = sender as AndroidX.AppCompat.Widget.AppCompatEditText;
 
-            #if PARTS_PENDING // 008: CustomControl (CustomEntry, FormattedAmountEntry)
             var element = VirtualView as CustomEntry;
 
             if (nativeEditText != null)
@@ -57,7 +54,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                 // as typing rather than a focus change.
                 nativeEntry.Text = nativeEditText.Text;
             }
-            #endif
         }
 
         /// <summary>
@@ -82,7 +78,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         {
             var nativeEditText = sender as AndroidX.AppCompat.Widget.AppCompatEditText;
 
-            #if PARTS_PENDING // 008: CustomControl (CustomEntry, FormattedAmountEntry)
             var element = VirtualView as CustomEntry;
 
             if (nativeEditText != null)
@@ -130,7 +125,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     }
                 }
             }
-            #endif
 
 
         }
@@ -139,7 +133,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         {
             var nativeEditText = sender as AndroidX.AppCompat.Widget.AppCompatEditText;
 
-            #if PARTS_PENDING // 008: CustomControl (CustomEntry, FormattedAmountEntry)
             var element = VirtualView as CustomEntry;
 
             if (nativeEditText != null)
@@ -198,7 +191,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     InvokeEvents();
                 }
             }
-            #endif
         }
 
         /// <summary>

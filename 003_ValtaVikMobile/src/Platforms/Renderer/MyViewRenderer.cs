@@ -2,9 +2,7 @@ using Android.Graphics;
 using Microsoft.Maui.Handlers;
 using System;
 using System.IO;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 using Microsoft.Maui.Platform;
 using Color = Android.Graphics.Color;
 using AThreading = Android.Animation;
@@ -18,11 +16,9 @@ namespace ValtaVik.Mobile.Platforms.Renderer
     {
         protected override LayoutViewGroup CreatePlatformView()
         {
-            #if PARTS_PENDING // 008: CustomControl
             var element = VirtualView as MyView;
             if (element != null)
                 element.OnDrawing += NewElement_OnDrawing;
-            #endif
             return (LayoutViewGroup)base.CreatePlatformView();
         }
         private void NewElement_OnDrawing(Action<byte[]> action)

@@ -7,9 +7,7 @@ using Android.Widget;
 using LorvaVel.Corporate;
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 using Microsoft.Maui.Graphics;
-#if PARTS_PENDING // 008: CustomControl
 using LorvaVel.Corporate.CustomControl;
-#endif
 
 namespace ValtaVik.Mobile.Platforms.Renderer
 {

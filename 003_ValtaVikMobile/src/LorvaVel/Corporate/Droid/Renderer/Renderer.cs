@@ -3,9 +3,7 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
-#if PARTS_PENDING // 008: Renderer (StackLayoutWithLogPressGesture, SelectedItemEventArgs)
 using LorvaVel.Corporate.Renderer;
-#endif
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Handlers.Compatibility;
@@ -39,9 +37,7 @@ namespace LorvaVel.Corporate.Droid.Renderer
     /// </summary>
     public class StackLayoutWithLongPressedGestureRenderer : VisualElementRenderer<Microsoft.Maui.Controls.StackLayout>
     {
-        #if PARTS_PENDING // 008: Renderer (StackLayoutWithLogPressGesture, SelectedItemEventArgs)
         private StackLayoutWithLogPressGesture view;
-        #endif
 
         /// <summary>
         /// Called when the rendered element changes.
@@ -50,19 +46,16 @@ namespace LorvaVel.Corporate.Droid.Renderer
         protected override void OnElementChanged(ElementChangedEventArgs<Microsoft.Maui.Controls.StackLayout> e)
         {
             base.OnElementChanged(e);
-            #if PARTS_PENDING // 008: Renderer (StackLayoutWithLogPressGesture, SelectedItemEventArgs)
             if (e.NewElement != null)
             {
                 // The cast yields null when the element is a plain StackLayout, and then both
                 // gesture handlers below do nothing.
                 view = e.NewElement as StackLayoutWithLogPressGesture;
             }
-            #endif
         }
 
         public StackLayoutWithLongPressedGestureRenderer(Context context) : base(context)
         {
-            #if PARTS_PENDING // 008: Renderer (StackLayoutWithLogPressGesture, SelectedItemEventArgs)
             Click += (sender, args) =>
             {
                 if (view != null)
@@ -79,7 +72,6 @@ namespace LorvaVel.Corporate.Droid.Renderer
                     view.HandleLongTap(sender, new SelectedItemEventArgs(view.SelectedItemIndex));
                 }
             };
-            #endif
         }
     }
 
