@@ -73,12 +73,10 @@ public partial class App : Application
 
         // Fast repeated taps on the same image are ignored, so the option menu is not opened
         // twice.
-        #if PARTS_PENDING // 008: Common/EventDebouncer
         if (!EventDebouncer.ShouldBounce(id))
         {
             return;
         }
-        #endif
 
         if (AppUtility.OrderDetails != null)
         {

@@ -305,7 +305,6 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Activate.VerifyPhoneNumberViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentFPScheduleViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentListViewModel>();
-            #if PARTS_PENDING // 008: TestPageViewModel, AccountBalanceInViewModel, AccountDetailsViewModel, Accoun...
 
 
             // The view models registered here do not line up one-to-one with the activation pages
@@ -313,7 +312,6 @@ namespace ValtaVik.Mobile.Extensions
             // page is resolved.
 
 
-            #endif
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantInfoViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentMerchantListViewModel>();
             services.AddTransient<ViewModel.BillPayment.BillPaymentViewViewModel>();
@@ -491,11 +489,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.BiometricRegistration.BiometricRegistrationCompletionViewModel>();
             services.AddTransient<ViewModel.Login.TestPageViewModel>();
             services.AddTransient<ViewModel.Location.VMLocate>();
-            #if PARTS_PENDING // 008: VMLocate, BiometricRegistrationViewModel, BiometricRegistrationCompletionView...
 
             // This is the second registration of TestPageViewModel. Removing either one leaves
             // resolution unchanged.
-            #endif
 
         }
     }

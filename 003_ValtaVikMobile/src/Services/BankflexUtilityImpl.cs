@@ -942,7 +942,6 @@ namespace ValtaVik.Mobile.Services
 
             if (Utility.CheckForException(parsedResponse))
             {
-                #if PARTS_PENDING // 008: ViewModel/FD.cs StandardFD
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     StandardFD sd = new StandardFD();
@@ -1049,7 +1048,6 @@ namespace ValtaVik.Mobile.Services
                         }
                     }
                 });
-                #endif
             }
         }
 
