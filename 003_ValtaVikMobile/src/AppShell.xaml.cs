@@ -77,13 +77,13 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("PhysicalCardSettings", typeof(Views.Cards.PhysicalCardSettings));
             Routing.RegisterRoute("VirtualCardSettings", typeof(Views.Cards.VirtualCardSettings));
             Routing.RegisterRoute("DepositList", typeof(Corporate.DepositAccount.DepositList));
-            #if PARTS_PENDING // 006: DepositList, OpenDeposit
+            #if PARTS_PENDING // out of the build (README): OpenDeposit
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
             #endif
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
             Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
             #endif
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
@@ -171,7 +171,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
             Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
+            #if PARTS_PENDING // out of the build, other apps' code (README): TransferOversea01, TransferOversea03, TransferOverseas
             Routing.RegisterRoute("TransferOversea01", typeof(Views.Transfer.Transfer_Overseas.TransferOversea01));
             Routing.RegisterRoute("TransferOversea03", typeof(Views.Transfer.Transfer_Overseas.TransferOversea03));
             Routing.RegisterRoute("TransferOverseas", typeof(Views.Transfer.Transfer_Overseas.TransferOverseas));
@@ -189,14 +189,14 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
+            #if PARTS_PENDING // out of the build, other apps' code (README): StandingOrder, StandingOrder_CABTransfer
             // This review page lives under TransferDomestic, not TransferDomesticBank like the
             // pages registered just above it.
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
             #endif
             Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
             Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
             Routing.RegisterRoute("TransferStandingOrderOptionList", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList));
             Routing.RegisterRoute("TransferToDalnevanView", typeof(Corporate.Transfer.TransferToSeltelixAcc.TransferToDalnevanView));

@@ -88,14 +88,14 @@ namespace ValtaVik.Mobile.Extensions
             
 
             services.AddTransient<View.DepositAccount.DepositList>();
-            #if PARTS_PENDING // 006: DepositList, OpenDeposit
+            #if PARTS_PENDING // out of the build (README): OpenDeposit
             services.AddTransient<View.Views.DepositAccount.OpenDeposit>();
             #endif
 
             services.AddTransient<View.EWallet.EWalletInput>();
             services.AddTransient<View.EWallet.EWalletReview>();
             services.AddTransient<View.EWallet.EWalletSuccess>();
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion, EWalletSuccess
+            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion
             services.AddTransient<View.EWallet.EWalletSecretQuestion>();
             #endif
 
@@ -137,21 +137,12 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Promotions.PromotionDetails>();
             services.AddTransient<View.Loan.LoanSchedule>();
             services.AddTransient<View.Views.Notifications.Notifications>();
-            services.AddTransient<View.Views.Home.HomeNew>();
-            services.AddTransient<View.Views.Loan.ReviewLoan>();
-            #if PARTS_PENDING // 006: LoanSchedule, LoanSummary, LoanTransactions, ReviewLoan, Notifications, ReadF...
-            
-            
-            
-            
-            
             // HomeNew is already registered above, so this adds a second descriptor for the same
             // type. Resolving one instance uses the last registration, and both are transient with
             // no factory, so the result is the same; only an injected IEnumerable of HomeNew would
             // see two entries.
-
-
-            #endif
+            services.AddTransient<View.Views.Home.HomeNew>();
+            services.AddTransient<View.Views.Loan.ReviewLoan>();
             services.AddTransient<View.Views.Rates.ExchangeRate>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
@@ -196,7 +187,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
             services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
-            #if PARTS_PENDING // 007: BakongTransferReview, BetweenYourAccountsReview, InterAccountTransferView, Tr...
+            #if PARTS_PENDING // out of the build, other apps' code (README): TransferOversea01, TransferOversea03, TransferOverseas
 
 
 
@@ -217,14 +208,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferLocalBank>();
-            #if PARTS_PENDING // 007: TransferDomesticBankReview, TransferDomesticView, TransferLocalBank, Transfer...
+            #if PARTS_PENDING // out of the build, other apps' code (README): StandingOrder, StandingOrder_CABTransfer
 
 
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingOrder>();
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrder, TransferStandingOrderOptionList, Trans...
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();

@@ -10,9 +10,7 @@ using LorvaVel.Corporate.Views.FixedDeposit;
 using LorvaVel.Corporate.Views.FixedDepositSavings;
 using LorvaVel.Corporate.Views.Loan;
 using LorvaVel.Corporate.Views.PinPad;
-#if PARTS_PENDING // 007: Views.Transfer
 using LorvaVel.Corporate.Views.Transfer;
-#endif
 using LorvaVel.Corporate.Views.Welcome;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Contracts;
@@ -2548,8 +2546,6 @@ namespace ValtaVik.Mobile.Services
         public byte IsFixedDepositNewOrVerifyPhone(ContentPage parentPage, string FromScreen = null)
         {
             byte InvokeSendSMSCallFrom = byte.MaxValue; //NOT_SET = 255
-            // SetupGuide (007) is in; the branches for pages of parts still out wait behind PARTS_PENDING.
-            #if PARTS_PENDING // 006: FixedDepositNew
             if (parentPage is FixedDepositNew)
             {
                 if ((parentPage as FixedDepositNew).vm.DepositID == Convert.ToString(6600))
@@ -2562,7 +2558,6 @@ namespace ValtaVik.Mobile.Services
                 }
             }
             else
-            #endif
             if (parentPage is VerifyPhone)
             {
                 InvokeSendSMSCallFrom = 4;
@@ -2584,11 +2579,11 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 7;
             }
-            #if PARTS_PENDING // 007 (Views/Transfer, p7a): TransferList; absent from the tree: LoanForm02
             else if (parentPage is TransferList && "SEND_MONEY_TO_WESTERN_UNION".Equals(FromScreen))
             {
                 InvokeSendSMSCallFrom = 8;
             }
+            #if PARTS_PENDING // absent from the tree: LoanForm02
             else if (parentPage is LoanForm02 && "APPLY_FOR_LOAN".Equals(FromScreen))
             {
                 InvokeSendSMSCallFrom = 9;

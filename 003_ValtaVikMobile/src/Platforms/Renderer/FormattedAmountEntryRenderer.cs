@@ -1,13 +1,13 @@
 using Android.Text;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.CustomControl;
-#if PARTS_PENDING // 007: Views.Transfer
+#if PARTS_PENDING // for the amount-change block below
 using LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 using LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
 #endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared;
-#if PARTS_PENDING // 007: Views.Transfer
+#if PARTS_PENDING // for the amount-change block below
 using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
 #endif
 using LorvaVel.Corporate.Common;
@@ -245,7 +245,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                         treeModel.ButtonColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["whiteThree"];
                     }
                 }
-                #if PARTS_PENDING // 005, 006, 007: the pages that follow an amount change (LoanForm02 is absent from the tree)
+                #if PARTS_PENDING // pages out of the build or absent from the tree (TransferOversea01, TransferOverseas, OpenDeposit, StandingOrder, StandingOrder_CABTransfer, LoanForm02), and members the pages lack (Amount_textChanged, GetTransferFeeAmount, TxtAmount_textChanged)
                 // These first two checks are independent ifs, so they are evaluated together with
                 // the else-if chain that follows.
                 if (shell.CurrentPage is TransferOversea01)
