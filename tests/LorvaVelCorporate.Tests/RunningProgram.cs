@@ -46,6 +46,9 @@ namespace LorvaVelCorporate.Tests
             // As in a new process: the start makes its web client, and the greeting waits for it.
             AppUtility.WebServiceManager = null;
             AppUtility.AccountBalanceResponseList = null;
+            // No idle countdown left running by an earlier run, which would end this one's session.
+            LorvaVel.Shared.SessionManager.SessionManager.Instance.EndTrackSession();
+            AppUtility.IsSessionExpiredPopupOpned = false;
             prepare?.Invoke();
             Dispatcher = StandInDispatcher.Install();
             var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
