@@ -77,9 +77,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("PhysicalCardSettings", typeof(Views.Cards.PhysicalCardSettings));
             Routing.RegisterRoute("VirtualCardSettings", typeof(Views.Cards.VirtualCardSettings));
             Routing.RegisterRoute("DepositList", typeof(Corporate.DepositAccount.DepositList));
-            #if PARTS_PENDING // out of the build (README): OpenDeposit
             Routing.RegisterRoute("OpenDeposit", typeof(Views.DepositAccount.OpenDeposit));
-            #endif
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
             Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));

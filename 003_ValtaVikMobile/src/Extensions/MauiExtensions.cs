@@ -88,9 +88,7 @@ namespace ValtaVik.Mobile.Extensions
             
 
             services.AddTransient<View.DepositAccount.DepositList>();
-            #if PARTS_PENDING // out of the build (README): OpenDeposit
             services.AddTransient<View.Views.DepositAccount.OpenDeposit>();
-            #endif
 
             services.AddTransient<View.EWallet.EWalletInput>();
             services.AddTransient<View.EWallet.EWalletReview>();

@@ -79,6 +79,41 @@ namespace LorvaVelCorporate.Tests.Part006
             var terms = program.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
             Assert.Contains("early withdrawal", terms.FindByName<Label>("DynamicTermsText").Text);
         }
+        [Fact]
+        public void TheProductCardsTermsLeadToTheDepositFormWhichOpensTheDepositWithThePin()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync().Wait();
+            int Deposits() => RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Count(r => r["1017"] == "109");
+            var before = Deposits();
+            var (page, _, _) = OpenMyDeposits(program);
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Image>(page).Single(i => i.GestureRecognizers.Count > 0)));
+            var products = program.WaitFor<FixedDepositNew>();
+            program.Do(() => RunningProgram.TapRow(products.FindByName<ListView>("FixedDepositColVw"), p => ((NewFixedDepositList)p).classID == "FD-STD"));
+            var terms = program.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
+            program.Do(() => RunningProgram.Tap(terms.FindByName<Image>("radioUnSelect").Parent as View));
+            program.Do(() => terms.FindByName<Button>("bttnTermsAndCondition").SendClicked());
+
+            var form = program.WaitFor<LorvaVel.Corporate.Views.DepositAccount.OpenDeposit>();
+            var vm = (LorvaVel.Corporate.ViewModel.FixedDepositWedding.OpenDepositViewModel)form.BindingContext;
+            Assert.Equal("001100000101", vm.DepositFromItemSelected.AccountNumber);
+            // Continue with no amount goes no further than the form.
+            program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
+            Assert.True(vm.Amount.IsNotValid);
+            Assert.False(form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism").IsVisible);
+
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(c => c.OptionValue == "USD"));
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = "2500");
+            program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
+            var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => popup.IsVisible);
+            program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
+            program.EnterOnPad("246800");
+
+            program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            Assert.Equal(before + 1, Deposits());
+            Assert.Equal("2500.00", RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "109")["1403"]);
+        }
         // FDNewForm01 as the side menu opens it (CommonServiceImpl.GetAllFixedDepositProductType), its terms loaded for the main account.
         internal static (FDNewForm01 Form, FDNewForm01ViewModel Vm) OpenTheForm(RunningProgram program)
         {

@@ -245,7 +245,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                         treeModel.ButtonColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["whiteThree"];
                     }
                 }
-                #if PARTS_PENDING // pages out of the build or absent from the tree (TransferOversea01, TransferOverseas, OpenDeposit, StandingOrder, StandingOrder_CABTransfer, LoanForm02), and members the pages lack (Amount_textChanged, GetTransferFeeAmount, TxtAmount_textChanged)
+                #if PARTS_PENDING // pages out of the build or absent from the tree (TransferOversea01, TransferOverseas, StandingOrder, StandingOrder_CABTransfer, LoanForm02), and members the pages lack (Amount_textChanged, GetTransferFeeAmount, TxtAmount_textChanged)
                 // These first two checks are independent ifs, so they are evaluated together with
                 // the else-if chain that follows.
                 if (shell.CurrentPage is TransferOversea01)

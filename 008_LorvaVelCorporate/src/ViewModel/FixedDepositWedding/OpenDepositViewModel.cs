@@ -50,6 +50,7 @@ namespace LorvaVel.Corporate.ViewModel.FixedDepositWedding
         public List<BFDictionary<string, string>> ProductTypeList = new List<BFDictionary<string, string>>();
         public List<BFDictionary<string, string>> allAccountDict = new List<BFDictionary<string, string>>();
         public List<BFDictionary<string, string>> CurrencyList = new List<BFDictionary<string, string>>();
+        public List<BFDictionary<string, string>> ProductList = new List<BFDictionary<string, string>>();
         public BFDictionary<string, string> CurrentProduct = new BFDictionary<string, string>();
         private PopupDropDownModel _CurrencyItemSelected = new PopupDropDownModel();
         private PropertyBase _PaymentCurrency = new PropertyBase();
