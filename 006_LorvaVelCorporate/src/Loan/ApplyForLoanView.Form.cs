@@ -84,16 +84,7 @@ public partial class ApplyForLoanView
     }
 
     /// <summary>The instruction's authorisation history.</summary>
-    private async void Button_Clicked(object sender, EventArgs e)
-    {
-        AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
-        var request = new BFDictionary<string, string> { ["1017"] = "22", ["1439"] = Field("1439"), ["1440"] = Field("1440"), ["1239"] = Field("1239"), ["1318"] = Field("1318") };
-        var rsList = await AppUtility.WebServiceManager.NativeMBRetrieveInstructionVersionAuthorisationDetailsAsync(new ObservableCollection<Dictionary<string, string>> { request });
-        var isValid = Utility.CheckForException(rsList);
-        AppUtility.BankflexUtilityImpl?.HideLoader();
-        if (isValid)
-            AppUtility.BankflexUtilityImpl?.NavigateToAsync("InstructionAuthorisationHistory", new Dictionary<string, object> { { "2", rsList } });
-    }
+    private void Button_Clicked(object sender, EventArgs e) => Utility.OpenInstructionAuthorisationHistory(transactionDataBundle);
 
     /// <summary>The supporting document, opened on the device.</summary>
     private void TapGestureRecognizer_Tapped(object sender, EventArgs e)

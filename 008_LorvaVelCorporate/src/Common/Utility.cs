@@ -659,6 +659,24 @@ namespace LorvaVel.Corporate.Common
             }
         }
 
+        /// <summary>
+        /// An instruction's authorisation history (request 22 with the instruction's 1439, 1440, 1239
+        /// and 1318; an absent one is sent empty), shown on InstructionAuthorisationHistory.
+        /// </summary>
+        public static async void OpenInstructionAuthorisationHistory(IDictionary<string, string> instruction)
+        {
+            AppUtility.BankflexUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
+            var request = new Dictionary<string, string> { { "1017", "22" } };
+            foreach (var key in new[] { "1439", "1440", "1239", "1318" })
+                request.Add(key, instruction != null && instruction.TryGetValue(key, out var value) ? value : string.Empty);
+            var response = await AppUtility.WebServiceManager.NativeMBRetrieveInstructionVersionAuthorisationDetailsAsync(new ObservableCollection<Dictionary<string, string>> { request });
+            var isSuccessful = CheckForException(response);
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            if (isSuccessful)
+                MainThread.BeginInvokeOnMainThread(() =>
+                    AppUtility.BankflexUtilityImpl?.NavigateToAsync("InstructionAuthorisationHistory", new Dictionary<string, object> { { "2", response } }));
+        }
+
         /// <summary>Where the device is (Locate2 centres the map there when the bank has no position of its own).</summary>
         public static async Task<Location> GetCurrentLocation()
         {

@@ -62,22 +62,6 @@ public partial class TransferOverseasView : ContentPage, IQueryAttributable
         vm.TransactionStatusDisplay = Utility.GetInstructionStatusForAuthorizationListAndView(Field("2324"), Field("1445"));
     }
 
-    private void Button_Clicked(object sender, EventArgs e) => GetNativeMBRetrieveInstructionVersionAuthorisationDetails();
-
-    /// <summary>The instruction's authorisation history (request 22), shown on InstructionAuthorisationHistory.</summary>
-    private async void GetNativeMBRetrieveInstructionVersionAuthorisationDetails()
-    {
-        AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
-        var map = new Dictionary<string, string> { { "1017", "22" } };
-        foreach (var key in new[] { "1439", "1440", "1239", "1318" })
-            map.Add(key, vm.TransactionBundle?.GetValueOrDefault(key) ?? string.Empty);
-        var parsedResponse = await AppUtility.WebServiceManager.NativeMBRetrieveInstructionVersionAuthorisationDetailsAsync(new ObservableCollection<Dictionary<string, string>> { map });
-        var isSuccessful = Utility.CheckForException(parsedResponse);
-        AppUtility.DrarariaUtilityImpl?.HideLoader();
-        if (isSuccessful)
-        {
-            MainThread.BeginInvokeOnMainThread(() =>
-                AppUtility.DrarariaUtilityImpl?.NavigateToAsync("InstructionAuthorisationHistory", new Dictionary<string, object> { { "2", parsedResponse } }));
-        }
-    }
+    /// <summary>The instruction's authorisation history, shown on InstructionAuthorisationHistory.</summary>
+    private void Button_Clicked(object sender, EventArgs e) => Utility.OpenInstructionAuthorisationHistory(vm.TransactionBundle);
 }
