@@ -42,6 +42,7 @@ public partial class SoapService
         public List<Promotion> Promotions { get; set; }
         public List<Branch> Branches { get; set; }
         public Helpline Helpline { get; set; }
+        public Dictionary<string, string> Greeting { get; set; } = new();
         public List<Faq> Faq { get; set; }
         public string MicroSiteUrl { get; set; }
         public List<Terms> Terms { get; set; }
