@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
+using Com.DraraRia.Common.Utils;
 using Com.DraraRia.Platform.Utils;
 using LorvaVel.Shared.Controls;
 using LorvaVel.Shared.Enum;
@@ -149,7 +150,9 @@ public static partial class AppUtility
 
     /// <summary>
     /// Sends the hello; the service writes its answer into the same rows, from which the
-    /// server's public key (1527) and business date (1093) are kept. Then leaves the first page.
+    /// server's public key (1527), business date (1093) and the bank's settings (log-on
+    /// mechanisms, languages, auto-logout times, contact details, purpose symbols) are kept.
+    /// Then leaves the first page.
     /// </summary>
     public static async Task InvokeSayHello(Dictionary<string, string>[] request)
     {
@@ -170,6 +173,14 @@ public static partial class AppUtility
             {
                 CurrentDate = date;
             }
+            ApplicableAuthenticationMechanisms = row.GetValueOrDefault(DeviceConstants.APPLICABLE_AUTHENTICATION_MECHANISMS, ApplicableAuthenticationMechanisms);
+            AppLanguages = row.GetValueOrDefault(DeviceConstants.APP_LANGUAGES, AppLanguages);
+            AutoLogoutTimeOptions = row.GetValueOrDefault(DeviceConstants.AUTOLOGOUT_TIME_OPTIONS, AutoLogoutTimeOptions);
+            BankContactDetailPhone = row.GetValueOrDefault(DeviceConstants.BANK_CONTACT_DETAIL_PHONE, BankContactDetailPhone);
+            BankContactEmail = row.GetValueOrDefault(DeviceConstants.BANK_CONTACT_EMAIL, BankContactEmail);
+            BankWorkingDay = row.GetValueOrDefault(DeviceConstants.BANK_WORKING_DAY, BankWorkingDay);
+            BankWorkingHour = row.GetValueOrDefault(DeviceConstants.BANK_WORKING_HOUR, BankWorkingHour);
+            AllowedPurposeSpecialSymbols = row.GetValueOrDefault(DeviceConstants.ALLOWED_PURPOSE_INPUT_SYMBOLS, AllowedPurposeSpecialSymbols);
         }
         // Past the greeting the start goes on: the log-on page for a registered user, else the welcome guide.
         RedirectToWelcomeOrPinVerificationPage();

@@ -37,15 +37,23 @@ public partial class SoapService
             if (!ok) return Fail(ErrorNumbers.INVALID_PASSWORD, "The user id or password is not correct.");
             _user = user;
             var rows = Rows(Row("HOME_FROM_LOGON"), ActorRow(user), CustomerRow());
+            _lastLogons[user] = DateTime.Now;
             rows.AddRange(AccountSummaryRows(user));
             return rows;
         }, needsSession: false);
+
+    /// <summary>When each user last logged on to this bank (the actor row's 1184/1185 until the next log-on).</summary>
+    readonly Dictionary<User, DateTime> _lastLogons = new();
 
     BFDictionary<string, string> ActorRow(User u) => Row(DeviceConstants.ACTOR_DATA_BUNDLE,
         "1022", _customer.Name, "1023", _customer.CustomerId, "1024", u.ActorId, "1025", u.LogonKey(_customer), "1240", u.Email, "1241", u.Mobile,
         "2302", u.UserName, "1703", u.PersonId, "1149", u.Name, "1628", _customer.CompanyId, "1916", _customer.CorporateId, "1237", Mechanisms(u), "1016", DeviceConstants.AUTHENTICATION_TYPE_OTP,
         "1945", u.AutoLogout, "1971", u.Dashboard, "1986", u.Dashboard, "1987", u.Dashboard, "1093", DateTime.Today.ToString("yyyyMMdd"),
-        "2458", u.CanAuthorise ? "Y" : "N"); // 2458: may see and act on other users' instructions (the approvals page's own/others switch)
+        "2458", u.CanAuthorise ? "Y" : "N", // 2458: may see and act on other users' instructions (the approvals page's own/others switch)
+        DeviceConstants.CORPORATE_USER_NAME, u.Name,
+        // The last log-on before this one (this one's, for a first).
+        DeviceConstants.LAST_LOGIN_DATE, _lastLogons.GetValueOrDefault(u, DateTime.Now).ToString("yyyyMMdd", Inv),
+        DeviceConstants.LAST_LOGIN_TIME, _lastLogons.GetValueOrDefault(u, DateTime.Now).ToString("HH:mm:ss", Inv));
 
     BFDictionary<string, string> CustomerRow() => Row(DeviceConstants.CUSTOMER_DATA_BUNDLE,
         "1023", _customer.CustomerId, "1022", _customer.Name, "1575", _customer.Name, "1916", _customer.CorporateId, "1628", _customer.CompanyId,
@@ -54,7 +62,11 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBLogoutAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => { _user = null; return Ok("You have logged out."); });
 
-    /// <summary>The hello: writes the bank's public key, date and base currency into the caller's first dictionary.</summary>
+    /// <summary>
+    /// The hello: writes the bank's public key, date, base currency and the settings of the seed's
+    /// greeting (log-on mechanisms, languages, auto-logout times, contact, purpose symbols) into the
+    /// caller's first dictionary.
+    /// </summary>
     public Task NativeMBGetAppInfoAsync(bool isInternetAvailable, Dictionary<string, string>[] rsList)
     {
         lock (_gate)
@@ -65,6 +77,15 @@ public partial class SoapService
                 rsList[0]["1093"] = DateTime.Today.ToString("yyyyMMdd");
                 rsList[0]["1192"] = _seed.BaseCurrency;
                 rsList[0]["1315"] = _seed.SwiftBic;
+                var g = _seed.Greeting;
+                rsList[0][DeviceConstants.APPLICABLE_AUTHENTICATION_MECHANISMS] = g["logonMechanisms"];
+                rsList[0][DeviceConstants.APP_LANGUAGES] = g["languages"];
+                rsList[0][DeviceConstants.AUTOLOGOUT_TIME_OPTIONS] = g["autoLogoutOptions"];
+                rsList[0][DeviceConstants.BANK_CONTACT_DETAIL_PHONE] = _seed.Helpline.Hotline;
+                rsList[0][DeviceConstants.BANK_CONTACT_EMAIL] = g["contactEmail"];
+                rsList[0][DeviceConstants.BANK_WORKING_DAY] = g["workingDay"];
+                rsList[0][DeviceConstants.BANK_WORKING_HOUR] = g["workingHour"];
+                rsList[0][DeviceConstants.ALLOWED_PURPOSE_INPUT_SYMBOLS] = g["purposeSymbols"];
             }
         }
         return Task.CompletedTask;
@@ -132,7 +153,8 @@ public partial class SoapService
             return Rows(
                 Row(DeviceConstants.CUSTOMER_DATA_BUNDLE, "1023", _customer.CustomerId, "1024", user.ActorId, "1025", key),
                 Row(DeviceConstants.CONTEXT_TO_DATA_BUNDLE, "1108", user.UserName, "1023", _customer.CustomerId, "1084", key),
-                Row("5", "1108", user.UserName, "1023", _customer.CustomerId, "1084", key));
+                // VerifyPhone logs on from this row: the user name (1108), actor (1023) and logon key (1084).
+                Row("5", "1108", user.UserName, "1023", user.ActorId, "1084", key));
         }, needsSession: false);
 
     // ---- biometrics and linked contracts -----------------------------------------------------

@@ -35,10 +35,15 @@ namespace LorvaVelCorporate.Tests
         /// <summary>Every page shown so far, in order.</summary>
         public List<Page> Pages { get; } = new List<Page>();
 
-        /// <param name="prepare">Runs on the fresh data folder before the program starts (e.g. a user registered on the device).</param>
-        public RunningProgram(Action prepare = null)
+        /// <summary>The data folder the program runs on (the device's local database).</summary>
+        public string DataHome { get; }
+
+        /// <param name="prepare">Runs on the data folder once the application is made, before it starts (e.g. a user registered on the device, the device's answers).</param>
+        /// <param name="dataHome">The data folder of an earlier run, to start again on the same device; a fresh one when null.</param>
+        public RunningProgram(Action prepare = null, string dataHome = null)
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N")));
+            DataHome = dataHome ?? Path.Combine(Path.GetTempPath(), "run-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             AppUtility.IsUserLoggedIn = false;
             AppUtility.Database = null;
             // No key from an earlier greeting: the start greets the new back end for its own.
@@ -49,9 +54,9 @@ namespace LorvaVelCorporate.Tests
             // No idle countdown left running by an earlier run, which would end this one's session.
             LorvaVel.Shared.SessionManager.SessionManager.Instance.EndTrackSession();
             AppUtility.IsSessionExpiredPopupOpned = false;
-            prepare?.Invoke();
             Dispatcher = StandInDispatcher.Install();
             var application = new ValtaVik.Mobile.MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+            prepare?.Invoke();
             application.OnCreate();
             _activity = new ValtaVik.Mobile.MainActivity();
             _activity.PerformCreate(new Android.OS.Bundle());
@@ -142,12 +147,7 @@ namespace LorvaVelCorporate.Tests
         {
             Request refused = null;
             var done = false;
-            Do(() =>
-            {
-                // As Login: the balances are fetched beside the logon, for the home that follows it.
-                _ = AppUtility.WebServiceManager.NativeMBRetriveBalanceAndCachedDataAsync(company, user + "_" + company, "1231");
-                Utility.InvokeLogon("1231", user, null, secret, null, null, "en", null, 0, null, r => { refused = r; done = true; }, Shown, company);
-            }, 0.2);
+            Do(() => Utility.InvokeLogon("1231", user, null, secret, null, null, "en", null, 0, null, r => { refused = r; done = true; }, Shown, company), 0.2);
             RunUntil(() => AppUtility.IsUserLoggedIn || done);
             Run();
             return refused;
@@ -216,6 +216,20 @@ namespace LorvaVelCorporate.Tests
             recorder.Answer = (method, args) => method.Name == nameof(IApp.IsSimAvailable)
                 ? System.Threading.Tasks.Task.FromResult(true)
                 : method.Invoke(real, args);
+            AppUtility.AppImpl = app;
+        }
+
+        /// <summary>A device with an enrolled fingerprint sensor: the platform stand-in answers as before, bar the biometric kind.</summary>
+        public static void UseDeviceWithFingerprint()
+        {
+            var real = AppUtility.AppImpl;
+            var (app, recorder) = RecordingProxy.Create<IApp>();
+            recorder.Answer = (method, args) => method.Name switch
+            {
+                nameof(IApp.IsBiometricSupported) => true,
+                nameof(IApp.IphoneBiometric) => LorvaVel.Shared.Enum.BiometricType.Fingerprint,
+                _ => method.Invoke(real, args),
+            };
             AppUtility.AppImpl = app;
         }
 

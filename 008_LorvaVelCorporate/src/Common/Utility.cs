@@ -3,6 +3,7 @@ using System.Globalization;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
+using Com.DraraRia.Common.Utils;
 
 namespace LorvaVel.Corporate.Common
 {
@@ -179,6 +180,10 @@ namespace LorvaVel.Corporate.Common
             AppUtility.CustomerName = actor?.GetValueOrDefault("1022");
             AppUtility.EmailAddress = actor?.GetValueOrDefault("1240");
             AppUtility.CustomerPhoneNum = actor?.GetValueOrDefault("1241");
+            // The side menu's header: the user's name in the company and the last log-on (yyyyMMdd, HH:mm:ss).
+            AppUtility.CorporateUserName = actor?.GetValueOrDefault(DeviceConstants.CORPORATE_USER_NAME);
+            AppUtility.LastLoginDate = actor?.GetValueOrDefault(DeviceConstants.LAST_LOGIN_DATE);
+            AppUtility.LastLoginTime = actor?.GetValueOrDefault(DeviceConstants.LAST_LOGIN_TIME);
             // The user's preferences (home menu 1971 and its orders 1986/1987, auto-logout 1945): their
             // own row when the bank sends one, else the actor row that carries them.
             AppUtility.ActorPreferences = response.FirstOrDefault(r => "133".Equals(r.GetValueOrDefault(BundleName))) ?? actor ?? new BFDictionary<string, string>();
@@ -186,6 +191,8 @@ namespace LorvaVel.Corporate.Common
                 .Where(kv => kv.Value == "Y" || kv.Value == "N")
                 .GroupBy(kv => kv.Key).Select(g => g.First()).ToList();
             AppUtility.IsUserLoggedIn = true;
+            // The user's balances, kept before the home and the account forms read them.
+            await AppUtility.GetAccountBalance();
             AppUtility.BankflexUtilityImpl?.PushOpenHome(response, false);
         }
 

@@ -276,8 +276,13 @@ namespace LorvaVel.Corporate.Views.Activate
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     // Signs in with the user name from field 1108 and the PIN the bank just registered,
-                    // kept in the app property that PerformLogin reads (Home removes it).
-                    AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty(AppConstants.USER_PIN, vm.PIN);
+                    // kept in the app property that PerformLogin reads (Home removes it). The device
+                    // keeps the activated user (2302), actor (1024) and logon key (1025) for the next start.
+                    var db = AppUtility.GetDatabaseAsync().Result;
+                    db.CheckAndCreateOrUpdateAppProperty("2302", data[AppConstants._1108]);
+                    db.CheckAndCreateOrUpdateAppProperty("1024", data[AppConstants._1023]);
+                    db.CheckAndCreateOrUpdateAppProperty("1025", data[AppConstants._1084].ToLower());
+                    db.CheckAndCreateOrUpdateAppProperty(AppConstants.USER_PIN, vm.PIN);
                     PerformLogin(data[AppConstants._1108], data[AppConstants._1023], data[AppConstants._1084]);
 
                     bool isVareifyCNICAndCompleteAccount = !string.IsNullOrEmpty(vm.ServiceName) && (vm.ServiceName.Equals(AppConstants.SERVICE_NAME_VERIFY_CNIC)

@@ -94,9 +94,9 @@ public partial class Home : ContentPage, IQueryAttributable
     /// <param name="response"></param>
     public void PopulateTotalBalance(IList<BFDictionary<string, string>> response)
     {
-        // The list is cleared before the null check, so a null response leaves it empty and
-        // fetches no exchange rates.
-        vm.AccountBalanceList.Clear();
+        // A new empty list before the null check, so a null response leaves it empty and fetches
+        // no exchange rates; the list held may be the shared cached balances, which stay as they are.
+        vm.AccountBalanceList = new List<BFDictionary<string, string>>();
         if (response != null)
         {
             vm.AccountBalanceList = response;
