@@ -23,7 +23,10 @@ public static partial class AppUtility
         SessionManager.SessionManager.Instance.StartTrackSession();
     }
 
-    /// <summary>Shows the idle-timeout notice over the shell once; the notice closes itself.</summary>
+    /// <summary>
+    /// Shows the idle-timeout notice over the shell once; the notice closes itself, and its OK
+    /// ("CheckForBiometric") ends the session: the user logs on again.
+    /// </summary>
     public static void ShowSessionExpirationPopup()
     {
         if (IsSessionExpiredPopupOpned || AppShell is not NavigableElement shell)
@@ -31,7 +34,17 @@ public static partial class AppUtility
             return;
         }
         IsSessionExpiredPopupOpned = true;
-        MainThread.BeginInvokeOnMainThread(() => shell.Navigation.PushModalAsync(new IdleSessionTimeout()));
+        MainThread.BeginInvokeOnMainThread(() =>
+        {
+            var notice = new IdleSessionTimeout();
+            MessagingCenter.Subscribe<Contracts.ISessionExpiration>(notice, "CheckForBiometric", _ =>
+            {
+                MessagingCenter.Unsubscribe<Contracts.ISessionExpiration>(notice, "CheckForBiometric");
+                // Once the notice has closed itself.
+                notice.Dispatcher.Dispatch(Logout);
+            }, notice);
+            shell.Navigation.PushModalAsync(notice);
+        });
     }
 
     /// <summary>Ends the session on the device: stops the countdown, forgets the user's data and opens the logon page.</summary>

@@ -122,7 +122,7 @@ namespace LorvaVel.Corporate.Common
         /// Logs on with the chosen mechanism (actorId: 1231 password/PIN, 1332 fingerprint, 1651
         /// face, 1652 biometric). The logon key is "user_company" when a company is given
         /// (metthodname). On an error row the action gets the error; otherwise the user's data is
-        /// kept and the home opens.
+        /// kept, the idle countdown starts, the balances are fetched and the home opens.
         /// </summary>
         public static async void InvokeLogon(string actorId, string userName, string phoneNumber, string password, string pinPassword,
             string otp, string acceptLang, string authenticationType, byte flag, object source, Action<Request> action, Page pageInstance,
@@ -191,6 +191,12 @@ namespace LorvaVel.Corporate.Common
                 .Where(kv => kv.Value == "Y" || kv.Value == "N")
                 .GroupBy(kv => kv.Key).Select(g => g.First()).ToList();
             AppUtility.IsUserLoggedIn = true;
+            // The idle countdown starts, from the user's auto-logout setting (1945, in seconds) when it has one.
+            if (int.TryParse(AppUtility.ActorPreferences.GetValueOrDefault(DeviceConstants.AUTOLOGOUT_TIME), out var idleSeconds) && idleSeconds > 0)
+            {
+                AppUtility.IdleSessionTimeoutInSeconds = idleSeconds;
+            }
+            AppUtility.StartSessionTimeoutTracking();
             // The user's balances, kept before the home and the account forms read them.
             await AppUtility.GetAccountBalance();
             AppUtility.BankflexUtilityImpl?.PushOpenHome(response, false);
