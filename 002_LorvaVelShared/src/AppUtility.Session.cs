@@ -195,8 +195,16 @@ public static partial class AppUtility
             BankWorkingHour = row.GetValueOrDefault(DeviceConstants.BANK_WORKING_HOUR, BankWorkingHour);
             AllowedPurposeSpecialSymbols = row.GetValueOrDefault(DeviceConstants.ALLOWED_PURPOSE_INPUT_SYMBOLS, AllowedPurposeSpecialSymbols);
         }
-        // Past the greeting the start goes on: the log-on page for a registered user, else the welcome guide.
-        RedirectToWelcomeOrPinVerificationPage();
+        // Past the greeting the start goes on: the log-on page for a registered user, else the welcome
+        // guide, after the language choice on a first start with no language stored.
+        if (!IsUserRegistered && !IsAppSettingAvailable("APP_UI_CULTURE"))
+        {
+            BankflexUtilityImpl?.PushOpenSelectLanguage();
+        }
+        else
+        {
+            RedirectToWelcomeOrPinVerificationPage();
+        }
     }
 
     /// <summary>Makes the culture the app's: threads, resources and DEVICE_CULTURE.</summary>
