@@ -16,7 +16,8 @@ public partial class SoapService
     /// Logon: user from 2302 USER_NAME or 1025 LOGON_KEY (user or user_company), secret in 1080 PASSWORD.
     /// With 1233 = 1231 (or none) the secret is the password or the app PIN (the app logs on with the
     /// PIN after activation); 1827 takes the PIN only; 1332/1651/1652 take the registered hash
-    /// (1496/1654/1653). An unknown user answers 00041, a wrong secret 00040.
+    /// (1496/1654/1653). An empty secret is the switch to another contract of the person logged on
+    /// (the same 1703 PERSON_ID). An unknown user answers 00041, a wrong secret 00040.
     /// </summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBLogonAsync(ObservableCollection<Dictionary<string, string>> requestList, bool isFingerPrintUnlockInNavigationStack) =>
         Serve(requestList, q =>
@@ -29,7 +30,7 @@ public partial class SoapService
             var secret = q["1080"];
             bool ok = mech switch
             {
-                DeviceConstants.AUTHENTICATION_TYPE_DRARARIA => secret != "" && (secret == user.Password || secret == user.Pin),
+                DeviceConstants.AUTHENTICATION_TYPE_DRARARIA => secret != "" ? secret == user.Password || secret == user.Pin : _user?.PersonId == user.PersonId,
                 DeviceConstants.AUTHENTICATION_TYPE_PIN => secret == user.Pin,
                 "1332" or "1651" or "1652" => q[HashKey(mech)] != "" && user.Biometrics.TryGetValue(mech, out var h) && h == q[HashKey(mech)],
                 _ => false
@@ -166,9 +167,10 @@ public partial class SoapService
         return user != null && q["1080"] == user.Password && (q["1916"] == "" || IsCompany(q["1916"])) ? user : null;
     }
 
-    BFDictionary<string, string> ContractRow(User u) => Row(DeviceConstants.CUSTOMER_DATA_BUNDLE,
-        "1023", _customer.CustomerId, "1916", _customer.CorporateId, "1628", _customer.CompanyId, "1022", _customer.Name, "2569", _customer.Name,
-        "2567", u.UserName, "1025", u.LogonKey(_customer), "1777", "#1E88E5", "2570", "true", "2066", "", "2573", "false");
+    /// <summary>The user's contract (41): the company, the user's log-on in it (2567) and whether it is the one in use (2570).</summary>
+    BFDictionary<string, string> ContractRow(User u, bool inUse = true) => Row(DeviceConstants.CUSTOMER_DATA_BUNDLE,
+        "1023", _customer.CustomerId, "1916", _customer.CorporateId, "1628", _customer.CompanyId, "1022", _customer.Name, "2569", _customer.Name + " (" + u.UserName + ")",
+        "2567", u.UserName, "1025", u.LogonKey(_customer), "1777", "#1E88E5", "2570", inUse ? "true" : "false", "2066", "", "2573", "false");
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetLinkedUserListAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => PasswordUser(q) is { } u ? Rows(ContractRow(u)) : Fail(ErrorNumbers.INVALID_PASSWORD, "The user id or password is not correct."), needsSession: false);
@@ -207,7 +209,13 @@ public partial class SoapService
         }, needsSession: false);
 
     public Task<IList<BFDictionary<string, string>>> NativeMBLinkedUserListForSwapContractAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => Rows(ContractRow(_user), ConfigRow()));
+        Serve(requestList, q =>
+        {
+            // The contracts of the person logged on: each log-on of the seed's users with the same 1703.
+            var rows = _seed.Users.Where(u => u.PersonId == _user.PersonId).Select(u => ContractRow(u, u == _user)).ToList();
+            rows.Add(ConfigRow());
+            return rows;
+        });
 
     // ---- settings ----------------------------------------------------------------------------
 
