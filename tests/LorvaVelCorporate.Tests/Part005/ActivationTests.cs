@@ -17,9 +17,11 @@ namespace LorvaVelCorporate.Tests.Part005
 
         private static Button Continue(Page page) => page.GetVisualTreeDescendants().OfType<Button>().First(b => b.IsEnabled && b.IsVisible);
 
-        /// <summary>The welcome guide's "by account" button, the subscription terms accepted, then the account number.</summary>
+        /// <summary>English on the first start's language page, the welcome guide's "by account" button, the subscription terms accepted, then the account number.</summary>
         private static VerifyAccount ReachVerifyAccount(RunningProgram app)
         {
+            var language = app.WaitFor<LorvaVel.Corporate.Welcome.SelectLanguage>();
+            app.Do(() => language.FindByName<Button>("btnEnglish").SendClicked());
             var guide = app.WaitFor<LorvaVel.Corporate.Views.Welcome.SetupGuide>();
             RunningProgram.UseDeviceWithSim();
             guide.FindByName<Button>("btnByAccount").SendClicked();
@@ -51,7 +53,7 @@ namespace LorvaVelCorporate.Tests.Part005
             app.Dispatcher.Dispatch(() => { for (int i = 0; i < 6; i++) page.FindByName<Entry>("txtCode" + i).Text = code[i].ToString(); });
 
         [Fact]
-        public void ANewDeviceIsActivatedByAccountAndPhoneAndTheNewPinLogsOn()
+        public void ANewDeviceIsActivatedByAccountAndPhoneAndTheNewPinLogsOnThenTheNextStartShowsLogin()
         {
             using var app = new RunningProgram();
             var phone = ReachVerifyPhone(app);
@@ -67,6 +69,18 @@ namespace LorvaVelCorporate.Tests.Part005
             app.Until(() => AppUtility.IsUserLoggedIn);
             Assert.Equal("maker01", AppUtility.UserName);
             Assert.IsType<LorvaVel.Corporate.LeftDrawer>(app.Window.Page);
+            app.Dispose();
+
+            // The device remembers the activation: the next start shows Login, and the log-on there opens the home with the total.
+            using var next = new RunningProgram(dataHome: app.DataHome);
+            var login = next.WaitFor<LorvaVel.Corporate.Views.Login.Login>();
+            login.FindByName<EntryItemTextTransparent>("txtUsername").InputText = "maker01";
+            login.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Maker#2026";
+            next.Do(() => login.FindByName<Button>("btnLogin").SendClicked());
+            var balance = RunningProgram.Private<Label>(next.WaitFor<LorvaVel.Corporate.Views.Home.Home>(), "BottomBalance");
+            next.Until(() => !string.IsNullOrEmpty(balance.Text));
+            // USD 25,000 and KHR 40,000,000 at the bank's rate.
+            Assert.Equal("34,803.92 USD", balance.Text);
         }
 
         [Fact]

@@ -20,11 +20,19 @@ namespace LorvaVelCorporate.Tests.Part005
             sensor.Status = BiometricHwStatus.Success;
             try
             {
-                // maker01 registered on this device: the start goes to Login.
-                using var app = new RunningProgram(() => AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01"));
+                // maker01 registered on a device with a fingerprint sensor: the start goes to Login.
+                using var app = new RunningProgram(() =>
+                {
+                    AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01");
+                    RunningProgram.UseDeviceWithFingerprint();
+                });
                 var login = app.WaitFor<LorvaVel.Corporate.Views.Login.Login>();
-                // The log-on page offers it on a device that reports a fingerprint sensor (as Login does for the user).
-                AppUtility.BankflexUtilityImpl.NavigateToBiometricRegistration("maker01", (byte)LorvaVel.Shared.Enum.BiometricType.Fingerprint);
+                // The log-on page offers the fingerprint (the bank applies it); with none registered yet, its button registers one.
+                var fingerprint = login.FindByName<Border>("btnBiometric");
+                Assert.True(fingerprint.IsVisible);
+                Assert.Contains(LorvaVel.Shared.Resources.DraraRiaResx.login_with_fingerprint, global::Start.PagePrinter.Texts(fingerprint));
+                login.FindByName<EntryItemTextTransparent>("txtUsername").InputText = "maker01";
+                app.Do(() => RunningProgram.Tap(fingerprint));
 
                 var register = app.WaitFor<BiometricRegistration>();
                 register.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Maker#2026";

@@ -36,6 +36,8 @@ namespace LorvaVelCorporate.Tests.Part006
             // The two current accounts and the matured deposit.
             Assert.StartsWith("3 ", vm.TotalNumbersOfAccounts);
             Assert.Equal(new[] { "1956", "1957" }, vm.ItemCollectionOfPrivileges.Select(t => t.FrameID).OrderBy(id => id));
+            // The second log-on's home did not empty the cached balances the forms read.
+            Assert.Contains(AppUtility.AccountBalanceResponseList, r => r.GetValueOrDefault("1017") == "44");
 
             // The transfers tile, as the menu grid draws it, opens the transfer menu.
             var grid = RunningProgram.Private<CollectionView>(home, "privilegeCollection");
@@ -65,6 +67,9 @@ namespace LorvaVelCorporate.Tests.Part006
             var help = program.WaitFor<LorvaVel.Corporate.Views.Help.Help>();
             var hotline = RunningProgram.Call(RunningProgram.Bank.NativeMBGetHelplineNumbersAsync, new Dictionary<string, string>()).Single()["1989"];
             Assert.Equal(hotline, RunningProgram.Private<BFDictionary<string, string>>(help, "helpDB")["1989"]);
+            // The bank's working days and hours, from the greeting.
+            Assert.Contains("Monday - Friday", global::Start.PagePrinter.Texts(help));
+            Assert.Contains("08:00 - 16:00", global::Start.PagePrinter.Texts(help));
             // Back to the guest home: the help page's banner timer stops.
             program.Do(() => program.Window.Page.Navigation.PopAsync(false), 0.3);
             program.WaitFor<HomeGuest>();

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using LorvaVel.Corporate;
+using LorvaVel.Corporate.Views.Home;
 using LorvaVel.Corporate.Views.UserControls;
 using System.Threading;
 using LorvaVel.Corporate.ViewModel.Login;
@@ -11,7 +14,7 @@ using LoginPage = LorvaVel.Corporate.Views.Login.Login;
 
 namespace LorvaVelCorporate.Tests.Part006
 {
-    /// <summary>Job 1.8: a registered user starts the program, reaches Login and logs on with user id and password; job 1.9: the contract chooser.</summary>
+    /// <summary>Job 1.8: a registered user starts the program, reaches Login and logs on with user id and password; job 1.9: the contract chooser; job 1.11: the idle time-out.</summary>
     [Collection(nameof(StartCollection))]
     public class LoginTests
     {
@@ -49,6 +52,14 @@ namespace LorvaVelCorporate.Tests.Part006
                 Assert.True(AppUtility.IsUserLoggedIn);
                 Assert.Equal("maker01", AppUtility.UserName);
                 Assert.Equal("MAKER01", AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("DISPLAY_USER_NAME"));
+
+                // The home shows the accounts' total; the side menu's header the user and this log-on's date.
+                var balance = RunningProgram.Private<Label>(session.WaitFor<Home>(), "BottomBalance");
+                session.Until(() => !string.IsNullOrEmpty(balance.Text));
+                Assert.Equal("34,803.92 USD", balance.Text);
+                var header = global::Start.PagePrinter.Texts((Layout)((LeftDrawer)session.Window.Page).FlyoutContent).ToList();
+                Assert.Contains("Sok Dara", header);
+                Assert.Contains(header, t => t.Contains(DateTime.Today.ToString("MMM dd, yyyy", AppUtility.DEVICE_CULTURE)));
             }
             finally
             {
@@ -65,9 +76,10 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Do(() => AppUtility.ServiceImpl.GetCorporateUserList());
             var page = program.WaitFor<LorvaVel.Corporate.Views.Login.LoginSwapContract>();
             var vm = (LoginViewModel)page.BindingContext;
-            var contract = Assert.Single(vm.loginContractUserObs);
-            Assert.Equal("Acme Trading Co., Ltd.", contract.Name);
-            Assert.True(contract.existingUser);
+            // Sok Dara's two log-ons with the company, the one in use marked.
+            Assert.Equal(2, vm.loginContractUserObs.Count);
+            var contract = vm.loginContractUserObs.Single(c => c.existingUser);
+            Assert.Equal("Acme Trading Co., Ltd. (maker01)", contract.Name);
 
             // Choosing the contract already in use goes back without logging on again.
             var list = page.FindByName<CollectionView>("LoginAccountList");
@@ -77,6 +89,43 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.True(program.RunUntil(() => program.Shown is not LorvaVel.Corporate.Views.Login.LoginSwapContract));
             Assert.True(AppUtility.IsUserLoggedIn);
             Assert.Equal("maker01", AppUtility.UserName);
+        }
+
+        [Fact]
+        public void ChoosingTheOtherContractLogsOnToItAndKeepsTheUserLoggedOn()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var drawer = (LeftDrawer)program.Window.Page;
+            program.Do(() => RunningProgram.Tap(((Layout)drawer.FlyoutContent).Children.OfType<StackLayout>().Single(r => r.ClassId == "2571")));
+            var page = program.WaitFor<LorvaVel.Corporate.Views.Login.LoginSwapContract>();
+            var other = ((LoginViewModel)page.BindingContext).loginContractUserObs.Single(c => !c.existingUser);
+            Assert.Equal("payroll01", other.LoginKey);
+
+            var row = (View)page.FindByName<CollectionView>("LoginAccountList").ItemTemplate.CreateContent();
+            row.BindingContext = other;
+            program.Do(() => RunningProgram.Tap(row));
+
+            // The bank logs the same person on to that contract, without asking again; its home opens.
+            program.Until(() => AppUtility.IsUserLoggedIn && program.Window.Page != drawer);
+            Assert.Equal("payroll01", AppUtility.UserName);
+            Assert.Equal("payroll01", AppUtility.UserContext["2302"]);
+            program.WaitFor<Home>();
+        }
+
+        [Fact]
+        public void AShortIdleSettingLogsTheUserOut()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The user's auto-logout kept by the bank (as the settings page saves it): ten seconds, in force from the next log-on.
+            RunningProgram.Call(RunningProgram.Bank.NativeMBSetAutoLogoutDetailsAsync, new Dictionary<string, string> { ["1945"] = "10" });
+            Assert.Null(program.LogOn());
+            program.WaitFor<Home>();
+
+            // Idle: the time-out notice comes; its OK ends the session and Login opens.
+            var notice = program.WaitFor<LorvaVel.Shared.Controls.IdleSessionTimeout>(30);
+            program.Do(() => RunningProgram.Descendants<Button>(notice).Single().SendClicked());
+            program.WaitFor<LoginPage>();
+            Assert.False(AppUtility.IsUserLoggedIn);
         }
     }
 }

@@ -47,12 +47,11 @@ namespace LorvaVelCorporate.Tests.Part007
         [Fact]
         public void LanguagePickedInTheSettingsIsKept()
         {
-            var (languages, culture, ui) = (AppUtility.AppLanguages, AppUtility.DEVICE_CULTURE, System.Globalization.CultureInfo.CurrentUICulture);
+            var (culture, ui) = (AppUtility.DEVICE_CULTURE, System.Globalization.CultureInfo.CurrentUICulture);
             using var run = RunningProgram.LoggedOn();
             try
             {
-                // The offered languages come from the app's configuration, which nothing in the tree sets.
-                AppUtility.AppLanguages = "en-English,km-Khmer";
+                // The offered languages are the bank's, from the greeting.
                 run.Do(() => AppUtility.BankflexUtilityImpl.PushMenuSetting());
                 var settings = run.WaitFor<Settings>();
                 var popup = settings.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("LanguagePopUp");
@@ -64,7 +63,6 @@ namespace LorvaVelCorporate.Tests.Part007
             }
             finally
             {
-                AppUtility.AppLanguages = languages;
                 AppUtility.SetLocale(culture);
                 System.Globalization.CultureInfo.CurrentUICulture = ui;
             }

@@ -13,18 +13,28 @@ namespace LorvaVelCorporate.Tests.Part007
     [Collection(nameof(StartCollection))]
     public class SettingsTests
     {
-        /// <summary>1.2: on first run the user picks English; the choice is kept and the welcome guide follows.</summary>
+        /// <summary>1.2: the first start, with no language stored, asks for one; the user picks Khmer, the
+        /// choice is kept and the welcome guide follows.</summary>
         [Fact]
-        public void PickingALanguageKeepsItAndOpensTheWelcomeGuide()
+        public void TheFirstStartAsksForTheLanguageKeepsItAndOpensTheWelcomeGuide()
         {
-            using var run = new RunningProgram();
-            AppUtility.BankflexUtilityImpl.PushOpenSelectLanguage();
-            var page = Assert.IsType<SelectLanguage>(run.Follow());
+            var (culture, ui) = (AppUtility.DEVICE_CULTURE, System.Globalization.CultureInfo.CurrentUICulture);
+            try
+            {
+                using var run = new RunningProgram();
+                var page = run.WaitFor<SelectLanguage>();
 
-            page.FindByName<Button>("btnEnglish").SendClicked();
+                run.Do(() => page.FindByName<Button>("btnKhmer").SendClicked());
 
-            Assert.IsType<SetupGuide>(run.Follow());
-            Assert.Equal("en-US", AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("APP_UI_CULTURE"));
+                run.WaitFor<SetupGuide>();
+                Assert.Equal("km", AppUtility.DEVICE_CULTURE.TwoLetterISOLanguageName);
+                Assert.StartsWith("km", AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("APP_UI_CULTURE"));
+            }
+            finally
+            {
+                AppUtility.SetLocale(culture);
+                System.Globalization.CultureInfo.CurrentUICulture = ui;
+            }
         }
 
         /// <summary>13.1: a signed-on user opens the settings, sees the profile, and picks an auto-log-out
@@ -33,8 +43,6 @@ namespace LorvaVelCorporate.Tests.Part007
         public void ChosenAutoLogoutTimeIsKeptByTheBackEnd()
         {
             using var run = new RunningProgram();
-            // The offered times come from the app's configuration, which nothing in the tree sets.
-            AppUtility.AutoLogoutTimeOptions = "1m,5m,10m";
             run.LogOnOrFail();
             Assert.True(AppUtility.IsUserLoggedIn);
 

@@ -17,7 +17,9 @@ namespace LorvaVelCorporate.Tests.Part007
         public void ActivateByAccountShowsTheSubscriptionTermsToAccept()
         {
             using var run = new RunningProgram();
-            var guide = Assert.IsType<SetupGuide>(run.Shown);
+            var language = run.WaitFor<LorvaVel.Corporate.Welcome.SelectLanguage>();
+            run.Do(() => language.FindByName<Button>("btnEnglish").SendClicked());
+            var guide = run.WaitFor<SetupGuide>();
             RunningProgram.UseDeviceWithSim();
 
             guide.FindByName<Button>("btnByAccount").SendClicked();

@@ -20,7 +20,7 @@ namespace LorvaVelCorporate.Tests.Start
     public class StartTests
     {
         [Fact]
-        public void NewUserSeesTheStartPageThenTheSetupGuide()
+        public void NewUserSeesTheStartPageThenTheLanguageChoice()
         {
             var context = SynchronizationContext.Current;
             var dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -46,7 +46,7 @@ namespace LorvaVelCorporate.Tests.Start
 
                 Assert.True(shown.Count >= 2, $"pages shown: {string.Join(", ", shown)}");
                 Assert.IsType<EmptyPageToStart>(shown[0]);
-                Assert.IsType<LorvaVel.Corporate.Views.Welcome.SetupGuide>(shown[1]);
+                Assert.IsType<LorvaVel.Corporate.Welcome.SelectLanguage>(shown[1]);
             }
             finally
             {
