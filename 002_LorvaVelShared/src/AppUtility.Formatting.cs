@@ -165,6 +165,16 @@ public static partial class AppUtility
     }
 
     /// <summary>
+    /// True when a payment's note is mandatory: the entered amount reaches the equivalent amount the
+    /// bank gives for its currency (the "142" row's 1036). Without such an amount the note is optional.
+    /// </summary>
+    public static bool checkNoteFieldMandatory(string equivalentAmount, string amount)
+    {
+        return decimal.TryParse(equivalentAmount?.Trim(), AmountStyles, CultureInfo.InvariantCulture, out var threshold)
+            && TryCastToDecimal(amount) >= threshold;
+    }
+
+    /// <summary>
     /// An account number as the screens show it: the digits in groups of four
     /// ("001234567890" gives "0012 3456 7890"); other text comes back unchanged.
     /// </summary>
