@@ -181,6 +181,7 @@ public static partial class AppUtility
             BankWorkingDay = row.GetValueOrDefault(DeviceConstants.BANK_WORKING_DAY, BankWorkingDay);
             BankWorkingHour = row.GetValueOrDefault(DeviceConstants.BANK_WORKING_HOUR, BankWorkingHour);
             AllowedPurposeSpecialSymbols = row.GetValueOrDefault(DeviceConstants.ALLOWED_PURPOSE_INPUT_SYMBOLS, AllowedPurposeSpecialSymbols);
+            RecurringFrequency = row.GetValueOrDefault(DeviceConstants.RECURRING_FREQUENCY, RecurringFrequency);
         }
         // Past the greeting the start goes on: the log-on page for a registered user, else the welcome guide.
         RedirectToWelcomeOrPinVerificationPage();

@@ -86,6 +86,7 @@ public partial class SoapService
                 rsList[0][DeviceConstants.BANK_WORKING_DAY] = g["workingDay"];
                 rsList[0][DeviceConstants.BANK_WORKING_HOUR] = g["workingHour"];
                 rsList[0][DeviceConstants.ALLOWED_PURPOSE_INPUT_SYMBOLS] = g["purposeSymbols"];
+                rsList[0][DeviceConstants.RECURRING_FREQUENCY] = g["recurringFrequency"];
             }
         }
         return Task.CompletedTask;
