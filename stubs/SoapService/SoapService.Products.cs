@@ -127,13 +127,21 @@ public partial class SoapService
             return rows;
         });
 
+    /// <summary>
+    /// The top-up operators as the app reads them (FavoritesList, NewFavourite, BankFlexModalPopup, TopUpList): a
+    /// TOPUP_OWN_MOBILE_PHONE row each (1807 its prefixes, 2018 their digits, 1806 the lengths of its numbers) and
+    /// its limits (126); and the user's own number (OWN_MOBILE_NUMBER_TOPUP_DETAILS) in the national form
+    /// ("+85512345601" is "012345601") the prefixes are written in. National mobile numbers have 9 or 10 digits.
+    /// </summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBMobileNumberDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
-            var rows = _seed.Billers.Where(b => b.Category == _seed.TopUpCategory).Select(b => Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE,
-                "1807", b.Prefix, "1806", b.Prefix.Length.ToString(), "2018", b.Prefix.Length.ToString(), "1126", b.Id, "1125", b.Name, "1578", b.Category,
-                "1794", "1,2,5,10,20", "1849", Amt(b.Min), "1850", Amt(b.Max), "1579", b.Code)).ToList();
-            rows.Add(Row("TOPUP_OWN_MOBILE_PHONE", "1241", _user.Mobile, "1444", "TOPUP_OWN_MOBILE_PHONE", "1762", "", "1036", ""));
+            var operators = _seed.Billers.Where(b => b.Category == _seed.TopUpCategory).ToList();
+            var rows = operators.Select(b => Row("TOPUP_OWN_MOBILE_PHONE", "1807", b.Prefix, "2018", b.Prefix.Length.ToString(), "1806", "9,10",
+                "1126", b.Id, "1125", b.Name, "1578", b.Category, "1794", "1,2,5,10,20", "1579", b.Code)).ToList();
+            rows.AddRange(operators.Select(b => Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE, "1126", b.Id, "1849", Amt(b.Min), "1850", Amt(b.Max))));
+            var mobile = Digits(_user.Mobile);
+            rows.Add(Row(DataBundleNameKeys.OWN_MOBILE_NUMBER_TOPUP_DETAILS, "1241", mobile.StartsWith("855") ? "0" + mobile[3..] : mobile));
             return rows;
         });
 
