@@ -187,15 +187,15 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
             Routing.RegisterRoute("TransferDomesticView", typeof(Corporate.Transfer.TransferDomesticBank.TransferDomesticView));
             Routing.RegisterRoute("TransferLocalBank", typeof(Views.Transfer.TransferDomesticBank.TransferLocalBank));
-            #if PARTS_PENDING // out of the build, other apps' code (README): StandingOrder, StandingOrder_CABTransfer
             // This review page lives under TransferDomestic, not TransferDomesticBank like the
             // pages registered just above it.
             Routing.RegisterRoute("StandingOrder", typeof(Views.Transfer.TransferStandingOrder.StandingOrder));
+            #if STANDINGORDER_CABTRANSFER_OTHER_APP // another app's code, out of the build (README): StandingOrder_CABTransfer
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
             #endif
             Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
             Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
+            #if PARTS_PENDING // absent from the tree: TransferStandingOrderOptionList, TransferToDalnevanView
             Routing.RegisterRoute("TransferStandingOrderOptionList", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList));
             Routing.RegisterRoute("TransferToDalnevanView", typeof(Corporate.Transfer.TransferToSeltelixAcc.TransferToDalnevanView));
             #endif

@@ -206,15 +206,13 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
             services.AddTransient<View.Transfer.TransferDomesticBank.TransferDomesticView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferLocalBank>();
-            #if PARTS_PENDING // out of the build, other apps' code (README): StandingOrder, StandingOrder_CABTransfer
-
-
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingOrder>();
+            #if STANDINGORDER_CABTRANSFER_OTHER_APP // another app's code, out of the build (README): StandingOrder_CABTransfer
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
+            #if PARTS_PENDING // absent from the tree: TransferStandingOrderOptionList, TransferToDalnevanView
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif

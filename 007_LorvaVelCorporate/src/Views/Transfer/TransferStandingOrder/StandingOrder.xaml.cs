@@ -70,7 +70,7 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
             DateTime.TryParseExact(vm.RecurringDateEnd.Value, "MMM dd, yyyy", CultureInfo.InvariantCulture,
                                        DateTimeStyles.None, out DateTime date_RecurringEnd);
 
-            DateTime currentDate = AppUtility.CurrentDate;
+            DateTime.TryParseExact(AppUtility.CurrentDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime currentDate);
 
             map.Add("1070", (vm.RDateStart.Value)); //burn date start  
             map.Add("1063", "Recurring");
@@ -195,6 +195,6 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
 
     private void EndDate_DateSelected(object sender, DateChangedEventArgs e)
     {
-        vm.EndDate = e.NewDate;
+        vm.EndDate = e.NewDate.GetValueOrDefault();
     }
 }

@@ -7,7 +7,8 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferStandingOrder;
 /// <summary>
 /// The standing orders of the customer (absent from the tree, written from its callers): TransferList
 /// and PushOpenTransferStandingOrder hand it the answer of GetTransferStandingOrdersforCustomer ("2");
-/// a tapped order opens OrderDetails ("170"), where it can be cancelled.
+/// a tapped order opens OrderDetails ("170"), where it can be cancelled; New opens the standing-order form
+/// with the accounts the bank prepares for an own-account transfer ("2").
 /// </summary>
 public partial class TransferStandingOrder : ContentPage, IQueryAttributable
 {
@@ -55,6 +56,21 @@ public partial class TransferStandingOrder : ContentPage, IQueryAttributable
             FREQUENCY_BY_MONTH = frequency.Length > 2 ? frequency[^2..] : string.Empty,
             Description = row["1067"],
         };
+    }
+
+    private async void NewStandingOrder_Clicked(object sender, EventArgs e)
+    {
+        AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
+        var request = new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>>
+        {
+            new() { { "1017", "62" }, { "1253", "INTER_ACCOUNT_TRANSFER" } }
+        };
+        var response = await AppUtility.WebServiceManager.NativeMBPrepareTransferScreenAsync(request);
+        AppUtility.BankflexUtilityImpl?.HideLoader();
+        if (Common.Utility.CheckForException(response, this))
+        {
+            AppUtility.BankflexUtilityImpl?.NavigateToAsync("StandingOrder", new Dictionary<string, object> { { "2", response } });
+        }
     }
 
     private void StandingOrder_Tapped(object sender, TappedEventArgs e)

@@ -1127,6 +1127,12 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferStandingOrder
             }
         }
 
+        /// <summary>Set when the start date's calendar was cleared with its cancel button (the form is then not valid).</summary>
+        public bool IsCalendarCancelButtonClicked { get; set; }
+
+        /// <summary>Set when the end date's calendar was cleared with its cancel button (no end date is sent).</summary>
+        public bool IsEndDateCalendarCancelButtonClicked { get; set; }
+
         public bool ServiceLimitError
         {
             get => _servicelimerror;
