@@ -151,8 +151,8 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
             Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
             Routing.RegisterRoute("TopUpList", typeof(Views.TopUp.TopUpList));
+            #if PARTS_PENDING // absent from the tree: TopUpOther
             Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
             #endif
             // The route name is the page's class name, not its folder path. Pages in nested

@@ -168,8 +168,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
             services.AddTransient<View.Views.TopUp.TopUp01>();
             services.AddTransient<View.Views.TopUp.TopUpReview>();
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
             services.AddTransient<View.Views.TopUp.TopUpList>();
+            #if PARTS_PENDING // absent from the tree: TopUpOther
             services.AddTransient<View.Views.TopUp.TopUpOther>();
             #endif
 
