@@ -392,7 +392,7 @@ namespace LorvaVel.Corporate
             {
                  {"2",parsedResponse }
             };
-                    AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBankDestination", parms);
+                    AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBank", parms);
                 });
             }
         }

@@ -198,9 +198,6 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
-            #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
-            services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
-            #endif
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
             services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();

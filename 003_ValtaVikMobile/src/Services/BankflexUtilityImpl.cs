@@ -1315,7 +1315,7 @@ namespace ValtaVik.Mobile.Services
                     { "20", favlist},
                     { "27", dlist}
                 };
-            NavigateToAsync("TransferDomesticBankDestination", param, "PushOpenDomesticTransfer");
+            NavigateToAsync("TransferDomesticBank", param, "PushOpenDomesticTransfer");
         }
         public void PushOpenDomesticTransferFromFavourite(IList<BFDictionary<string, string>> parsedResponse, Dictionary<string, string> beneficiaryData, IList<BFDictionary<string, string>> CommertialExchangeRates = null, IList<BFDictionary<string, string>> EditInstructionData = null)
         {

@@ -345,7 +345,7 @@ namespace LorvaVel.Corporate.Views.Transfer
                                 { "2", responseBundleList },
                                 { "158",vm.CommertialExchangeRates }
                             };
-                            AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferLocalBank", domacc, "MoveToRespectivePage");
+                            AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBank", domacc, "MoveToRespectivePage");
                         });
                         MainThread.BeginInvokeOnMainThread(navigate);
                         break;
@@ -560,7 +560,7 @@ namespace LorvaVel.Corporate.Views.Transfer
                         { "2", parsedResponse },
                         { "158",vm.CommertialExchangeRates }
                     };
-                    AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferLocalBank", cabAccountDetailsBundle, "NativeMBPrepareTransferDomesticScreenResult");
+                    AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBank", cabAccountDetailsBundle, "NativeMBPrepareTransferDomesticScreenResult");
                 });
             }
         }

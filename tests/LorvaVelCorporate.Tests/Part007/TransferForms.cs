@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using LorvaVel.Corporate.CustomControl;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared.Models;
+using Microsoft.Maui.Controls;
+
+namespace LorvaVelCorporate.Tests.Part007
+{
+    /// <summary>A finger on the transfer forms: a drop-down field opened and a row of its pop-up chosen, text and amounts typed.</summary>
+    internal static class TransferForms
+    {
+        /// <summary>Taps the field (its tap opens the pop-up), then the pop-up's row that shows the item <paramref name="pick"/> finds.</summary>
+        public static void Pick(RunningProgram run, Page page, string field, string popup, Func<PopupDropDownModel, bool> pick)
+        {
+            if (field != null)
+            {
+                var opener = page.FindByName<View>(field);
+                run.Do(() => RunningProgram.Tap(opener));
+                run.Until(() => page.FindByName<View>(popup).IsVisible);
+            }
+            Choose(run, page, popup, pick);
+        }
+
+        /// <summary>The pop-up's row that shows the item <paramref name="pick"/> finds, tapped as the pop-up's own selection does.</summary>
+        public static void Choose(RunningProgram run, Page page, string popup, Func<PopupDropDownModel, bool> pick)
+        {
+            var list = page.FindByName<View>(popup).FindByName<ListView>("popUpList");
+            run.Do(() => RunningProgram.TapRow(list, item => pick((PopupDropDownModel)item)));
+        }
+
+        /// <summary>Types the text into the field's entry.</summary>
+        public static void Type(RunningProgram run, Page page, string field, string text) =>
+            run.Do(() =>
+            {
+                var view = page.FindByName<View>(field);
+                switch (view)
+                {
+                    case EntryItemAmount amount: amount.FindByName<FormattedAmountEntry>("customAmount").Text = text; break;
+                    case EntryItemEditor editor: editor.FindByName<Editor>("customText").Text = text; break;
+                    case EntryItemText entry: entry.FindByName<Entry>("customText").Text = text; break;
+                    default: ((InputView)view).Text = text; break;
+                }
+            });
+
+        /// <summary>Taps the page's button with this text.</summary>
+        public static void Press(RunningProgram run, Page page, string text) =>
+            run.Do(() => RunningProgram.Descendants<Button>(page).First(b => b.Text == text).SendClicked());
+    }
+}
