@@ -8,7 +8,7 @@ namespace LorvaVel.Shared.Service;
 
 public partial class SoapService
 {
-    static readonly string[] MoneyTypes = { "INTER_ACCOUNT_TRANSFER", "TRANSFER_TO_SAME_BANK", "DOMESTIC_PAYMENT_SINGLE", "BAKONG_TRANSFER", "INTERNATIONAL_PAYMENTS", "PHILLIPINES_TRANSFER", "TRANSFER_LOCAL_WALLET", "PAYMENT", "OPEN_FIXED_DEPOSIT", "OPEN_DEPOSIT_ACCOUNT" };
+    static readonly string[] MoneyTypes = { "INTER_ACCOUNT_TRANSFER", "TRANSFER_TO_SAME_BANK", "DOMESTIC_PAYMENT_SINGLE", "BAKONG_TRANSFER", "INTERNATIONAL_PAYMENTS", "PHILLIPINES_TRANSFER", "SEND_MONEY_TO_WESTERN_UNION", "TRANSFER_LOCAL_WALLET", "PAYMENT", "OPEN_FIXED_DEPOSIT", "OPEN_DEPOSIT_ACCOUNT" };
 
     /// <summary>
     /// Records an instruction after checking the source account and its funds. A user who may
@@ -121,6 +121,9 @@ public partial class SoapService
             case "PAYMENT":
                 var invoice = _seed.Invoices.FirstOrDefault(i => i.Number == Req.Get(m, "1200") || i.Number == Req.Get(m, "1991"));
                 if (invoice != null) invoice.Paid = true;
+                break;
+            case "RECEIVE_MONEY_FROM_WESTERN_UNION":
+                PayOut(ins);
                 break;
             case "BRANCH_QUEUE_REQUEST":
                 var key = Req.Get(m, "1047") + "|" + Req.Get(m, "2093");

@@ -46,6 +46,7 @@ public partial class SoapService
         public List<Faq> Faq { get; set; }
         public string MicroSiteUrl { get; set; }
         public List<Terms> Terms { get; set; }
+        public List<Remittance> Remittances { get; set; } = new();
     }
 
     sealed class Customer { public string CustomerId { get; set; } public string CorporateId { get; set; } public string CompanyId { get; set; } public string Name { get; set; } public string Phone { get; set; } public string Address { get; set; } public string Branch { get; set; } }

@@ -119,6 +119,8 @@ public partial class SoapService
             {
                 ins.Result = RandomNumberGenerator.GetInt32(0, 1_000_000_000).ToString("0000000000", Inv);
                 rows[0]["1062"] = ins.Result;
+                // The remittance is on its way once issued: the maker's is "InProcess" until the checker authorises it.
+                if (ins.Status == WaitingForChecker) rows[0]["1473"] = "InProcess";
             }
             return rows;
         });
