@@ -40,10 +40,6 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAllServiceRequestDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAutoLogoutDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBRetreiveBankCommercialExchangeRateAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveFeeForPhilippinesTransferAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBPerformWUReceivePaymentForValidateAndCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBGetWesternUnionCommissionAndExchangeRateAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBPerformWUSendPaymentForValidateAndCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetExternalAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetDetailsforSettingupofStandingOrderOwnAccountsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGenerateOTPForInstantAccountAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
