@@ -97,6 +97,22 @@ namespace LorvaVel.Corporate.Views.Transfer
                         Domestic.IsVisible = true;
                         DomesticBoxView.IsVisible = true;
                         break;
+                    case "2292":
+                        Bakong.IsVisible = true;
+                        BakongBoxView.IsVisible = true;
+                        break;
+                    case "2229":
+                        Phillipines.IsVisible = true;
+                        PhillipinesBoxView.IsVisible = true;
+                        break;
+                    case "2227":
+                        SendWesternUnion.IsVisible = true;
+                        SendWesternUnionBoxView.IsVisible = true;
+                        break;
+                    case "2228":
+                        ReceiveWesternUnion.IsVisible = true;
+                        ReceiveWesternUnionBoxView.IsVisible = true;
+                        break;
                 }
             }
         }
@@ -182,6 +198,9 @@ namespace LorvaVel.Corporate.Views.Transfer
                         PopulateTransferData(vm.SelectedTransfer);
                         break;
                     case "1369":
+                        PopulateTransferData(vm.SelectedTransfer);
+                        break;
+                    case "2292" or "2229" or "2227" or "2228":
                         PopulateTransferData(vm.SelectedTransfer);
                         break;
                 }
