@@ -158,9 +158,7 @@ namespace ValtaVik.Mobile
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.
             Routing.RegisterRoute("BakongTransfer", typeof(Views.Transfer.BakongTransfer.BakongTransfer));
-            #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             Routing.RegisterRoute("BakongTransferDestination", typeof(Views.Transfer.BakongTransfer.BakongTransferDestination));
-            #endif
             Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
             Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));

@@ -174,9 +174,7 @@ namespace ValtaVik.Mobile.Extensions
             #endif
 
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransfer>();
-            #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferDestination>();
-            #endif
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
