@@ -205,6 +205,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("ReceiveMoneyWesternUnion", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion));
+            Routing.RegisterRoute("ReceiveMoneyWesternUnionReview", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReview));
+            Routing.RegisterRoute("SendMoneyWesternUnion", typeof(Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnion));
+            Routing.RegisterRoute("SendMoneyWesternUnionReview", typeof(Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReview));
+            Routing.RegisterRoute("WesternUnionCompletionPopup", typeof(Corporate.UserControls.WesternUnionCompletionPopup));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));

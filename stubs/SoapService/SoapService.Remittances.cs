@@ -49,7 +49,8 @@ public partial class SoapService
 
     /// <summary>
     /// A send to a receiver (1051) in a country (1734): the instruction debits the account (1078) with the amount and the
-    /// fee, and the bank issues the MTCN (1062, 2230) the receiver collects with; the maker's waits for the checker.
+    /// fee, and the bank issues the MTCN (1062, 2230) the receiver collects with; the maker's waits for the checker
+    /// (answered "InProcess", as the completion pop-up reads a transfer on its way).
     /// </summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBPerformWUSendPaymentForValidateAndCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
@@ -61,6 +62,8 @@ public partial class SoapService
             {
                 ins.Result = RandomNumberGenerator.GetInt32(0, 1_000_000_000).ToString("0000000000", Inv);
                 rows[0]["1062"] = rows[0]["2230"] = ins.Result;
+                // On its way once issued: the maker's is "InProcess" until the checker authorises it.
+                if (ins.Status == WaitingForChecker) rows[0]["1473"] = "InProcess";
             }
             return rows;
         });
@@ -68,7 +71,8 @@ public partial class SoapService
     /// <summary>
     /// A payout into one of the customer's accounts (1058): the MTCN (2230), the sender's name (1051), the amount (1036) and
     /// its currency (1216) must be those of a transfer sent to the customer and not yet paid out. The account is credited
-    /// when the instruction is carried out (PayOut): at once for an authoriser, else when the checker authorises it.
+    /// when the instruction is carried out (PayOut): at once for an authoriser, else when the checker authorises it
+    /// (answered "InProcess" meanwhile).
     /// </summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBPerformWUReceivePaymentForValidateAndCreateAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
@@ -84,7 +88,11 @@ public partial class SoapService
             var error = CheckAuthentication(q);
             if (error != null) return error;
             error = Create(WesternUnionReceive, q, null, remittance.Amount, remittance.Currency, account.Number, remittance.Sender, account.Currency, out var ins);
-            return error ?? Rows(FinancialRow(ins));
+            if (error != null) return error;
+            var row = FinancialRow(ins);
+            row["2230"] = remittance.Mtcn;
+            if (ins.Status == WaitingForChecker) row["1473"] = "InProcess";
+            return Rows(row);
         });
 
     /// <summary>A receive carried out: the payout is credited to the account, in its currency, and the transfer is paid.</summary>

@@ -221,6 +221,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
             services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion>();
+            services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReview>();
+            services.AddTransient<View.Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnion>();
+            services.AddTransient<View.Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReview>();
+            services.AddTransient<View.UserControls.WesternUnionCompletionPopup>();
             services.AddTransient<View.Views.eWallet.Wallet>();
             services.AddTransient<View.Views.eWallet.WalletNumber>();
             services.AddTransient<View.Views.eWallet.WalletPayment>();
@@ -419,6 +423,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionCompletionModelPopUpViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
