@@ -13,12 +13,8 @@ namespace LorvaVelCorporate.Tests.Part007
         /// <summary>Taps the field (its tap opens the pop-up), then the pop-up's row that shows the item <paramref name="pick"/> finds.</summary>
         public static void Pick(RunningProgram run, Page page, string field, string popup, Func<PopupDropDownModel, bool> pick)
         {
-            if (field != null)
-            {
-                var opener = page.FindByName<View>(field);
-                run.Do(() => RunningProgram.Tap(opener));
-                run.Until(() => page.FindByName<View>(popup).IsVisible);
-            }
+            run.Do(() => RunningProgram.Tap(page.FindByName<View>(field)));
+            run.Until(() => page.FindByName<View>(popup).IsVisible);
             Choose(run, page, popup, pick);
         }
 
