@@ -158,9 +158,7 @@ namespace ValtaVik.Mobile
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.
             Routing.RegisterRoute("BakongTransfer", typeof(Views.Transfer.BakongTransfer.BakongTransfer));
-            #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             Routing.RegisterRoute("BakongTransferDestination", typeof(Views.Transfer.BakongTransfer.BakongTransferDestination));
-            #endif
             Routing.RegisterRoute("BetweenYourAccountsReview", typeof(Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview));
             Routing.RegisterRoute("TransferBetweenYourAccount", typeof(Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount));
             Routing.RegisterRoute("BakongTransferReview", typeof(Views.Transfer.BakongTransfer.BakongTransferReview));
@@ -179,9 +177,6 @@ namespace ValtaVik.Mobile
             #endif
             Routing.RegisterRoute("TransferOverseasView", typeof(Corporate.Transfer.Transfer_Overseas.TransferOverseasView));
             Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
-            #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
-            Routing.RegisterRoute("TransferDomesticBankDestination", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination));
-            #endif
             Routing.RegisterRoute("TransferDomesticBankReview", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBankReview));
             Routing.RegisterRoute("TransferLocalBankReview", typeof(Views.Transfer.TransferDomestic.TransferLocalBankReview));
             Routing.RegisterRoute("OrderDetails", typeof(Views.Transfer.TransferStandingOrder.OrderDetails));
@@ -210,6 +205,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("Completion", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.Completion));
             Routing.RegisterRoute("WesternUnionTransactionEnquiry", typeof(Corporate.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry));
             Routing.RegisterRoute("ReceiveMoneyWesternUnion", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion));
+            Routing.RegisterRoute("ReceiveMoneyWesternUnionReview", typeof(Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReview));
+            Routing.RegisterRoute("SendMoneyWesternUnion", typeof(Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnion));
+            Routing.RegisterRoute("SendMoneyWesternUnionReview", typeof(Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReview));
+            Routing.RegisterRoute("WesternUnionCompletionPopup", typeof(Corporate.UserControls.WesternUnionCompletionPopup));
             Routing.RegisterRoute("Wallet", typeof(Views.eWallet.Wallet));
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));

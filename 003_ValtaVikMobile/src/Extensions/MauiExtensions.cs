@@ -174,9 +174,7 @@ namespace ValtaVik.Mobile.Extensions
             #endif
 
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransfer>();
-            #if PARTS_PENDING // absent from the tree: BakongTransferDestination
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferDestination>();
-            #endif
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>();
             services.AddTransient<View.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransferReview>();
@@ -198,9 +196,6 @@ namespace ValtaVik.Mobile.Extensions
             #endif
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
-            #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
-            services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankDestination>();
-            #endif
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>();
             services.AddTransient<View.Views.Transfer.TransferDomestic.TransferLocalBankReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.OrderDetails>();
@@ -224,6 +219,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.Completion>();
             services.AddTransient<View.Transfer.WesternUnionTransactionEnquiry.WesternUnionTransactionEnquiry>();
             services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion>();
+            services.AddTransient<View.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionReview>();
+            services.AddTransient<View.Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnion>();
+            services.AddTransient<View.Views.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionReview>();
+            services.AddTransient<View.UserControls.WesternUnionCompletionPopup>();
             services.AddTransient<View.Views.eWallet.Wallet>();
             services.AddTransient<View.Views.eWallet.WalletNumber>();
             services.AddTransient<View.Views.eWallet.WalletPayment>();
@@ -422,6 +421,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.InternationalPaymentBulk.InternationalPaymentBulkViewViewModel>();
             services.AddTransient<ViewModel.Transfer.TransferOversea.TransferOverseasViewViewModel>();
             services.AddTransient<ViewModel.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.SendMoneyWesternUnion.SendMoneyWesternUnionViewModel>();
+            services.AddTransient<ViewModel.Transfer.WesternUnionTransactionEnquiry.WesternUnionCompletionModelPopUpViewModel>();
             services.AddTransient<ViewModel.Transfer.PhillipinesTransfer.PhillipinesTransferViewModel>();
             // Transfer view models are grouped by namespace rather than by page order, so some
             // have no page registered in InjectPages. A registration without a matching page is
