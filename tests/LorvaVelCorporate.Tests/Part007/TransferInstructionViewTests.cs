@@ -27,9 +27,8 @@ namespace LorvaVelCorporate.Tests.Part007
             program.WaitFor<TransferBetweenYourAccount>();
             OpenFromTransferList(program, "SameBank");
             program.WaitFor<Payment>();
-            // 4.4: the local-bank page opens with the bank's prepared answer (its form is not in the tree).
             OpenFromTransferList(program, "Domestic");
-            program.WaitFor<TransferLocalBank>();
+            program.WaitFor<TransferDomesticBank>();
         }
 
         [Fact]
