@@ -49,6 +49,7 @@ public partial class SoapService
     {
         var privileges = Row(DeviceConstants.PRIVILEGE_DATA_BUNDLE, "2024", "Y");
         for (int k = 1955; k <= 1969; k++) privileges[k.ToString()] = "Y";
+        privileges[DeviceConstants.MENU_PROMOTIONAL_BANNER] = "Y";
         // The transfer menu's items (TransferList): own accounts, same bank, domestic, international, e-wallet,
         // Bakong, standing orders, Western Union send/receive/track, Philippines.
         foreach (var menu in new[] { "1005", "1006", "1820", "1663", "1369", "1666", "2292", "1639", "2227", "2228", "2263", "2229" }) privileges[menu] = "Y";
