@@ -99,9 +99,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("DepositedPopup", typeof(Views.UserControls.DepositedPopup));
             Routing.RegisterRoute("FDOnGoing", typeof(Views.FixedDeposit.FDOnGoing));
             Routing.RegisterRoute("FDSavingsNew", typeof(Views.FixedDepositSavings.FDSavingsNew));
-            #if PARTS_PENDING // absent from the tree: FAQ
             Routing.RegisterRoute("FAQ", typeof(Views.Help.FAQ));
-            #endif
             Routing.RegisterRoute("Help", typeof(Views.Help.Help));
             Routing.RegisterRoute("ApplyForLoanView", typeof(Corporate.Loan.ApplyForLoanView));
             Routing.RegisterRoute("Home", typeof(Views.Home.Home));

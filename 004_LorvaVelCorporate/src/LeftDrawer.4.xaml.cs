@@ -124,8 +124,8 @@ public partial class LeftDrawer : Shell
                     // on the UI thread.
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
-                        // Code to run on the main thread
-                        AppUtility.BankflexUtilityImpl?.NavigateToAsync("Help", null, "NativeMBGetHelplineNumbersResult");
+                        // Code to run on the main thread: the helpline first, which NativeMBGetHelplineNumbersResult hands to Help
+                        GetHelplineNumber();
                     });
 
 

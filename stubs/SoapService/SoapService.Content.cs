@@ -46,8 +46,7 @@ public partial class SoapService
         Serve(requestList, q => Rows(Row(DeviceConstants.HELP_DATA_BUNDLE, "1989", _seed.Helpline.Hotline, "2001", _seed.Helpline.Whatsapp)), needsSession: false);
 
     public Task<IList<BFDictionary<string, string>>> NativeMBGetHelpFAQAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => _seed.Faq.Select((f, i) => Row(DeviceConstants.HELP_DATA_BUNDLE, "1148", (i + 1).ToString(), "1149", f.Q, "1410", f.A, "1212", f.A,
-            "1989", _seed.Helpline.Hotline, "2001", _seed.Helpline.Whatsapp)).ToList(), needsSession: false);
+        Serve(requestList, q => _seed.Faq.Select((f, i) => Row(DeviceConstants.HELP_FAQ_DATA_BUNDLE, "1148", (i + 1).ToString(), "1149", f.Q, "1410", f.A)).ToList(), needsSession: false);
 
     public Task<IList<BFDictionary<string, string>>> NativMBRetrievePromotionalBannersAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>

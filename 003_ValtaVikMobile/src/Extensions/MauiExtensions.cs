@@ -115,9 +115,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
 
-            #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();
-            #endif
             services.AddTransient<View.Views.Help.Help>();
             services.AddTransient<View.Loan.ApplyForLoanView>();
             services.AddTransient<View.Views.Home.Home>();

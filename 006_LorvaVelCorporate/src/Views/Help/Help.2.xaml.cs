@@ -246,6 +246,18 @@ namespace LorvaVel.Corporate.Views.Help
             cardHolder.Children.Add(card);
             sectionsStack.Children.Add(cardHolder);
 
+            // FAQ: its tap fetches the bank's questions and answers and opens them.
+            var faqItem = new global::LorvaVel.Corporate.Views.UserControls.ListItem
+            {
+                Title = global::LorvaVel.Shared.Resources.BankFlexResx.label_faq,
+                Margin = new Thickness(10, 20, 10, 0),
+            };
+            faqItem.SetValue(global::LorvaVel.Corporate.Views.UserControls.ListItem.TitleColorProperty, StaticResource("blurple"));
+            var faqTap = new TapGestureRecognizer();
+            faqTap.Tapped += TapGestureRecognizer_Tapped;
+            faqItem.GestureRecognizers.Add(faqTap);
+            sectionsStack.Children.Add(faqItem);
+
             // Promotions banner
             var bannerArea = new StackLayout { BackgroundColor = Colors.Transparent };
             bannerArea.SetDynamicResource(StyleProperty, "AbsltEnd");
