@@ -149,10 +149,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.SecurityTips.DevicePhone>();
             services.AddTransient<View.Schedule.Schedule>();
-            #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
-            #endif
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();

@@ -70,18 +70,27 @@ namespace LorvaVelCorporate.Tests.Part007
         }
     
 
-        /// <summary>13.6: the security tips open the device and phone advice.</summary>
+        /// <summary>13.6: each security tip opens its advice.</summary>
         [Fact]
-        public void SecurityTipsOpenTheDeviceAdvice()
+        public void SecurityTipsOpenEachAdvice()
         {
             using var run = new RunningProgram();
             AppUtility.BankflexUtilityImpl.NavigateToAsync("SecurityTipsList");
             var tips = Assert.IsType<LorvaVel.Corporate.SecurityTips.SecurityTipsList>(run.Follow());
 
-            var device = RunningProgram.Descendants<Frame>(tips).Single(f => global::Start.PagePrinter.Texts(f).Contains("Device/Phone"));
-            RunningProgram.Tap(device);
-
-            Assert.IsType<LorvaVel.Corporate.SecurityTips.DevicePhone>(run.Follow());
+            foreach (var (row, page, advice) in new[]
+            {
+                ("Password/PIN", typeof(LorvaVel.Corporate.SecurityTips.PasswordPIN), "1. Do not share your password"),
+                ("Device/Phone", typeof(LorvaVel.Corporate.SecurityTips.DevicePhone), "1. Do not connect or download"),
+                ("Log Off", typeof(LorvaVel.Corporate.SecurityTips.LogOff), "1. Always log off"),
+            })
+            {
+                RunningProgram.Tap(RunningProgram.Descendants<Frame>(tips).Single(f => global::Start.PagePrinter.Texts(f).Contains(row)));
+                var shown = run.Follow();
+                Assert.IsType(page, shown);
+                Assert.Contains(global::Start.PagePrinter.Texts(shown), t => t.StartsWith(advice));
+                run.Do(() => shown.Navigation.PopAsync(false));
+            }
         }
     
 
