@@ -103,6 +103,23 @@ namespace LorvaVel.Shared.Data
             }
         }
 
+        /// <summary>Keeps the promotional banners, each replacing a stored one with the same id.</summary>
+        public void Add(IList<PromotionalBanner> banners)
+        {
+            lock (gate)
+            {
+                connection.RunInTransaction(() =>
+                {
+                    foreach (var banner in banners)
+                    {
+                        var id = banner.ID;
+                        connection.Table<PromotionalBanner>().Delete(b => b.ID == id);
+                        connection.Insert(banner);
+                    }
+                });
+            }
+        }
+
         /// <summary>Deletes every stored row of the table.</summary>
         public int Delete<T>() where T : new()
         {

@@ -304,9 +304,50 @@ namespace ValtaVik.Mobile.Services
                 LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.PushOpenFDNewForm01(parsedResponse);
             });
         }
-        public void GetPromotionalBannerDetails()
+        /// <summary>
+        /// Asks the bank for its promotional banners and keeps them in the local database, where
+        /// the promotions list and Help read them, before opening the list.
+        /// </summary>
+        public async void GetPromotionalBannerDetails()
         {
-            LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.PushOpenPromotion(null);
+            LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
+            ObservableCollection<Dictionary<string, string>> request = new ObservableCollection<Dictionary<string, string>>() { new Dictionary<string, string> { { "1017", "62" } } };
+            var rList = await LorvaVel.Shared.AppUtility.WebServiceManager.NativMBRetrievePromotionalBannersAsync(request);
+            NativMBRetrievePromotionalBannersResult(rList);
+        }
+        /// <summary>
+        /// Each banner (138) with its details (137, the same 1148): the validity dates (1643, 1131)
+        /// as ticks and the header style by the name's length, as the guest home builds them.
+        /// </summary>
+        public async void NativMBRetrievePromotionalBannersResult(IList<LorvaVel.Shared.BFDictionary<string, string>> rList)
+        {
+            IList<LorvaVel.Shared.BFDictionary<string, string>> parsedResponse = rList;
+            LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.HideLoader();
+            if (LorvaVel.Corporate.Common.Utility.CheckForException(parsedResponse))
+            {
+                var details = parsedResponse.Where(r => Com.DraraRia.Common.Utils.DeviceConstants.PROMOTIONAL_BANNERS_DETAILS_DATA_BUNDLE.Equals(r.GetValueOrDefault("1017"))).ToList();
+                var banners = parsedResponse.Where(r => Com.DraraRia.Common.Utils.DeviceConstants.PROMOTIONAL_BANNERS_DATA_BUNDLE.Equals(r.GetValueOrDefault("1017"))).Select(b =>
+                {
+                    var d = details.FirstOrDefault(x => x.GetValueOrDefault("1148") == b["1148"]) ?? b;
+                    return new LorvaVel.Shared.Data.PromotionalBanner
+                    {
+                        ID = b["1148"],
+                        FrameID = b["1148"],
+                        BannerName = b["1149"],
+                        ImageSourceString = d.GetValueOrDefault("BANNER_IMAGE", string.Empty),
+                        BannerDetailImage = d.GetValueOrDefault("BANNER_DETAILS_IMAGE", string.Empty),
+                        BannerDetailsButtonText = d.GetValueOrDefault("BANNER_DETAILS_BUTTON_TEXT", string.Empty),
+                        BannerDetailsButtonUrl = d.GetValueOrDefault("BANNER_DETAILS_BUTTON_URL", string.Empty),
+                        BannerDetailsHeaderText = d.GetValueOrDefault("BANNER_DETAILS_HEADER_TEXT", string.Empty),
+                        BannerDetailsHeaderTextStyle = b["1149"].Length > 25 ? "promotional_header_style_25" : "promotional_header_style",
+                        BannerDetailsText = d.GetValueOrDefault("BANNER_DETAILS_TEXT", string.Empty),
+                        EffectiveFrom = new DateTime(Convert.ToInt64(b["1643"])),
+                        ExpiredOn = new DateTime(Convert.ToInt64(b["1131"])),
+                    };
+                }).ToList();
+                (await LorvaVel.Shared.AppUtility.GetDatabaseAsync(nameof(NativMBRetrievePromotionalBannersResult))).Add(banners);
+                LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.PushOpenPromotion(parsedResponse);
+            }
         }
         public async Task GetFixedDepositRate()
         {

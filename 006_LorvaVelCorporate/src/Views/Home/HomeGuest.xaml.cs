@@ -146,7 +146,8 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
 
     private void GetPromotionalBannerDetails()
     {
-        AppUtility.BankflexUtilityImpl?.NavigateToAsync("Promotion");
+        // The bank's banners, kept in the local database, then the promotions list.
+        AppUtility.ServiceImpl?.GetPromotionalBannerDetails();
     }
 
     private void NotImplementedTapGestureRecognizer_Tapped(object sender, EventArgs e)
