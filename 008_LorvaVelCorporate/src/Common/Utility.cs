@@ -658,7 +658,7 @@ namespace LorvaVel.Corporate.Common
                     AppUtility.BankflexUtilityImpl?.PushOpenNotifications();
                     break;
                 case "2057":
-                    AppUtility.BankflexUtilityImpl?.PushOpenPromotion();
+                    AppUtility.ServiceImpl?.GetPromotionalBannerDetails();
                     break;
                 default:
                     (Application.Current?.MainPage as LeftDrawer ?? AppUtility.AppShell as LeftDrawer)?.NavigateToFunction(id, EventArgs.Empty);
