@@ -25,7 +25,11 @@ namespace LorvaVelCorporate.Tests.Part005
 
             var settings = cards.FindByName<StackLayout>("stackPhysicalCard").Children.OfType<Label>().First();
             RunningProgram.Tap(settings);
-            app.WaitFor<PhysicalCardSettings>();
+            // The physical card's settings: the daily limit the cards hold for it, not the virtual card's.
+            var texts = global::Start.PagePrinter.Texts(app.WaitFor<PhysicalCardSettings>()).ToList();
+            var vm = (LorvaVel.Corporate.ViewModel.Cards.PhysicalCardsViewModel)cards.BindingContext;
+            Assert.Contains(vm.DailyLimitPhysicalCard, texts);
+            Assert.DoesNotContain(vm.DailyLimit, texts);
         }
     }
 }

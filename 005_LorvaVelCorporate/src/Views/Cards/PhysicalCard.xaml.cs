@@ -91,6 +91,7 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
         // PositionChanged event fires.
         stackPhysicalCard.IsVisible = true;
         stackVirtualCardDetails.IsVisible = false;
+        vm.isPhysicalCard = true;
 
         vm.DailyLimitPhysicalCard = "1,000";
         vm.DailyLimit = "5,000";
@@ -171,6 +172,8 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
             // The settings page receives whether the selected card is physical under the key
             // "202", so that key must match what the receiving page reads.
             var parameters = new Dictionary<string, object>() { { "202", vm.isPhysicalCard } };
+            // ...and the view model that holds the cards' settings.
+            parameters["viewmodel"] = vm;
 
             AppUtility.BankflexUtilityImpl?.NavigateToAsync("PhysicalCardSettings", parameters);
         }

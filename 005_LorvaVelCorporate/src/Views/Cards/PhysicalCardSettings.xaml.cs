@@ -2,8 +2,7 @@
  * @file physical_card_settings.cs
  * Implementation of the @c physical_card_settings class.
  */
-
-
+using LorvaVel.Corporate.ViewModel.Cards;
 
 namespace LorvaVel.Corporate.Views.Cards;
 /*
@@ -33,8 +32,18 @@ public partial class PhysicalCardSettings : ContentPage, IQueryAttributable
 
     }
 
-    // The page takes no navigation parameters.
+    /// <summary>
+    /// The card chosen on PhysicalCard: its view model ("viewmodel", the settings it holds) and
+    /// whether it is the physical card ("202"); only that card's settings show.
+    /// </summary>
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
+        if (query.TryGetValue("viewmodel", out var cards) && cards is PhysicalCardsViewModel vm)
+        {
+            BindingContext = vm;
+        }
+        var isPhysicalCard = query.TryGetValue("202", out var physical) && physical is true;
+        stackPhysicalCardSettings.IsVisible = isPhysicalCard;
+        stackVirtualCardSettings.IsVisible = !isPhysicalCard;
     }
 }
