@@ -26,7 +26,7 @@ namespace LorvaVel.Corporate.ViewModel.ServiceRequest.MaintainRequest
         public MaintainServiceListViewModel()
         {
            
-            HeaderText = LorvaVel.Shared.Resources.DraraRiaResx.label_accounts_goToAccount;
+            HeaderText = LorvaVel.Shared.Resources.DraraRiaResx.label_view_all_request;
             NavigationBackgroundColor = "#0a3b7d";
             NavigationCircleBackgroundColor = "#0a3b7d";
             NavigationCircleOutlineColor = "#FFFFFF";
