@@ -115,9 +115,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.FixedDeposit.FDOnGoing>();
             services.AddTransient<View.Views.FixedDepositSavings.FDSavingsNew>();
 
-            #if PARTS_PENDING // absent from the tree: FAQ
             services.AddTransient<View.Views.Help.FAQ>();
-            #endif
             services.AddTransient<View.Views.Help.Help>();
             services.AddTransient<View.Loan.ApplyForLoanView>();
             services.AddTransient<View.Views.Home.Home>();
@@ -151,10 +149,8 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.SecurityTips.DevicePhone>();
             services.AddTransient<View.Schedule.Schedule>();
-            #if PARTS_PENDING // absent from the tree: LogOff, PasswordPIN
             services.AddTransient<View.SecurityTips.LogOff>();
             services.AddTransient<View.SecurityTips.PasswordPIN>();
-            #endif
             services.AddTransient<View.SecurityTips.SecurityTipsList>();
             services.AddTransient<View.ServiceRequest.ChequeBook.ChequeBookRequest>();
             services.AddTransient<View.ServiceRequest.MaintainServiceList>();
