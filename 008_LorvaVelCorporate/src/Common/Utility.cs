@@ -692,5 +692,37 @@ namespace LorvaVel.Corporate.Common
         }
 
         #endregion
+
+        /// <summary>
+        /// An alert over the page (the current page when none is given). With a cancel button the
+        /// action runs only when the accept button is chosen; without one, once the alert is closed.
+        /// </summary>
+        public static async Task DisplayAlert(Page page, string title, string message, string accept, string cancel, Action<Request> action)
+        {
+            page ??= GetPageForNavigationStack();
+            if (page == null)
+            {
+                return;
+            }
+            var accepted = true;
+            if (string.IsNullOrEmpty(cancel))
+            {
+                await page.DisplayAlert(title, message, accept);
+            }
+            else
+            {
+                accepted = await page.DisplayAlert(title, message, accept, cancel);
+            }
+            if (accepted)
+            {
+                action?.Invoke(null);
+            }
+        }
+
+        /// <summary>The keep-alive's answer: an error row (the session has ended) is shown as the bank's alert.</summary>
+        public static void NativeMBFakeServerCallCompletedResult(IList<BFDictionary<string, string>> response)
+        {
+            CheckForException(response);
+        }
     }
 }
