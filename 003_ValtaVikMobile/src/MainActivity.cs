@@ -948,7 +948,6 @@ public class MainActivity : MauiAppCompatActivity
         {
             Entry amountEntry = LorvaVel.Corporate.Common.Utility.SelectedFormattedAmountEntry;
 
-            #if PARTS_PENDING // absent from the tree (Behaviors.AmountWithDecimalPlacesBehaviorNew; 005-007 pages use it too)
             LorvaVel.Corporate.Behaviors.AmountWithDecimalPlacesBehaviorNew behaviorNew = null;
             if (amountEntry != null && amountEntry.Behaviors != null)
             {
@@ -966,7 +965,6 @@ public class MainActivity : MauiAppCompatActivity
                     amountEntry.Behaviors.Remove(behaviorNew);
                 }
             }
-            #endif
 
             amountEntry.Unfocus();
             AppUtility.ShowSessionExpirationPopup();

@@ -739,9 +739,7 @@ namespace ValtaVik.Mobile.Services
 
             var response = await AppUtility.WebServiceManager.NativeMBFakeServerCallAsync(determinedOBS);
 
-            #if PARTS_PENDING // absent from the tree: Utility.NativeMBFakeServerCallCompletedResult (008 Common/Utility.cs)
             Utility.NativeMBFakeServerCallCompletedResult(response);
-            #endif
         }
 
         public void SetMoreAsMainPage(IList<BFDictionary<string, string>> data, bool usingStoredLogonResponse)
@@ -1978,7 +1976,7 @@ namespace ValtaVik.Mobile.Services
                     { "20", favlist },
                     { "21", FavType }
                 };
-            NavigateToAsync("TransferOverseas", param, "PushOpenOverSeasTransfer");
+            NavigateToAsync("InternationalTransfer", param, "PushOpenOverSeasTransfer");
         }
 
 #endregion Send To technology To Publish list: Foreign Transfer related
@@ -2079,13 +2077,11 @@ namespace ValtaVik.Mobile.Services
                 {
                     epts.PopulateDetails(alertMessage, openStore);
                 }
-                #if PARTS_PENDING // absent from the tree: Utility.DisplayAlert (008 Common/Utility.cs)
                 else if (!string.IsNullOrWhiteSpace(alertMessage))
                 {
                     await Utility.DisplayAlert(null, BankFlexResx.label_information, alertMessage, BankFlexResx.btnOk,
                         null, CloseApplicationOnError);
                 }
-                #endif
             });
         }
 
@@ -2299,8 +2295,7 @@ namespace ValtaVik.Mobile.Services
             }
             else
             {
-                #if PARTS_PENDING // absent from the tree: Utility.PrepareTransferScreenFromCache (008 Common/Utility.cs)
-                var parsedResponse = Utility.PrepareTransferScreenFromCache("OPEN_SAVING_ACCOUNT");
+                var parsedResponse = Utility.PrepareTransferScreenFromCache("OPEN_SAVING_ACCOUNT", (ContentPage)null);
 
                 if (parsedResponse.Any(x => "154".Equals(x["1017"])))
                 {
@@ -2314,7 +2309,6 @@ namespace ValtaVik.Mobile.Services
                         GetAllFixedDepositProductType();
                     }
                 }
-                #endif
             }
         }
 
