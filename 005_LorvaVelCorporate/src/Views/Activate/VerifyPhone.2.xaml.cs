@@ -291,9 +291,7 @@ namespace LorvaVel.Corporate.Views.Activate
                     // The MFA attempt counter is reset only for the VERIFY_CNIC and
                     // COMPLETE_ACCOUNT services.
                     if (isVareifyCNICAndCompleteAccount) {
-#if PARTS_PENDING // absent from the tree: MFAVerificationViewModel
                         MFAVerificationViewModel.ResetMFAAttempts();
-#endif
                     }
                 
                 });
@@ -327,7 +325,6 @@ namespace LorvaVel.Corporate.Views.Activate
                 AppConstants.LOGIN);
         }
 
-#if PARTS_PENDING // absent from the tree: BlockYourCardAndAccountPopupView (nothing calls ShowBlockPopUp)
         async void ShowBlockPopUp()
         {
          
@@ -335,7 +332,6 @@ namespace LorvaVel.Corporate.Views.Activate
             await blockPopUp.ShowPopup(vm);
 
         }
-#endif
 
         private void TxtCode0_Focused(object sender, FocusEventArgs e)
         {
