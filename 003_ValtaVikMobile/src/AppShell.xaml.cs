@@ -64,9 +64,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("VerifyAccount", typeof(Views.Activate.VerifyAccount));
             Routing.RegisterRoute("VerifyContact", typeof(Views.Activate.VerifyContact));
             Routing.RegisterRoute("VerifyPhone", typeof(Views.Activate.VerifyPhone));
-            #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             Routing.RegisterRoute("BillPaymentFPSchedule", typeof(Views.BillPayment.BillPaymentFPSchedule));
-            #endif
             Routing.RegisterRoute("BillPaymentView", typeof(Corporate.BillPayment.BillPaymentView));
             Routing.RegisterRoute("RequestChequeBookView", typeof(Corporate.Cheque.RequestChequeBookView));
             Routing.RegisterRoute("PayrollView", typeof(Corporate.Payroll.PayrollView));
@@ -81,9 +79,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("EWalletInput", typeof(Corporate.EWallet.EWalletInput));
             Routing.RegisterRoute("EWalletReview", typeof(Corporate.EWallet.EWalletReview));
             Routing.RegisterRoute("EWalletSuccess", typeof(Corporate.EWallet.EWalletSuccess));
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion
             Routing.RegisterRoute("EWalletSecretQuestion", typeof(Corporate.EWallet.EWalletSecretQuestion));
-            #endif
             Routing.RegisterRoute("BeneficiaryList", typeof(Corporate.Favorites.BeneficiaryList));
             Routing.RegisterRoute("BeneficiaryView", typeof(Corporate.Favorites.BeneficiaryView));
             Routing.RegisterRoute("FavoritesList", typeof(Views.Favorites.FavoritesList));
@@ -126,9 +122,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("BranchQueueRequestView", typeof(Corporate.QueueRequest.BranchQueueRequestView));
             Routing.RegisterRoute("BranchQueueRequestReview", typeof(Corporate.QueueRequest.BranchQueueRequestReview));
             Routing.RegisterRoute("BranchQueueRequest", typeof(Corporate.QueueRequest.BranchQueueRequest));
-            #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             Routing.RegisterRoute("ExchangeRateNew", typeof(Corporate.Rates.ExchangeRateNew));
-            #endif
             Routing.RegisterRoute("FixedDepositInterestRate", typeof(Views.Rates.FixedDepositInterestRate));
             Routing.RegisterRoute("DevicePhone", typeof(Corporate.SecurityTips.DevicePhone));
             Routing.RegisterRoute("Schedule", typeof(Corporate.Schedule.Schedule));
@@ -151,10 +145,10 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("TermsAndConditions", typeof(Views.TermsAndConditions.TermsAndConditions));
             Routing.RegisterRoute("TopUp01", typeof(Views.TopUp.TopUp01));
             Routing.RegisterRoute("TopUpReview", typeof(Views.TopUp.TopUpReview));
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
+            #if PARTS_PENDING // absent from the tree: TopUpList
             Routing.RegisterRoute("TopUpList", typeof(Views.TopUp.TopUpList));
-            Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
             #endif
+            Routing.RegisterRoute("TopUpOther", typeof(Views.TopUp.TopUpOther));
             // The route name is the page's class name, not its folder path. Pages in nested
             // folders such as Transfer.BakongTransfer are still reached by the short name alone.
             Routing.RegisterRoute("BakongTransfer", typeof(Views.Transfer.BakongTransfer.BakongTransfer));
@@ -169,14 +163,11 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("DomesticPaymentBulkView", typeof(Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView));
             Routing.RegisterRoute("InternationalTransfer", typeof(Views.Transfer.Transfer_Overseas.InternationalTransfer));
             Routing.RegisterRoute("InternationalPaymentBulkView", typeof(Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView));
-            #if PARTS_PENDING // out of the build, other apps' code (README): TransferOversea01, TransferOversea03, TransferOverseas
             Routing.RegisterRoute("TransferOversea01", typeof(Views.Transfer.Transfer_Overseas.TransferOversea01));
             Routing.RegisterRoute("TransferOversea03", typeof(Views.Transfer.Transfer_Overseas.TransferOversea03));
             Routing.RegisterRoute("TransferOverseas", typeof(Views.Transfer.Transfer_Overseas.TransferOverseas));
-            #endif
-            #if PARTS_PENDING // absent from the tree: TransferOverseasReview
-            Routing.RegisterRoute("TransferOverseasReview", typeof(Views.Transfer.Transfer_Overseas.TransferOverseasReview));
-            #endif
+            // The overseas review the tree holds is InternationalTransferReview.
+            Routing.RegisterRoute("TransferOverseasReview", typeof(Views.Transfer.Transfer_Overseas.InternationalTransferReview));
             Routing.RegisterRoute("TransferOverseasView", typeof(Corporate.Transfer.Transfer_Overseas.TransferOverseasView));
             Routing.RegisterRoute("TransferDomesticBank", typeof(Views.Transfer.TransferDomesticBank.TransferDomesticBank));
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
@@ -194,9 +185,9 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("StandingOrder_CABTransfer", typeof(Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer));
             #endif
             Routing.RegisterRoute("TransferStandingOrder", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrder));
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
-            Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
             Routing.RegisterRoute("TransferStandingOrderOptionList", typeof(Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList));
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferToDalnevanView
+            Routing.RegisterRoute("StandingReview", typeof(Views.Transfer.TransferStandingOrder.StandingReview));
             Routing.RegisterRoute("TransferToDalnevanView", typeof(Corporate.Transfer.TransferToSeltelixAcc.TransferToDalnevanView));
             #endif
             // The names "Payment", "Review" and "Completion" are generic. Any other page that
@@ -214,15 +205,11 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("WalletNumber", typeof(Views.eWallet.WalletNumber));
             Routing.RegisterRoute("WalletPayment", typeof(Views.eWallet.WalletPayment));
             Routing.RegisterRoute("WalletReview", typeof(Views.eWallet.WalletReview));
-            #if PARTS_PENDING // absent from the tree: OnlineAccountView
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
-            #endif
             Routing.RegisterRoute("SelectLanguage", typeof(Corporate.Welcome.SelectLanguage));
             Routing.RegisterRoute("SetupGuide", typeof(Views.Welcome.SetupGuide));
-            #if PARTS_PENDING // absent from the tree: WelcomeOne, OnlineAccountView
             Routing.RegisterRoute("WelcomeOne", typeof(Views.Welcome.WelcomeOne));
             Routing.RegisterRoute("OnlineAccountView", typeof(Views.Welcome.OnlineAccountView));
-            #endif
             Routing.RegisterRoute("BankFlexModalPopup", typeof(Views.UserControls.BankFlexModalPopup));
             Routing.RegisterRoute("DraraRiaModalPopup", typeof(Views.UserControls.DraraRiaModalPopup));
             Routing.RegisterRoute("BillPaymentReview", typeof(Views.BillPayment.BillPaymentReview));

@@ -71,9 +71,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Activate.VerifyPhone>();
 
 
-            #if PARTS_PENDING // absent from the tree: BillPaymentFPSchedule
             services.AddTransient<View.Views.BillPayment.BillPaymentFPSchedule>();
-            #endif
             services.AddTransient<View.BillPayment.BillPaymentView>();
             services.AddTransient<View.Cheque.RequestChequeBookView>();
             services.AddTransient<View.Payroll.PayrollView>();
@@ -93,9 +91,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.EWallet.EWalletInput>();
             services.AddTransient<View.EWallet.EWalletReview>();
             services.AddTransient<View.EWallet.EWalletSuccess>();
-            #if PARTS_PENDING // absent from the tree: EWalletSecretQuestion
             services.AddTransient<View.EWallet.EWalletSecretQuestion>();
-            #endif
 
             services.AddTransient<View.Favorites.BeneficiaryList>();
             services.AddTransient<View.Favorites.BeneficiaryView>();
@@ -145,9 +141,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.QueueRequest.BranchQueueRequestView>();
             services.AddTransient<View.QueueRequest.BranchQueueRequestReview>();
             services.AddTransient<View.QueueRequest.BranchQueueRequest>();
-            #if PARTS_PENDING // absent from the tree: ExchangeRateNew
             services.AddTransient<View.Rates.ExchangeRateNew>();
-            #endif
             services.AddTransient<View.Views.Rates.FixedDepositInterestRate>();
             services.AddTransient<View.SecurityTips.DevicePhone>();
             services.AddTransient<View.Schedule.Schedule>();
@@ -168,10 +162,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.TermsAndConditions.TermsAndConditions>();
             services.AddTransient<View.Views.TopUp.TopUp01>();
             services.AddTransient<View.Views.TopUp.TopUpReview>();
-            #if PARTS_PENDING // absent from the tree: TopUpList, TopUpOther
+            #if PARTS_PENDING // absent from the tree: TopUpList
             services.AddTransient<View.Views.TopUp.TopUpList>();
-            services.AddTransient<View.Views.TopUp.TopUpOther>();
             #endif
+            services.AddTransient<View.Views.TopUp.TopUpOther>();
 
             services.AddTransient<View.Views.Transfer.BakongTransfer.BakongTransfer>();
             #if PARTS_PENDING // absent from the tree: BakongTransferDestination
@@ -185,17 +179,14 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.DomesticPaymentBulk.DomesticPaymentBulkView>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
             services.AddTransient<View.Views.Transfer.InternationalPaymentBulk.InternationalPaymentBulkView>();
-            #if PARTS_PENDING // out of the build, other apps' code (README): TransferOversea01, TransferOversea03, TransferOverseas
 
 
 
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea01>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOversea03>();
             services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseas>();
-            #endif
-            #if PARTS_PENDING // absent from the tree: TransferOverseasReview
-            services.AddTransient<View.Views.Transfer.Transfer_Overseas.TransferOverseasReview>();
-            #endif
+            // The route TransferOverseasReview opens InternationalTransferReview (registered above too).
+            services.AddTransient<View.Views.Transfer.Transfer_Overseas.InternationalTransferReview>();
             services.AddTransient<View.Transfer.Transfer_Overseas.TransferOverseasView>();
             services.AddTransient<View.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
             #if PARTS_PENDING // absent from the tree: TransferDomesticBankDestination
@@ -213,9 +204,9 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
-            services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferToDalnevanView
+            services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
@@ -232,14 +223,10 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.eWallet.WalletReview>();
             
 
-            #if PARTS_PENDING // absent from the tree: OnlineAccountView
             services.AddTransient<View.Views.Welcome.OnlineAccountView>();
-            #endif
             services.AddTransient<View.Welcome.SelectLanguage>();
             services.AddTransient<View.Views.Welcome.SetupGuide>();
-            #if PARTS_PENDING // absent from the tree: WelcomeOne
             services.AddTransient<View.Views.Welcome.WelcomeOne>();
-            #endif
             services.AddTransient<View.Views.UserControls.BankFlexModalPopup>();
             services.AddTransient<View.Views.UserControls.DraraRiaModalPopup>();
             services.AddTransient<View.Views.BillPayment.BillPaymentReview>();
@@ -440,9 +427,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank>();
 
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder>();
-            #if PARTS_PENDING // absent from the tree: VMStandingOrder_CABTransfer
             services.AddTransient<ViewModel.Transfer.TransferStandingOrder.VMStandingOrder_CABTransfer>();
-            #endif
             services.AddTransient<ViewModel.Transfer.TransferListViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel>();
             services.AddTransient<ViewModel.TransferToCABAcc.TransferToCABAccReviewViewModel>();
@@ -463,9 +448,7 @@ namespace ValtaVik.Mobile.Extensions
 
             services.AddTransient<ViewModel.Setting.SelectLanguageViewModel>();
             services.AddTransient<ViewModel.Welcome.SetupGuideViewModel>();
-            #if PARTS_PENDING // absent from the tree: WelcomeOneViewModel
             services.AddTransient<ViewModel.Welcome.WelcomeOneViewModel>();
-            #endif
             // This registers a page type from the View namespace inside the view model method. The
             // container does not care which method adds a descriptor, so Payment still resolves as
             // a transient page, but it will not be found among the page registrations.

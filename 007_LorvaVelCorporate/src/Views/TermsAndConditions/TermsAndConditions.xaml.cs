@@ -303,6 +303,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                     instantAccount.Number = "3";
                     instantAccount.isNumberVisible = true;
                     infoDetailinfo.InstantAccountList.Add(instantAccount);
+                    AppUtility.BankflexUtilityImpl?.NavigateToAsync("OnlineAccountView", new Dictionary<string, object> { { Com.DraraRia.Platform.Common.NavigationParamConstants.InstantAccountDataBundle, infoDetailinfo } });
                     break;
                 }
 

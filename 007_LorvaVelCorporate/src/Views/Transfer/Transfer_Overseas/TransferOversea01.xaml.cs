@@ -21,6 +21,7 @@ public partial class TransferOversea01 : ContentPage, IQueryAttributable
         InitializeComponent();
     }
 
+#if TRANSFEROVERSEA01_OTHER_APP // another app's code (README): its form from TransferMoney01ViewModel, Countries, LocalStorageServices, CommonServices, AppLogger
     /// <summary>
     /// Runs on every appearance, so button state and selections are reset each time the page
     /// returns.
@@ -99,6 +100,7 @@ public partial class TransferOversea01 : ContentPage, IQueryAttributable
             return;
         }
     }
+#endif
 
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
     {

@@ -11,6 +11,7 @@ public partial class TransferOverseas : ContentPage, IQueryAttributable
             InitializeComponent();
         }
 
+#if TRANSFEROVERSEAS_OTHER_APP // another app's alert API (ShowBankflexAlert with isCancelable, isIdcard, templateId, action); no element wires the handler
   /// <summary>
   /// Declared async void because event handlers must match the void-returning delegate, so an
   /// exception from the awaited alert is not observed by the caller.
@@ -21,4 +22,5 @@ public partial class TransferOverseas : ContentPage, IQueryAttributable
                 // called here, so it runs only after the user confirms.
                 await BankflexUtilityImpl.ShowBankflexAlert(GetResouceValueForChannel("bankflex"), BankFlexResx.template_Created_information, BankFlexResx.btnYes, isCancelable: true, isIdcard: true, templateId: "TEMPLATE_CREATE", action: vm.RetreiveTemplate);
   }
+#endif
 }
