@@ -73,12 +73,32 @@ namespace Android.Views
         public (int Left, int Top, int Right, int Bottom) Padding { get; private set; }
         public bool IsFocused { get; private set; }
 
-        // No one touches the stand-in's views, so these three never fire.
+        // No one touches the stand-in's views, so these two never fire.
 #pragma warning disable CS0067
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
-        public event EventHandler<FocusChangeEventArgs> FocusChange;
 #pragma warning restore CS0067
+        /// <summary>Raised when the view takes the focus (a finger on a text field) and when it gives it up.</summary>
+        public event EventHandler<FocusChangeEventArgs> FocusChange;
+
+        public bool RequestFocus()
+        {
+            if (!IsFocused)
+            {
+                IsFocused = true;
+                FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
+            }
+            return true;
+        }
+
+        public void ClearFocus()
+        {
+            if (IsFocused)
+            {
+                IsFocused = false;
+                FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
+            }
+        }
 
         public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
         public void SetPadding(int left, int top, int right, int bottom) => Padding = (left, top, right, bottom);

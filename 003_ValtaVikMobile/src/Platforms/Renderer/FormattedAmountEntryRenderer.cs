@@ -1,15 +1,11 @@
 using Android.Text;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.CustomControl;
-#if PARTS_PENDING // for the amount-change block below
 using LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 using LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
-#endif
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Shared;
-#if PARTS_PENDING // for the amount-change block below
 using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
-#endif
 using LorvaVel.Corporate.Common;
 
 namespace ValtaVik.Mobile.Platforms.Renderer
@@ -245,7 +241,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                         treeModel.ButtonColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["whiteThree"];
                     }
                 }
-                #if PARTS_PENDING // pages out of the build or absent from the tree (TransferOversea01, TransferOverseas, StandingOrder, StandingOrder_CABTransfer, LoanForm02), and members the pages lack (Amount_textChanged, GetTransferFeeAmount, TxtAmount_textChanged)
+                #if PARTS_PENDING // TransferOversea01, being written (issue 18)
                 // These first two checks are independent ifs, so they are evaluated together with
                 // the else-if chain that follows.
                 if (shell.CurrentPage is TransferOversea01)
@@ -253,11 +249,14 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     var TransferOversea01Page = shell.CurrentPage as TransferOversea01;
                     TransferOversea01Page?.GetCommissionAndEquivalentAmount();
                 }
+                #endif
+                #if PARTS_PENDING // TransferOverseas, being written (issue 18)
                 if (shell.CurrentPage is TransferOverseas)
                 {
                     var TransferOversea02 = shell.CurrentPage as TransferOverseas;
                     TransferOversea02?.GetCommissionAndEquivalentAmount();
                 }
+                #endif
                 if (shell.CurrentPage is InternationalTransfer)
                 {
                     var InternationalTransferPage = shell.CurrentPage as InternationalTransfer;
@@ -300,11 +299,13 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     var DepositAccountOpenDeposit_Obj = shell.CurrentPage as LorvaVel.Corporate.Views.DepositAccount.OpenDeposit;
                     DepositAccountOpenDeposit_Obj?.AmountUnfocused();
                 }
+                #if PARTS_PENDING // LoanForm02, being written (issue 21)
                 else if(shell.CurrentPage is LorvaVel.Corporate.Views.Loan.LoanForm02)
                 {
                     var LoanForm02_Obj =  shell.CurrentPage as LorvaVel.Corporate.Views.Loan.LoanForm02;
                     LoanForm02_Obj?.AmountUnfocused();
                 }
+                #endif
                 else if (shell.CurrentPage is TransferDomesticBank)
                 {
                     var TransferDomesticBank_obj = shell.CurrentPage as TransferDomesticBank;
@@ -318,23 +319,28 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion)
                 {
                     var ReceiveMoneyWesternUnion_obj = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion;
+                    #if PARTS_PENDING // ReceiveMoneyWesternUnion's form, being written (issue 19 item 10)
                     if (ReceiveMoneyWesternUnion_obj != null)
                     {
                         ReceiveMoneyWesternUnion_obj.Amount_textChanged(null, null);
                         AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
                         ReceiveMoneyWesternUnion_obj.GetCommissionAndEquivalentAmount();
                     }
+                    #endif
                 }
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer)
                 {
                     var Phillipines_obj = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer;
+                    #if PARTS_PENDING // PhillipinesTransfer's amount and pricing, being written (issue 19 item 9)
                     if (Phillipines_obj != null)
                     {
                         Phillipines_obj.Amount_textChanged(null, null);
                         AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
                         Phillipines_obj.GetCommissionAndEquivalentAmount();
                     }
+                    #endif
                 }
+                #if PARTS_PENDING // StandingOrder and StandingOrder_CABTransfer, being written (issue 19 item 11)
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.TransferStandingOrder.StandingOrder)
                 {
                     var StandingOrderPage = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.TransferStandingOrder.StandingOrder;
@@ -347,6 +353,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     StandingOrderAccPage?.OnTextChange(null, null);
                     StandingOrderAccPage?.GetTransferFeeAmount();
                 }
+                #endif
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment)
                 {
                     var PaymentPage = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment;
@@ -360,10 +367,11 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                 }
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.BakongTransfer.BakongTransfer)
                 {
+                    #if PARTS_PENDING // BakongTransfer's form, being written (issue 19 item 8)
                     var BakongTransfer = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.BakongTransfer.BakongTransfer;
                     BakongTransfer?.GetCommissionAndEquivalentAmount();
+                    #endif
                 }
-                #endif
             }
             // The selection is cleared even when the main page is not a Shell.
             Utility.SelectedFormattedAmountEntry = null;

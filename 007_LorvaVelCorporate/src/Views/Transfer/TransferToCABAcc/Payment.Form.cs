@@ -80,6 +80,13 @@ public partial class Payment
 
     private void DdlFrom_textChanged(object sender, EventArgs e) => OnTextChange(sender, e);
 
+    /// <summary>The amount typed (the amount renderer calls this once the field loses focus, then prices it): the form is checked again.</summary>
+    public void TxtAmount_textChanged(object sender, EventArgs e)
+    {
+        isAmountBeingEdited = true;
+        vm.IsButtonEnable = ValidateForm();
+    }
+
     private void DateEntry_textChanged(object sender, EventArgs e) => ValidateForm();
 
     /// <summary>A change of account, contract or amount prices the transfer again.</summary>

@@ -68,6 +68,35 @@ public partial class InternationalTransfer : ContentPage, IQueryAttributable
         else if (picker == ddlWhoShallPay) vm.WhoShallPayItemSelected = item;
     }
 
+    /// <summary>
+    /// The amount typed (the amount renderer calls this once it loses focus): the bank prices it from the
+    /// chosen account in the payment currency, and the fee and the rate are shown.
+    /// </summary>
+    public async void GetCommissionAndEquivalentAmount()
+    {
+        var account = vm.TransferFromItemSelected;
+        var currency = vm.PaymentCurrencyItemSelected?.OptionValue;
+        if (string.IsNullOrEmpty(account?.AccountNumber) || string.IsNullOrEmpty(currency) || AppUtility.ValidateAmount(vm.Amount.Value))
+            return;
+        var quote = await AppUtility.WebServiceManager.NativeMBGetCommissionAndEquivalentAmountAsync(new ObservableCollection<Dictionary<string, string>>
+        {
+            new() { { "1017", "62" }, { "1253", "INTERNATIONAL_PAYMENTS" }, { "1036", Utility.ConvertToCultureInvariantAmount(vm.Amount.Value) }, { "1731", currency },
+                { "1078", account.AccountNumber }, { "1754", account.Currency }, { "2309", currency } }
+        });
+        if (!Utility.CheckForException(quote, this))
+            return;
+        var priced = quote.First(x => "102".Equals(x["1017"]));
+        vm.TransferFeeAmount = priced["1756"];
+        vm.TransferFee = AppUtility.ConvertAmountToCurrencySpecific(priced["1756"], account.Currency);
+        vm.TransferFeeVisible = !AppUtility.ValidateAmount(priced["1756"]);
+        vm.ExchangeRate = priced["1071"];
+        vm.HighPriorityCurr = priced["1561"];
+        vm.LowPriorityCurr = priced["1562"];
+        vm.isShowRate = "True".Equals(priced["1760"]);
+        vm.DisplayRateConversion = $"{AppUtility.ConvertAmountToCurrencySpecific("1", vm.LowPriorityCurr)} = {vm.ExchangeRate} {vm.HighPriorityCurr}";
+        vm.HashData = priced["1554"];
+    }
+
     /// <summary>Each required choice and entry marked when missing; true when all are there.</summary>
     private bool ValidateForm()
     {
@@ -123,10 +152,25 @@ public partial class InternationalTransfer : ContentPage, IQueryAttributable
             Amount = amount,
             DisplayAmount = amount,
             Notes = paymentMap["1067"],
-            IsShowRate = false,
+            IsShowRate = vm.isShowRate,
+            Fee = vm.TransferFee,
+            IsFeeVisible = vm.TransferFeeVisible,
+            HighPriorityCurr = vm.HighPriorityCurr,
+            LowPriorityCurr = vm.LowPriorityCurr,
             UploadedFileList = new List<BFDictionary<string, string>>(),
         };
-        var parameters = new Dictionary<string, object> { { "62", new VMPaymentConfirmation() }, { "63", reviewDataModel } };
+        // The summary the review shows: the amount, the rate when currencies differ, the fee, the beneficiary and the bank.
+        var confirmation = new VMPaymentConfirmation { PaymentMap = paymentMap };
+        confirmation.TopSection.Add(new Detail { Value = DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
+        confirmation.TopSection.Add(new Detail { Value = amount, Style = "ConfirmationAmount" });
+        if (vm.isShowRate)
+            confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_rate} {vm.DisplayRateConversion}", Style = "DisplayRate" });
+        if (vm.TransferFeeVisible)
+            confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_transfer_fee} {vm.TransferFee}", Style = "Item3" });
+        confirmation.BottomSection.Add(new Detail { Value = paymentMap["1051"], Style = "Item1" });
+        confirmation.BottomSection.Add(new Detail { Value = paymentMap["1058"], Style = "Item2" });
+        confirmation.BottomSection.Add(new Detail { Value = $"{paymentMap["1055"]} {paymentMap["1054"]}".Trim(), Style = "Item3" });
+        var parameters = new Dictionary<string, object> { { "62", confirmation }, { "63", reviewDataModel } };
         AppUtility.DrarariaUtilityImpl?.NavigateToAsync("InternationalTransferReview", parameters, nameof(OnNextButtonClicked));
     }
 }

@@ -1743,6 +1743,40 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
         }
 
         /// <summary>
+        /// The bank prices the amount from the chosen account in the payment currency (fee, rate, hash), as the
+        /// amount typed and Continue ask; the loader their callers show is hidden. False when there is nothing
+        /// to price yet or the bank refused.
+        /// </summary>
+        public async Task<bool> GetCommissionAndEquivalentAmount()
+        {
+            var source = AllAccountList.FirstOrDefault(x => x["1031"].Equals(AccntNumberFrom.Value));
+            if (source == null || AppUtility.ValidateAmount(Amount.Value))
+            {
+                AppUtility.DrarariaUtilityImpl?.HideLoader();
+                return false;
+            }
+            var currency = !string.IsNullOrEmpty(PaymentCurrency.Value) ? PaymentCurrency.Value : source["1033"];
+            var quote = await AppUtility.WebServiceManager.NativeMBGetCommissionAndEquivalentAmountAsync(new ObservableCollection<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { { "1017", "62" }, { "1253", "DOMESTIC_PAYMENT_SINGLE" }, { "1036", Common.Utility.ConvertToCultureInvariantAmount(Amount.Value) }, { "1731", currency }, { "1078", source["1031"] }, { "1754", source["1033"] }, { "2309", currency } }
+            });
+            AppUtility.DrarariaUtilityImpl?.HideLoader();
+            if (!Common.Utility.CheckForException(quote, ContentPage))
+            {
+                return false;
+            }
+            var priced = quote.First(x => "102".Equals(x["1017"]));
+            TransferFeeAmount = priced["1756"];
+            TransferFeeVisible = !AppUtility.ValidateAmount(TransferFeeAmount);
+            ExchangeRate = priced["1071"];
+            HighPriorityCurr = priced["1561"];
+            LowPriorityCurr = priced["1562"];
+            isShowRate = "True".Equals(priced["1760"]);
+            HashData = priced["1554"];
+            return true;
+        }
+
+        /// <summary>
         /// Continue: the form must name the account, the receiver's account, name and bank and an
         /// amount; the transfer is priced by the bank (fee, rate) and the review opens with the
         /// payment ("62", "63") and the documents picked.
@@ -1759,27 +1793,13 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 await AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert("Information", "Please selected required values!", "Ok", null, null, true, true);
                 return;
             }
-            var currency = !string.IsNullOrEmpty(PaymentCurrency.Value) ? PaymentCurrency.Value : source["1033"];
-            var amount = Common.Utility.ConvertToCultureInvariantAmount(Amount.Value);
-
             AppUtility.DrarariaUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
-            var quote = await AppUtility.WebServiceManager.NativeMBGetCommissionAndEquivalentAmountAsync(new ObservableCollection<Dictionary<string, string>>
-            {
-                new Dictionary<string, string> { { "1017", "62" }, { "1253", "DOMESTIC_PAYMENT_SINGLE" }, { "1036", amount }, { "1731", currency }, { "1078", source["1031"] }, { "1754", source["1033"] }, { "2309", currency } }
-            });
-            AppUtility.DrarariaUtilityImpl?.HideLoader();
-            if (!Common.Utility.CheckForException(quote, ContentPage))
+            if (!await GetCommissionAndEquivalentAmount())
             {
                 return;
             }
-            var priced = quote.First(x => "102".Equals(x["1017"]));
-            TransferFeeAmount = priced["1756"];
-            TransferFeeVisible = !AppUtility.ValidateAmount(TransferFeeAmount);
-            ExchangeRate = priced["1071"];
-            HighPriorityCurr = priced["1561"];
-            LowPriorityCurr = priced["1562"];
-            isShowRate = "True".Equals(priced["1760"]);
-            HashData = priced["1554"];
+            var currency = !string.IsNullOrEmpty(PaymentCurrency.Value) ? PaymentCurrency.Value : source["1033"];
+            var amount = Common.Utility.ConvertToCultureInvariantAmount(Amount.Value);
 
             var map = new BFDictionary<string, string>
             {
@@ -1796,7 +1816,18 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 IsShowRate = isShowRate, TransferFeeAmount = TransferFeeAmount, IsTransferFeeVisible = TransferFeeVisible, IsFromFavorite = IsFromFavorite,
                 HighPriorityCurr = HighPriorityCurr, LowPriorityCurr = LowPriorityCurr,
             };
-            AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBankReview", new Dictionary<string, object> { { "62", new VMPaymentConfirmation { PaymentMap = map } }, { "63", review } });
+            // The summary the review shows: the amount, the rate when currencies differ, the fee, and the receiver at the bank.
+            var confirmation = new VMPaymentConfirmation { PaymentMap = map };
+            confirmation.TopSection.Add(new Detail { Value = DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
+            confirmation.TopSection.Add(new Detail { Value = AppUtility.ConvertAmountToCurrencySpecific(amount, currency), Style = "ConfirmationAmount" });
+            if (isShowRate)
+                confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_rate} 1 {HighPriorityCurr} = {ExchangeRate} {LowPriorityCurr}", Style = "DisplayRate" });
+            if (TransferFeeVisible)
+                confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_transfer_fee} {AppUtility.ConvertAmountToCurrencySpecific(TransferFeeAmount, source["1033"])}", Style = "Item3" });
+            confirmation.BottomSection.Add(new Detail { Value = map["1051"], Style = "Item1" });
+            confirmation.BottomSection.Add(new Detail { Value = map["1058"], Style = "Item2" });
+            confirmation.BottomSection.Add(new Detail { Value = map["1055"], Style = "Item3" });
+            AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBankReview", new Dictionary<string, object> { { "62", confirmation }, { "63", review } });
         }
 
         /// <summary>A tapped upload box: the document picked is kept, with a slot showing its name and a remove button.</summary>
