@@ -173,9 +173,9 @@ public partial class SoapService
         foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1307", "1319", "1328", "1448", "1556", "1557", "1579", "1589", "1636", "1737", "1917",
                      "1991", "2059", "2060", "2061", "2324", "2325", "2352", "2466", "2494", "2495", "2528" })
             row.TryAdd(key, Req.Get(m, key));
-        // The pair of currencies its rate is quoted in (high, low), as the quote (102) gives them; the views read them for a cross-currency one.
+        // The pair of currencies its rate (1071: credited per unit debited) is quoted in; the views print "1 {1591} = {1071} {1592}" for a cross-currency one.
         var (sc, dc) = (ins.SourceCurrency ?? "", ins.DestinationCurrency ?? "");
-        var (high, low) = RateOf(sc) == null || RateOf(dc) == null ? ("", "") : RateOf(sc).Sell <= RateOf(dc).Sell ? (sc, dc) : (dc, sc);
+        var (high, low) = RateOf(sc) == null || RateOf(dc) == null ? ("", "") : (sc, dc);
         row.TryAdd("1591", high);
         row.TryAdd("1592", low);
         // IS_RECURRING is a boolean the views parse: the maker's, else whether the instruction recurs.
