@@ -193,6 +193,31 @@ namespace LorvaVelCorporate.Tests
             Tap(tappable);
         }
 
+        /// <summary>
+        /// Types the amount into an amount field as a finger does: the field's entry gets the handler MauiProgram maps to it
+        /// (FormattedAmountEntryRenderer), its Android text field takes the focus, the keys are typed, and the focus leaves,
+        /// which is when the renderer has the page shown price the amount.
+        /// </summary>
+        public void TypeAmount(LorvaVel.Corporate.Views.UserControls.EntryItemAmount field, string amount)
+        {
+            var entry = field.FindByName<LorvaVel.Corporate.CustomControl.FormattedAmountEntry>("customAmount");
+            Do(() =>
+            {
+                var text = (Android.Widget.EditText)Microsoft.Maui.Platform.ElementExtensions.ToHandler(entry, Window.Handler.MauiContext).PlatformView;
+                text.RequestFocus();
+                text.Text = amount;
+                text.ClearFocus();
+            });
+        }
+
+        /// <summary>Taps the drop-down field, then, in the pop-up it opened, the row of the item <paramref name="pick"/> finds.</summary>
+        public void Choose(View field, ContentView popup, Func<object, bool> pick)
+        {
+            Do(() => Tap(field), 0.5);
+            Until(() => popup.IsVisible);
+            Do(() => TapRow(popup.FindByName<ListView>("popUpList"), pick));
+        }
+
         /// <summary>The elements of type T under the root, depth first.</summary>
         public static IEnumerable<T> Descendants<T>(Element root) where T : Element =>
             ((IElementController)root).LogicalChildren.SelectMany(child => (child is T t ? new[] { t } : Array.Empty<T>()).Concat(Descendants<T>(child)));

@@ -4,13 +4,15 @@ using LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic;
 using LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
+using Start;
 using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part007
 {
-    /// <summary>Job 4.4: a domestic transfer to another local bank, through TransferDomesticBank and its review.</summary>
+    /// <summary>Job 4.4: a domestic transfer to another local bank, through TransferDomesticBank (its pickers, the amount typed) and its review.</summary>
     [Collection(nameof(StartCollection))]
     public class DomesticBankTransferTests
     {
@@ -25,15 +27,17 @@ namespace LorvaVelCorporate.Tests.Part007
             var vm = (VMTransferDomesticBank)form.BindingContext;
             Assert.Equal("7700123456", vm.ReceiverAccount.Value);
 
-            program.Do(() =>
-            {
-                form.FindByName<PopUpAccountDropDown>("TransferPopUp").PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
-                form.FindByName<PopupDropDown>("DestinationBankPopup").PopupSelectedItem = vm.DestBankItemsSource.First(x => x.OptionValue == "TSB");
-                form.FindByName<EntryItemAmount>("txtAmount").InputText = "250";
-                form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 77";
-                RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked();
-            });
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferFrom"), form.FindByName<PopUpAccountDropDown>("TransferPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlDestinationBank"), form.FindByName<PopupDropDown>("DestinationBankPopup"), b => ((PopupDropDownModel)b).OptionValue == "TSB");
+            program.TypeAmount(form.FindByName<EntryItemAmount>("txtAmount"), "250");
+            // Priced by the bank once typed: its fee for a domestic payment from a USD account.
+            Assert.Equal(("2.00", true), (vm.TransferFeeAmount, vm.TransferFeeVisible));
+            program.Do(() => form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 77");
+            program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
             var review = program.WaitFor<TransferDomesticBankReview>();
+            // The review shows the payment: the amount, the fee, the receiver, the account and the bank.
+            var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
+            Assert.All(new[] { "250.00 USD", "Transfer fee 2.00 USD", "Sokha Trading", "7700123456", "Tonle Sap Bank" }, shown => Assert.Contains(shown, summary));
             program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
             var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
             program.Until(() => methods.IsVisible);

@@ -9,6 +9,7 @@ using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
+using Start;
 using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part007
@@ -33,9 +34,9 @@ namespace LorvaVelCorporate.Tests.Part007
                 form.FindByName<Picker>("ddlBeneficiary").SelectedItem = vm.BeneficiaryItemsSource.First(b => b.OptionValue == Iban);
                 form.FindByName<Picker>("ddlCurrency").SelectedItem = vm.PaymentCurrencyItemsSource.First(c => c.OptionValue == "USD");
                 form.FindByName<Picker>("ddlWhoShallPay").SelectedItem = vm.WhoShallPayItemsSource.First(w => w.OptionValue == "SHA");
-                form.FindByName<Entry>("txtAmount").Text = amount;
                 form.FindByName<Entry>("txtNote").Text = purpose;
             });
+            run.TypeAmount(form.FindByName<EntryItemAmount>("txtAmount"), amount);
             return form;
         }
 
@@ -60,9 +61,15 @@ namespace LorvaVelCorporate.Tests.Part007
         public void InternationalTransferWaitsForTheChecker()
         {
             using var run = RunningProgram.LoggedOn();
-            Confirm(run, FillForm(run, "1200.00"));
+            var form = FillForm(run, "1200.00");
+            // Priced by the bank once typed: its fee for an international payment.
+            Assert.Equal("15.00 USD", ((InternationalTransferViewModel)form.BindingContext).TransferFee);
+            var review = Confirm(run, form);
 
             run.WaitFor<DraraRiaModalPopup>();
+            // The review showed the payment: the amount, the fee, the beneficiary, the account and the bank.
+            var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
+            Assert.All(new[] { "1,200.00 USD", "Transfer fee 15.00 USD", "Rhein Maschinen GmbH", Iban, "Rhein Handelsbank RHBKDEFF" }, shown => Assert.Contains(shown, summary));
             var instruction = Assert.Single(Instructions());
             Assert.Equal(("001100000101", Iban, "1200.00", "USD", "Waiting For Checker"),
                 (instruction["1078"], instruction["1058"], instruction["1036"], instruction["1216"], instruction["1105"]));

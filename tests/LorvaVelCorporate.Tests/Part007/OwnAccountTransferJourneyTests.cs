@@ -9,8 +9,10 @@ using LorvaVel.Corporate.Views.Transfer.BetweenYourAccount;
 using LorvaVel.Corporate.Views.Transfer.TransferToCABAcc;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
+using Start;
 using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part007
@@ -50,19 +52,22 @@ namespace LorvaVelCorporate.Tests.Part007
             program.EnterOnPad(!wrongOtp ? sent : sent == "000000" ? "111111" : "000000");
         }
 
+        /// <summary>4.2: the USD account picked to pay from, the KHR account to pay to, each in its drop-down's pop-up.</summary>
+        private static void PickAccounts(RunningProgram program, TransferBetweenYourAccount form)
+        {
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferFrom"), form.FindByName<PopUpAccountDropDown>("TransferFromPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferTo"), form.FindByName<PopUpAccountDropDown>("TransferToPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000102");
+        }
+
         /// <summary>4.2 up to the review: USD account to KHR account, this amount.</summary>
         private static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount)
         {
             OpenFromTransferList(program, "InterAccount");
             var form = program.WaitFor<TransferBetweenYourAccount>();
             var vm = (BetweenYourAccountViewModel)form.BindingContext;
-            program.Do(() =>
-            {
-                form.FindByName<EntryItemAmount>("txtDebitAmount").InputText = amount;
-                form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float";
-                vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
-                vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
-            });
+            PickAccounts(program, form);
+            program.TypeAmount(form.FindByName<EntryItemAmount>("txtDebitAmount"), amount);
+            program.Do(() => form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float");
             program.Until(() => vm.IsButtonEnable);
             program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
             return program.WaitFor<BetweenYourAccountsReview>();
@@ -107,8 +112,13 @@ namespace LorvaVelCorporate.Tests.Part007
         public void MakerMovesMoneyFromTheUsdToTheKhrAccountAndTheCheckerApprovesIt()
         {
             using var program = Maker();
-            ConfirmWithOtp(program, ReviewOwnAccountTransfer(program, "100"));
-            program.WaitFor<BankFlexModalPopup>();
+            var review = ReviewOwnAccountTransfer(program, "100");
+            // Priced by the bank once the amount was typed: the KHR the account receives, at the bank's rate.
+            var shown = (BetweenYourAccountReviewViewModel)review.BindingContext;
+            Assert.Equal(("408,000.00 KHR", "Rate 1.00 USD = 4,080.00 KHR"), (shown.DisplayAmount, shown.DisplayRate));
+            ConfirmWithOtp(program, review);
+            var result = program.WaitFor<BankFlexModalPopup>();
+            Assert.Contains("Rate 1.00 USD = 4,080.00 KHR", PagePrinter.Texts(result));
 
             var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
             Assert.Equal("001100000101", row["1078"]);
@@ -126,15 +136,13 @@ namespace LorvaVelCorporate.Tests.Part007
             OpenFromTransferList(program, "SameBank");
             var form = program.WaitFor<Payment>();
             var vm = (TransferToCABAccPaymentViewModel)form.BindingContext;
-            program.Do(() =>
-            {
-                form.FindByName<EntryItemAmount>("txtAmount").InputText = "50000";
-                form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 2026-118";
-                // Picked in the drop-down pop-ups, as the user does (a pick there prices the transfer).
-                form.FindByName<PopUpAccountDropDown>("TransferFromPopUp").PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
-                form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup").PopupSelectedItem = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue == "001200000201");
-                form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue == "KHR");
-            });
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferFrom"), form.FindByName<PopUpAccountDropDown>("TransferFromPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlDomesticBeneficiary"), form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup"), b => ((PopupDropDownModel)b).OptionValue == "001200000201");
+            program.Choose(form.FindByName<EntryItemDropdown>("ddlCurrency"), form.FindByName<PopupDropDown>("CurrencyPopup"), c => ((PopupDropDownModel)c).OptionValue == "KHR");
+            program.TypeAmount(form.FindByName<EntryItemAmount>("txtAmount"), "50000");
+            program.Do(() => form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 2026-118");
+            // Priced by the bank once typed: 50,000 KHR is debited from the USD account at the bank's rate.
+            Assert.Equal("12.14 USD", vm.EquiAmount);
             program.Until(() => vm.IsButtonEnable);
             program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
             ConfirmWithOtp(program, program.WaitFor<Review>());
@@ -161,11 +169,7 @@ namespace LorvaVelCorporate.Tests.Part007
             OpenFromTransferList(program, "InterAccount");
             var form = program.WaitFor<TransferBetweenYourAccount>();
             var vm = (BetweenYourAccountViewModel)form.BindingContext;
-            program.Do(() =>
-            {
-                vm.TransferFromItemSelected = vm.TransferFromItemsSource.First(x => x.AccountNumber == "001100000101");
-                vm.TransferToItemSelected = vm.TransferToItemsSource.First(x => x.AccountNumber == "001100000102");
-            });
+            PickAccounts(program, form);
             Assert.False(vm.IsButtonEnable);
 
             // A wrong OTP, then an amount above the balance: no result pop-up, nothing recorded.
