@@ -314,6 +314,12 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
         outerStack.Children.Add(mainContainer);
         AbsoluteMainLayout.Children.Add(outerStack);
         Content = AbsoluteMainLayout;
+
+        // The names the view model (the account pop-up) and the alerts (AbsoluteMainLayout) look up on the page, as x:Name registers them.
+        var names = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, names);
+        ((Microsoft.Maui.Controls.Internals.INameScope)names).RegisterName(nameof(AbsoluteMainLayout), AbsoluteMainLayout);
+        ((Microsoft.Maui.Controls.Internals.INameScope)names).RegisterName(nameof(TransferFromPopUp), TransferFromPopUp);
     }
 
     protected override async void OnAppearing()

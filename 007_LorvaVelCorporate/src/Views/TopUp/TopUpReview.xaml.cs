@@ -75,11 +75,12 @@ public partial class TopUpReview : ContentPage, IQueryAttributable
         };
         IList<BFDictionary<string, string>> response = await AppUtility.WebServiceManager.NativeMBCreateTopUpPaymentInstructionAsync(request);
         AppUtility.BankflexUtilityImpl.HideLoader();
-        if (Utility.CheckForException(response, _pinPage ?? this))
+        // A refusal is said on the page shown (the PIN pad: PushOpenPinVerification hands back no page).
+        if (Utility.CheckForException(response, _pinPage))
         {
             // Back from the PIN pad to this page, which then says what the bank recorded.
             var done = response.FirstOrDefault(x => "50".Equals(x.GetValueOrDefault("1017")));
-            if (_pinPage != null && Navigation.NavigationStack.LastOrDefault() == _pinPage)
+            if (Navigation.NavigationStack.LastOrDefault() is LorvaVel.Corporate.Views.PinPad.PinVerification)
             {
                 await Navigation.PopAsync();
             }
