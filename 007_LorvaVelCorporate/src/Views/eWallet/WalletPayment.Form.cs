@@ -116,7 +116,7 @@ public partial class WalletPayment
         _vm.IsButtonEnable = ValidateForm();
     }
 
-    /// <summary>The transfer as the back end takes it (a favourite is created from it too).</summary>
+    /// <summary>The transfer as the back end takes it, its note under 1067 (a favourite is created from it too, reading the note as NOTE).</summary>
     private BFDictionary<string, string> CreatePaymentMap()
     {
         PopupDropDownModel account = _vm.TransferFromItemSelected;
@@ -132,6 +132,7 @@ public partial class WalletPayment
             { "1126", _vm.MerchantId ?? string.Empty },
             { "1579", _vm.MerchantCode ?? string.Empty },
             { "2071", _vm.Prefix ?? string.Empty },
+            { "1067", _vm.Notes.Value ?? string.Empty },
             { "NOTE", _vm.Notes.Value ?? string.Empty }
         };
     }

@@ -41,7 +41,8 @@ public partial class WalletReview : ContentPage, IQueryAttributable
             {
                 if (query.ContainsKey("62") && query["62"] is VMPaymentConfirmation)
                 {
-                    _vm.PaymentConfirmationModel = query["62"] as VMPaymentConfirmation;
+                    // The summary the confirmation panel shows (_pc, which nothing else set).
+                    _vm.PaymentConfirmationModel = _pc = query["62"] as VMPaymentConfirmation;
                 }
                 if (query.ContainsKey("63") && query["63"] is ReviewDataModel)
                 {
