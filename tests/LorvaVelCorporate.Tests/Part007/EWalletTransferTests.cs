@@ -8,6 +8,7 @@ using LorvaVel.Corporate.ViewModel.eWallet;
 using LorvaVel.Corporate.Views.eWallet;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
 using Xunit;
@@ -31,21 +32,26 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Until(() => vm.AccountItemsSource.Count > 0);
             Assert.Equal("Sok Dara", vm.WalletBeneficiaryName);
 
-            run.Do(() => form.FindByName<PopUpAccountDropDown>("TransferPopUp").PopupSelectedItem = vm.AccountItemsSource.First(a => a.AccountNumber == "001100000101"));
-            run.Do(() => form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(c => c.OptionText == "USD"));
-            run.Do(() => form.FindByName<EntryItemAmount>("txtDebitAmount").FindByName<FormattedAmountEntry>("customAmount").Text = "25");
+            run.Choose(form.FindByName<EntryItemDropdown>("ddlTransferFrom"), form.FindByName<PopUpAccountDropDown>("TransferPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
+            run.Choose(form.FindByName<EntryItemDropdown>("ddlTransferCurrency"), form.FindByName<PopupDropDown>("CurrencyPopup"), c => ((PopupDropDownModel)c).OptionText == "USD");
+            run.TypeAmount(form.FindByName<EntryItemAmount>("txtDebitAmount"), "25");
+            run.Do(() => form.FindByName<EntryItemText>("txtNote").InputText = "Supplier refund");
             run.Do(() => form.FindByName<Button>("btnContinue").SendClicked());
             var review = run.WaitFor<WalletReview>();
+            // The review shows the payment: the amount and the wallet's holder.
+            var summary = global::Start.PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
+            Assert.All(new[] { "25.00 USD", "Sok Dara" }, shown => Assert.Contains(shown, summary));
 
             run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
             var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
             run.Until(() => methods.IsVisible || run.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification);
             if (methods.IsVisible) run.Do(() => methods.PerformPinInvoke("1827"));
             run.EnterOnPad("135790");
-            run.WaitFor<BankFlexModalPopup>();
+            var result = run.WaitFor<BankFlexModalPopup>();
+            Assert.Contains("Supplier refund", global::Start.PagePrinter.Texts(result));
 
             var sent = Assert.Single(Recorded());
-            Assert.Equal(25m, decimal.Parse(sent["1036"], System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal((25m, "Supplier refund"), (decimal.Parse(sent["1036"], System.Globalization.CultureInfo.InvariantCulture), sent["1067"]));
         }
 
         /// <summary>4.9's rules: an empty wallet id is refused on the page, an id the bank does not know is refused with its

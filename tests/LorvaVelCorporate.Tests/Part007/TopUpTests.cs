@@ -6,6 +6,7 @@ using LorvaVel.Corporate.ViewModel.TopUp;
 using LorvaVel.Corporate.Views.TopUp;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
 using Xunit;
@@ -25,21 +26,24 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => review.FindByName<Button>("btnConfirm").SendClicked());
             run.EnterOnPad("135790");
             run.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(review).Any());
+            // The pad is gone: the review, which says what the bank recorded, is shown.
+            Assert.Same(review, run.Shown);
 
             var topUp = Assert.Single(Recorded());
             Assert.Equal(10m, decimal.Parse(topUp["1036"], System.Globalization.CultureInfo.InvariantCulture));
         }
 
-        /// <summary>5.2's rules: a wrong PIN is refused (the pad stays) and nothing is recorded.</summary>
+        /// <summary>5.2's rules: a wrong PIN is refused: the pad stays and shows the bank's message, and nothing is recorded.</summary>
         [Fact]
-        public void AWrongPinIsRefused()
+        public void AWrongPinIsRefusedWithItsMessageOnThePad()
         {
             using var run = RunningProgram.LoggedOn();
             var review = ContinueToReview(run, "5");
             run.Do(() => review.FindByName<Button>("btnConfirm").SendClicked());
             run.EnterOnPad("111111");
-            run.Run();
-            Assert.IsType<LorvaVel.Corporate.Views.PinPad.PinVerification>(run.Shown);
+            var pad = Assert.IsType<LorvaVel.Corporate.Views.PinPad.PinVerification>(run.Shown);
+            run.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).Any());
+            Assert.Contains("The PIN you entered is not correct.", global::Start.PagePrinter.Texts(RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).First()));
             Assert.Empty(Recorded());
         }
 
@@ -51,7 +55,7 @@ namespace LorvaVelCorporate.Tests.Part007
             var vm = (VMTopup01)page.BindingContext;
             run.Until(() => vm.TransferFromItemsSource.Count > 0);
 
-            run.Do(() => RunningProgram.Private<PopUpAccountDropDown>(page, "TransferFromPopUp").PopupSelectedItem = vm.TransferFromItemsSource.First(a => a.AccountNumber == "001100000101"));
+            run.Choose(RunningProgram.Private<EntryAccountDropDown>(page, "ddlTransferFrom"), RunningProgram.Private<PopUpAccountDropDown>(page, "TransferFromPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
             run.Do(() => RunningProgram.Private<CollectionView>(page, "payCollection").SelectedItem = vm.ItemPayCollection.First(t => t.TextDescription == amount));
             run.Do(() => RunningProgram.Private<Button>(page, "btn_Continue").SendClicked());
             return run.WaitFor<TopUpReview>();
