@@ -59,7 +59,7 @@ public partial class Schedule
             Remarks = r.GetValueOrDefault("1067"),
             TransactionCurrency = r["1043"],
             TransactionAmount = r["1036"],
-            TransactionAmountDisplay = AppUtility.ConvertAmountToCurrencySpecific(r["1036"], r["1043"], true) + " " + r["1043"],
+            TransactionAmountDisplay = AppUtility.ConvertAmountToCurrencySpecific(r["1036"], r["1043"], true),
             IsRecurring = true,
         }));
         vm.IsScheduledInstructionResultEmpty = vm.ScheduledIntructionList.Count == 0;

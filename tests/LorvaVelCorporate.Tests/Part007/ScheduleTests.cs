@@ -3,6 +3,7 @@ using System.Linq;
 using LorvaVel.Corporate.ViewModel.Schedule;
 using LorvaVel.Shared;
 using LorvaVelCorporate.Tests.Start;
+using Microsoft.Maui.Controls;
 using Xunit;
 
 namespace LorvaVelCorporate.Tests.Part007
@@ -10,13 +11,13 @@ namespace LorvaVelCorporate.Tests.Part007
     [Collection(nameof(StartCollection))]
     public class ScheduleTests
     {
-        /// <summary>4.12: the side menu's "Schedule" entry (GetScheduleList) shows the bank's "none" message
+        /// <summary>4.12: the side menu's "Schedule" row (GetScheduleList) shows the bank's "none" message
         /// to a maker with no recurring payment, and lists one once the maker has set it up.</summary>
         [Fact]
         public void ScheduledPaymentsListTheMakersRecurringTransfer()
         {
             using var run = RunningProgram.LoggedOn();
-            run.Do(() => AppUtility.ServiceImpl.GetScheduleList());
+            OpenFromTheSideMenu(run);
             var vm = (ScheduleViewModel)run.WaitFor<LorvaVel.Corporate.Schedule.Schedule>().BindingContext;
             Assert.True(vm.IsScheduledInstructionResultEmpty);
             Assert.Equal("There are no scheduled payments.", vm.ErrorMessage);
@@ -28,11 +29,18 @@ namespace LorvaVelCorporate.Tests.Part007
             });
             Assert.Contains(created, r => r["1017"] == "50");
 
-            run.Do(() => AppUtility.ServiceImpl.GetScheduleList());
+            OpenFromTheSideMenu(run);
             run.RunUntil(() => run.Shown is LorvaVel.Corporate.Schedule.Schedule s && !((ScheduleViewModel)s.BindingContext).IsScheduledInstructionResultEmpty);
             var item = Assert.Single(((ScheduleViewModel)run.Shown.BindingContext).ScheduledIntructionList);
             Assert.Equal(("Monthly", "Jan 05, 2027", "rent"), (item.Frequency, item.NextPaymentDate, item.Remarks));
-            Assert.StartsWith("12.50", item.TransactionAmountDisplay);
+            Assert.Equal("12.50 USD", item.TransactionAmountDisplay);
+        }
+
+        /// <summary>The side menu's Schedule row (2460), tapped.</summary>
+        private static void OpenFromTheSideMenu(RunningProgram run)
+        {
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)run.Window.Page).FlyoutContent;
+            run.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "2460")));
         }
     }
 }
