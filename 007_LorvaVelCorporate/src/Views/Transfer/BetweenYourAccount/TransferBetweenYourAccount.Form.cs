@@ -67,6 +67,33 @@ public partial class TransferBetweenYourAccount
         GetCommissionAndEquivalentAmount();
     }
 
+    /// <summary>A transfer repeated (query "138": its accounts, amount and note) fills the form again, as the edit and template paths do.</summary>
+    private void PopulateForRepeat()
+    {
+        if (TransBundle == null)
+        {
+            return;
+        }
+        var from = vm.TransferFromItemsSource.FirstOrDefault(x => x.AccountNumber.Equals(TransBundle.GetValueOrDefault("1078")));
+        if (from != null)
+            vm.TransferFromItemSelected = from;
+        var to = vm.TransferToItemsSource.FirstOrDefault(x => x.AccountNumber.Equals(TransBundle.GetValueOrDefault("1058")));
+        if (to != null)
+            vm.TransferToItemSelected = to;
+        // As a template fills it: the amount written as the currency shows it, with the entry's reaction to typing held once.
+        // TransactionDetails hands the amount as the transaction shows it ("100.00 USD"), the result pop-up as the bank booked it.
+        var currency = TransBundle.GetValueOrDefault("1043") ?? from?.Currency ?? string.Empty;
+        var amount = (TransBundle.GetValueOrDefault("1036") ?? string.Empty).Trim();
+        if (currency.Length > 0)
+            amount = amount.Replace(currency, string.Empty).Trim();
+        if (txtDebitAmount.FindByName<CustomControl.CustomEntry>("customAmount") is CustomControl.FormattedAmountEntry amountEntry)
+            amountEntry.ShouldReactToTextChanges = false;
+        vm.DebitAmount.Value = AppUtility.ConvertAmountToCurrencySpecific(amount, currency, false, false, false);
+        // TransactionDetails hands the note as NOTE, the result pop-up as 1067.
+        vm.Notes.Value = TransBundle.GetValueOrDefault("1067") ?? TransBundle.GetValueOrDefault("NOTE") ?? string.Empty;
+        GetCommissionAndEquivalentAmount();
+    }
+
     private void DdlEntry_textChanged(object sender, EventArgs e) => OnTextChange(sender, e);
 
     private void DdlCurrency_textChanged(object sender, EventArgs e) => OnTextChange(sender, e);

@@ -56,6 +56,12 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
                 {
                     vm.editInstructionData = query["199"] as IList<BFDictionary<string, string>>;
                 }
+
+                // A transfer to repeat, as TransactionDetails and the result pop-up hand it (RepeatinterAccountTransfer).
+                if (query.ContainsKey("138") && query["138"] is BFDictionary<string, string>)
+                {
+                    TransBundle = query["138"] as BFDictionary<string, string>;
+                }
             }
 
             InitializeUIElement();
@@ -310,6 +316,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
         // The edit instruction is filled in before PopulateRecurringDates, which sets default
         // dates only when no instruction is being edited, so edited dates are kept.
         PopulateEditInstructionDetail();
+        PopulateForRepeat();
         PopulateRecurringDates();
     }
 
