@@ -130,7 +130,8 @@ public partial class SoapService
         {
             var wallet = _seed.Wallets.FirstOrDefault(w => w.Id == q["1126"] || w.Code == q["1579"]) ?? _seed.Wallets.First();
             var rows = CreatePayment(q, "TRANSFER_LOCAL_WALLET", wallet.Account, wallet.Name + " " + q["1975"]);
-            foreach (var r in rows.Where(r => r["1017"] == "50")) r["1975"] = q["1975"];
+            // The answer names the wallet (1975), not its holder: the result's repeat asks the bank for the holder again (1985).
+            foreach (var r in rows.Where(r => r["1017"] == "50")) { r["1975"] = q["1975"]; r.Remove("1051"); }
             return rows;
         });
 
@@ -150,7 +151,8 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             var holder = _seed.WalletCustomers.FirstOrDefault(c => c.Id == q["1975"]);
-            return Rows(Row(DeviceConstants.EWALLET_VALIDATION_DATA_BUNDLE, "1984", holder != null ? "00" : "14", "1985", holder != null ? "OK" : "Wallet id not found",
+            // 1985: the holder's "id|name" when the wallet is known (the repeat and the favourites read it so), else the refusal.
+            return Rows(Row(DeviceConstants.EWALLET_VALIDATION_DATA_BUNDLE, "1984", holder != null ? "00" : "14", "1985", holder != null ? holder.Id + "|" + holder.Name : "Wallet id not found",
                 "1051", holder?.Name ?? "", "2035", holder?.Id ?? "", "1975", q["1975"]));
         });
 

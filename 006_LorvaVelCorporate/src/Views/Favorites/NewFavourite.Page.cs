@@ -88,6 +88,15 @@ public partial class NewFavourite
             InstructionType = TransferType = instructionType;
             tabData = Value(query, "67") as BFDictionary<string, string>;
             instructions = Value(query, "34") as BFDictionary<string, string>;
+            // The finished transfer fills the form (its kind, accounts, amount, note); only the name is asked.
+            if (instructions != null)
+            {
+                vm.TransferType.Value = tabData?.GetValueOrDefault(BankFlexResx.label_type) ?? instructionType;
+                vm.PayFrom.Value = instructions.GetValueOrDefault("1078") ?? string.Empty;
+                vm.AccountNumber.Value = instructions.GetValueOrDefault("1058") ?? string.Empty;
+                vm.DebitAmount.Value = Value(query, "72") as string ?? string.Empty;
+                vm.Notes.Value = instructions.GetValueOrDefault("1067") ?? string.Empty;
+            }
             return;
         }
         fromListPage = true;
