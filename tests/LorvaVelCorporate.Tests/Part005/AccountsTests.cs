@@ -143,7 +143,18 @@ namespace LorvaVelCorporate.Tests.Part005
             var repeat = transaction.FindByName<Frame>("btnRepeatRefund");
             app.Until(() => repeat.IsVisible);
             app.Do(() => RunningProgram.Tap(repeat));
-            app.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+            // The form opens filled from the transaction and priced by the bank; Continue, the OTP, and the bank carries it out again.
+            var form = app.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+            var transfer = (LorvaVel.Corporate.ViewModel.Transfer.BetweenYourAccountViewModel)form.BindingContext;
+            app.Run();
+            Assert.Equal(("001100000101", "001100000102", "100.00", "408,000.00 KHR"), (transfer.TransferFromItemSelected.AccountNumber, transfer.TransferToItemSelected.AccountNumber, transfer.DebitAmount.Value, transfer.EquiAmount));
+            app.Do(() => form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Float top-up");
+            app.Until(() => transfer.IsButtonEnable);
+            app.Do(() => form.GetVisualTreeDescendants().OfType<Button>().First(b => b.Text == "Continue").SendClicked());
+            LorvaVelCorporate.Tests.Part007.OwnAccountTransferJourneyTests.ConfirmWithOtp(app, app.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>());
+            app.WaitFor<BankFlexModalPopup>();
+            Assert.Equal(2, RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())
+                .Count(r => r.GetValueOrDefault("1444") == "INTER_ACCOUNT_TRANSFER" && r.GetValueOrDefault("1036") == "100.00"));
         }
 
         [Fact]

@@ -5,6 +5,8 @@ using LorvaVel.Corporate;
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.eWallet;
+using LorvaVel.Corporate.ViewModel.Favourite;
+using LorvaVel.Corporate.Views.Favorites;
 using LorvaVel.Corporate.Views.eWallet;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
@@ -18,12 +20,49 @@ namespace LorvaVelCorporate.Tests.Part007
     [Collection(nameof(StartCollection))]
     public class EWalletTransferTests
     {
-        /// <summary>4.9: from the side menu the maker picks Wing Money, types the wallet id (the bank names its holder), picks
-        /// the USD account and currency, types 25, confirms with the PIN, and the bank records the transfer to the wallet.</summary>
+        /// <summary>4.9: the maker pays a wallet from the side menu (PayWallet); the bank records the transfer and its note, which the result shows.</summary>
         [Fact]
         public void MakerPaysAWalletFromTheSideMenuWithThePin()
         {
             using var run = RunningProgram.LoggedOn();
+            var result = PayWallet(run);
+            Assert.Contains("Supplier refund", global::Start.PagePrinter.Texts(result));
+
+            var sent = Assert.Single(Recorded());
+            Assert.Equal((25m, "Supplier refund"), (decimal.Parse(sent["1036"], System.Globalization.CultureInfo.InvariantCulture), sent["1067"]));
+        }
+
+        /// <summary>4.13: the result saves the transfer as a favourite (the form opens filled from it: only the name is typed),
+        /// then repeats it (the payment form opens again).</summary>
+        [Fact]
+        public void TheResultSavesTheTransferAsAFavouriteAndRepeatsIt()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var result = PayWallet(run);
+
+            run.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Frame>(result).Single(f => f.ClassId == "Favourites")));
+            var favourite = run.WaitFor<NewFavourite>();
+            var fvm = (NewFavouriteViewModel)favourite.BindingContext;
+            Assert.Equal(("001100000101", "25.00 USD", "Supplier refund"), (fvm.PayFrom.Value, fvm.DebitAmount.Value, fvm.Notes.Value));
+            run.Do(() => favourite.FindByName<EntryItemText>("txtFavouriteName").InputText = "Sok Dara refund");
+            run.Do(() => favourite.FindByName<Button>("bttnCreateFavourites").SendClicked());
+            var template = RunningProgram.Call(AppUtility.WebServiceManager.NativeMBGetFavoriteListAsync, new Dictionary<string, string>()).Single(t => t.GetValueOrDefault("1436") == "Sok Dara refund");
+            Assert.Equal(("001100000101", "085123456"), (template["1078"], template["1975"]));
+
+            // The bank's "saved" alert, acknowledged: back to the result.
+            run.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(favourite).Any(a => a.IsVisible));
+            run.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Frame>(RunningProgram.Descendants<DraraRiaAlertPopUp>(favourite).First(a => a.IsVisible)).First()));
+            Assert.Same(result, run.WaitFor<BankFlexModalPopup>());
+            // Repeat: the bank names the wallet's holder again ("id|name") and the payment form opens.
+            run.Do(() => RunningProgram.Tap(result.FindByName<Label>("lblRepeat").Parent as View));
+            run.WaitFor<WalletPayment>();
+        }
+
+        /// <summary>4.9: from the side menu the maker picks Wing Money, types the wallet id (the bank names its holder), picks the
+        /// USD account and currency in their pop-ups, types 25 and a note, sees the summary on the review, confirms with the PIN:
+        /// the result.</summary>
+        private static BankFlexModalPopup PayWallet(RunningProgram run)
+        {
             var number = OpenWalletNumber(run);
             run.Do(() => number.FindByName<Entry>("txtWalletNumber").Text = "085123456");
             run.Do(() => number.FindByName<Button>("btnContinue").SendClicked());
@@ -38,7 +77,6 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => form.FindByName<EntryItemText>("txtNote").InputText = "Supplier refund");
             run.Do(() => form.FindByName<Button>("btnContinue").SendClicked());
             var review = run.WaitFor<WalletReview>();
-            // The review shows the payment: the amount and the wallet's holder.
             var summary = global::Start.PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
             Assert.All(new[] { "25.00 USD", "Sok Dara" }, shown => Assert.Contains(shown, summary));
 
@@ -47,11 +85,7 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Until(() => methods.IsVisible || run.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification);
             if (methods.IsVisible) run.Do(() => methods.PerformPinInvoke("1827"));
             run.EnterOnPad("135790");
-            var result = run.WaitFor<BankFlexModalPopup>();
-            Assert.Contains("Supplier refund", global::Start.PagePrinter.Texts(result));
-
-            var sent = Assert.Single(Recorded());
-            Assert.Equal((25m, "Supplier refund"), (decimal.Parse(sent["1036"], System.Globalization.CultureInfo.InvariantCulture), sent["1067"]));
+            return run.WaitFor<BankFlexModalPopup>();
         }
 
         /// <summary>4.9's rules: an empty wallet id is refused on the page, an id the bank does not know is refused with its

@@ -41,7 +41,7 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>Confirm on the review, choose the OTP, and type the one the bank issued (or another) on the PIN pad.</summary>
-        private static void ConfirmWithOtp(RunningProgram program, Page review, bool wrongOtp = false)
+        internal static void ConfirmWithOtp(RunningProgram program, Page review, bool wrongOtp = false)
         {
             program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
             var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
