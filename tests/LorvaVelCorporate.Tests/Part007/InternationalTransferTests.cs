@@ -20,12 +20,10 @@ namespace LorvaVelCorporate.Tests.Part007
     {
         private const string Iban = "DE89370400440532013000";
 
-        /// <summary>The transfer menu's International item; the form it opens, filled as a user would.</summary>
+        /// <summary>The transfer menu's International item (from the side menu); the form it opens, filled as a user would: choices picked, amount typed.</summary>
         private static InternationalTransfer FillForm(RunningProgram run, string amount, string purpose = "Machine parts")
         {
-            run.Do(() => AppUtility.BankflexUtilityImpl.PushOpenTransferList());
-            var menu = run.WaitFor<TransferList>();
-            run.Do(() => RunningProgram.Tap(menu.FindByName<ListItem>("International")));
+            OwnAccountTransferJourneyTests.OpenFromTransferList(run, "International");
             var form = run.WaitFor<InternationalTransfer>();
             var vm = (InternationalTransferViewModel)form.BindingContext;
             run.Do(() =>

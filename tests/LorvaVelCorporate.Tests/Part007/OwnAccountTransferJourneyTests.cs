@@ -30,10 +30,11 @@ namespace LorvaVelCorporate.Tests.Part007
             return program;
         }
 
-        /// <summary>4.1: the transfer menu's item with this name, tapped.</summary>
+        /// <summary>4.1: the side menu's Transfer row (1956) tapped, then the transfer menu's item with this name.</summary>
         internal static void OpenFromTransferList(RunningProgram program, string item)
         {
-            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenTransferList());
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)program.Window.Page).FlyoutContent;
+            program.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1956")));
             var list = program.WaitFor<TransferList>();
             var listItem = list.FindByName<ListItem>(item);
             Assert.True(listItem.IsVisible, item + " is not offered");
