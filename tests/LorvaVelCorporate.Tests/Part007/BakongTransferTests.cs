@@ -30,8 +30,6 @@ namespace LorvaVelCorporate.Tests.Part007
             TransferForms.Type(run, form, "txtReceiverAccount", "012345678");
             TransferForms.Type(run, form, "txtReceiverName", "Srey Leak");
             TransferForms.Type(run, form, "txtAmount", "40");
-            // What the amount renderer calls on the page once the amount is typed.
-            run.Do(() => form.GetCommissionAndEquivalentAmount());
             run.Until(() => vm.TransferFeeVisible);
             Assert.Equal("Transfer fee 0.25 USD", vm.TransferFee);
 

@@ -20,9 +20,8 @@ namespace LorvaVelCorporate.Tests.Part007
             OwnAccountTransferJourneyTests.OpenFromTransferList(run, "Domestic");
             var form = run.WaitFor<TransferDomesticBank>();
 
-            // The fields' taps that open these pop-ups are the forms' (issue 19 item 1); the rows are chosen here.
-            TransferForms.Choose(run, form, "TransferPopUp", a => a.AccountNumber == "001100000101");
-            TransferForms.Choose(run, form, "DestinationBankPopup", b => b.OptionValue == "PNB");
+            TransferForms.Pick(run, form, "ddlTransferFrom", "TransferPopUp", a => a.AccountNumber == "001100000101");
+            TransferForms.Pick(run, form, "ddlDestinationBank", "DestinationBankPopup", b => b.OptionValue == "PNB");
             TransferForms.Type(run, form, "txtReceiverAccount", "998877665");
             TransferForms.Type(run, form, "txtReceiverName", "Kampot Pepper Farm");
             TransferForms.Type(run, form, "txtAmount", "120");

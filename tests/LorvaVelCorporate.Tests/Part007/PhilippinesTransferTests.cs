@@ -29,8 +29,6 @@ namespace LorvaVelCorporate.Tests.Part007
             TransferForms.Type(run, form, "LastNameEntry", "Santos");
             TransferForms.Type(run, form, "AccountNumberEntry", "PH-0099887766");
             TransferForms.Type(run, form, "txtAmount", "300");
-            // What the amount renderer calls on the page once the amount is typed.
-            run.Do(() => { form.Amount_textChanged(null, null); form.GetCommissionAndEquivalentAmount(); });
             run.Until(() => vm.IsCommissionAndExchnageRateToShow);
             Assert.Equal(("5.00", "305.00"), (vm.TransferFeeAmount, vm.CommissionAndExchangeRateBundle["1132"]));
 

@@ -40,9 +40,7 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => form.FindByName<EntryItemText>("txtStandingOrderName").FindByName<CustomEntry>("customText").Text = "Rent");
             Pick(run, form, "ddlTransferFrom", "TransferPopUp", o => o.AccountNumber == "001100000101");
             Pick(run, form, "ddlTransferTo", "TransferToPopUp", o => o.AccountNumber == "001100000102");
-            run.Do(() => form.FindByName<EntryItemAmount>("txtAmount").FindByName<FormattedAmountEntry>("customAmount").Text = "150");
-            // What the amount renderer calls on this page once the amount is typed.
-            run.Do(() => { form.Amount_textChanged(null, null); form.GetCommissionAndEquivalentAmount(); });
+            run.TypeAmount(form.FindByName<EntryItemAmount>("txtAmount"), "150");
             Assert.False(string.IsNullOrEmpty(vm.EquiAmount));
             Pick(run, form, "ddlFrequency", "FrequencyPopup", o => o.OptionValue == "M");
             Pick(run, form, "ddlRecurringDay", "RecurringPopup", o => o.OptionValue == "5");

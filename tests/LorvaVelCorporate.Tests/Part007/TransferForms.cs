@@ -25,19 +25,25 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => RunningProgram.TapRow(list, item => pick((PopupDropDownModel)item)));
         }
 
-        /// <summary>Types the text into the field's entry.</summary>
-        public static void Type(RunningProgram run, Page page, string field, string text) =>
+        /// <summary>Types the text into the field's entry (an amount through its renderer, which then prices it).</summary>
+        public static void Type(RunningProgram run, Page page, string field, string text)
+        {
+            if (page.FindByName<View>(field) is EntryItemAmount amountField)
+            {
+                run.TypeAmount(amountField, text);
+                return;
+            }
             run.Do(() =>
             {
                 var view = page.FindByName<View>(field);
                 switch (view)
                 {
-                    case EntryItemAmount amount: amount.FindByName<FormattedAmountEntry>("customAmount").Text = text; break;
                     case EntryItemEditor editor: editor.FindByName<Editor>("customText").Text = text; break;
                     case EntryItemText entry: entry.FindByName<Entry>("customText").Text = text; break;
                     default: ((InputView)view).Text = text; break;
                 }
             });
+        }
 
         /// <summary>Taps the page's button with this text.</summary>
         public static void Press(RunningProgram run, Page page, string text) =>

@@ -61,8 +61,6 @@ namespace LorvaVelCorporate.Tests.Part007
             TransferForms.Type(run, form, "txtSenderLastName", "Santos");
             TransferForms.Pick(run, form, "ddlExpectedCurrency", "ExpectedCurrencyPopup", c => c.OptionValue == "USD");
             TransferForms.Type(run, form, "txtAmount", "350");
-            // What the amount renderer calls on the page once the amount is typed.
-            run.Do(() => { form.Amount_textChanged(null, null); form.GetCommissionAndEquivalentAmount(); });
             run.Until(() => RunningProgram.Descendants<Label>(form).Any(l => l.Text?.Contains("1,428,000") == true));
             TransferForms.Press(run, form, "Next");
             var review = run.WaitFor<ReceiveMoneyWesternUnionReview>();

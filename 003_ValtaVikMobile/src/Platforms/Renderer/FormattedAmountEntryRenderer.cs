@@ -241,7 +241,6 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                         treeModel.ButtonColor = (Microsoft.Maui.Graphics.Color)AppUtility.MergedDictionaries["Colors"]["whiteThree"];
                     }
                 }
-                #if PARTS_PENDING // TransferOversea01, being written (issue 18)
                 // These first two checks are independent ifs, so they are evaluated together with
                 // the else-if chain that follows.
                 if (shell.CurrentPage is TransferOversea01)
@@ -249,14 +248,11 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     var TransferOversea01Page = shell.CurrentPage as TransferOversea01;
                     TransferOversea01Page?.GetCommissionAndEquivalentAmount();
                 }
-                #endif
-                #if PARTS_PENDING // TransferOverseas, being written (issue 18)
                 if (shell.CurrentPage is TransferOverseas)
                 {
                     var TransferOversea02 = shell.CurrentPage as TransferOverseas;
                     TransferOversea02?.GetCommissionAndEquivalentAmount();
                 }
-                #endif
                 if (shell.CurrentPage is InternationalTransfer)
                 {
                     var InternationalTransferPage = shell.CurrentPage as InternationalTransfer;
@@ -319,34 +315,30 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion)
                 {
                     var ReceiveMoneyWesternUnion_obj = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion.ReceiveMoneyWesternUnion;
-                    #if PARTS_PENDING // ReceiveMoneyWesternUnion's form, being written (issue 19 item 10)
                     if (ReceiveMoneyWesternUnion_obj != null)
                     {
                         ReceiveMoneyWesternUnion_obj.Amount_textChanged(null, null);
                         AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
                         ReceiveMoneyWesternUnion_obj.GetCommissionAndEquivalentAmount();
                     }
-                    #endif
                 }
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer)
                 {
                     var Phillipines_obj = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer;
-                    #if PARTS_PENDING // PhillipinesTransfer's amount and pricing, being written (issue 19 item 9)
                     if (Phillipines_obj != null)
                     {
                         Phillipines_obj.Amount_textChanged(null, null);
                         AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
                         Phillipines_obj.GetCommissionAndEquivalentAmount();
                     }
-                    #endif
                 }
-                #if PARTS_PENDING // StandingOrder and StandingOrder_CABTransfer, being written (issue 19 item 11)
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.TransferStandingOrder.StandingOrder)
                 {
                     var StandingOrderPage = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.TransferStandingOrder.StandingOrder;
                     StandingOrderPage?.Amount_textChanged(null, null);
                     StandingOrderPage?.GetCommissionAndEquivalentAmount();
                 }
+                #if STANDINGORDER_CABTRANSFER_OTHER_APP // the page is another app's code, out of the build (README)
                 else if (shell.CurrentPage is LorvaVel.Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer)
                 {
                     var StandingOrderAccPage = shell.CurrentPage as LorvaVel.Corporate.Transfer.TransferStandingOrder.StandingOrder_CABTransfer;
@@ -367,10 +359,8 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                 }
                 else if (shell.CurrentPage is LorvaVel.Corporate.Views.Transfer.BakongTransfer.BakongTransfer)
                 {
-                    #if PARTS_PENDING // BakongTransfer's form, being written (issue 19 item 8)
                     var BakongTransfer = shell.CurrentPage as LorvaVel.Corporate.Views.Transfer.BakongTransfer.BakongTransfer;
                     BakongTransfer?.GetCommissionAndEquivalentAmount();
-                    #endif
                 }
             }
             // The selection is cleared even when the main page is not a Shell.
