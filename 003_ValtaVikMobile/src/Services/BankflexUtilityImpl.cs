@@ -1089,7 +1089,7 @@ namespace ValtaVik.Mobile.Services
             var param = new Dictionary<string, object>
                 {
                     { "2", parsedResponse },
-                    { "5", data},
+                    { "23", data},
                     { "20", favlist }
                 };
             NavigateToAsync("BillPaymentMerchantList", param, "PushOpenBillPayment");

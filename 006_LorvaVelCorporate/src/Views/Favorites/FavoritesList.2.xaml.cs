@@ -36,11 +36,10 @@ namespace LorvaVel.Corporate.Views.Favorites {
                                 && ((this.vm.IsFromDomestic == false) 
                                 && ((this.vm.IsFromCAB == false) 
                                 && ((this.vm.IsFromEWallet == false) && (this.vm.IsFromTopUp == false)))))) {
-                        // This filter keeps only records whose "1444" value is "PAYMENT". The
-                        // switch below therefore takes the PAYMENT case for every record in this
-                        // loop, and the other cases are not reached from here.
+                        // The tab shown picks the records: the payment tab keeps those whose
+                        // "1444" value is "PAYMENT", the transfer tab all the others.
                         var recordsPayment = ParsedResponse.Where(( x ) => ("50".Equals(x["1017"]) 
-                                        && "PAYMENT".Equals(x["1444"])));
+                                        && "PAYMENT".Equals(x["1444"]) == (mode != "TRANSFER")));
                         foreach (var response in recordsPayment) {
                             string serviceType = response["1444"];
                             // A "1444" value that matches no case adds nothing, and the loop moves

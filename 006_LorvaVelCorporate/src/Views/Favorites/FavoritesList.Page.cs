@@ -8,7 +8,8 @@ namespace LorvaVel.Corporate.Views.Favorites;
 /// <summary>
 /// The two requests the FavoritesList pieces call and none of them holds: the wallets for a
 /// wallet template (answered by FavoritesList.4's NativeMBGetAllWalletResult) and the biller's
-/// account and field details for a payment template (kept in billerDB).
+/// account and field details for a payment template (kept in billerDB; a tapped one goes on to
+/// the bill payment).
 /// </summary>
 public partial class FavoritesList
 {
@@ -34,6 +35,12 @@ public partial class FavoritesList
         if (Utility.CheckForException(rows, this))
         {
             billerDB = rows;
+            // A tapped bill favourite goes on to the bill payment, its biller and favourite handed on.
+            if (IsTemplateTapped)
+            {
+                IsTemplateTapped = false;
+                AppUtility.DrarariaUtilityImpl?.PushOpenBillPayment(rows, TemplateName, vm.FavoriteListDataSourceTransfer);
+            }
         }
     }
 }

@@ -28,6 +28,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
     internal bool isAmountBeingEdited = false;
     private ValidatableObject<string> _amount = new ValidatableObject<string>();
     private IList<BFDictionary<string, string>>? EditInstructionData;
+    private IList<FavoriteListModel>? favList;
 
     public TransferBetweenYourAccount(BetweenYourAccountViewModel _vm)
     {
@@ -55,6 +56,12 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
                 if (query.ContainsKey("199") && query["199"] is IList<BFDictionary<string, string>>)
                 {
                     vm.editInstructionData = query["199"] as IList<BFDictionary<string, string>>;
+                }
+
+                // A favourite opened from the favourites list (PushOpenIATTransfer's "20") fills the form.
+                if (query.ContainsKey("20") && query["20"] is IList<FavoriteListModel>)
+                {
+                    favList = query["20"] as IList<FavoriteListModel>;
                 }
             }
 
@@ -311,6 +318,10 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
         // dates only when no instruction is being edited, so edited dates are kept.
         PopulateEditInstructionDetail();
         PopulateRecurringDates();
+        if (favList != null)
+        {
+            PopulateFromTemplate(vm.ParsedResponse, favList);
+        }
     }
 
     private void TxtTransferPurpose_unfocused(object? sender, EventArgs e)

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using LorvaVel.Corporate.Models;
+using LorvaVel.Corporate.ViewModel.BillPayment;
+using LorvaVel.Corporate.ViewModel.Favourite;
+using LorvaVel.Corporate.Views.BillPayment;
+using LorvaVel.Corporate.Views.Favorites;
+using LorvaVel.Corporate.Views.UserControls;
+using LorvaVel.Shared;
+using LorvaVel.Shared.Models;
+using Microsoft.Maui.Controls;
+using Start;
+using Xunit;
+
+namespace LorvaVelCorporate.Tests.Part006
+{
+    /// <summary>Jobs 6.1, 6.4 and 6.6 to their end: a favourite paid or transferred from, a payment template's actions, a new beneficiary.</summary>
+    [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
+    public class FavouriteGoalTests
+    {
+        private static string Save(Dictionary<string, string> template) =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, template).Single(r => r.ContainsKey("1440"))["1440"];
+
+        private static readonly Dictionary<string, string> Electricity = new()
+        {
+            ["1436"] = "Electricity", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "412.75",
+            ["1125"] = "Electricite du Cambodge", ["1126"] = "101", ["1578"] = "1", ["1991"] = "EDC-2026-1101",
+        };
+
+        // The header star (App) reads the page on top of the stack: a page is opened first.
+        private static FavoritesList OpenTheFavourites(RunningProgram program)
+        {
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            return program.WaitFor<FavoritesList>();
+        }
+
+        private static IList<BFDictionary<string, string>> Recorded() =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>());
+
+        [Fact]
+        public void ABillIsPaidFromItsFavourite()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Save(Electricity);
+            var list = OpenTheFavourites(program);
+
+            program.Do(() => RunningProgram.TapRow(list.FindByName<ListView>("FavoriteList"), f => ((FavoriteListModel)f).Name == "Electricity"));
+            var billers = program.WaitFor<BillPaymentMerchantList>();
+            program.Do(() => RunningProgram.TapRow(billers.FindByName<ListView>("MerchantList"), b => ((BillPaymentMerchantListModel)b).MerchantName == "Electricite du Cambodge"));
+            var form = program.WaitFor<BillPaymentMerchantInfo>();
+            var vm = (BillPaymentMerchantInfoViewModel)form.BindingContext;
+            Assert.True(program.RunUntil(() => vm.ConsumerNumber.Value == "EDC-2026-1101"));
+            Assert.Equal(("412.75", "001100000101"), (vm.DebitAmount.Value, vm.PayFromItemSelected?.AccountNumber));
+
+            program.Do(() => form.FindByName<Button>("bttnCreateMerchantInfo").SendClicked());
+            var review = program.WaitFor<BillPaymentReview>();
+            program.Do(() => RunningProgram.Descendants<Button>(review).First(b => b.Text == "Confirm").SendClicked());
+            var ways = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "FCards")));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+
+            var receipt = program.WaitFor<DraraRiaModalPopup>();
+            Assert.Contains("412.75 USD", PagePrinter.Texts(receipt));
+            var made = Recorded().Single();
+            Assert.Equal(("PAYMENT", "412.75", "EDC-2026-1101", "001100000101"), (made["1444"], made["1036"], made["1991"], made["1078"]));
+        }
+
+        [Fact]
+        public void ATransferFavouriteIsListedUnderTheTransferTabAndOpensItsTransfer()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Save(Electricity);
+            Save(new Dictionary<string, string> { ["1436"] = "Payroll float", ["1444"] = "INTER_ACCOUNT_TRANSFER", ["1078"] = "001100000101", ["1058"] = "001100000102", ["1036"] = "150.00", ["1064"] = "USD" });
+            var list = OpenTheFavourites(program);
+            var vm = (FavoritesListViewModel)list.BindingContext;
+            Assert.Equal("Electricity", Assert.Single(vm.FavoriteListDataSource).Name);
+
+            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
+            Assert.Equal("Payroll float", Assert.Single(vm.FavoriteListDataSource).Name);
+            program.Do(() => RunningProgram.TapRow(list.FindByName<ListView>("FavoriteList"), f => ((FavoriteListModel)f).Name == "Payroll float"), 7);
+            var transfer = program.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+            var form = (LorvaVel.Corporate.ViewModel.Transfer.BetweenYourAccountViewModel)transfer.BindingContext;
+            Assert.Equal(("001100000101", "001100000102", "150.00"), (form.TransferFromItemSelected?.AccountNumber, form.TransferToItemSelected?.AccountNumber, form.DebitAmount.Value));
+        }
+    }
+}
