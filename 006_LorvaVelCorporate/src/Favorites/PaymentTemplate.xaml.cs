@@ -98,6 +98,7 @@ private void RestoreOriginalStatusBarColor()
             {
                 tempDataSource.Add(new PaymentTemplateModel()
                 {
+                    TemplateId = paymentTemplate["1440"],
                     MerchantId = paymentTemplate["1126"],
                     MerchantName = paymentTemplate["1125"],
                     InvoiceNumber = paymentTemplate["1991"],
@@ -139,6 +140,13 @@ private void RestoreOriginalStatusBarColor()
                 // The tapped row's template is recorded so the menu actions know which one they
                 // act on.
                 vm.SelectedTemplate = button.BindingContext as PaymentTemplateModel;
+                // The menu's Transfer, Edit and Delete act on the chosen template's fields (its row
+                // but the row type, which the requests set themselves). Its payee is a local one
+                // (Transfer goes to this bank or another local bank), which NewBeneficiary's edit
+                // reads from 1253.
+                vm.PaymentMap = ParsedResponse.First(x => x["1017"].Equals("22") && x["1440"].Equals(vm.SelectedTemplate.TemplateId))
+                    .Where(x => x.Key != "1017").ToDictionary(x => x.Key, x => x.Value);
+                vm.PaymentMap["1253"] = "SETUP_ORDINARY_BENEFICIARY";
                 // One tap both opens and closes the menu. The dimmed overlay always follows the
                 // menu's visibility.
                 Menuoption.IsVisible = !Menuoption.IsVisible;
@@ -275,7 +283,8 @@ private void RestoreOriginalStatusBarColor()
 
     private Dictionary<string, string> CreatePaymentMap(out bool hasError)
     {
-        Dictionary<string, string> Req = new Dictionary<string, string>();
+        // The chosen template (1440 and its fields) is what the bank is asked to delete.
+        Dictionary<string, string> Req = new Dictionary<string, string>(vm.PaymentMap);
         hasError = false;
         return Req;
     }

@@ -5,6 +5,7 @@ using System.Reflection;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.BillPayment;
 using LorvaVel.Corporate.ViewModel.Favourite;
+using LorvaVel.Corporate.Favorites;
 using LorvaVel.Corporate.Views.BillPayment;
 using LorvaVel.Corporate.Views.Favorites;
 using LorvaVel.Corporate.Views.UserControls;
@@ -86,6 +87,71 @@ namespace LorvaVelCorporate.Tests.Part006
             var transfer = program.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
             var form = (LorvaVel.Corporate.ViewModel.Transfer.BetweenYourAccountViewModel)transfer.BindingContext;
             Assert.Equal(("001100000101", "001100000102", "150.00"), (form.TransferFromItemSelected?.AccountNumber, form.TransferToItemSelected?.AccountNumber, form.DebitAmount.Value));
+        }
+
+        // The template list as the side menu's row opens it (LeftDrawer's PaymentTemplateTapGestureRecognizer_Tapped calls the service), and one of the row menu's entries on the template's row.
+        private static LorvaVel.Corporate.Favorites.PaymentTemplate ChooseOnTheTemplatesMenu(RunningProgram program, string entry)
+        {
+            program.Do(() => AppUtility.ServiceImpl.RetreivePaymentTemplate());
+            var page = program.WaitFor<LorvaVel.Corporate.Favorites.PaymentTemplate>();
+            var list = page.FindByName<ListView>("BeneficiaryLst");
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.Parent = list;
+            cell.BindingContext = Assert.Single((IEnumerable<PaymentTemplateModel>)list.ItemsSource);
+            program.Do(() => RunningProgram.Descendants<Button>(cell.View).Single().SendClicked());
+            var menu = page.FindByName<OptionMenuBeneficiary>("Menuoption");
+            Assert.True(menu.IsVisible);
+            program.Do(() => RunningProgram.Tap((View)RunningProgram.Descendants<Label>(menu).Single(l => l.Text == entry).Parent));
+            return page;
+        }
+
+        [Fact]
+        public void APaymentTemplateIsTransferredFromEditedAndDeletedWithTheOtp()
+        {
+            using var program = RunningProgram.LoggedOn();
+            program.Do(() => _ = AppUtility.GetAccountBalance());
+            var id = Save(new Dictionary<string, string>
+            {
+                ["1436"] = "Mekong supplies", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1058"] = "001200000201", ["1051"] = "Mekong Supplies Co.",
+                ["1125"] = "Mekong Supplies Co.", ["1126"] = "", ["1991"] = "PO-2026-07", ["1067"] = "Monthly stock",
+            });
+
+            // Transfer: the same-bank transfer opens, and the user pays the template's payee.
+            ChooseOnTheTemplatesMenu(program, LorvaVel.Shared.Resources.BankFlexResx.btnTransfer);
+            var form = program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment>();
+            var vm = (LorvaVel.Corporate.ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel)form.BindingContext;
+            program.Do(() =>
+            {
+                form.FindByName<EntryItemAmount>("txtAmount").InputText = "75";
+                form.FindByName<EntryItemEditor>("txtNote").InputText = "PO-2026-07";
+                form.FindByName<PopUpAccountDropDown>("TransferFromPopUp").PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
+                form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup").PopupSelectedItem = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue == "001200000201");
+                form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue == "USD");
+            });
+            program.Until(() => vm.IsButtonEnable);
+            program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
+            var review = program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Review>();
+            program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
+            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => methods.IsVisible);
+            program.Do(() => methods.PerformOTPInvoke("1230"));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            program.WaitFor<BankFlexModalPopup>();
+            var made = Recorded().Last();
+            Assert.Equal(("TRANSFER_TO_SAME_BANK", "001100000101", "001200000201", "75.00"), (made["1444"], made["1078"], made["1058"], made["1036"]));
+
+            // Edit: the beneficiary form opens with the template's payee.
+            ChooseOnTheTemplatesMenu(program, LorvaVel.Shared.Resources.BankFlexResx.btnEdit);
+            var edit = program.WaitFor<LorvaVel.Corporate.Favorites.NewBeneficiary>();
+            var beneficiary = (NewBeneficiaryViewModel)edit.BindingContext;
+            program.Until(() => beneficiary.BeneficiaryAccountNumber.Value == "001200000201");
+            Assert.Equal("Monthly stock", beneficiary.ForReference.Value);
+
+            // Delete: the OTP the bank sent, typed on the pad, deletes the template at the bank.
+            ChooseOnTheTemplatesMenu(program, LorvaVel.Shared.Resources.BankFlexResx.btnDelete);
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            program.Run();
+            Assert.DoesNotContain(RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "" }), r => r.GetValueOrDefault("1440") == id);
         }
     }
 }

@@ -116,6 +116,7 @@ namespace LorvaVel.Corporate.ViewModel.Favourite
     /// </summary>
     public class PaymentTemplateModel
     {
+        public string TemplateId { get; set; }
         public string MerchantName { get; set; }
         public string MerchantId { get; set; }
         public string InvoiceNumber { get; set; }
