@@ -194,6 +194,8 @@ public partial class SoapService
         if (IsStepOne(q)) return Rows(AuthorisationRow(q, type));
         var error = CheckAuthentication(q);
         if (error != null) return error;
+        // PaymentTemplate's delete sends the chosen template (1440) with the factor.
+        if (q["1440"] != "" && _templates.RemoveAll(t => t.Id == q["1440"]) > 0) return Ok("The template has been deleted.");
         var account = q["1058"] != "" ? q["1058"] : q["1031"];
         if (account == "" || q["1051"] == "") return Fail(ErrorNumbers.VALUE_REQUIRED_MISMATCH_ERROR, "Enter the beneficiary's account number and name.");
         error = Create(type, q, null, 0, "", account, q["1051"], q["1043"], out var ins);
