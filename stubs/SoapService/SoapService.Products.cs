@@ -263,15 +263,18 @@ public partial class SoapService
                 var interest = Math.Round(a.Principal * a.Rate / 100m * a.Term / 12m, 2);
                 var tax = Math.Round(interest * _seed.WithholdingTaxPercent / 100m, 2);
                 rows.Add(Row(DeviceConstants.FIXED_DEPOSIT_DATA_BUNDLE, "1031", a.Number, "1789", a.ProductId, "1264", a.ProductName, "1043", a.Currency,
-                    "1570", a.Term > 0 ? Day(a.Opened.AddMonths(a.Term)) : "", "1809", Day(a.Opened), "2382", Day(a.Opened), "1818", a.Term.ToString(), "1539", Amt(interest),
+                    "1570", a.Term > 0 ? DepositDay(a.Opened.AddMonths(a.Term)) : "", "1809", DepositDay(a.Opened), "2382", DepositDay(a.Opened), "1818", a.Term.ToString(), "1539", Amt(interest),
                     "1097", Amt(a.Balance), "1403", Amt(a.Balance), "1798", a.Rate.ToString("0.00", Inv), "1810", "", "1816", Amt(a.Principal + interest - tax),
                     "1817", a.Rollover, "1819", Amt(tax), "1820", Amt(interest - tax), "1821", Amt(interest), "2383", Amt(interest), "2375", a.Type + " Account",
                     "1105", a.Term > 0 && a.Opened.AddMonths(a.Term) <= DateTime.Today ? "MATURED" : "ACTIVE", "1149", a.ProductName));
                 rows.AddRange(_postings.Where(p => p.Account == a.Number).Select(p => Row(DeviceConstants.ACCOUNT_FINANCIAL_TRANSACTION_HISTORY_DATA_BUNDLE,
-                    "1622", p.ContraName ?? "", "1061", p.Id, "1171", Amt(p.Amount), "2407", p.Currency, "1070", Day(p.Date), "1031", a.Number)));
+                    "1622", p.ContraName ?? "", "1061", p.Id, "1171", Amt(p.Amount), "2407", p.Currency, "1070", p.Date.Ticks.ToString(Inv), "1031", a.Number)));
             }
             return rows;
         });
+
+    /// <summary>A deposit's dates as the deposit screens parse them (FixedDeposit, AccountSummary, RetrieveFixedDepositDetails); its postings' dates (1070) go as ticks.</summary>
+    static string DepositDay(DateTime d) => d.ToString("MM/dd/yyyy HH:mm:ss", Inv);
 
     // ---- the loan ----------------------------------------------------------------------------
 

@@ -433,6 +433,12 @@ private async void GetExchangeRate()
                         GetFavoriteList("TRANSFER");
                     });
                     break;
+
+                case "1955":
+                    // The fixed-deposit tile opens the company's deposits (FFixedDeposit's page),
+                    // whose New offers the deposit products.
+                    AppUtility.DrarariaUtilityImpl?.NavigateToAsync("FixedDeposit");
+                    break;
             }
         }
 

@@ -266,6 +266,8 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
                     var matDate = new DateTime(Convert.ToInt64(fdDetails["1570"]));
                     var valDate = new DateTime(Convert.ToInt64(fdDetails["1809"]));
                     resultPage["FROM_ACCOUNT"] = fdDetails["1847"];
+                    // The popup looks up the new deposit account (1031) for its details.
+                    resultPage["1031"] = fdDetails["1847"];
                     resultPage["1569"] = fdDetails["1818"];
                     resultPage["1035"] = valDate.ToString("MMM dd,yyyy");
                     resultPage["1132"] = AppUtility.ConvertAmountToCurrencySpecific(fdDetails["1276"], vm.strCurrency);

@@ -135,6 +135,7 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
         // without showing anything.
         if (Utility.CheckForException(rList, this))
         {
+            depositDetails = rList;
             List<ProductList> products = new List<ProductList>();
             // Only entries whose "1017" value is "109" become list rows; any other entry type in
             // the response is not shown.
@@ -153,8 +154,8 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
                         DateTime startDate, maturityDate;
                         // If a date fails to parse, TryParseExact leaves DateTime.MinValue, so the
                         // row still shows a date, just the minimum one, rather than throwing.
-                        DateTime.TryParseExact(item["1570"], "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out maturityDate);
-                        DateTime.TryParseExact(item["1809"], "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out startDate);
+                        DateTime.TryParseExact(item["1570"], "MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out maturityDate);
+                        DateTime.TryParseExact(item["1809"], "MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out startDate);
                         layout.Add(new StandardFD
                         {
                             Alias = item["1264"],
@@ -307,7 +308,8 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
                 temp["InterestAtMaturity"] = temp["TotalATax"];
                 temp["ContraPartyName"] = string.Empty;
                 temp["TransactionId"] = string.Empty;
-                Dictionary<string, object> pageParameter = new Dictionary<string, object>() { { "122", temp } };
+                // The deposit's operations, as AccountSummary hands them.
+                Dictionary<string, object> pageParameter = new Dictionary<string, object>() { { "122", temp }, { "203", DepositTransactions(fd.accountNumber) } };
                 AppUtility.DrarariaUtilityImpl?.NavigateToAsync("FDOnGoing", pageParameter);
             }
         }

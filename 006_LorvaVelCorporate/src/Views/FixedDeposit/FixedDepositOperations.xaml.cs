@@ -111,6 +111,8 @@ public partial class FixedDepositOperations : ContentPage, IQueryAttributable
         vm.AccountName = fdDetails["1297"];
         vm.DepositFrom = fdDetails["1418"];
         vm.CurrentBalance = fdDetails["1403"];
+        depositTransactionsList.ItemTemplate = new DataTemplate(new ob().LoadDataTemplate);
+        depositTransactionsList.GroupHeaderTemplate = new DataTemplate(CreateDayHeading);
         PopulateData();
     }
     /// <summary>

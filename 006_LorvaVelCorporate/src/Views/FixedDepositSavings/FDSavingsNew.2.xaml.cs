@@ -205,7 +205,7 @@ public partial class FDSavingsNew : ContentPage, IQueryAttributable
                         // blurred copy of this page behind it.
                         byte[] ImgBlur = await AppUtility.AppImpl?.CaptureScreenAsync(true);
                         var bgcolor = (Color)AppUtility.MergedDictionaries["Colors"]["black-with-opacity"];
-                        var NavPopup = new Dictionary<string, object> { { "177", true }, { "32", (string)fdDetails["1043"] + " " + AppUtility.ConvertAmountToCurrencySpecific(fdDetails["1036"], fdDetails["1043"],false)},
+                        var NavPopup = new Dictionary<string, object> { { "2", _parameter }, { "177", true }, { "32", (string)fdDetails["1043"] + " " + AppUtility.ConvertAmountToCurrencySpecific(fdDetails["1036"], fdDetails["1043"],false)},
                                 { "183", (string)DraraRiaResx.label_saving_accnt_created }, { "77", bgcolor },
                                 { "78", (byte[])ImgBlur },
                                 { "79", true },
