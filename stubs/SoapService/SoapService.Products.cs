@@ -303,7 +303,7 @@ public partial class SoapService
     IList<BFDictionary<string, string>> WithLoan(Req q, Func<Account, IList<BFDictionary<string, string>>> answer) =>
         Own(q["1031"]) is { ProductType: "Loan" } a ? answer(a) : Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "This is not one of your loan accounts.");
 
-    /// <summary>The loan's row (176); its draw-down (1809), maturity (1934) and next payment (1863) go as DateTime ticks, as the app's loan pages read them.</summary>
+    /// <summary>The loan's row (176); its draw-down (1809), maturity (1934) and next payment (1863) go as DateTime ticks, as the app's loan pages read them; 2390 is the share of the principal paid off, in per cent.</summary>
     BFDictionary<string, string> LoanRow(Account a)
     {
         var schedule = LoanSchedule();
@@ -313,7 +313,7 @@ public partial class SoapService
         return Row(DeviceConstants.LOAN_ACCOUNT_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency, "1101", Amt(a.Principal), "1102", Amt(outstanding), "1276", Amt(a.Principal),
             "1290", a.Rate.ToString("0.00", Inv), "1297", a.Name, "1298", a.Nickname, "1589", a.ProductName, "1570", Day(a.Opened.AddMonths(a.Term)), "1934", a.Opened.AddMonths(a.Term).Ticks.ToString(Inv),
             "1629", "Monthly instalment", "1682", "Working capital", "1809", a.Opened.Ticks.ToString(Inv), "1860", "0.00", "1863", next.Due == default ? "0" : next.Due.Ticks.ToString(Inv),
-            "2387", Amt(next.Principal), "2388", Amt(next.Interest), "1627", _seed.FinancialInstitutionId, "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(paid),
+            "2387", Amt(next.Principal), "2388", Amt(next.Interest), "1627", _seed.FinancialInstitutionId, "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(Math.Round((a.Principal - outstanding) / a.Principal * 100m, 2)),
             "2391", Amt(outstanding), "2392", Amt(a.Principal), "2393", "0.00", "2394", a.Term.ToString(), "2395", "0", "2536", Amt(paid));
     }
 

@@ -100,8 +100,8 @@ namespace LorvaVel.Corporate.Loan
                 {
                     vm.LoanAccountNumber = respDict["1031"];
                     vm.OutstandingAmount = respDict["1102"];
-                    vm.PrincipaAmount = AppUtility.ConvertAmountToCurrencySpecific(respDict["1276"], respDict["1043"]) + " " + respDict["1043"];
-                    vm.TotalPaidAmount = AppUtility.ConvertAmountToCurrencySpecific(respDict["2536"], respDict["1043"]) + " " + respDict["1043"];
+                    vm.PrincipaAmount = AppUtility.ConvertAmountToCurrencySpecific(respDict["1276"], respDict["1043"]);
+                    vm.TotalPaidAmount = AppUtility.ConvertAmountToCurrencySpecific(respDict["2536"], respDict["1043"]);
 
                     // The value is read as DateTime ticks, not milliseconds, despite the variable
                     // names below. For example, "0" gives 01 Jan, 0001.
