@@ -108,9 +108,7 @@ namespace ValtaVik.Mobile
             Routing.RegisterRoute("HomeGuest", typeof(Views.Home.HomeGuest));
             Routing.RegisterRoute("HomeNew", typeof(Views.Home.HomeNew));
             Routing.RegisterRoute("LoanForm01", typeof(Views.Loan.LoanForm01));
-            #if PARTS_PENDING // absent from the tree: LoanForm02
             Routing.RegisterRoute("LoanForm02", typeof(Views.Loan.LoanForm02));
-            #endif
             Routing.RegisterRoute("LoanSummary", typeof(Corporate.Loan.LoanSummary));
             Routing.RegisterRoute("LoanTransactions", typeof(Corporate.Loan.LoanTransactions));
             Routing.RegisterRoute("Login", typeof(Views.Login.Login));

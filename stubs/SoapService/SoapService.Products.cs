@@ -1,4 +1,4 @@
-// Stand-in for the bank's back end (see SoapService.cs): bills and top-up, deposits, the loan, exchange rates.
+// Stand-in for the bank's back end (see SoapService.cs): bills and top-up, deposits, the loan and loan applications, exchange rates.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -360,15 +360,41 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanApplicationDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
+            // The products (LoanForm02: tenor count 1918 and periods 2403/2404 in years, rates 2405/2406), each one's currencies with their amounts, the repayment frequencies.
             var rows = _seed.LoanProducts.Select(p => Row(DeviceConstants.LOAN_TYPE_DATA_BUNDLE, "1920", p.Id, "1822", p.Code, "1148", p.Id, "1149", p.Name, "1043", p.Currency,
-                "1849", Amt(p.Min), "1878", Amt(p.Max), "1918", p.MinMonths + "-" + p.MaxMonths, "2403", p.MinMonths.ToString(), "2404", p.MaxMonths.ToString(),
+                "1849", Amt(p.Min), "1878", Amt(p.Max), "1918", (p.MaxMonths / 12).ToString(Inv), "2403", (p.MinMonths / 12m).ToString("0.##", Inv), "2404", (p.MaxMonths / 12m).ToString("0.##", Inv),
                 "2405", p.MinRate.ToString("0.00", Inv), "2406", p.MaxRate.ToString("0.00", Inv))).ToList();
+            rows.AddRange(_seed.LoanProducts.Select(p => Row(DeviceConstants.LOAN_TYPE_CURRENCY_DATA_BUNDLE, "1920", p.Id, "1043", p.Currency, "1849", Amt(p.Min), "1878", Amt(p.Max))));
+            rows.AddRange(new[] { "MONTHLY", "QUARTERLY" }.Select(f => Row(DeviceConstants.REPAYMENT_FREQUENCY_DATA_BUNDLE, "1149", f[0] + f[1..].ToLowerInvariant(), "1198", f)));
             rows.AddRange(new[] { "Mr", "Mrs", "Ms" }.Select(t => Row(DeviceConstants.APPLICANT_TITLE_ARRAY_DATA_BUNDLE, "1149", t, "1198", t)));
             rows.AddRange(_seed.Countries.Select(c => Row(DeviceConstants.COUNTRY_DATA_BUNDLE, "1735", c.Name, "1734", c.Code, "1733", c.Code, "1736", "")));
             // The applicant's date of birth: 18 to 75 years before today (LoanForm01 reads "MMM dd, yyyy").
             rows.Add(Row(DeviceConstants.DATE_OF_BIRTH, "1155", DateTime.Today.AddYears(-75).ToString("MMM dd, yyyy", Inv), "1156", DateTime.Today.AddYears(-18).ToString("MMM dd, yyyy", Inv)));
             return rows;
         }, needsSession: false);
+
+    /// <summary>
+    /// A loan application (LoanForm02 through ReviewLoan): the product (1737), amount (1036) in its currency, rate (1290) and
+    /// duration (1636, unit 2352) checked against the product's limits; it is an instruction the second user authorises.
+    /// </summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBPerformApplyForLoanAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            if (IsStepOne(q)) return Rows(AuthorisationRow(q, "APPLY_FOR_LOAN"));
+            var error = CheckAuthentication(q);
+            if (error != null) return error;
+            var product = _seed.LoanProducts.FirstOrDefault(p => p.Code == q["1737"] || p.Id == q["1737"]);
+            if (product == null) return Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "This loan product is not offered.");
+            var amount = Dec(q["1036"]);
+            var months = Dec(q["1636"]) * (q["2352"] == "YEAR" ? 12 : 1);
+            if (amount < product.Min || amount > product.Max)
+                return Fail(ErrorNumbers.INVALID_AMOUNT_SIZE, $"{product.Name} lends {Amt(product.Min)} to {Amt(product.Max)} {product.Currency}.");
+            if (Dec(q["1290"]) < product.MinRate || Dec(q["1290"]) > product.MaxRate || months < product.MinMonths || months > product.MaxMonths)
+                return Fail(ErrorNumbers.VALUE_REQUIRED_MISMATCH_ERROR, $"{product.Name} runs {product.MinMonths} to {product.MaxMonths} months at {product.MinRate:0.00} to {product.MaxRate:0.00} %.");
+            q.Map["1589"] = product.Name;
+            error = Create("APPLY_FOR_LOAN", q, null, amount, product.Currency, "", product.Name, product.Currency, out var ins);
+            return error ?? Rows(FinancialRow(ins));
+        });
 
     // ---- exchange rates ----------------------------------------------------------------------
 

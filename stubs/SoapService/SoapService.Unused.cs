@@ -11,7 +11,6 @@ public partial class SoapService
     static NotSupportedException Unused([System.Runtime.CompilerServices.CallerMemberName] string member = "") =>
         new(member + " is not called by the app, so the stand-in bank does not serve it.");
 
-    public Task<IList<BFDictionary<string, string>>> NativeMBPerformApplyForLoanAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBUpdateNotificationAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBSynchronizeActorDataAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveJourneyIdAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();

@@ -124,9 +124,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Home.HomeGuest>();
             services.AddTransient<View.Views.Home.HomeNew>();
             services.AddTransient<View.Views.Loan.LoanForm01>();
-            #if PARTS_PENDING // absent from the tree: LoanForm02
             services.AddTransient<View.Views.Loan.LoanForm02>();
-            #endif
             services.AddTransient<View.Loan.LoanSummary>();
             services.AddTransient<View.Loan.LoanTransactions>();
             services.AddTransient<View.Views.OCR.ReadFromImage>();

@@ -2583,12 +2583,10 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 8;
             }
-            #if PARTS_PENDING // absent from the tree: LoanForm02
             else if (parentPage is LoanForm02 && "APPLY_FOR_LOAN".Equals(FromScreen))
             {
                 InvokeSendSMSCallFrom = 9;
             }
-            #endif
 
             return InvokeSendSMSCallFrom;
         }

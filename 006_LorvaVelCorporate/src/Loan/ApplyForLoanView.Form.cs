@@ -65,12 +65,13 @@ public partial class ApplyForLoanView
     {
         vm.TransactionBundle = transactionDataBundle;
         vm.TransactionCurrency = Field("1043");
-        vm.Amount = AppUtility.ConvertAmountToCurrencySpecific(Field("1476") != "" ? Field("1476") : Field("1036"), vm.TransactionCurrency);
+        // The application's keys as LoanForm02 sends them and MaintainAuthorization reads them back (CreateLoanMap).
+        vm.Amount = AppUtility.ConvertAmountToCurrencySpecific(Field("1036"), vm.TransactionCurrency);
         vm.TransactionDate = Field("1442");
-        vm.LoanType = Field("1721");
-        vm.Rate = Field("1707");
-        vm.Duration = Field("1727");
-        vm.Comment = Field("1706");
+        vm.LoanType = Field("1589");
+        vm.Rate = Field("1290");
+        vm.Duration = Field("1636");
+        vm.Comment = Field("1067");
         vm.TransactionStatusDisplay = Utility.GetInstructionStatusForAuthorizationListAndView(Field("2324"), Field("1445"));
         var status = Field("1547").Split("|±|");
         if (status.Length > 2)

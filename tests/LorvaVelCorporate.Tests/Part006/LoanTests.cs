@@ -55,8 +55,8 @@ namespace LorvaVelCorporate.Tests.Part006
             using var session = RunningProgram.LoggedOn("checker01", "Checker#2026");
             var application = new Dictionary<string, string>
             {
-                ["1444"] = "APPLY_FOR_LOAN", ["1439"] = "I900", ["1440"] = "I900", ["1043"] = "USD", ["1476"] = "25000", ["1707"] = "8.50", ["1727"] = "24",
-                ["1721"] = "Working Capital Loan", ["1706"] = "Stock for the dry season", ["1442"] = "13/12/2026 09:30", ["2324"] = "Pending", ["1445"] = "1",
+                ["1444"] = "APPLY_FOR_LOAN", ["1439"] = "I900", ["1440"] = "I900", ["1043"] = "USD", ["1036"] = "25000", ["1290"] = "8.50", ["1636"] = "24",
+                ["1589"] = "Working Capital Loan", ["1067"] = "Stock for the dry season", ["1442"] = "13/12/2026 09:30", ["2324"] = "Pending", ["1445"] = "1",
                 ["1547"] = "APPLY_FOR_LOAN|±|I900|±|Pending|±|25000.00|±|USD",
             };
             var document = new BFDictionary<string, string> { ["1407"] = "quotation.txt", ["1432"] = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("quotation")) };

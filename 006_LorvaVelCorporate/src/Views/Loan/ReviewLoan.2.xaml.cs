@@ -22,6 +22,7 @@ public partial class ReviewLoan : ContentPage, IQueryAttributable
             var loan = loanItem as LoanApplication;
 #endif
         }
+        InitializeUIElement(queryDictionary);
     }
 
     private DataTemplate CreateRepaymentTemplate() => new DataTemplate(() =>

@@ -205,8 +205,8 @@ public partial class ReviewLoan : ContentPage, IQueryAttributable
     }
     async private void Button_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopAsync();
-
+        // Confirm applies: the bank's approval methods for the application, then the one chosen.
+        await ConfirmApplication();
     }
 
 
