@@ -1,4 +1,4 @@
-// Stand-in for the bank's back end (see SoapService.cs): bills and top-up, deposits, the loan, exchange rates.
+// Stand-in for the bank's back end (see SoapService.cs): bills and top-up, deposits, the loan and loan applications, exchange rates.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -271,15 +271,18 @@ public partial class SoapService
                 var interest = Math.Round(a.Principal * a.Rate / 100m * a.Term / 12m, 2);
                 var tax = Math.Round(interest * _seed.WithholdingTaxPercent / 100m, 2);
                 rows.Add(Row(DeviceConstants.FIXED_DEPOSIT_DATA_BUNDLE, "1031", a.Number, "1789", a.ProductId, "1264", a.ProductName, "1043", a.Currency,
-                    "1570", a.Term > 0 ? Day(a.Opened.AddMonths(a.Term)) : "", "1809", Day(a.Opened), "2382", Day(a.Opened), "1818", a.Term.ToString(), "1539", Amt(interest),
+                    "1570", a.Term > 0 ? DepositDay(a.Opened.AddMonths(a.Term)) : "", "1809", DepositDay(a.Opened), "2382", DepositDay(a.Opened), "1818", a.Term.ToString(), "1539", Amt(interest),
                     "1097", Amt(a.Balance), "1403", Amt(a.Balance), "1798", a.Rate.ToString("0.00", Inv), "1810", "", "1816", Amt(a.Principal + interest - tax),
                     "1817", a.Rollover, "1819", Amt(tax), "1820", Amt(interest - tax), "1821", Amt(interest), "2383", Amt(interest), "2375", a.Type + " Account",
                     "1105", a.Term > 0 && a.Opened.AddMonths(a.Term) <= DateTime.Today ? "MATURED" : "ACTIVE", "1149", a.ProductName));
                 rows.AddRange(_postings.Where(p => p.Account == a.Number).Select(p => Row(DeviceConstants.ACCOUNT_FINANCIAL_TRANSACTION_HISTORY_DATA_BUNDLE,
-                    "1622", p.ContraName ?? "", "1061", p.Id, "1171", Amt(p.Amount), "2407", p.Currency, "1070", Day(p.Date), "1031", a.Number)));
+                    "1622", p.ContraName ?? "", "1061", p.Id, "1171", Amt(p.Amount), "2407", p.Currency, "1070", p.Date.Ticks.ToString(Inv), "1031", a.Number)));
             }
             return rows;
         });
+
+    /// <summary>A deposit's dates as the deposit screens parse them (FixedDeposit, AccountSummary, RetrieveFixedDepositDetails); its postings' dates (1070) go as ticks.</summary>
+    static string DepositDay(DateTime d) => d.ToString("MM/dd/yyyy HH:mm:ss", Inv);
 
     // ---- the loan ----------------------------------------------------------------------------
 
@@ -308,7 +311,7 @@ public partial class SoapService
     IList<BFDictionary<string, string>> WithLoan(Req q, Func<Account, IList<BFDictionary<string, string>>> answer) =>
         Own(q["1031"]) is { ProductType: "Loan" } a ? answer(a) : Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "This is not one of your loan accounts.");
 
-    /// <summary>The loan's row (176); its draw-down (1809), maturity (1934) and next payment (1863) go as DateTime ticks, as the app's loan pages read them.</summary>
+    /// <summary>The loan's row (176); its draw-down (1809), maturity (1934) and next payment (1863) go as DateTime ticks, as the app's loan pages read them; 2390 is the share of the principal paid off, in per cent.</summary>
     BFDictionary<string, string> LoanRow(Account a)
     {
         var schedule = LoanSchedule();
@@ -318,7 +321,7 @@ public partial class SoapService
         return Row(DeviceConstants.LOAN_ACCOUNT_DATA_BUNDLE, "1031", a.Number, "1043", a.Currency, "1101", Amt(a.Principal), "1102", Amt(outstanding), "1276", Amt(a.Principal),
             "1290", a.Rate.ToString("0.00", Inv), "1297", a.Name, "1298", a.Nickname, "1589", a.ProductName, "1570", Day(a.Opened.AddMonths(a.Term)), "1934", a.Opened.AddMonths(a.Term).Ticks.ToString(Inv),
             "1629", "Monthly instalment", "1682", "Working capital", "1809", a.Opened.Ticks.ToString(Inv), "1860", "0.00", "1863", next.Due == default ? "0" : next.Due.Ticks.ToString(Inv),
-            "2387", Amt(next.Principal), "2388", Amt(next.Interest), "1627", _seed.FinancialInstitutionId, "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(paid),
+            "2387", Amt(next.Principal), "2388", Amt(next.Interest), "1627", _seed.FinancialInstitutionId, "2389", OwnAccounts.First(x => x.Currency == a.Currency && x.ProductType == "Operational").Number, "2390", Amt(Math.Round((a.Principal - outstanding) / a.Principal * 100m, 2)),
             "2391", Amt(outstanding), "2392", Amt(a.Principal), "2393", "0.00", "2394", a.Term.ToString(), "2395", "0", "2536", Amt(paid));
     }
 
@@ -365,15 +368,41 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetLoanApplicationDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
+            // The products (LoanForm02: tenor count 1918 and periods 2403/2404 in years, rates 2405/2406), each one's currencies with their amounts, the repayment frequencies.
             var rows = _seed.LoanProducts.Select(p => Row(DeviceConstants.LOAN_TYPE_DATA_BUNDLE, "1920", p.Id, "1822", p.Code, "1148", p.Id, "1149", p.Name, "1043", p.Currency,
-                "1849", Amt(p.Min), "1878", Amt(p.Max), "1918", p.MinMonths + "-" + p.MaxMonths, "2403", p.MinMonths.ToString(), "2404", p.MaxMonths.ToString(),
+                "1849", Amt(p.Min), "1878", Amt(p.Max), "1918", (p.MaxMonths / 12).ToString(Inv), "2403", (p.MinMonths / 12m).ToString("0.##", Inv), "2404", (p.MaxMonths / 12m).ToString("0.##", Inv),
                 "2405", p.MinRate.ToString("0.00", Inv), "2406", p.MaxRate.ToString("0.00", Inv))).ToList();
+            rows.AddRange(_seed.LoanProducts.Select(p => Row(DeviceConstants.LOAN_TYPE_CURRENCY_DATA_BUNDLE, "1920", p.Id, "1043", p.Currency, "1849", Amt(p.Min), "1878", Amt(p.Max))));
+            rows.AddRange(new[] { "MONTHLY", "QUARTERLY" }.Select(f => Row(DeviceConstants.REPAYMENT_FREQUENCY_DATA_BUNDLE, "1149", f[0] + f[1..].ToLowerInvariant(), "1198", f)));
             rows.AddRange(new[] { "Mr", "Mrs", "Ms" }.Select(t => Row(DeviceConstants.APPLICANT_TITLE_ARRAY_DATA_BUNDLE, "1149", t, "1198", t)));
             rows.AddRange(_seed.Countries.Select(c => Row(DeviceConstants.COUNTRY_DATA_BUNDLE, "1735", c.Name, "1734", c.Code, "1733", c.Code, "1736", "")));
             // The applicant's date of birth: 18 to 75 years before today (LoanForm01 reads "MMM dd, yyyy").
             rows.Add(Row(DeviceConstants.DATE_OF_BIRTH, "1155", DateTime.Today.AddYears(-75).ToString("MMM dd, yyyy", Inv), "1156", DateTime.Today.AddYears(-18).ToString("MMM dd, yyyy", Inv)));
             return rows;
         }, needsSession: false);
+
+    /// <summary>
+    /// A loan application (LoanForm02 through ReviewLoan): the product (1737), amount (1036) in its currency, rate (1290) and
+    /// duration (1636, unit 2352) checked against the product's limits; it is an instruction the second user authorises.
+    /// </summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBPerformApplyForLoanAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            if (IsStepOne(q)) return Rows(AuthorisationRow(q, "APPLY_FOR_LOAN"));
+            var error = CheckAuthentication(q);
+            if (error != null) return error;
+            var product = _seed.LoanProducts.FirstOrDefault(p => p.Code == q["1737"] || p.Id == q["1737"]);
+            if (product == null) return Fail(ErrorNumbers.FE_NO_RECORDS_FOUND, "This loan product is not offered.");
+            var amount = Dec(q["1036"]);
+            var months = Dec(q["1636"]) * (q["2352"] == "YEAR" ? 12 : 1);
+            if (amount < product.Min || amount > product.Max)
+                return Fail(ErrorNumbers.INVALID_AMOUNT_SIZE, $"{product.Name} lends {Amt(product.Min)} to {Amt(product.Max)} {product.Currency}.");
+            if (Dec(q["1290"]) < product.MinRate || Dec(q["1290"]) > product.MaxRate || months < product.MinMonths || months > product.MaxMonths)
+                return Fail(ErrorNumbers.VALUE_REQUIRED_MISMATCH_ERROR, $"{product.Name} runs {product.MinMonths} to {product.MaxMonths} months at {product.MinRate:0.00} to {product.MaxRate:0.00} %.");
+            q.Map["1589"] = product.Name;
+            error = Create("APPLY_FOR_LOAN", q, null, amount, product.Currency, "", product.Name, product.Currency, out var ins);
+            return error ?? Rows(FinancialRow(ins));
+        });
 
     // ---- exchange rates ----------------------------------------------------------------------
 

@@ -1087,7 +1087,7 @@ namespace ValtaVik.Mobile.Services
             var param = new Dictionary<string, object>
                 {
                     { "2", parsedResponse },
-                    { "5", data},
+                    { "23", data},
                     { "20", favlist }
                 };
             NavigateToAsync("BillPaymentMerchantList", param, "PushOpenBillPayment");
@@ -2577,12 +2577,10 @@ namespace ValtaVik.Mobile.Services
             {
                 InvokeSendSMSCallFrom = 8;
             }
-            #if PARTS_PENDING // absent from the tree: LoanForm02
             else if (parentPage is LoanForm02 && "APPLY_FOR_LOAN".Equals(FromScreen))
             {
                 InvokeSendSMSCallFrom = 9;
             }
-            #endif
 
             return InvokeSendSMSCallFrom;
         }

@@ -28,6 +28,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
     internal bool isAmountBeingEdited = false;
     private ValidatableObject<string> _amount = new ValidatableObject<string>();
     private IList<BFDictionary<string, string>>? EditInstructionData;
+    private IList<FavoriteListModel>? favList;
 
     public TransferBetweenYourAccount(BetweenYourAccountViewModel _vm)
     {
@@ -61,6 +62,12 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
                 if (query.ContainsKey("138") && query["138"] is BFDictionary<string, string>)
                 {
                     TransBundle = query["138"] as BFDictionary<string, string>;
+                }
+
+                // A favourite opened from the favourites list (PushOpenIATTransfer's "20") fills the form.
+                if (query.ContainsKey("20") && query["20"] is IList<FavoriteListModel>)
+                {
+                    favList = query["20"] as IList<FavoriteListModel>;
                 }
             }
 
@@ -318,6 +325,10 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
         PopulateEditInstructionDetail();
         PopulateForRepeat();
         PopulateRecurringDates();
+        if (favList != null)
+        {
+            PopulateFromTemplate(vm.ParsedResponse, favList);
+        }
     }
 
     private void TxtTransferPurpose_unfocused(object? sender, EventArgs e)
