@@ -228,7 +228,7 @@ public partial class SoapService
         Serve(requestList, q =>
         {
             _user.Dashboard = q["1971"];
-            return Rows(Row(DeviceConstants.ACTOR_PREFERENCES_DATA_BUNDLE, "1971", _user.Dashboard, "1986", _user.Dashboard));
+            return Rows(Row(DeviceConstants.ACTOR_PREFERENCES_DATA_BUNDLE, "1971", _user.Dashboard, "1986", _user.Dashboard, "1987", _user.Dashboard));
         });
 
     /// <summary>Pre-flight of the flows that start with the approval methods (domestic, Bakong, wallet, FD, queue…).</summary>
