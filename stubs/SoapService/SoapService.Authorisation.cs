@@ -13,12 +13,29 @@ public partial class SoapService
     IList<BFDictionary<string, string>> InstructionList(Req q, int pageSize)
     {
         var page = int.TryParse(q["2421"], out var n) && n > 1 ? n : 1;
-        // An empty list is answered as such: the approvals page opens on it and says so (a checker has no instructions of his own).
+        // An empty list is answered as such: the approvals page opens on it and says so.
         return VisibleInstructions(q).Skip((page - 1) * pageSize).Take(pageSize).Select(i => InstructionRow(i)).ToList();
     }
 
+    /// <summary>
+    /// The whole list, with the summary of what in it still waits for authorisation (the pending-instruction
+    /// summary reads both): the counts by kind (2315) and the amounts by currency (4).
+    /// </summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveListForMaintainFundsTransferAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
-        Serve(requestList, q => InstructionList(q, int.MaxValue));
+        Serve(requestList, q =>
+        {
+            var rows = InstructionList(q, int.MaxValue);
+            var pending = VisibleInstructions(q).Where(i => i.Status == WaitingForChecker).ToList();
+            string Count(params string[] types) => pending.Count(i => types.Contains(i.Type)).ToString();
+            var kinds = new[] { "PAYROLL", "INTER_ACCOUNT_TRANSFER", "INTERNATIONAL_PAYMENTS", "TRANSFER_TO_SAME_BANK", "DOMESTIC_PAYMENT_SINGLE", "PAYMENT", "DOMESTIC_PAYMENT_BULK", "INTERNATIONAL_PAYMENT_BULK" };
+            rows.Add(Row(DeviceConstants.INSTRUCTION_COUNT_DISPLAY_MESSAGE_DATA_BUNDLE, "2316", pending.Count.ToString(), "2317", Count("PAYROLL"), "2318", Count("INTER_ACCOUNT_TRANSFER"),
+                "2319", Count("INTERNATIONAL_PAYMENTS"), "2418", Count("TRANSFER_TO_SAME_BANK"), "2320", Count("DOMESTIC_PAYMENT_SINGLE"), "2321", Count("PAYMENT"),
+                "2417", Count("DOMESTIC_PAYMENT_BULK"), "2561", Count("INTERNATIONAL_PAYMENT_BULK"), "2322", pending.Count(i => !kinds.Contains(i.Type)).ToString()));
+            var totals = Row(DeviceConstants.TOTAL_AMOUNT_DATA_BUNDLE);
+            foreach (var g in pending.Where(i => i.Amount > 0).GroupBy(i => i.Currency)) totals[g.Key] = Amt(g.Sum(i => i.Amount));
+            rows.Add(totals);
+            return rows;
+        });
 
     public Task<IList<BFDictionary<string, string>>> NativeMBRetrieveFilteredListForMaintainFundsTransferAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => InstructionList(q, 30));
@@ -103,6 +120,10 @@ public partial class SoapService
                 }
                 rows.Add(InstructionRow(ins));
             }
+            // Each instruction's status by its id (178), which the approval's completion message reads.
+            var statuses = Row("178");
+            foreach (var ins in targets) statuses[ins.Id] = ins.Status;
+            rows.Add(statuses);
             rows.Insert(0, Row(DeviceConstants.SUCCESS_DATA_BUNDLE, "1019", action == "Authorised" ? "The instruction has been authorised." : "The instruction has been sent back to its maker.", "1438", action));
             return rows;
         });

@@ -142,7 +142,7 @@ public partial class SoapService
     BFDictionary<string, string> InstructionRow(Instruction ins, string bundle = "22")
     {
         var m = ins.Map;
-        var canApprove = ins.Status == WaitingForChecker && _user != null && _user.CanAuthorise && _user != ins.Maker;
+        var canApprove = AwaitsUser(ins);
         // 1547, read by position on the approvals page: 0 type, 2 status, 7 may be edited (the maker's, sent back),
         // 9 may be approved, 13 may be removed (the maker's, still waiting); the id keeps each row's value unique.
         var mine = _user != null && ins.Maker == _user;
@@ -168,10 +168,14 @@ public partial class SoapService
             "1315", Req.Get(m, "1054"), "1316", Req.Get(m, "1055"), "1469", Req.Get(m, "1386"), "1470", "", "2264", "",
             "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N",
             "1083", Find(ins.Source)?.ProductType ?? "", "1446", _seed.SwiftBic, "1455", Day(ins.Created), "1123", Req.Get(m, "1123"), "1452", Req.Get(m, "1452"), "1495", Req.Get(m, "1495"),
-            "1308", Req.Get(m, "1308") != "" ? Req.Get(m, "1308") : "1", "1337", Req.Get(m, "1337"), "1414", Req.Get(m, "1414"), "1509", ins.Maker.UserName);
+            "1308", Req.Get(m, "1308") != "" ? Req.Get(m, "1308") : "1", "1337", Req.Get(m, "1337"), "1414", Req.Get(m, "1414"), "1509", ins.Maker.UserName,
+            // The source bank's name (a bill payment's edit reads it); a beneficiary's set-up as its view reads it: its type, account and country.
+            "1447", _seed.BankName, "1235", ins.Type, "2273", ins.Destination, "1361", _seed.Countries.FirstOrDefault(c => c.Code == Req.Get(m, "1360"))?.Name ?? "");
+        // 1239: how the instruction is identified, 1 a single one by 1439 (the approvals' completion message reads it as a number).
+        if (row["1239"] == "") row["1239"] = "1";
         // The instruction views read the rest of what the maker sent (bill number and its labels, schedule, purpose...).
-        foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1307", "1319", "1328", "1448", "1556", "1557", "1579", "1589", "1636", "1737", "1917",
-                     "1991", "2059", "2060", "2061", "2324", "2325", "2352", "2466", "2494", "2495", "2528" })
+        foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1306", "1307", "1319", "1328", "1366", "1367", "1448", "1450", "1451", "1556", "1557", "1577", "1578",
+                     "1579", "1580", "1581", "1589", "1636", "1675", "1737", "1917", "1991", "2059", "2060", "2061", "2160", "2265", "2324", "2325", "2352", "2362", "2466", "2494", "2495", "2528" })
             row.TryAdd(key, Req.Get(m, key));
         // The pair of currencies its rate is quoted in (high, low), as the quote (102) gives them; the views read them for a cross-currency one.
         var (sc, dc) = (ins.SourceCurrency ?? "", ins.DestinationCurrency ?? "");
@@ -182,6 +186,9 @@ public partial class SoapService
         if (row["1319"] == "") row["1319"] = Req.Get(m, "1063") == "Recurring" || Req.Get(m, "1309") is "Y" or "TRUE" ? "True" : "False";
         return row;
     }
+
+    /// <summary>Whether the instruction waits for this user's decision: still waiting, and the user may authorise and did not make it.</summary>
+    bool AwaitsUser(Instruction ins) => ins.Status == WaitingForChecker && _user != null && _user.CanAuthorise && _user != ins.Maker;
 
     string Maturity(Instruction ins) => Find(ins.Destination) is { Term: > 0 } a ? Day(a.Opened.AddMonths(a.Term)) : "";
 
@@ -196,7 +203,9 @@ public partial class SoapService
         return _instructions.Where(i => i.Status != "Removed")
             .Where(i => !known.Contains(status, StringComparer.OrdinalIgnoreCase) || i.Status.Equals(status, StringComparison.OrdinalIgnoreCase))
             .Where(i => type == "" || type.StartsWith("ALL", StringComparison.OrdinalIgnoreCase) || type.Split(',').Contains(i.Type))
-            .Where(i => q["2313"] != "OWN" || i.Maker == _user)
+            // The user's own list ("OWN") holds what waits for the user's action: the user's own instructions (to edit,
+            // remove or follow) and those waiting for the user's approval; the other list holds all.
+            .Where(i => q["2313"] != "OWN" || i.Maker == _user || AwaitsUser(i))
             .Where(i => InRange(i.Created, q))
             .OrderByDescending(i => i.Created);
     }

@@ -213,11 +213,11 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Transfer.TransferStandingOrder.StandingOrder_CABTransfer>();
             #endif
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
-            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList, TransferToDalnevanView
+            #if PARTS_PENDING // absent from the tree: StandingReview, TransferStandingOrderOptionList
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
-            services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             #endif
+            services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
             services.AddTransient<View.Views.Transfer.TransferList>();
             services.AddTransient<View.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer>();
             services.AddTransient<View.Transfer.PhillipinesTransfer.PhillipinesTransferReview>();

@@ -50,7 +50,8 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         ObservableCollection<AuthorisationIntructionModel> _authorisationIntructionList = new ObservableCollection<AuthorisationIntructionModel>();
 
         int i = 0;
-        foreach (BFDictionary<string, string> item in parsedResponse)
+        // The list answer also carries its summary rows (2315, 4): only the instructions (22) are listed.
+        foreach (BFDictionary<string, string> item in parsedResponse.Where(x => "22".Equals(x["1017"])))
         {
             Color color = Colors.Pink;
             string authorizationListColor = "";

@@ -533,8 +533,7 @@ public partial class MaintainAuthorization : IQueryAttributable
         {
             PopupRevertDeclinePopup.IsVisible = false;
             // Both handlers are detached before the action runs, so a second submit or cancel
-            // cannot fire it again. This assumes InitializePopup attaches them each time the popup
-            // opens.
+            // cannot fire it again; InitializePopup attaches them each time the popup opens.
             PopupRevertDeclinePopup.NotifySubmit -= PopupRevertSubmit_Notify;
             PopupRevertDeclinePopup.NotifyCancel -= PopupRevertDeclinePopup_NotifyCancel;
             PerformAuthoriseDeauthorise();

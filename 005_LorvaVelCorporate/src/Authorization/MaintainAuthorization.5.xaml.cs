@@ -168,6 +168,11 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         vm.OtherReason.Value = string.Empty;
         vm.DeclineRevertType.Value = null;
         vm.DeclineRevertType.IsNotValid = false;
+        // The submit and cancel handlers detach themselves once used: each opening attaches them again, once.
+        PopupRevertDeclinePopup.NotifySubmit -= PopupRevertSubmit_Notify;
+        PopupRevertDeclinePopup.NotifySubmit += PopupRevertSubmit_Notify;
+        PopupRevertDeclinePopup.NotifyCancel -= PopupRevertDeclinePopup_NotifyCancel;
+        PopupRevertDeclinePopup.NotifyCancel += PopupRevertDeclinePopup_NotifyCancel;
     }
 
     private async Task<bool> ValidateInstructionsForAuthorizeOrDeauthorize()

@@ -41,7 +41,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                 // because empty entries are dropped.
                 var searchCriteriaArray = filterCriteria.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-                foreach (var item in vm.AllUnfilteredInstructionsBundle.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.NEW_USER_ACTIVITY_TYPE].In(searchCriteriaArray)).ToList())
+                foreach (var item in vm.AllUnfilteredInstructionsBundle.Where(r => "22".Equals(r["1017"]) && r[LorvaVel.Shared.Constants.FoundationIdConstants.NEW_USER_ACTIVITY_TYPE].In(searchCriteriaArray)).ToList())
                 {
                     // Each match is projected into a new request record that carries only the keys
                     // copied below. Later filters and the server call see only this projection.
@@ -88,7 +88,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             }
             else
             {
-                foreach (var item in vm.AllUnfilteredInstructionsBundle.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].In(instructionStatusArray)).ToList())
+                foreach (var item in vm.AllUnfilteredInstructionsBundle.Where(r => "22".Equals(r["1017"]) && r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].In(instructionStatusArray)).ToList())
                 {
                     BFDictionary<object, object> bFDictionary1 = [];
                     bFDictionary1.Add("1017", "22");
@@ -146,16 +146,16 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                 if (transactionStatusFilterCriteria.Equals("Scheduled", StringComparison.InvariantCultureIgnoreCase))
                 {
                     transactionStatusFilterCriteria = "Authorised";
-                    instructionBundleList = vm.AllUnfilteredInstructionsBundle.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
+                    instructionBundleList = vm.AllUnfilteredInstructionsBundle.Where(r => "22".Equals(r["1017"]) && r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
                 }
                 else if (transactionStatusFilterCriteria.Equals("PENDING", StringComparison.InvariantCultureIgnoreCase))
                 {
                     transactionStatusFilterCriteria = "Authorised";
-                    instructionBundleList = vm.AllUnfilteredInstructionsBundle.Where(r => !r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
+                    instructionBundleList = vm.AllUnfilteredInstructionsBundle.Where(r => "22".Equals(r["1017"]) && !r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
                 }
                 else
                 {
-                    instructionBundleList = vm.AllUnfilteredInstructionsBundle.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
+                    instructionBundleList = vm.AllUnfilteredInstructionsBundle.Where(r => "22".Equals(r["1017"]) && r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
                 }
 
 

@@ -143,9 +143,9 @@ public partial class MaintainAuthorization
                     // A filtered record is matched against the unfiltered bundle by either
                     // identifier field, so a credit-card record and a regular record with the same
                     // value both match; the first match wins.
-                    if (vm.AllUnfilteredInstructionsBundle.Any(x => insId.Equals(x[PropertyIDs.InstructionIdentifierCreditCard]) || insId.Equals(x[PropertyIDs.InstructionIdentifier])))
+                    if (vm.AllUnfilteredInstructionsBundle.Any(x => "22".Equals(x["1017"]) && (insId.Equals(x[PropertyIDs.InstructionIdentifierCreditCard]) || insId.Equals(x[PropertyIDs.InstructionIdentifier]))))
                     {
-                        var matchedItem = vm.AllUnfilteredInstructionsBundle.First(x => insId.Equals(x[PropertyIDs.InstructionIdentifierCreditCard]) || insId.Equals(x[PropertyIDs.InstructionIdentifier]));
+                        var matchedItem = vm.AllUnfilteredInstructionsBundle.First(x => "22".Equals(x["1017"]) && (insId.Equals(x[PropertyIDs.InstructionIdentifierCreditCard]) || insId.Equals(x[PropertyIDs.InstructionIdentifier])));
                         // An empty short description falls back to the arrangement owner name, so
                         // the list row never shows a blank title when the owner is known.
                         matchedItem[PropertyIDs.InstructionShortDescription] = string.IsNullOrEmpty(item[PropertyIDs.InstructionShortDescription]) ? item[PropertyIDs.CustomArrangementOwnerName] : item[PropertyIDs.InstructionShortDescription];

@@ -296,7 +296,8 @@ public partial class MaintainAuthorization : ContentPage,IQueryAttributable
             var operationID = iwdb.First(x => "22".Equals(x["1017"]))["1444"];
             var instructionStatus = iwdb.First(x => "22".Equals(x["1017"]))["1439"];
             var AuthorisationType = iwdb.First(x => "22".Equals(x["1017"]))["1239"];
-            var subOperationID = iwdb.First(x => "22".Equals(x["1017"]))["2419"];
+            // The rows sent to the bank (RetrieveInstructionItems) carry no sub-operation (2419): none is none.
+            var subOperationID = iwdb.First(x => "22".Equals(x["1017"])).GetValueOrDefault("2419", string.Empty);
             if (batchProcessing.Contains(operationID))
             {
                 if (Convert.ToByte(AuthorisationType).Equals(1))

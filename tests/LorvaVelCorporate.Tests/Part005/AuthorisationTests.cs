@@ -23,7 +23,7 @@ namespace LorvaVelCorporate.Tests.Part005
         private static decimal Balance(string account) => decimal.Parse(RunningProgram.Call(RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync, new Dictionary<string, string>())
             .First(r => r.GetValueOrDefault("1031") == account)["1584"], System.Globalization.CultureInfo.InvariantCulture);
 
-        /// <summary>The maker pays 120 USD to the electricity company; the checker logs on and opens others' instructions from the approvals.</summary>
+        /// <summary>The maker pays 120 USD to the electricity company; the checker logs on and opens the approvals, whose own list holds what waits for him.</summary>
         private static (MaintainAuthorization Page, MaintainAuthorizationViewModel Vm, AuthorisationIntructionModel Row, string Id) CheckerOpensTheMakersBill(RunningProgram program)
         {
             var id = RunningProgram.Call(RunningProgram.Bank.NativeMBMaintainInstructionCreateBillPaymentAsync, new Dictionary<string, string>
@@ -34,8 +34,6 @@ namespace LorvaVelCorporate.Tests.Part005
             program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
             var page = program.WaitFor<MaintainAuthorization>();
             var vm = (MaintainAuthorizationViewModel)page.BindingContext;
-            Assert.Empty(vm.AuthorisationIntructionList);
-            program.Do(() => RunningProgram.Descendants<Switch>(RunningProgram.Private<StackLayout>(page, "toggleInst")).First().IsToggled = true, 2);
             return (page, vm, Assert.Single(vm.AuthorisationIntructionList, i => i.InstructionId == id), id);
         }
 

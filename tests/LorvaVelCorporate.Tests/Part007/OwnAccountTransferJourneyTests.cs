@@ -75,18 +75,14 @@ namespace LorvaVelCorporate.Tests.Part007
             decimal.Parse(RunningProgram.Call(RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync, new Dictionary<string, string>())
                 .First(r => r.GetValueOrDefault("1031") == account)["1584"], System.Globalization.CultureInfo.InvariantCulture);
 
-        /// <summary>9.1: the checker logs on and opens others' instructions; the page, its view model and the row of this instruction.</summary>
+        /// <summary>9.1: the checker logs on and opens the approvals, whose own list holds what waits for him; the page, its view model and the row of this instruction.</summary>
         internal static (MaintainAuthorization, MaintainAuthorizationViewModel, AuthorisationIntructionModel) CheckerOpens(RunningProgram program, string instructionId)
         {
             program.LogOnOrFail("checker01", "Checker#2026");
-            // The approvals page opens on the user's own list, and an empty one is refused: the checker has set up a payee of his own.
-            RunningProgram.Call(RunningProgram.Bank.NativeMBCreateBeneficiaryAsync, new Dictionary<string, string>
-                { ["2522"] = "2", ["1233"] = "1827", ["1084"] = "246800", ["1058"] = "001200000202", ["1051"] = "Checker's payee", ["1043"] = "KHR" });
             program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
             var page = program.WaitFor<MaintainAuthorization>();
             var vm = (MaintainAuthorizationViewModel)page.BindingContext;
-            program.Do(() => RunningProgram.Descendants<Switch>(RunningProgram.Private<StackLayout>(page, "toggleInst")).First().IsToggled = true);
-            return (page, vm, vm.AuthorisationIntructionList.First(i => vm.AllInstructionsBundle.Any(r => r["1547"] == i.SelectedMenu && r["1439"] == instructionId)));
+            return (page, vm, vm.AuthorisationIntructionList.First(i => vm.AllInstructionsBundle.Any(r => r.GetValueOrDefault("1547") == i.SelectedMenu && r["1439"] == instructionId)));
         }
 
         /// <summary>9.1: the checker picks the instruction and approves it with the OTP the bank sent.</summary>
