@@ -24,6 +24,13 @@ public partial class SoapService
             Map = new Dictionary<string, string>(q.Map), Amount = amount, Currency = currency,
             Destination = destination ?? "", DestinationName = destinationName ?? "", DestinationCurrency = destinationCurrency ?? currency
         };
+        // One the checker sent back to this maker (1439), edited, is submitted again under its id and with its history.
+        var returned = _instructions.FirstOrDefault(i => i.Id == q["1439"] && i.Maker == _user && i.Status == "Deauthorised" && i.Type == type);
+        if (returned != null)
+        {
+            (ins.Id, ins.Reference) = (returned.Id, returned.Reference);
+            ins.History.AddRange(returned.History);
+        }
         if (MoneyTypes.Contains(type))
         {
             var src = Own(source);
@@ -38,7 +45,8 @@ public partial class SoapService
             var error = CheckFunds(ins, src);
             if (error != null) return error;
         }
-        ins.History.Add((ins.Created, "Created", _user.UserName, ""));
+        ins.History.Add((ins.Created, returned != null ? "Resubmitted" : "Created", _user.UserName, ""));
+        if (returned != null) _instructions.Remove(returned);
         _instructions.Add(ins);
         created = ins;
         if (_user.CanAuthorise) Execute(ins, _user);
@@ -169,14 +177,19 @@ public partial class SoapService
             "INSTRUCTION_VALUE_DATETIME_TICKS", ins.Created.Ticks.ToString(), "1627", _seed.FinancialInstitutionId, "1318", "N",
             "1083", Find(ins.Source)?.ProductType ?? "", "1446", _seed.SwiftBic, "1455", Day(ins.Created), "1123", Req.Get(m, "1123"), "1452", Req.Get(m, "1452"), "1495", Req.Get(m, "1495"),
             "1308", Req.Get(m, "1308") != "" ? Req.Get(m, "1308") : "1", "1337", Req.Get(m, "1337"), "1414", Req.Get(m, "1414"), "1509", ins.Maker.UserName,
-            // The source bank's name (a bill payment's edit reads it); a beneficiary's set-up as its view reads it: its type, account and country.
-            "1447", _seed.BankName, "1235", ins.Type, "2273", ins.Destination, "1361", _seed.Countries.FirstOrDefault(c => c.Code == Req.Get(m, "1360"))?.Name ?? "");
+            // Whether a debit advice goes to the beneficiary and the source bank's name (the edits of a transfer and
+            // a bill payment read them); a beneficiary's set-up as its view reads it: its type, account and country.
+            "1566", bool.TryParse(Req.Get(m, "1566"), out var advice) && advice ? "True" : "False", "1447", _seed.BankName, "1235", ins.Type, "2273", ins.Destination, "1361", _seed.Countries.FirstOrDefault(c => c.Code == Req.Get(m, "1360"))?.Name ?? "");
         // 1239: how the instruction is identified, 1 a single one by 1439 (the approvals' completion message reads it as a number).
         if (row["1239"] == "") row["1239"] = "1";
         // The instruction views read the rest of what the maker sent (bill number and its labels, schedule, purpose...).
         foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1306", "1307", "1319", "1328", "1366", "1367", "1448", "1450", "1451", "1556", "1557", "1577", "1578",
-                     "1579", "1580", "1581", "1589", "1636", "1675", "1737", "1917", "1991", "2059", "2060", "2061", "2160", "2265", "2324", "2325", "2352", "2362", "2466", "2494", "2495", "2528" })
+                     "1579", "1580", "1581", "1589", "1636", "1675", "1737", "1917", "1991", "2059", "2060", "2061", "2160", "2265", "2306", "2324", "2325", "2352", "2362", "2466", "2494", "2495", "2528" })
             row.TryAdd(key, Req.Get(m, key));
+        // A bill payment's biller as the bank knows it: name, category, code, account, prefix (its edit reads them).
+        if (ins.Type == "PAYMENT" && _seed.Billers.FirstOrDefault(b => b.Id == Req.Get(m, "1126")) is { } biller)
+            foreach (var (key, value) in new[] { ("1125", biller.Name), ("1578", biller.Category), ("1579", biller.Code), ("1580", biller.Account), ("1581", biller.Prefix) })
+                if (row[key] == "") row[key] = value;
         // The pair of currencies its rate is quoted in (high, low), as the quote (102) gives them; the views read them for a cross-currency one.
         var (sc, dc) = (ins.SourceCurrency ?? "", ins.DestinationCurrency ?? "");
         var (high, low) = RateOf(sc) == null || RateOf(dc) == null ? ("", "") : RateOf(sc).Sell <= RateOf(dc).Sell ? (sc, dc) : (dc, sc);

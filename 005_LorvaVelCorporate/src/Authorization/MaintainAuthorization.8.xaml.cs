@@ -185,8 +185,8 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
 
     /// <summary>
-    /// The biller's accounts, fields and limits for the instruction being edited (same field numbers
-    /// as the repeat in BankFlexModalPopup); opens the bill payment with the instruction's data.
+    /// The biller's accounts, fields and limits for the instruction being edited (the rows the bill
+    /// payment's biller list hands on: 42, 44, 52, 122, 124, 6, 84); opens the bill payment filled from the instruction.
     /// </summary>
     void NativeMBGetBillPaymentAccountAndFieldDetailsResult(IList<BFDictionary<string, string>> rsList)
     {
@@ -195,15 +195,16 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         {
             return;
         }
-        priviledgeDB = rsList.FirstOrDefault(rec => rec.ContainsKey("1062"));
-        applicableAccountDB = rsList.Where(rec => rec.ContainsKey("1584")).ToList();
-        configurationDB = rsList.FirstOrDefault(rec => rec.ContainsKey("3099"));
-        billerCategoryDB = rsList.FirstOrDefault(rec => rec.ContainsKey("4158"));
-        billerDB = rsList.Where(rec => rec.ContainsKey("1579")).ToList();
+        priviledgeDB = rsList.FirstOrDefault(rec => rec["1017"] == "42");
+        applicableAccountDB = rsList.Where(rec => rec["1017"] == "44").ToList();
+        configurationDB = rsList.FirstOrDefault(rec => rec["1017"] == "52");
+        billerDB = rsList.Where(rec => rec["1017"] == "124").ToList();
+        var category = billerDB.FirstOrDefault(rec => rec["1126"] == MerchantId.ToString())?.GetValueOrDefault("1578");
+        billerCategoryDB = rsList.FirstOrDefault(rec => rec["1017"] == "122" && rec["1871"] == category);
         billerFieldDB = rsList.Where(rec => rec.ContainsKey("3970")).ToList();
         billerValidationDB = rsList.Where(rec => rec.ContainsKey("1851")).ToList();
-        dailyLimitDB = rsList.Where(rec => rec.ContainsKey("1354")).ToList();
-        serviceLimitDB = rsList.Where(rec => rec.ContainsKey("1357")).ToList();
+        dailyLimitDB = rsList.Where(rec => rec["1017"] == "6").ToList();
+        serviceLimitDB = rsList.Where(rec => rec["1017"] == "84").ToList();
         var paymentBundles = new Dictionary<string, object>
         {
             { "billPaymentMerchantFieldValidationList", billPaymentMerchantFieldValidationList },
@@ -216,6 +217,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             { "serviceLimitDB", serviceLimitDB },
             { "dailyLimitDB", dailyLimitDB },
         };
-        MainThread.BeginInvokeOnMainThread(() => AppUtility.BankflexUtilityImpl?.RepeatBillPayment(paymentBundles, FinancialDB));
+        // The form is filled from the instruction as InvokeBillPaymentEdit put it (its ids too, so the same instruction is submitted again).
+        MainThread.BeginInvokeOnMainThread(() => AppUtility.BankflexUtilityImpl?.PushOpenBillPaymentMerchantInfo(paymentBundles, FinancialDB["1125"], vm.FavoriteListDataSourceTransfer));
     }
 }

@@ -91,6 +91,8 @@ public partial class NewBeneficiary
         return new Dictionary<string, string>
         {
             ["1253"] = "SETUP_ORDINARY_BENEFICIARY",
+            // The instruction being edited (the approvals' edit of one sent back), submitted again under its id.
+            ["1439"] = _paymentMap?.GetValueOrDefault("1439") ?? string.Empty,
             ["1284"] = vm.IsLocalBankType ? "DOMESTIC_PAYMENT_SINGLE" : "TRANSFER_TO_SAME_BANK",
             ["1058"] = vm.BeneficiaryAccountNumber.Value ?? string.Empty,
             ["1051"] = vm.BeneficiaryName.Value ?? string.Empty,
@@ -110,6 +112,8 @@ public partial class NewBeneficiary
         return new Dictionary<string, string>
         {
             ["1253"] = "SETUP_OVERSEAS_BENEFICIARY",
+            // The instruction being edited (the approvals' edit of one sent back), submitted again under its id.
+            ["1439"] = _paymentMap?.GetValueOrDefault("1439") ?? string.Empty,
             ["1284"] = "INTERNATIONAL_PAYMENTS",
             ["1058"] = vm.IbanNumber.Value ?? string.Empty,
             ["1051"] = vm.OverseasBeneficiaryName.Value ?? string.Empty,
@@ -138,7 +142,8 @@ public partial class NewBeneficiary
         }
         else
         {
-            vm.BeneficiaryAccountNumber.Value = Get("1058");
+            // The approvals' edit (MaintainAuthorization.CreateBeneficiaryMap) hands the account under 1031.
+            vm.BeneficiaryAccountNumber.Value = Get("1058") != "" ? Get("1058") : Get("1031");
             vm.BeneficiaryName.Value = Get("1051");
         }
         vm.EmailAddress.Value = Get("1675");

@@ -117,5 +117,159 @@ namespace LorvaVelCorporate.Tests.Part005
                 counts.InternationalTransferCount, counts.BillPaymentCount, counts.OtherServiceCount));
             Assert.Contains("985.00", PagePrinter.Texts(summary.FindByName<Grid>("totalAmounts")));
         }
+
+        private static BFDictionary<string, string> Instruction(string id) =>
+            RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveSingleInstructionDetailAsync, new Dictionary<string, string> { ["1439"] = id }).Single();
+
+        /// <summary>Chooses the OTP in the methods pop-up and types the one the bank sent on the pad; the result's alert, then closed with its button.</summary>
+        private static string ConfirmWithOtp(RunningProgram program, MaintainAuthorization page)
+        {
+            var ways = RunningProgram.Private<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>(page, "authorisationMechanism");
+            program.Until(() => ways.IsVisible);
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "FCards")));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            var alert = RunningProgram.Private<LorvaVel.Corporate.Views.UserControls.AuthorizationAlert>(page, "authorizationAlertPopUp");
+            program.Until(() => alert.IsVisible && program.Shown == page);
+            var said = string.Join(" ", PagePrinter.Texts(alert));
+            program.Do(() => RunningProgram.Descendants<Button>(alert).First().SendClicked());
+            return said;
+        }
+
+        [Fact]
+        public void TheCheckerApprovesTwoTogetherThenSendsTwoBackOneAfterTheOtherWithHisReasons()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var made = MakerMakesOneOfEachKind();
+            var (page, vm) = OpenApprovals(program, "checker01", "Checker#2026");
+
+            // 9.2: two held (picked), approved with the OTP; the alert says what the bank did.
+            Press(program, page, Row(vm, made["INTER_ACCOUNT_TRANSFER"]), hold: true);
+            Press(program, page, Row(vm, made["PAYMENT"]), hold: true);
+            program.Do(() => RunningProgram.Private<Button>(page, "btnApprove").SendClicked());
+            Assert.Contains(AppUtility.GetResource("instruction_processed_successfully"), ConfirmWithOtp(program, page));
+            Assert.Equal(("Processed", "Processed"), (Instruction(made["INTER_ACCOUNT_TRANSFER"])["1105"], Instruction(made["PAYMENT"])["1105"]));
+
+            // Two sent back in the same visit, each with the reason typed.
+            foreach (var (kind, reason) in new[] { ("TRANSFER_TO_SAME_BANK", "Wrong invoice"), ("DOMESTIC_PAYMENT_SINGLE", "Pay next month") })
+            {
+                program.Until(() => vm.AuthorisationIntructionList.Any(i => i.InstructionId == made[kind]));
+                Press(program, page, Row(vm, made[kind]), hold: true);
+                program.Do(() => RunningProgram.Private<Button>(page, "btnRevert").SendClicked());
+                var reasons = RunningProgram.Private<LorvaVel.Corporate.Views.UserControls.RevertDeclinePopup>(page, "PopupRevertDeclinePopup");
+                program.Until(() => reasons.IsVisible);
+                program.Do(() => vm.DeclineRevertTypeItemSelected = vm.DeclineRevertTypeList.First(r => r.OptionValue == "REVERTBACK_REASON_OTHER"));
+                program.Do(() => reasons.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemEditor>("txtDeclineReason").FindByName<Editor>("customText").Text = reason);
+                program.Do(() => RunningProgram.Descendants<Button>(reasons).First(b => b.Text == LorvaVel.Shared.Resources.BankFlexResx.btnSubmit).SendClicked());
+                ConfirmWithOtp(program, page);
+                Assert.Equal(("Deauthorised", reason), (Instruction(made[kind])["1105"], Instruction(made[kind])["1392"]));
+            }
+        }
+
+        /// <summary>The checker sends these back (the bank's own call, as his screens make it), then the maker logs on again.</summary>
+        private static void CheckerSendsBack(RunningProgram program, params string[] ids)
+        {
+            program.LogOnOrFail("checker01", "Checker#2026");
+            var request = new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>>
+                { new() { ["1017"] = "62", ["1438"] = "Deauthorised", ["1549"] = "Wrong amount", ["1233"] = "1827", ["1084"] = "246800" } };
+            foreach (var id in ids) request.Add(new() { ["1017"] = "22", ["1439"] = id });
+            Assert.DoesNotContain(RunningProgram.Bank.NativeMBPerformAuthorizationOrDeauthorizationForInstructionsAsync(request).Result, r => r["1017"] == "39");
+        }
+
+        /// <summary>Taps the edit icon of the instruction's row.</summary>
+        private static void TapEdit(RunningProgram program, MaintainAuthorization page, AuthorisationIntructionModel row)
+        {
+            var list = RunningProgram.Private<ListView>(page, "authorisationIntructionList");
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.Parent = list;
+            cell.BindingContext = row;
+            var edit = cell.View.GetVisualTreeDescendants().OfType<StackLayout>()
+                .First(s => s.Children.OfType<Image>().Any(i => ((FontImageSource)i.Source).Glyph == "\uF195"));
+            Assert.True(edit.Children.OfType<Image>().Single().IsVisible);
+            program.Do(() => RunningProgram.Tap(edit));
+        }
+
+        /// <summary>Confirm on a review, OTP chosen, the bank's OTP typed.</summary>
+        private static void ConfirmReviewWithOtp(RunningProgram program, Page review)
+        {
+            program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
+            var ways = review.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => ways.IsVisible);
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "FCards")));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            program.Run(2);
+        }
+
+        /// <summary>Opens the approvals again and taps the edit icon of the instruction's row.</summary>
+        private static void ReopenAndEdit(RunningProgram program, string id)
+        {
+            program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
+            var page = program.WaitFor<MaintainAuthorization>();
+            TapEdit(program, page, Row((MaintainAuthorizationViewModel)page.BindingContext, id));
+        }
+
+        /// <summary>The instruction waits for the checker again, under its id, at the amount typed.</summary>
+        private static void AssertSubmittedAgain(string id, string amount)
+        {
+            var again = Instruction(id);
+            Assert.Equal(("Waiting For Checker", amount), (again["1105"], again["1036"]));
+        }
+
+        [Fact]
+        public void TheMakerEditsWhatWasSentBackAndSubmitsItAgain()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var made = MakerMakesOneOfEachKind();
+            CheckerSendsBack(program, made["INTER_ACCOUNT_TRANSFER"], made["PAYMENT"], made["TRANSFER_TO_SAME_BANK"], made["SETUP_ORDINARY_BENEFICIARY"]);
+            var (page, vm) = OpenApprovals(program, "maker01", "Maker#2026");
+
+            // 9.5: its history says who sent it back and why.
+            Press(program, page, Row(vm, made["INTER_ACCOUNT_TRANSFER"]));
+            var view = program.WaitFor<LorvaVel.Corporate.Transfer.BetweenYourAccount.InterAccountTransferView>();
+            program.Do(() => view.FindByName<Button>("btnHistory").SendClicked());
+            var history = program.WaitFor<InstructionAuthorisationHistory>();
+            Assert.Contains("Deauthorised", PagePrinter.Texts(history));
+            Assert.Contains(((InstructionAuthorisationHistoryViewModel)history.BindingContext).InstructionAuthorisationHistoryItemsSource, h => h.Reason == "Wrong amount");
+
+            // 9.4: the own-account transfer opens in its form, filled; a new amount, Continue, the review, the OTP.
+            ReopenAndEdit(program, made["INTER_ACCOUNT_TRANSFER"]);
+            var form = program.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+            var filled = (LorvaVel.Corporate.ViewModel.Transfer.BetweenYourAccountViewModel)form.BindingContext;
+            Assert.Equal(("001100000101", "001100000102"), (filled.TransferFromItemSelected?.AccountNumber, filled.TransferToItemSelected?.AccountNumber));
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("txtDebitAmount").InputText = "200");
+            program.Until(() => filled.IsButtonEnable);
+            program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
+            ConfirmReviewWithOtp(program, program.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.BetweenYourAccountsReview>());
+            AssertSubmittedAgain(made["INTER_ACCOUNT_TRANSFER"], "200.00");
+
+            // The bill payment: its form, filled with the invoice.
+            ReopenAndEdit(program, made["PAYMENT"]);
+            var bill = program.WaitFor<LorvaVel.Corporate.Views.BillPayment.BillPaymentMerchantInfo>();
+            program.Run(1);
+            Assert.Equal("EDC-2026-1101", ((LorvaVel.Corporate.ViewModel.BillPayment.BillPaymentMerchantInfoViewModel)bill.BindingContext).ConsumerNumber.Value);
+            program.Do(() => bill.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("txtDebitAmount").FindByName<Entry>("customAmount").Text = "99");
+            program.Do(() => bill.FindByName<Button>("bttnCreateMerchantInfo").SendClicked());
+            ConfirmReviewWithOtp(program, program.WaitFor<LorvaVel.Corporate.Views.BillPayment.BillPaymentReview>());
+            AssertSubmittedAgain(made["PAYMENT"], "99.00");
+
+            // The same-bank transfer: its form, filled with the beneficiary.
+            ReopenAndEdit(program, made["TRANSFER_TO_SAME_BANK"]);
+            var sameBank = program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment>();
+            var payee = (LorvaVel.Corporate.ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel)sameBank.BindingContext;
+            Assert.Equal("001200000201", payee.DomesticBeneficiaryItemSelected?.OptionValue);
+            program.Do(() => sameBank.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("txtAmount").InputText = "45");
+            program.Until(() => payee.IsButtonEnable);
+            program.Do(() => RunningProgram.Descendants<Button>(sameBank).First(b => b.Text == "Continue").SendClicked());
+            ConfirmReviewWithOtp(program, program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Review>());
+            AssertSubmittedAgain(made["TRANSFER_TO_SAME_BANK"], "45.00");
+
+            // The beneficiary: its form, filled; Create and the OTP.
+            ReopenAndEdit(program, made["SETUP_ORDINARY_BENEFICIARY"]);
+            var beneficiary = program.WaitFor<LorvaVel.Corporate.Favorites.NewBeneficiary>();
+            Assert.Contains("<001200000202>", PagePrinter.Texts(beneficiary));
+            program.Do(() => beneficiary.FindByName<Button>("btnCreate").SendClicked());
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            program.Run(2);
+            Assert.Equal("Waiting For Checker", Instruction(made["SETUP_ORDINARY_BENEFICIARY"])["1105"]);
+        }
     }
 }

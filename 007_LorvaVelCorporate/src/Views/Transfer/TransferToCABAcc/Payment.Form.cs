@@ -173,6 +173,10 @@ public partial class Payment
         map["PROMO_CODE"] = vm.PromoCode.Value ?? string.Empty;
         map["1035"] = AppUtility.CurrentDate;
         map["1070"] = AppUtility.CurrentDate;
+        // An instruction sent back and edited here (PopulateEditInstructionDetail) is submitted again under its ids.
+        map["1439"] = vm.InstructionId ?? string.Empty;
+        map["1440"] = vm.AdhocInstructionId ?? string.Empty;
+        map["1473"] = vm.InstructionStatus ?? string.Empty;
         map["1063"] = vm.IsRecurringTransfer || vm.IsFutureDated ? "Recurring" : "Immediate";
         map["1304"] = map["1063"];
         map["1309"] = vm.IsRecurringTransfer || vm.IsFutureDated ? "TRUE" : "false";
