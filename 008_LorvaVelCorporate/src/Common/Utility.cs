@@ -190,6 +190,15 @@ namespace LorvaVel.Corporate.Common
             AppUtility.Privileges = response.SelectMany(r => r)
                 .Where(kv => kv.Value == "Y" || kv.Value == "N")
                 .GroupBy(kv => kv.Key).Select(g => g.First()).ToList();
+            // The accounts each account action applies to, as the privilege row lists them (the account summary's menus read them).
+            var privilegeRow = response.FirstOrDefault(r => DeviceConstants.PRIVILEGE_DATA_BUNDLE.Equals(r.GetValueOrDefault(BundleName)));
+            List<string> Accounts(string list) => (privilegeRow?.GetValueOrDefault(list) ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries).ToList();
+            AppUtility.ViewHiddenAccountPrivilegeList = Accounts(DeviceConstants.VIEW_HIDDEN_ACCOUNT_ACCOUNT_NUMBER_LIST);
+            AppUtility.SetUnsetMainAccountPrivilegeList = Accounts(DeviceConstants.SET_UNSET_ACCOUNTS_AS_MAIN_ACCOUNT_NUMBER_LIST);
+            AppUtility.SetUnsetMuteNotificationPrivilegeList = Accounts(DeviceConstants.SET_UNSET_MUTE_NOTIFICATION_LIST);
+            AppUtility.SetAccountsVisibilityPrivilegeList = Accounts(DeviceConstants.SET_ACCOUNTS_VISIBILITY_LIST);
+            AppUtility.AccountStatementPrivilegeList = Accounts(DeviceConstants.ACCOUNT_STATEMENT_LIST);
+            AppUtility.ViewAccountQrList = Accounts(DeviceConstants.VIEW_ACCOUNT_QR_LIST);
             AppUtility.IsUserLoggedIn = true;
             // The user's balances, kept before the home and the account forms read them.
             await AppUtility.GetAccountBalance();
