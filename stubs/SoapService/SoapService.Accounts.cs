@@ -13,14 +13,15 @@ public partial class SoapService
 {
     const int PageSize = 20;
 
+    /// <summary>An account (44); the summary groups by its category (1893) and names each group after it (account_summary_&lt;category&gt;).</summary>
     BFDictionary<string, string> AccountRow(Account a, string bundle = "44")
     {
         var order = a.ProductType switch { "Loan" => "4", "Deposit" => "2", _ => "1" };
         return Row(bundle,
             "1031", a.Number, "1039", "", "1033", a.Currency, "1043", a.Currency, "1584", Amt(a.Balance), "1034", Amt(Math.Max(0, a.Balance)), "1097", Amt(Math.Max(0, a.Balance)),
             "1403", Amt(a.Balance), "1297", a.Name, "1298", a.Nickname, "1032", a.ProductType, "1082", a.Type, "1264", a.ProductName, "2375", a.Type + " Account",
-            "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
-            "1789", a.ProductId ?? "", "1893", a.ProductType, "1416", order, "1777", "#3E8AEE", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
+            "1047", a.Branch, "1285", a.NumericCurrency ?? "", "1586", a.OverdraftLimit > 0 ? "Y" : "N", "1750", a.Main ? "Y" : "N", "1753", a.Hidden ? "N" : "Y", "1870", a.Muted ? "Y" : "N",
+            "1789", a.ProductId ?? "", "1893", a.ProductType == "Operational" ? "Account" : a.ProductType, "1416", order, "1777", "#3E8AEE", "1585", Amt(Convert(a.Balance, a.Currency, _seed.BaseCurrency)),
             "1282", "", "2451", "0.00", "1132", Amt(a.Balance), "1140", "",
             "1056", a.Number, "1315", _seed.SwiftBic, "1316", _seed.BankName, "1343", a.Nickname ?? "", "1633", _seed.BankCode, "1634", _seed.BankCode, "1105", "Active");
     }

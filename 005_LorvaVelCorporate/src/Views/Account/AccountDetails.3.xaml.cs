@@ -272,8 +272,10 @@ public partial class AccountDetails : ContentPage, IQueryAttributable
         // The home page property is written whether or not the server call reported an error.
         var d = AppUtility.GetDatabaseAsync().Result;
         d.CheckAndCreateOrUpdateAppProperty("APP_HOME_PAGE", "app_page_6");
-        MainThread.BeginInvokeOnMainThread(new Action(() =>
+        MainThread.BeginInvokeOnMainThread(new Action(async () =>
         {
+            // The summary below is built from the cached balances: they are fetched again, without the account hidden or shown.
+            await AppUtility.GetAccountBalance();
             if (comingFrom != null && comingFrom.Equals("FD"))
             {
                 d.CheckAndCreateOrUpdateAppProperty("ACCOUNT_DETAIL_REFRESH_DATA", "1");
