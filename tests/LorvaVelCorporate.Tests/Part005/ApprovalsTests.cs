@@ -102,7 +102,7 @@ namespace LorvaVelCorporate.Tests.Part005
             foreach (var (kind, (view, shows)) in views)
             {
                 Press(program, page, Row(vm, made[kind]));
-                Assert.True(program.RunUntil(() => program.Shown?.GetType() == view, 10), kind + ": " + string.Join(",", page.Navigation.NavigationStack.Select(p => p?.GetType().Name)));
+                Assert.True(program.RunUntil(() => program.Shown?.GetType() == view, 10), kind + ": " + program.Shown?.GetType().Name);
                 program.Run(0.5);
                 Assert.Contains(shows, PagePrinter.Texts(program.Shown));
                 program.Do(() => program.Shown.Navigation.PopAsync());
