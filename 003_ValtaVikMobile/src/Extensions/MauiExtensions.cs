@@ -191,9 +191,7 @@ namespace ValtaVik.Mobile.Extensions
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrder>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.StandingReview>();
             services.AddTransient<View.Views.Transfer.TransferStandingOrder.TransferStandingOrderOptionList>();
-            #if PARTS_PENDING // absent from the tree: TransferToDalnevanView
             services.AddTransient<View.Transfer.TransferToSeltelixAcc.TransferToDalnevanView>();
-            #endif
             services.AddTransient<View.Views.Transfer.TransferList>();
             services.AddTransient<View.Views.Transfer.PhillipinesTransfer.PhillipinesTransfer>();
             services.AddTransient<View.Transfer.PhillipinesTransfer.PhillipinesTransferReview>();

@@ -295,13 +295,11 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     var DepositAccountOpenDeposit_Obj = shell.CurrentPage as LorvaVel.Corporate.Views.DepositAccount.OpenDeposit;
                     DepositAccountOpenDeposit_Obj?.AmountUnfocused();
                 }
-                #if PARTS_PENDING // LoanForm02, being written (issue 21)
                 else if(shell.CurrentPage is LorvaVel.Corporate.Views.Loan.LoanForm02)
                 {
                     var LoanForm02_Obj =  shell.CurrentPage as LorvaVel.Corporate.Views.Loan.LoanForm02;
                     LoanForm02_Obj?.AmountUnfocused();
                 }
-                #endif
                 else if (shell.CurrentPage is TransferDomesticBank)
                 {
                     var TransferDomesticBank_obj = shell.CurrentPage as TransferDomesticBank;
