@@ -41,7 +41,7 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         private static IList<BFDictionary<string, string>> Recorded() =>
-            RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>());
+            RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>()).Where(r => r["1017"] == "22").ToList();
 
         [Fact]
         public void ABillIsPaidFromItsFavourite()

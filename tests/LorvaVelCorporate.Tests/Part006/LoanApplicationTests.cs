@@ -66,7 +66,7 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Until(() => summary.IsPopUp);
 
             var application = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())
-                .Single(r => r["1444"] == "APPLY_FOR_LOAN");
+                .Single(r => r.GetValueOrDefault("1444") == "APPLY_FOR_LOAN");
             Assert.Equal(("25000.00", "Waiting For Checker", "24", "MONTH"), (application["1036"], application["1473"], application["1636"], application["2352"]));
 
             // The authoriser opens it from the approvals list.
