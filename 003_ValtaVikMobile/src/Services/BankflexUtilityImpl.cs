@@ -1327,7 +1327,7 @@ namespace ValtaVik.Mobile.Services
 
                 };
 
-            NavigateToAsync("TransferLocalBank", param, "PushOpenDomesticTransferFromFavourite");
+            NavigateToAsync("TransferDomesticBank", param, "PushOpenDomesticTransferFromFavourite");
         }
 #endregion Send To technology To Publish list: When Domestic Transfer is Selected
 

@@ -219,7 +219,8 @@ namespace LorvaVelCorporate.Tests.Part005
         {
             using var program = RunningProgram.LoggedOn();
             var made = MakerMakesOneOfEachKind();
-            CheckerSendsBack(program, made["INTER_ACCOUNT_TRANSFER"], made["PAYMENT"], made["TRANSFER_TO_SAME_BANK"], made["SETUP_ORDINARY_BENEFICIARY"]);
+            CheckerSendsBack(program, made["INTER_ACCOUNT_TRANSFER"], made["PAYMENT"], made["TRANSFER_TO_SAME_BANK"], made["SETUP_ORDINARY_BENEFICIARY"],
+                made["DOMESTIC_PAYMENT_SINGLE"], made["INTERNATIONAL_PAYMENTS"]);
             var (page, vm) = OpenApprovals(program, "maker01", "Maker#2026");
 
             // 9.5: its history says who sent it back and why.
@@ -261,6 +262,27 @@ namespace LorvaVelCorporate.Tests.Part005
             program.Do(() => RunningProgram.Descendants<Button>(sameBank).First(b => b.Text == "Continue").SendClicked());
             ConfirmReviewWithOtp(program, program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Review>());
             AssertSubmittedAgain(made["TRANSFER_TO_SAME_BANK"], "45.00");
+
+            // The domestic transfer: the domestic form, filled with the account, the receiver and his bank; a new amount typed.
+            ReopenAndEdit(program, made["DOMESTIC_PAYMENT_SINGLE"]);
+            var domestic = program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferDomesticBank.TransferDomesticBank>();
+            var toBank = (LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank)domestic.BindingContext;
+            Assert.Equal(("001100000101", "998877665", "Prey Nokor Bank"), (toBank.AccntNumberFrom.Value, toBank.ReceiverAccount.Value, toBank.DestinationBankItemSelected?.OptionText));
+            program.TypeAmount(domestic.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("txtAmount"), "80");
+            program.Do(() => RunningProgram.Descendants<Button>(domestic).First(b => b.Text == "Continue").SendClicked());
+            ConfirmReviewWithOtp(program, program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferDomesticBank.TransferDomesticBankReview>());
+            AssertSubmittedAgain(made["DOMESTIC_PAYMENT_SINGLE"], "80.00");
+
+            // The international transfer: its form, filled with the account, the beneficiary and the purpose; who pays picked, a new amount typed.
+            ReopenAndEdit(program, made["INTERNATIONAL_PAYMENTS"]);
+            var overseas = program.WaitFor<LorvaVel.Corporate.Views.Transfer.Transfer_Overseas.InternationalTransfer>();
+            var abroad = (LorvaVel.Corporate.ViewModel.Transfer.TransferOversea.InternationalTransferViewModel)overseas.BindingContext;
+            Assert.Equal(("001100000101", "DE89370400440532013000", "Machine parts"), (abroad.TransferFromItemSelected?.AccountNumber, abroad.BeneficiaryItemSelected?.OptionValue, abroad.Notes.Value));
+            program.Do(() => overseas.FindByName<Picker>("ddlWhoShallPay").SelectedItem = abroad.WhoShallPayItemsSource.First(w => w.OptionValue == "SHA"));
+            program.TypeAmount(overseas.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("txtAmount"), "450");
+            program.Do(() => overseas.FindByName<Button>("btnNext").SendClicked());
+            ConfirmReviewWithOtp(program, program.WaitFor<LorvaVel.Corporate.Views.Transfer.Transfer_Overseas.InternationalTransferReview>());
+            AssertSubmittedAgain(made["INTERNATIONAL_PAYMENTS"], "450.00");
 
             // The beneficiary: its form, filled; Create and the OTP.
             ReopenAndEdit(program, made["SETUP_ORDINARY_BENEFICIARY"]);

@@ -12,7 +12,8 @@ namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
 /// The international transfer form (its own pieces are another app's design and stay out), written from
 /// its callers and from the same-bank form (TransferToCABAcc/Payment): TransferList, LeftDrawer and
 /// PushOpenOverseasPaymentBeneficiary hand it the transfer screen's answer ("2") and the commercial
-/// rates ("158"); Next builds the payment InternationalTransferReview sends to PerformOverseasPaymentForCreate.
+/// rates ("158"), and MaintainAuthorization an instruction sent back for editing ("199"); Next builds the
+/// payment InternationalTransferReview sends to PerformOverseasPaymentForCreate.
 /// </summary>
 public partial class InternationalTransfer : ContentPage, IQueryAttributable
 {
@@ -37,6 +38,11 @@ public partial class InternationalTransfer : ContentPage, IQueryAttributable
             vm.ParsedResponse = response;
             Populate(response);
         }
+        if (query.TryGetValue("199", out var edit) && edit is IList<BFDictionary<string, string>> editInstruction)
+        {
+            vm.EditInstructionData = editInstruction;
+            PopulateEditInstructionDetail();
+        }
         vm.IsLoadedFirstTime = true;
         AppUtility.DrarariaUtilityImpl?.HideLoader();
     }
@@ -55,6 +61,21 @@ public partial class InternationalTransfer : ContentPage, IQueryAttributable
             new PopupDropDownModel($"{b["1051"]} - {b["1055"]} - {b["1058"]}", b["1058"]) { Currency = b["1043"] }));
         vm.WhoShallPayItemsSource = new ObservableCollection<PopupDropDownModel>(new[] { "OUR", "BEN", "SHA" }
             .Select(code => new PopupDropDownModel(AppUtility.GetResource("COMMISSION_TYPE_" + code), code)));
+    }
+
+    /// <summary>An instruction sent back for editing (its row 22) fills the form again: its choices picked, amount and purpose, then priced.</summary>
+    private void PopulateEditInstructionDetail()
+    {
+        var row = vm.EditInstructionData.FirstOrDefault(x => "22".Equals(x["1017"]));
+        if (row == null)
+            return;
+        ddlTransferFrom.SelectedItem = vm.AccountItemsSource.FirstOrDefault(a => a.AccountNumber == row["1078"]);
+        ddlBeneficiary.SelectedItem = vm.BeneficiaryItemsSource.FirstOrDefault(b => b.OptionValue == row["1058"]);
+        ddlCurrency.SelectedItem = vm.PaymentCurrencyItemsSource.FirstOrDefault(c => c.OptionValue == row["1216"]);
+        ddlWhoShallPay.SelectedItem = vm.WhoShallPayItemsSource.FirstOrDefault(w => w.OptionValue == row.GetValueOrDefault("1555"));
+        vm.Amount.Value = row["1171"];
+        vm.Notes.Value = row["1067"];
+        GetCommissionAndEquivalentAmount();
     }
 
     /// <summary>A choice picked from a drop-down goes to the view model, whose setters do the rest.</summary>
@@ -132,6 +153,8 @@ public partial class InternationalTransfer : ContentPage, IQueryAttributable
             { "1555", vm.WhoShallPayItemSelected.OptionValue }, { "2558", vm.WhoShallPayItemSelected.OptionValue },
             { "1067", vm.Notes.Value.Trim() }, { "1566", vm.IsDebitAdviseChecked.ToString() },
             { "1035", AppUtility.CurrentDate }, { "1070", AppUtility.CurrentDate }, { "1063", "Immediate" }, { "1304", "Immediate" }, { "1309", "false" },
+            // An instruction sent back and edited here is submitted again under its id.
+            { "1439", vm.EditInstructionData?.FirstOrDefault(x => "22".Equals(x["1017"]))?["1439"] ?? string.Empty },
         };
     }
 

@@ -481,6 +481,9 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
             }
         }
 
+        /// <summary>The instruction sent back and edited here, submitted again under its id (1439); empty for a new transfer.</summary>
+        public string InstructionId { get; set; } = string.Empty;
+
         public BFDictionary<string, string> tranBundle
         {
             get => _TranBundle;
@@ -1700,8 +1703,9 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
 
         /// <summary>
         /// The routes' query, kept once: the transfer screen's answer ("2"), a transfer to repeat
-        /// ("138"), the favourite it came from ("20", "27", "21") and a template name ("23").
-        /// The drop-downs are filled from the answer and a repeated transfer fills the form again.
+        /// ("138"), the favourite it came from ("20", "27", "21"), a template name ("23") and an
+        /// instruction sent back for editing ("199", its row 22). The drop-downs are filled from the
+        /// answer and a repeated or edited transfer fills the form again.
         /// </summary>
         public void ApplyQueryAttributes(IDictionary<string, object> query)
         {
@@ -1716,6 +1720,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
             FavType = query.TryGetValue("21", out var type) ? type as string ?? string.Empty : string.Empty;
             templateName = query.TryGetValue("23", out var name) ? name as string ?? string.Empty : string.Empty;
             isFromFav = IsFromFavorite = FavList != null || destList != null;
+            var editRow = (query.TryGetValue("199", out var edit) ? edit as IList<BFDictionary<string, string>> : null)?.FirstOrDefault(x => "22".Equals(x["1017"]));
+            InstructionId = editRow?.GetValueOrDefault("1439") ?? string.Empty;
 
             var rows = ParsedResponse ?? new List<BFDictionary<string, string>>();
             AllAccountList = rows.Where(x => "44".Equals(x.GetValueOrDefault("1017"))).ToList();
@@ -1724,12 +1730,12 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
             DestBankItemsSource = new ObservableCollection<PopupDropDownModel>(AllBankBranchList.Select(x => new PopupDropDownModel(x["1316"], x["1634"]) { SwiftBic = x.GetValueOrDefault("1315") }));
             PaymentCurrencyItemsSource = new ObservableCollection<PopupDropDownModel>(rows.Where(x => "93".Equals(x.GetValueOrDefault("1017"))).Select(x => new PopupDropDownModel(x["1043"], x["1043"])));
 
-            if (tranBundle != null)
+            if ((tranBundle ?? editRow) is { } row)
             {
-                var row = tranBundle;
                 var from = AccountItemsSource.FirstOrDefault(x => x.AccountNumber.Equals(row.GetValueOrDefault("1078")));
                 if (from != null) TransferFromItemSelected = from;
-                var bank = DestBankItemsSource.FirstOrDefault(x => x.OptionValue.Equals(row.GetValueOrDefault("1634")));
+                // An instruction's row names the bank (1055) rather than its code.
+                var bank = DestBankItemsSource.FirstOrDefault(x => x.OptionValue.Equals(row.GetValueOrDefault("1634")) || x.OptionText.Equals(row.GetValueOrDefault("1055")));
                 if (bank != null) DestinationBankItemSelected = bank;
                 var ccy = PaymentCurrencyItemsSource.FirstOrDefault(x => x.OptionValue.Equals(row.GetValueOrDefault("1043")));
                 if (ccy != null) PaymentCurrencyItemSelected = ccy;
@@ -1807,7 +1813,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 ["1634"] = bank["1634"], ["1055"] = bank["1316"], ["1460"] = bank.GetValueOrDefault("1315") ?? string.Empty, ["1036"] = amount, ["1515"] = amount,
                 ["1077"] = currency, ["1216"] = currency, ["1067"] = Notes.Value?.Trim() ?? string.Empty, ["2305"] = Narration.Value?.Trim() ?? string.Empty,
                 ["1071"] = ExchangeRate, ["1554"] = HashData, ["1035"] = AppUtility.CurrentDate, ["1070"] = AppUtility.CurrentDate, ["1844"] = ClearingNetworkId ?? string.Empty,
-                ["1063"] = "Immediate", ["1309"] = "false",
+                ["1063"] = "Immediate", ["1309"] = "false", ["1439"] = InstructionId,
             };
             var review = new ReviewDataModel
             {
