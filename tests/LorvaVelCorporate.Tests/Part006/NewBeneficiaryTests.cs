@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using LorvaVel.Corporate.Favorites;
+using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
@@ -32,8 +33,10 @@ namespace LorvaVelCorporate.Tests.Part006
 
         private static (NewBeneficiary Page, NewBeneficiaryViewModel Vm) OpenFromTheList(RunningProgram program)
         {
-            AppUtility.ServiceImpl.GetBeneficiaryList();
-            var list = Assert.IsType<BeneficiaryList>(program.Pump());
+            // The side menu's Beneficiaries row (2363).
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)program.Window.Page).FlyoutContent;
+            program.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "2363")));
+            var list = program.WaitFor<BeneficiaryList>();
             var add = list.FindByName<Image>("bttnAddNewFavourite");
             var recognizer = add.GestureRecognizers.OfType<TapGestureRecognizer>().First();
             var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).First(m => m.Name == "SendTapped");
@@ -45,7 +48,8 @@ namespace LorvaVelCorporate.Tests.Part006
         [Fact]
         public void ASameBankBeneficiaryIsAddedWithTheOtp()
         {
-            using var program = RunningProgram.LoggedOn();
+            // Added by a user who may authorise, the bank sets it up at once (a maker's waits for the checker).
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
             var (page, vm) = OpenFromTheList(program);
 
             // The user picks "to an account of this bank" in the type drop-down and fills the form.
@@ -62,6 +66,14 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Pump();
 
             Assert.Contains(("SETUP_ORDINARY_BENEFICIARY", "001200000202", "Mekong Supplies KHR"), Recorded(program));
+
+            // The bank's message on the pad; its OK returns to the list, which shows the new payee.
+            var pad = Assert.IsType<LorvaVel.Corporate.Views.PinPad.PinVerification>(program.Shown);
+            program.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).Any(a => a.IsVisible));
+            Assert.Equal(LorvaVel.Shared.Resources.BankFlexResx.beneficiary_success, RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).First(a => a.IsVisible).PopupContent);
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Frame>(RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).First(a => a.IsVisible)).First()));
+            var list = program.WaitFor<BeneficiaryList>();
+            Assert.Contains(((BeneficiaryListViewModel)list.BindingContext).BeneficiaryListDataSource, b => b.BeneficiaryName == "Mekong Supplies KHR");
         }
 
         [Fact]
