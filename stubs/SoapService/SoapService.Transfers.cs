@@ -132,8 +132,9 @@ public partial class SoapService
         {
             var wallet = _seed.Wallets.FirstOrDefault(w => w.Id == q["1126"] || w.Code == q["1579"]) ?? _seed.Wallets.First();
             var rows = CreatePayment(q, "TRANSFER_LOCAL_WALLET", wallet.Account, wallet.Name + " " + q["1975"]);
-            // The answer names the wallet (1975), not its holder: the result's repeat asks the bank for the holder again (1985).
-            foreach (var r in rows.Where(r => r["1017"] == "50")) { r["1975"] = q["1975"]; r.Remove("1051"); }
+            // The answer names the wallet (1975), not its holder: the result's repeat asks the bank for the holder again (1985);
+            // and the wallet's provider (2067) and prefix (2071), and the holder's account facts the repeated form reads (none here).
+            foreach (var r in rows.Where(r => r["1017"] == "50")) { r["1975"] = q["1975"]; r.Remove("1051"); r["2067"] = wallet.Name; r["2071"] = wallet.Prefix; r["1882"] = r["2083"] = r["1240"] = r["2277"] = ""; }
             return rows;
         });
 
