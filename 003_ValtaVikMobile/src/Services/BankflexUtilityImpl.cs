@@ -2396,7 +2396,8 @@ namespace ValtaVik.Mobile.Services
                     var param = new Dictionary<string, object>
                         {
                             { "2", parsedResponse },
-                            { "19", transactionBundle },
+                            { "138", transactionBundle },
+                            { "6", "CONSTRUCTOR_TYPE_2" },
                             { "113", repeatTransactionCurrencyResponseMap },
                             { "114", repeatTransactionPaymentTypeResponseMap },
                             { "118", repeatTransactionOverseasGetInformationResponsemap }

@@ -33,7 +33,7 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>4.13: the result saves the transfer as a favourite (the form opens filled from it: only the name is typed),
-        /// then repeats it (the payment form opens again).</summary>
+        /// then repeats it (the payment form opens filled with the wallet, account and amount).</summary>
         [Fact]
         public void TheResultSavesTheTransferAsAFavouriteAndRepeatsIt()
         {
@@ -53,9 +53,11 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(favourite).Any(a => a.IsVisible));
             run.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Frame>(RunningProgram.Descendants<DraraRiaAlertPopUp>(favourite).First(a => a.IsVisible)).First()));
             Assert.Same(result, run.WaitFor<BankFlexModalPopup>());
-            // Repeat: the bank names the wallet's holder again ("id|name") and the payment form opens.
+            // Repeat: the bank names the wallet's holder again ("id|name") and the payment form opens filled from the transfer.
             run.Do(() => RunningProgram.Tap(result.FindByName<Label>("lblRepeat").Parent as View));
-            run.WaitFor<WalletPayment>();
+            var form = run.WaitFor<WalletPayment>();
+            var vm = (VMWalletPayment)form.BindingContext;
+            Assert.Equal(("085123456", "Sok Dara", "001100000101", "USD", "25"), (vm.WalletID.Value, vm.WalletBeneficiaryName, vm.TransferFromItemSelected?.AccountNumber, vm.PaymentCurrency.Value, vm.Amount.Value));
         }
 
         /// <summary>4.9: from the side menu the maker picks Wing Money, types the wallet id (the bank names its holder), picks the

@@ -215,9 +215,8 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
                         // branch, leaving later fields unset.
                         _vm.HeaderText = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_2067];
                         string defaultLanguage = AppUtility.DEVICE_CULTURE.TwoLetterISOLanguageName;
-                        // A new view model replaces the injected one here, so BindingContext still
-                        // points at the old instance; the PopulateData null check looks at
-                        // BindingContext, not this new _vm.
+                        // A new view model replaces the injected one here; the page is bound to it
+                        // below, so the form shows what the repeat fills in.
                         _vm = new VMWalletPayment(this.Navigation, this, _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_2067])
                         {
 
@@ -248,6 +247,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
                             Email = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_1240],
                             KYCStatus = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_2277],
                         };
+                        BindingContext = _vm;
                         // Picks the biller's name and field label for the device language; any
                         // other language falls back to the same keys as English.
                         switch (defaultLanguage)
