@@ -35,11 +35,7 @@ namespace LorvaVelCorporate.Tests.Part007
 
             TransferForms.Press(run, form, "Continue");
             var review = run.WaitFor<BakongTransferReview>();
-            run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
-            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
-            run.Until(() => methods.IsVisible);
-            run.Do(() => methods.PerformPinInvoke("1827"));
-            run.EnterOnPad("135790");
+            TransferForms.ConfirmWithPin(run, review);
             run.WaitFor<DraraRiaModalPopup>();
 
             var row = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())

@@ -38,11 +38,7 @@ namespace LorvaVelCorporate.Tests.Part007
             // The review shows the payment: the amount, the fee, the receiver, the account and the bank.
             var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
             Assert.All(new[] { "250.00 USD", "Transfer fee 2.00 USD", "Sokha Trading", "7700123456", "Tonle Sap Bank" }, shown => Assert.Contains(shown, summary));
-            program.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
-            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
-            program.Until(() => methods.IsVisible);
-            program.Do(() => methods.PerformPinInvoke("1827"));
-            program.EnterOnPad("135790");
+            TransferForms.ConfirmWithPin(program, review);
             program.WaitFor<DraraRiaModalPopup>();
 
             var row = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())

@@ -34,11 +34,7 @@ namespace LorvaVelCorporate.Tests.Part007
 
             TransferForms.Press(run, form, "Next");
             var review = run.WaitFor<PhillipinesTransferReview>();
-            run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
-            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
-            run.Until(() => methods.IsVisible);
-            run.Do(() => methods.PerformPinInvoke("1827"));
-            run.EnterOnPad("135790");
+            TransferForms.ConfirmWithPin(run, review);
             var done = run.WaitFor<PhilippinesCompletionPopup>();
 
             var row = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())

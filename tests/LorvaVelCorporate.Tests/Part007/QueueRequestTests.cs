@@ -23,7 +23,7 @@ namespace LorvaVelCorporate.Tests.Part007
         {
             using var run = RunningProgram.LoggedOn();
             var review = ContinueToReview(run, "001");
-            ConfirmWithPin(run, review, "135790");
+            TransferForms.ConfirmWithPin(run, review, "135790");
             run.Until(() => review.FindByName<AlertPopUp>("AlertPopUpCtrl").IsVisible);
 
             Assert.Contains(Booked(), r => decimal.Parse(r["1036"]) == 50 && r["1051"] == "Head Office");
@@ -36,7 +36,7 @@ namespace LorvaVelCorporate.Tests.Part007
         {
             using var run = RunningProgram.LoggedOn();
             var review = ContinueToReview(run, "001");
-            ConfirmWithPin(run, review, "111111");
+            TransferForms.ConfirmWithPin(run, review, "111111");
             run.Run();
             Assert.IsType<LorvaVel.Corporate.Views.PinPad.PinVerification>(run.Shown);
             Assert.Empty(Booked());
@@ -80,14 +80,6 @@ namespace LorvaVelCorporate.Tests.Part007
             return run.WaitFor<BranchQueueRequestReview>();
         }
 
-        private static void ConfirmWithPin(RunningProgram run, BranchQueueRequestReview review, string pin)
-        {
-            run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
-            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
-            run.Until(() => methods.IsVisible);
-            run.Do(() => methods.PerformPinInvoke("1827"));
-            run.EnterOnPad(pin);
-        }
 
         private static IEnumerable<BFDictionary<string, string>> Booked() =>
             RunningProgram.Call(AppUtility.WebServiceManager.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>())

@@ -45,6 +45,16 @@ namespace LorvaVelCorporate.Tests.Part007
             });
         }
 
+        /// <summary>Confirms on the review, chooses the PIN among the authorisation methods and types it on the pad.</summary>
+        public static void ConfirmWithPin(RunningProgram run, Page review, string pin = "135790")
+        {
+            run.Do(() => RunningProgram.Descendants<Button>(review).First().SendClicked());
+            var methods = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            run.Until(() => methods.IsVisible);
+            run.Do(() => methods.PerformPinInvoke("1827"));
+            run.EnterOnPad(pin);
+        }
+
         /// <summary>Taps the page's button with this text.</summary>
         public static void Press(RunningProgram run, Page page, string text) =>
             run.Do(() => RunningProgram.Descendants<Button>(page).First(b => b.Text == text).SendClicked());
