@@ -8,6 +8,7 @@ using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Part007;
 using Microsoft.Maui.Controls;
 using Xunit;
 
@@ -50,12 +51,10 @@ namespace LorvaVelCorporate.Tests.Part006
         {
             // Added by a user who may authorise, the bank sets it up at once (a maker's waits for the checker).
             using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
-            var (page, vm) = OpenFromTheList(program);
+            var (page, _) = OpenFromTheList(program);
 
-            // The user picks "to an account of this bank" in the type drop-down and fills the form.
-            var types = page.FindByName<PopupDropDown>("BeneficiaryTypePopup");
-            types.PopupSelectedItem = vm.BeneficiaryTypeItemsSource.First(x => x.OptionValue == "1820");
-            program.Pump();
+            // The user taps the type field and picks "to an account of this bank", then fills the form.
+            TransferForms.Pick(program, page, "ddlBeneficiaryType", "BeneficiaryTypePopup", x => x.OptionValue == "1820");
             Type(page, "txtBeneficiaryAccountNumber", "001200000202");
             Type(page, "txtBeneficiaryName", "Mekong Supplies KHR");
             page.FindByName<Button>("btnCreate").SendClicked();
@@ -80,17 +79,20 @@ namespace LorvaVelCorporate.Tests.Part006
         public void AnOverseasBeneficiaryIsAddedWithTheOtp()
         {
             using var program = RunningProgram.LoggedOn();
-            var (page, vm) = OpenFromTheList(program);
+            var (page, _) = OpenFromTheList(program);
 
-            page.FindByName<PopupDropDown>("BeneficiaryTypePopup").PopupSelectedItem = vm.BeneficiaryTypeItemsSource.First(x => x.OptionValue == "1369");
-            program.Pump();
-            // The countries came with the type's country-specific fields.
-            page.FindByName<PopupDropDown>("CountryPopup").PopupSelectedItem = vm.CountryItemsSource.First(x => x.OptionValue == "SGP");
-            program.Pump();
+            // Type, country and bank are picked by tapping their fields; the countries came with the type's country-specific fields.
+            TransferForms.Pick(program, page, "ddlBeneficiaryType", "BeneficiaryTypePopup", x => x.OptionValue == "1369");
+            TransferForms.Pick(program, page, "ddlCountry", "CountryPopup", x => x.OptionValue == "SGP");
             Type(page, "txtIbanNumber", "SG1200998877");
             Type(page, "txtOverseasBeneficiaryName", "Merlion Traders Pte");
             Type(page, "txtOverseasAddress", "1 Raffles Place");
-            page.FindByName<EntryItemDropdown>("ddlBankSwift").InputText = "MERLSGSG";
+            // The SWIFT/BIC pop-up asks the bank for the country's banks whose BIC starts with what is typed in its search.
+            program.Do(() => RunningProgram.Tap(page.FindByName<View>("ddlBankSwift")));
+            var swift = page.FindByName<PopupDropDown>("BankSwiftPopup");
+            program.Until(() => swift.IsVisible);
+            program.Do(() => swift.FindByName<EntryItemSearch>("searchBar").FindByName<SearchBar>("searchBar").Text = "MERL");
+            TransferForms.Choose(program, page, "BankSwiftPopup", x => x.OptionValue == "MERLSGSG");
             page.FindByName<Button>("btnCreate").SendClicked();
 
             program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
