@@ -3,6 +3,7 @@ using System.Linq;
 using LorvaVel.Corporate.ViewModel.FixedDeposit;
 using LorvaVel.Corporate.Views.FixedDeposit;
 using LorvaVel.Shared;
+using LorvaVelCorporate.Tests.Part007;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
 using Xunit;
@@ -102,7 +103,7 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.True(vm.Amount.IsNotValid);
             Assert.False(form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism").IsVisible);
 
-            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(c => c.OptionValue == "USD"));
+            TransferForms.Pick(program, form, "ddlTransferCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
             program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = "2500");
             program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
             var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
@@ -113,6 +114,33 @@ namespace LorvaVelCorporate.Tests.Part006
             program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
             Assert.Equal(before + 1, Deposits());
             Assert.Equal("2500.00", RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "109")["1403"]);
+        }
+        [Fact]
+        public void TheSavingEntryOpensTheSavingsProductAndTheBankRecordsIt()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            // My accounts (the side menu's 1957), its "+" (the deposits that may be opened), then the Saving entry.
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)program.Window.Page).FlyoutContent;
+            program.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1957")));
+            var summary = program.WaitFor<LorvaVel.Corporate.Views.Account.AccountSummary>();
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Image>(summary).Single(i => (i.Source as FontImageSource)?.Glyph == "+")));
+            var entries = program.WaitFor<LorvaVel.Corporate.DepositAccount.DepositList>();
+            program.Do(() => RunningProgram.Tap(entries.FindByName<View>("SavingAccount")));
+
+            var form = program.WaitFor<LorvaVel.Corporate.Views.DepositAccount.OpenDeposit>();
+            Assert.Equal("Corporate Savings", ((LorvaVel.Corporate.ViewModel.FixedDepositWedding.OpenDepositViewModel)form.BindingContext).HeaderText);
+            TransferForms.Pick(program, form, "ddlTransferCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = "2500");
+            program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
+            var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => popup.IsVisible);
+            program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
+            program.EnterOnPad("246800");
+
+            program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            var account = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62" } }).Result
+                .Last(r => r["1017"] == "44");
+            Assert.Equal(("Corporate Savings", "2500.00"), (account["1264"], account["1584"]));
         }
         // FDNewForm01 as the side menu opens it (CommonServiceImpl.GetAllFixedDepositProductType), its terms loaded for the main account.
         internal static (FDNewForm01 Form, FDNewForm01ViewModel Vm) OpenTheForm(RunningProgram program)
@@ -126,11 +154,11 @@ namespace LorvaVelCorporate.Tests.Part006
             return (form, vm);
         }
 
-        // Picks as the user does on the form's drop-downs and types the amount, then leaves the amount field.
+        // Taps the form's term and maturity fields and picks in their pop-ups, types the amount, then leaves the amount field.
         internal static void Fill(RunningProgram program, FDNewForm01 form, FDNewForm01ViewModel vm, string term, string amount)
         {
-            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("DepositTermPopUp").PopupSelectedItem = vm.DepositTermItemsSource.First(t => t.OptionValue == term));
-            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("MaturityPopUp").PopupSelectedItem = vm.MaturityItemsSource.First());
+            TransferForms.Pick(program, form, "ddlDepositTerm", "DepositTermPopUp", t => t.OptionValue == term);
+            TransferForms.Pick(program, form, "ddlMaturityOption", "MaturityPopUp", m => m == vm.MaturityItemsSource.First());
             var entry = form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount");
             program.Do(() => { ((Microsoft.Maui.IView)entry).IsFocused = true; entry.Text = amount; ((Microsoft.Maui.IView)entry).IsFocused = false; });
         }

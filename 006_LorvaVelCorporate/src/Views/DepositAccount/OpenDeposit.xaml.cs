@@ -144,10 +144,11 @@ public partial class OpenDeposit : ContentPage, IQueryAttributable
                 }
             }
         }
-        // Product records have "1017" equal to "112". CurrentProduct is the first of them, and the
+        // Product records have "1017" equal to "112". CurrentProduct is the one chosen (its code,
+        // 1822, kept in fd_product_id, as the requests below send it), else the first of them; the
         // next lines read its "1264" value straight away, so an empty product list throws here.
         vm.ProductList = ParsedResponse.Where(x => "112".Equals(x["1017"])).ToList();
-        vm.CurrentProduct = vm.ProductList.FirstOrDefault();
+        vm.CurrentProduct = vm.ProductList.FirstOrDefault(x => x["1822"].Equals(AppUtility.MergedDictionaries["Styles"]["fd_product_id"].ToString())) ?? vm.ProductList.FirstOrDefault();
         vm.allAccountDict = vm.AllAccountList;
         vm.FromAccountList.Clear();
       vm.IsButtonEnable = false;
