@@ -517,10 +517,11 @@ public partial class BetweenYourAccountsReview : ContentPage, IQueryAttributable
                {"73", whDataBundle["1473"].Equals("Processed") ? BankFlexResx.label_completed : whDataBundle["1473"].Equals("Waiting For Checker") ? BankFlexResx.cb_inst_status_waitingforReviewer : whDataBundle["1473"] },
                {"74", "ownaccounttransfer" },
                {"34", whDataBundle},
+               {"33", "INTER_ACCOUNT_TRANSFER" }, // the favourite's service type (the result's star)
                {"77" , (Color)AppUtility.MergedDictionaries["Colors"]["black-with-opacity"] }, // Background color
                {"78" , imgBytes },
                {"79" , true}, // IsShow
-               {"81" , false }, // IsAnyUserMaintained
+               {"81" , true }, // IsStarImage: the star that saves the transfer as a favourite
                {"82" , true }, // IsCopy
                {"83" , true }, // IsCancel
                {"84" , false }, // IsCheckBillReceipt
