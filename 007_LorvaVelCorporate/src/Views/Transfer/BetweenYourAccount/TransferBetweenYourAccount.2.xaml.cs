@@ -467,7 +467,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
 
     /// <summary>
     /// Builds a template-save request from the same payment map used for a transfer. The extra
-    /// 1017/1304/1235 entries mark it as an inter-account transfer template.
+    /// 1017/1235 entries, and 1304 (the map's "Immediate" replaced), mark it as an inter-account transfer template.
     /// </summary>
     public async void PerformTemplateCreation()
     {
@@ -476,7 +476,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
         Dictionary<string, string> row1 = new Dictionary<string, string>();
         row1 = createPaymentMap();
         row1.Add("1017", "62");
-        row1.Add("1304", "TRANSFER");
+        row1["1304"] = "TRANSFER";
         row1.Add("1235", "INTER_ACCOUNT_TRANSFER");
         req.Add(row1);
 

@@ -69,6 +69,13 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
                 {
                     favList = query["20"] as IList<FavoriteListModel>;
                 }
+
+                // The template's name (PushOpenIATTransfer's "23": a favourite's name, or NewFavourite's
+                // "Template,<name>"), which "Create template" saves it under.
+                if (query.ContainsKey("23") && query["23"] is string name)
+                {
+                    TemplateName = name.Substring(name.IndexOf(',') + 1);
+                }
             }
 
             InitializeUIElement();
