@@ -231,22 +231,19 @@ private void RestoreOriginalStatusBarColor()
     {
         AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
         var requestList = new ObservableCollection<Dictionary<string, string>>();
-        // Dictionary.Add throws on a duplicate key. Keys 1626 and 1625 are removed before being
-        // added. Keys 1017, 1232 and 1084 must not already be in PaymentMap, or this throws
-        // partway through building the request.
+        // Each key is set, not added, so a retry (the PIN page after a wrong OTP) sends the same
+        // request with the new code.
         vm.PaymentMap["2355"] = "ALL"; 
-        vm.PaymentMap.Add("1017", "62");
+        vm.PaymentMap["1017"] = "62";
         vm.PaymentMap["1496"] = AppUtility.UserFingerprintHashKey;
         vm.PaymentMap["1654"] = AppUtility.UserFaceIdHashKey;
         vm.PaymentMap["1653"] = AppUtility.UserBiometricHashKey;
         vm.PaymentMap["1233"] = vm.SelectedAuthenticationType;
-        vm.PaymentMap.Remove("1626");
-        vm.PaymentMap.Add("1232", otpId);
-        vm.PaymentMap.Add("1084", pinCode);
-        vm.PaymentMap.Remove("1625");
+        vm.PaymentMap["1232"] = otpId;
+        vm.PaymentMap["1084"] = pinCode;
         // The PIN goes under both 1084 and 1626, and 1625 is sent empty.
-        vm.PaymentMap.Add("1626", pinCode);
-        vm.PaymentMap.Add("1625", string.Empty);
+        vm.PaymentMap["1626"] = pinCode;
+        vm.PaymentMap["1625"] = string.Empty;
 
         requestList.Add(vm.PaymentMap);
         NativeMBCreateBeneficiaryResult(await AppUtility.WebServiceManager.NativeMBCreateBeneficiaryAsync(requestList));
@@ -400,7 +397,8 @@ private void RestoreOriginalStatusBarColor()
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                AppUtility.DrarariaUtilityImpl?.PushOpenCABTransfer(parsedResponse, vm.PaymentMap.ToString(), null, null);
+                // The template ("5") fills the form: its account, payee, amount and note.
+                AppUtility.DrarariaUtilityImpl?.NavigateToAsync("Payment", new Dictionary<string, object> { { "2", parsedResponse }, { "5", vm.PaymentMap } });
             });
         }
     }
@@ -448,7 +446,7 @@ private void RestoreOriginalStatusBarColor()
         {
             if (serviceName == "TRANSFER_TO_SAME_BANK")
             {
-                AppUtility.DrarariaUtilityImpl?.PushOpenCABTransfer(responseBundleList, vm.PaymentMap.ToString(), null, null);
+                AppUtility.DrarariaUtilityImpl?.NavigateToAsync("Payment", new Dictionary<string, object> { { "2", responseBundleList }, { "5", vm.PaymentMap } });
             }
         });
     }

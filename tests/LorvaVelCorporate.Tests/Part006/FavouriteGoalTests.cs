@@ -89,6 +89,19 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal(("001100000101", "001100000102", "150.00"), (form.TransferFromItemSelected?.AccountNumber, form.TransferToItemSelected?.AccountNumber, form.DebitAmount.Value));
         }
 
+        [Fact]
+        public void ASameBankFavouriteIsListedUnderTheTransferTabAndOpensTheSameBankTransfer()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Save(new Dictionary<string, string> { ["1436"] = "Mekong stock", ["1444"] = "TRANSFER_TO_SAME_BANK", ["1078"] = "001100000101", ["1058"] = "001200000201", ["1051"] = "Mekong Supplies Co.", ["1036"] = "75.00", ["1064"] = "USD" });
+            var list = OpenTheFavourites(program);
+
+            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
+            Assert.Equal("Mekong stock", Assert.Single(((FavoritesListViewModel)list.BindingContext).FavoriteListDataSource).Name);
+            program.Do(() => RunningProgram.TapRow(list.FindByName<ListView>("FavoriteList"), f => ((FavoriteListModel)f).Name == "Mekong stock"), 7);
+            program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment>();
+        }
+
         // The template list as the side menu's row opens it (LeftDrawer's PaymentTemplateTapGestureRecognizer_Tapped calls the service), and one of the row menu's entries on the template's row.
         private static LorvaVel.Corporate.Favorites.PaymentTemplate ChooseOnTheTemplatesMenu(RunningProgram program, string entry)
         {
@@ -116,16 +129,14 @@ namespace LorvaVelCorporate.Tests.Part006
                 ["1125"] = "Mekong Supplies Co.", ["1126"] = "", ["1991"] = "PO-2026-07", ["1067"] = "Monthly stock",
             });
 
-            // Transfer: the same-bank transfer opens, and the user pays the template's payee.
+            // Transfer: the same-bank transfer opens filled from the template (account, payee, note), and the user pays it.
             ChooseOnTheTemplatesMenu(program, LorvaVel.Shared.Resources.BankFlexResx.btnTransfer);
             var form = program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment>();
             var vm = (LorvaVel.Corporate.ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel)form.BindingContext;
+            Assert.Equal(("001100000101", "001200000201", "Monthly stock"), (vm.TransferFromItemSelected?.AccountNumber, vm.DomesticBeneficiaryItemSelected?.OptionValue, vm.Notes.Value));
             program.Do(() =>
             {
                 form.FindByName<EntryItemAmount>("txtAmount").InputText = "75";
-                form.FindByName<EntryItemEditor>("txtNote").InputText = "PO-2026-07";
-                form.FindByName<PopUpAccountDropDown>("TransferFromPopUp").PopupSelectedItem = vm.AccountItemsSource.First(x => x.AccountNumber == "001100000101");
-                form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup").PopupSelectedItem = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue == "001200000201");
                 form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue == "USD");
             });
             program.Until(() => vm.IsButtonEnable);
@@ -147,8 +158,10 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Until(() => beneficiary.BeneficiaryAccountNumber.Value == "001200000201");
             Assert.Equal("Monthly stock", beneficiary.ForReference.Value);
 
-            // Delete: the OTP the bank sent, typed on the pad, deletes the template at the bank.
+            // Delete: a wrong OTP is refused and the pad stays; the OTP the bank sent, typed then, deletes the template at the bank.
             ChooseOnTheTemplatesMenu(program, LorvaVel.Shared.Resources.BankFlexResx.btnDelete);
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp == "000000" ? "111111" : "000000");
+            Assert.Contains(RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "" }), r => r.GetValueOrDefault("1440") == id);
             program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
             program.Run();
             Assert.DoesNotContain(RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "" }), r => r.GetValueOrDefault("1440") == id);

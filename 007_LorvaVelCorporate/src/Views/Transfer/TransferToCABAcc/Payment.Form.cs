@@ -62,6 +62,11 @@ public partial class Payment
                     AppUtility.BankBranchBIC = parsedResponse.FirstOrDefault(x => "52".Equals(x["1017"]))?.GetValueOrDefault("1315") ?? string.Empty;
                 }
             }
+            // A payment template's Transfer (PaymentTemplate) hands the template: it fills the form as a repeated transfer does.
+            if (query != null && query.TryGetValue("5", out var template) && template is Dictionary<string, string> templateMap)
+            {
+                vm.TransBundle = new BFDictionary<string, string>(templateMap);
+            }
             if (query != null && query.ContainsKey("199") && query["199"] is IList<BFDictionary<string, string>> editInstruction)
             {
                 vm.EditInstructionData = editInstruction;
