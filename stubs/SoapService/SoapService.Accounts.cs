@@ -125,10 +125,11 @@ public partial class SoapService
             if (items.Count == 0) return Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no transactions in this period.");
             var rows = items.Select(p => PostingRow(p, a)).ToList();
             // The account page also reads the configuration's QR fields (2015) and the page sizes it offers (159: 1499).
-            // The whole configuration row, as with the balances: the account page keeps it as the balance list's.
+            // The whole configuration row, with the accounts (44) and totals (4), as with the balances: the account page keeps them as the balance list.
             var config = ConfigRow();
             config["1996"] = all.Count.ToString();
             rows.Add(config);
+            rows.AddRange(AccountSummaryRows(_user).Where(r => r["1017"] is "44" or "4"));
             rows.Add(Row("159", "1499", "10,20,50"));
             return rows;
         }));

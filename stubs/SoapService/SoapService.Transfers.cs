@@ -84,8 +84,11 @@ public partial class SoapService
             var (high, low) = RateOf(src).Sell <= RateOf(target).Sell ? (src, target) : (target, src);
             var perHigh = Convert(1m, high, low);
             var hash = System.Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes($"{q["1078"]}|{Amt(debit)}|{Amt(credit)}|{Amt(fee)}")));
+            // An instruction's history (InterAccountTransferView) reads the amount received from 1072/1085, the amount sent from 1073/1086.
+            var history = q["1253"] == "INSTRUCTION_HISTORY";
             return Rows(Row(DeviceConstants.COMMISSION_EXCHANGE_RATE_EQUIVALENT_AMOUNT_DATA_BUNDLE,
-                "1071", perHigh.ToString("0.######", Inv), "1072", Amt(debit), "1085", src, "1073", Amt(credit), "1086", target, "1755", Amt(amount), "1731", ccy,
+                "1071", perHigh.ToString("0.######", Inv), "1072", Amt(history ? credit : debit), "1085", history ? target : src,
+                "1073", Amt(history ? debit : credit), "1086", history ? src : target, "1755", Amt(amount), "1731", ccy,
                 "1732", Amt(credit), "1132", Amt(debit + fee), "1756", Amt(fee), "1213", Amt(fee), "2025", "0.00", "2080", Amt(credit), "1760", src != target ? "True" : "False",
                 "1561", low, "1562", high, "1461", Amt(Convert(amount, ccy, _seed.BaseCurrency)), "1554", hash, "1317", q["1317"], "1127", "",
                 "2373", high, "2374", low, "1044", Amt(RateOf(low).Buy / RateOf(high).Sell), "1045", Amt(RateOf(low).Sell / RateOf(high).Buy),

@@ -264,15 +264,15 @@ namespace LorvaVel.Corporate.Common
             }
         }
 
-        /// <summary>The text of a recurring frequency code from AppUtility.RecurringFrequency ("CODE=text;...").</summary>
+        /// <summary>The text of a recurring frequency code from AppUtility.RecurringFrequency ("TEXT=code;...", as the forms read it).</summary>
         public static string getFrequencyDetails(string frequencyCode)
         {
             foreach (var pair in (AppUtility.RecurringFrequency ?? string.Empty).Split(';'))
             {
                 var parts = pair.Split('=');
-                if (parts.Length == 2 && parts[0].Trim() == frequencyCode)
+                if (parts.Length == 2 && parts[1].Trim() == frequencyCode)
                 {
-                    return parts[1].Trim();
+                    return parts[0].Trim();
                 }
             }
             return string.Empty;
@@ -575,7 +575,7 @@ namespace LorvaVel.Corporate.Common
             var debit = AppUtility.TryCastToDecimal(amount);
             if (isCrossCurrency && AppUtility.TryCastToDecimal(sellRate) != 0)
             {
-                debit *= AppUtility.TryCastToDecimal(sellRate);
+                debit = AppUtility.TryCastToDecimal(sellRate);
             }
             debit += AppUtility.TryCastToDecimal(fee);
             if (debit <= AppUtility.TryCastToDecimal(availableBalance))
@@ -644,14 +644,16 @@ namespace LorvaVel.Corporate.Common
         }
 
         /// <summary>
-        /// The balances answer: kept as the cached balance list and shown on the home (its total
-        /// and account graph when <paramref name="updateTotal"/>); an error row is shown instead.
+        /// The balances answer: kept as the cached balance list when it holds the accounts (44) and
+        /// shown on the home (its total and account graph when <paramref name="updateTotal"/>); an
+        /// error row is shown instead.
         /// </summary>
         public static void LoadAccountWithBalanceResponse(IList<BFDictionary<string, string>> response, bool updateTotal)
         {
             if (CheckForException(response))
             {
-                AppUtility.AccountBalanceResponseList = response;
+                if (response.Any(x => "44".Equals(x["1017"])))
+                    AppUtility.AccountBalanceResponseList = response;
                 AppUtility.BankflexUtilityImpl?.UpdateHomeModel(response, updateTotal);
             }
         }
@@ -659,7 +661,8 @@ namespace LorvaVel.Corporate.Common
         /// <summary>
         /// Opens what a home tile or icon stands for: the tile's menu id (<paramref name="frameId"/>,
         /// else <paramref name="classId"/>) through the side menu's own switch (LeftDrawer), the
-        /// "moreIcon" the More menu with the home's answer, the "notificationIcon" the notifications.
+        /// "moreIcon" the More menu with the home's answer, the "notificationIcon" the notifications,
+        /// the top-up (1961) and cards (1962) tiles their lists.
         /// </summary>
         public static void PushOpenSelectedPageFromHome(string classId, string frameId, ObservableCollection<BFDictionary<string, string>> response)
         {
@@ -674,6 +677,12 @@ namespace LorvaVel.Corporate.Common
                     break;
                 case "2057":
                     AppUtility.ServiceImpl?.GetPromotionalBannerDetails();
+                    break;
+                case "1961":
+                    AppUtility.BankflexUtilityImpl?.NavigateToAsync("TopUpList");
+                    break;
+                case "1962":
+                    AppUtility.BankflexUtilityImpl?.PushOpenPhysicalCard();
                     break;
                 default:
                     (Application.Current?.MainPage as LeftDrawer ?? AppUtility.AppShell as LeftDrawer)?.NavigateToFunction(id, EventArgs.Empty);
