@@ -51,7 +51,7 @@ namespace LorvaVelCorporate.Tests
             // As in a new process: the start makes its web client, and the greeting waits for it.
             AppUtility.WebServiceManager = null;
             AppUtility.AccountBalanceResponseList = null;
-            // The bank's own BIC, which only the same-bank form learns (Payment.Form.cs): none yet, as in a new process.
+            // The bank's own BIC, which the log-on learns: none yet, as in a new process.
             AppUtility.BankBranchBIC = string.Empty;
             // No idle countdown left running by an earlier run, which would end this one's session.
             LorvaVel.Shared.SessionManager.SessionManager.Instance.EndTrackSession();

@@ -199,6 +199,8 @@ namespace LorvaVel.Corporate.Common
             AppUtility.SetAccountsVisibilityPrivilegeList = Accounts(DeviceConstants.SET_ACCOUNTS_VISIBILITY_LIST);
             AppUtility.AccountStatementPrivilegeList = Accounts(DeviceConstants.ACCOUNT_STATEMENT_LIST);
             AppUtility.ViewAccountQrList = Accounts(DeviceConstants.VIEW_ACCOUNT_QR_LIST);
+            // The bank's own BIC (the configuration's 1315), which tells same-bank payees and templates.
+            AppUtility.BankBranchBIC = response.FirstOrDefault(r => "52".Equals(r.GetValueOrDefault(BundleName)))?.GetValueOrDefault("1315") ?? AppUtility.BankBranchBIC;
             AppUtility.IsUserLoggedIn = true;
             // The idle countdown starts, from the user's auto-logout setting (1945, in seconds) when it has one.
             if (int.TryParse(AppUtility.ActorPreferences.GetValueOrDefault(DeviceConstants.AUTOLOGOUT_TIME), out var idleSeconds) && idleSeconds > 0)

@@ -55,12 +55,6 @@ public partial class Payment
             if (query != null && query.ContainsKey("2") && query["2"] is IList<BFDictionary<string, string>> parsedResponse)
             {
                 vm.ParsedResponse = parsedResponse;
-                // The payees offered are those at the bank's own BIC (1460 = BankBranchBIC), which
-                // nothing in the tree sets: it is taken from the answer's configuration row (52, 1315).
-                if (string.IsNullOrEmpty(AppUtility.BankBranchBIC))
-                {
-                    AppUtility.BankBranchBIC = parsedResponse.FirstOrDefault(x => "52".Equals(x["1017"]))?.GetValueOrDefault("1315") ?? string.Empty;
-                }
             }
             if (query != null && query.ContainsKey("199") && query["199"] is IList<BFDictionary<string, string>> editInstruction)
             {
