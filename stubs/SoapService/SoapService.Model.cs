@@ -47,6 +47,7 @@ public partial class SoapService
         public string MicroSiteUrl { get; set; }
         public List<Terms> Terms { get; set; }
         public List<Remittance> Remittances { get; set; } = new();
+        public List<ServiceRequest> ServiceRequests { get; set; } = new();
     }
 
     sealed class Customer { public string CustomerId { get; set; } public string CorporateId { get; set; } public string CompanyId { get; set; } public string Name { get; set; } public string Phone { get; set; } public string Address { get; set; } public string Branch { get; set; } }
@@ -101,6 +102,7 @@ public partial class SoapService
     }
 
     sealed class SeedHistory { public string Account { get; set; } public int DaysAgo { get; set; } public decimal Amount { get; set; } public bool Debit { get; set; } public string Description { get; set; } public string Contra { get; set; } public string ContraName { get; set; } }
+    sealed class ServiceRequest { public string Id { get; set; } public string Company { get; set; } public string Type { get; set; } public string Account { get; set; } public string Detail { get; set; } public string Status { get; set; } public int DaysAgo { get; set; } }
     sealed class Beneficiary { public string Id { get; set; } public string Type { get; set; } public string Account { get; set; } public string Name { get; set; } public string Currency { get; set; } public string BankName { get; set; } public string BankCode { get; set; } public string Swift { get; set; } public string Country { get; set; } public string Address { get; set; } }
     sealed class Bank { public string Code { get; set; } public string Name { get; set; } public string Branch { get; set; } public string Swift { get; set; } }
     sealed class Country { public string Code { get; set; } public string Name { get; set; } }

@@ -36,7 +36,6 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetServiceRequestDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBServiceRequestScreenAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetBranchQueueDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBGetAllServiceRequestDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAutoLogoutDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBRetreiveBankCommercialExchangeRateAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetExternalAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
