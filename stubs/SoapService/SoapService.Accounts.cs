@@ -102,6 +102,15 @@ public partial class SoapService
     IList<BFDictionary<string, string>> WithOwnAccount(Req q, Func<Account, IList<BFDictionary<string, string>>> answer, string key = "1031") =>
         Own(q[key]) is { } a ? answer(a) : Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "The account number is not one of your accounts.");
 
+    /// <summary>The accounts hidden from the summary (44), once the PIN or the OTP (1233, 1080, 1232) is right.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetHiddenAccountsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var refused = q["1233"] == DeviceConstants.AUTHENTICATION_TYPE_OTP ? CheckOtp(q["1232"], q["1080"], _user)
+                : q["1233"] == DeviceConstants.AUTHENTICATION_TYPE_PIN && q["1080"] != _user.Pin ? Fail(ErrorNumbers.INVALID_AUTHORIZATION_CREDENTIALS, "The PIN you entered is not correct.") : null;
+            return refused ?? OwnAccounts.Where(a => a.Hidden).Select(a => AccountRow(a)).ToList();
+        });
+
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => WithOwnAccount(q, a => Rows(AccountRow(a))));
 

@@ -11,13 +11,13 @@ namespace LorvaVel.Shared.Service;
 public partial class SoapService
 {
     /// <summary>
-    /// The service requests (SERVICE_REQUEST) the seed holds for the user's company, newest first: id 2132, type 1114,
-    /// date and time 1113 (yyyyMMddHHmmss), account 1031, detail 1041, status 1105; none for a company with none.
+    /// The service requests (SERVICE_REQUEST) the seed holds for the user's company, newest first, keyed as the
+    /// instruction rows: id 1439, type 1444, made 1442 (dd/MM/yyyy HH:mm), status 1105, what was asked 2377, account 1031.
     /// </summary>
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAllServiceRequestDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => _seed.ServiceRequests.Where(r => IsCompany(r.Company)).OrderBy(r => r.DaysAgo)
-            .Select(r => Row(DataBundleNameKeys.SERVICE_REQUEST_DATA_BUNDLE, "2132", r.Id, "1114", r.Type, "1113", DateTime.Now.AddDays(-r.DaysAgo).ToString("yyyyMMddHHmmss", Inv),
-                "1031", r.Account, "1041", r.Detail, "1105", r.Status))
+            .Select(r => Row(DataBundleNameKeys.SERVICE_REQUEST_DATA_BUNDLE, "1439", r.Id, "1444", r.Type, "1442", DateTime.Now.AddDays(-r.DaysAgo).ToString("dd/MM/yyyy HH:mm", Inv),
+                "1105", r.Status, "2377", r.Detail, "1031", r.Account))
             .ToList());
 
     /// <summary>The seed notices plus one per instruction event concerning the user; 51 tells whether there are any.</summary>

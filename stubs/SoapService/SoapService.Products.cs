@@ -163,8 +163,10 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAllFixedDepositProductTypeAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q =>
         {
-            var rows = _seed.DepositProducts.Select(ProductRow).ToList();
-            rows.AddRange(_seed.DepositProducts.SelectMany(p => p.Currencies.Select(c => Row(DeviceConstants.DEPOSIT_PRODUCT_CURRENCY, "1789", p.Id, "1043", c))));
+            // The savings entry (1253 OPEN_SAVING_ACCOUNT, PushOpenFixedDeposit) is answered with the savings products only.
+            var products = _seed.DepositProducts.Where(p => q["1253"] != "OPEN_SAVING_ACCOUNT" || p.Kind == "OPEN_DEPOSIT_ACCOUNT").ToList();
+            var rows = products.Select(ProductRow).ToList();
+            rows.AddRange(products.SelectMany(p => p.Currencies.Select(c => Row(DeviceConstants.DEPOSIT_PRODUCT_CURRENCY, "1789", p.Id, "1043", c))));
             rows.AddRange(PaymentAccountRows());
             return rows;
         });

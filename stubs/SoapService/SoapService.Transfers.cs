@@ -269,8 +269,8 @@ public partial class SoapService
             var map = new Dictionary<string, string>(q.Map);
             if (Req.Get(map, "1078") == "") map["1078"] = q["1031"];
             var type = q["1444"] != "" ? q["1444"] : q["1235"] != "" ? q["1235"] : q["1304"];
-            // A same-bank template is at the bank's own BIC (PaymentTemplate's Transfer tells it by 1054).
-            if (type == "TRANSFER_TO_SAME_BANK" && Req.Get(map, "1054") == "") map["1054"] = _seed.SwiftBic;
+            // A template whose payee's account is at this bank is at the bank's own BIC (PaymentTemplate's Transfer tells it by 1054).
+            if (Req.Get(map, "1054") == "" && _accounts.Any(a => a.Number == Req.Get(map, "1058"))) map["1054"] = _seed.SwiftBic;
             if (updating != null)
             {
                 updating.Name = name; updating.Type = type; updating.Map = map;

@@ -22,7 +22,6 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBRegisterDeviceAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetUserDeviceInfoAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountTransactionsDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBGetHiddenAccountsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetBillPaymentStandingOrdersAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBDeleteBillPaymentStandingOrdersAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBCancelEditRecurringPaymentsForMaintenanceAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
