@@ -84,8 +84,11 @@ public partial class SoapService
             var (high, low) = RateOf(src).Sell <= RateOf(target).Sell ? (src, target) : (target, src);
             var perHigh = Convert(1m, high, low);
             var hash = System.Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes($"{q["1078"]}|{Amt(debit)}|{Amt(credit)}|{Amt(fee)}")));
+            // An instruction's history (InterAccountTransferView) reads the amount received from 1072/1085, the amount sent from 1073/1086.
+            var history = q["1253"] == "INSTRUCTION_HISTORY";
             return Rows(Row(DeviceConstants.COMMISSION_EXCHANGE_RATE_EQUIVALENT_AMOUNT_DATA_BUNDLE,
-                "1071", perHigh.ToString("0.######", Inv), "1072", Amt(debit), "1085", src, "1073", Amt(credit), "1086", target, "1755", Amt(amount), "1731", ccy,
+                "1071", perHigh.ToString("0.######", Inv), "1072", Amt(history ? credit : debit), "1085", history ? target : src,
+                "1073", Amt(history ? debit : credit), "1086", history ? src : target, "1755", Amt(amount), "1731", ccy,
                 "1732", Amt(credit), "1132", Amt(debit + fee), "1756", Amt(fee), "1213", Amt(fee), "2025", "0.00", "2080", Amt(credit), "1760", src != target ? "True" : "False",
                 "1561", low, "1562", high, "1461", Amt(Convert(amount, ccy, _seed.BaseCurrency)), "1554", hash, "1317", q["1317"], "1127", "",
                 "2373", high, "2374", low, "1044", Amt(RateOf(low).Buy / RateOf(high).Sell), "1045", Amt(RateOf(low).Sell / RateOf(high).Buy),
@@ -225,7 +228,7 @@ public partial class SoapService
         foreach (var k in new[] { "1078", "1058", "1051", "1055", "1059", "1459", "1460", "1036", "1064", "1067", "1731", "1125", "1126", "1578", "1579", "1991", "1598", "1975",
                      "1360", "1363", "1386", "1555", "1563", "1803", "1804", "1912", "1929", "2202", "1054", "1043", "1216",
                      // the rest of what the favourites list (FavoritesList) reads from a template row
-                     "1083", "1171", "1283", "1316", "1437", "1446", "1447", "1448", "1450", "1451", "1489", "1490", "1556", "1577", "1580", "1581", "1671", "1735", "1754", "1889", "1905", "1930", "1992", "2046", "2047", "2050", "2189", "2203", "2211", "2212", "2230", "2237", "2238", "2243", "2245", "2272", "2273", "2280", "2281", "2282", "2283", "2284", "2285", "2286", "2287", "2288", "2289", "2290", "2530" })
+                     "1083", "1171", "1283", "1316", "1437", "1446", "1447", "1448", "1450", "1451", "1489", "1490", "1556", "1577", "1580", "1581", "1671", "1735", "1754", "1889", "1905", "1930", "1992", "2046", "2047", "2050", "2189", "2203", "2211", "2212", "2230", "2237", "2238", "2243", "2245", "2272", "2273", "2280", "2281", "2282", "2283", "2284", "2285", "2286", "2287", "2288", "2289", "2290", "2530", "PROMO_CODE", "NOTE" })
             row[k] = Req.Get(t.Map, k);
         row["1436"] = t.Name; row["1440"] = t.Id; row["1444"] = t.Type;
         return row;
@@ -266,6 +269,8 @@ public partial class SoapService
             var map = new Dictionary<string, string>(q.Map);
             if (Req.Get(map, "1078") == "") map["1078"] = q["1031"];
             var type = q["1444"] != "" ? q["1444"] : q["1235"] != "" ? q["1235"] : q["1304"];
+            // A template whose payee's account is at this bank is at the bank's own BIC (PaymentTemplate's Transfer tells it by 1054).
+            if (Req.Get(map, "1054") == "" && _accounts.Any(a => a.Number == Req.Get(map, "1058"))) map["1054"] = _seed.SwiftBic;
             if (updating != null)
             {
                 updating.Name = name; updating.Type = type; updating.Map = map;
