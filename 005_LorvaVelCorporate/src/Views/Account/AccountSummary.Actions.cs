@@ -20,6 +20,9 @@ public partial class AccountSummary
     /// <summary>The groups the hidden-accounts answer is sorted into before they join the list.</summary>
     private List<AccountSummaryList> grpAccountsList = new List<AccountSummaryList>();
 
+    /// <summary>The OTP the bank sent for the hidden accounts (1232), when the OTP tile was chosen.</summary>
+    private string otpId = string.Empty;
+
     /// <summary>Asks the back end for the hidden accounts (with the PIN when one was entered) and adds them to the list.</summary>
     private async void RetrieveHiddenAccounts(string pinCode, string authenticationType, Action onError)
     {
@@ -30,6 +33,10 @@ public partial class AccountSummary
         {
             request["1080"] = AppUtility.EncryptForTransport(pinCode, "1080");
             request["1233"] = string.IsNullOrEmpty(authenticationType) ? vm.SelectedAuthenticationType : authenticationType;
+            if ("1230".Equals(request["1233"]))
+            {
+                request["1232"] = otpId;
+            }
         }
         var response = await AppUtility.WebServiceManager.NativeMBGetHiddenAccountsAsync(new ObservableCollection<Dictionary<string, string>> { request });
         if (Utility.CheckForException(response, this))
@@ -46,6 +53,7 @@ public partial class AccountSummary
     /// <summary>The PIN page, whose PIN then retrieves the hidden accounts.</summary>
     private void NavigateToPin()
     {
+        _isPinSelected = true;
         _page = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(RetrieveHiddenAccounts, 1, "");
     }
 
@@ -56,6 +64,20 @@ public partial class AccountSummary
         NavigateToPin();
     }
 
+    /// <summary>The OTP tile of the authorisation pop-up: the bank sends the code, which the pad then asks for.</summary>
+    private async void PerformOTPAuthorisation(string authorizationMechanism)
+    {
+        vm.SelectedAuthenticationType = authorizationMechanism;
+        var request = new Dictionary<string, string> { { "1017", "62" } };
+        var rows = await AppUtility.WebServiceManager.NativeMBGenerateOTPAsync(new ObservableCollection<Dictionary<string, string>> { request });
+        if (Utility.CheckForException(rows, this))
+        {
+            otpId = rows.FirstOrDefault(x => "166".Equals(x["1017"]))?["1232"] ?? otpId;
+            _isPinSelected = true;
+            _page = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(RetrieveHiddenAccounts, 1, "", otpId);
+        }
+    }
+
     /// <summary>Offers the user's authorisation mechanisms (1237 of the log-on) in the pop-up.</summary>
     private void GetAuthorisationMechanism()
     {
@@ -64,6 +86,8 @@ public partial class AccountSummary
         {
             authorisationMechanism.ImgBAr = await AppUtility.AppImpl?.CaptureScreenAsync(true);
             authorisationMechanism.BlurImage = true;
+            // The PIN, when offered, is the popup's default, as on the other forms.
+            authorisationMechanism.CurrentAuthorisationMechanism = bundle["1237"].Split(';').Contains("PIN") ? "1827" : string.Empty;
             authorisationMechanism.SetAuthenticationMechanism(bundle);
             authorisationMechanism.IsVisible = true;
         });

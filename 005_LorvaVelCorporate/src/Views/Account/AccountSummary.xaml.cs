@@ -115,6 +115,7 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
         authorisationMechanism.PerformFingerprintInvoke += PerformFingerpringAuthorization;
         authorisationMechanism.PerformDigipassInvoke += PerformDigiPassAuthorisation;
         authorisationMechanism.PerformPinInvoke += PerformPinAuthorisation;
+        authorisationMechanism.PerformOTPInvoke += PerformOTPAuthorisation;
         Menuoption.SetMainAccount += SetUpMainAccount;
         Menuoption.SetVisibility += this.setUpVisibility;
         Menuoption.DownloadStatement += DownloadAccountStatement;
