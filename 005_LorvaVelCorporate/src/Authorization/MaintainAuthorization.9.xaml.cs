@@ -365,6 +365,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         AbsoluteMainLayout.Children.Add(authorisationMechanism);
 
         this.Content = AbsoluteMainLayout;
+        RegisterNames();
 
         void SetFullBounds(BindableObject view)
         {
@@ -416,6 +417,17 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             popupDropDown.SetValue(PopupDropDown.BlurImageProperty, true);
             return popupDropDown;
         }
+    }
+
+    /// <summary>The names the view model and the alerts look elements up by (FindByName), as XAML's x:Name would register them.</summary>
+    private void RegisterNames()
+    {
+        Microsoft.Maui.Controls.Internals.INameScope scope = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, scope);
+        foreach (var (name, element) in new (string, object)[] { ("AbsoluteMainLayout", AbsoluteMainLayout), ("ddlServiceType", ddlServiceType),
+                     ("ddlInstructionStatus", ddlInstructionStatus), ("ddlTransactionStatus", ddlTransactionStatus), ("PopupServiceType", PopupServiceType),
+                     ("PopupTransactionStatus", PopupTransactionStatus), ("PopupInstructionStatus", PopupInstructionStatus) })
+            scope.RegisterName(name, element);
     }
     #endregion
 

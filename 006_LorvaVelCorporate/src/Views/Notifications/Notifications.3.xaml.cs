@@ -137,6 +137,10 @@ public partial class Notifications : ContentPage, IQueryAttributable
         AbsoluteMainLayout.Children.Add(mainStack);
 
         Content = AbsoluteMainLayout;
+        // The alerts (ShowBankflexAlert) find the layout by its name, as XAML's x:Name would register it.
+        Microsoft.Maui.Controls.Internals.INameScope scope = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, scope);
+        scope.RegisterName("AbsoluteMainLayout", AbsoluteMainLayout);
     }
 
 #if NOTIFICATIONS_REPEATS // another NotificationList_ItemAppearing; Notifications.xaml.cs's (paging on the last row) is built
