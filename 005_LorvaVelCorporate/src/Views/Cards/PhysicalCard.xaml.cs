@@ -23,6 +23,9 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
     {
 
         InitializeComponent();
+        // The cards and the transaction rows, drawn by the templates of .2 and .3.
+        CardCarousel.ItemTemplate = new DataTemplate(new CardTemplate().LoadDataTemplate);
+        listOfTransactions.ItemTemplate = listOfVirtualTransactions.ItemTemplate = new DataTemplate(() => CreateTransactionCell().View);
         vm = _vm;
         vm.RemoveSafeAreaInset(this);
         BindingContext = vm;
