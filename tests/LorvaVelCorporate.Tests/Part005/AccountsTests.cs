@@ -96,9 +96,11 @@ namespace LorvaVelCorporate.Tests.Part005
             {
                 RunningProgram.Tap(popup.GetVisualTreeDescendants().OfType<Frame>().First(f => f.ClassId == "0"));
                 RunningProgram.Tap(popup.FindByName<Frame>("framePDF"));
-                popup.FindByName<EntryItemText>("pageSize").InputText = "20";
-                popup.FindByName<Button>("btnDownload").SendClicked();
             });
+            // The page size is picked from the sizes the bank allows.
+            app.Choose(popup.FindByName<EntryItemText>("pageSize"), popup.FindByName<PopupDropDown>("pageSizePopup"), s => ((LorvaVel.Shared.Models.PopupDropDownModel)s).OptionValue == "20");
+            Assert.Equal("20", popup.FindByName<EntryItemText>("pageSize").InputText);
+            app.Do(() => popup.FindByName<Button>("btnDownload").SendClicked());
             app.Until(() => File.Exists(file));
             Assert.Contains("statement of account 001100000102", File.ReadAllText(file));
 
