@@ -66,11 +66,14 @@ namespace LorvaVelCorporate.Tests.Part005
             program.Do(() => history.Navigation.PopAsync());
             program.Do(() => view.Navigation.PopAsync());
 
-            // 9.1: the transfers group leaves the bill payment out; payments bring it back.
+            // 9.1: the service-type filter, tapped, opens its pop-up: the transfers group leaves the bill payment out; payments bring it back.
+            var field = RunningProgram.Private<EntryItemDropdown>(page, "ddlServiceType");
             var types = RunningProgram.Private<PopupDropDown>(page, "PopupServiceType");
-            program.Do(() => types.PopupSelectedItem = vm.ServiceTypeItemSource.First(t => t.OptionValue.StartsWith("INTER_ACCOUNT_TRANSFER")), 2);
+            program.Choose(field, types, t => ((LorvaVel.Shared.Models.PopupDropDownModel)t).OptionValue.StartsWith("INTER_ACCOUNT_TRANSFER"));
+            program.Run(2);
             Assert.DoesNotContain(vm.AuthorisationIntructionList, i => i.InstructionId == id);
-            program.Do(() => types.PopupSelectedItem = vm.ServiceTypeItemSource.First(t => t.OptionValue.StartsWith("PAYMENT")), 2);
+            program.Choose(field, types, t => ((LorvaVel.Shared.Models.PopupDropDownModel)t).OptionValue.StartsWith("PAYMENT"));
+            program.Run(2);
             Assert.Contains(vm.AuthorisationIntructionList, i => i.InstructionId == id);
         }
 
@@ -132,6 +135,32 @@ namespace LorvaVelCorporate.Tests.Part005
 
             Assert.Equal("Waiting For Checker", Status(id));
             Assert.Equal(before, Balance("001100000101"));
+            // The bank's refusal is shown over the approvals.
+            Assert.Equal("The code you entered is not correct.", Message(program, page));
+        }
+
+        /// <summary>The bank's message laid over the page (ShowBankflexAlert's pop-up in its AbsoluteMainLayout), once it shows.</summary>
+        private static string Message(RunningProgram program, Page page)
+        {
+            program.Until(() => RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(page).Any(a => a.IsVisible), 10);
+            return RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(page).First(a => a.IsVisible).PopupContent;
+        }
+
+        [Fact]
+        public void TheMakerIsToldHeMayNotAuthoriseHisOwnBill()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var id = RunningProgram.Call(RunningProgram.Bank.NativeMBMaintainInstructionCreateBillPaymentAsync, new Dictionary<string, string>
+            {
+                ["2522"] = "2", ["1233"] = "1827", ["1084"] = "135790", ["1078"] = "001100000101", ["1126"] = "101", ["1171"] = "120", ["1216"] = "USD", ["1991"] = "EDC-2026-1101",
+            }).First(r => r.ContainsKey("1439"))["1439"];
+            program.Do(() => AppUtility.ServiceImpl.RetreiveAuthorizationList());
+            var page = program.WaitFor<MaintainAuthorization>();
+            var vm = (MaintainAuthorizationViewModel)page.BindingContext;
+
+            // Held to pick it for approval: he is told he cannot.
+            program.Do(() => vm.LongPressCommand.Execute(vm.AuthorisationIntructionList.Single(i => i.InstructionId == id)), 0.5);
+            Assert.Equal(LorvaVel.Shared.Resources.BankFlexResx.cannot_authorize_deauthorize, Message(program, page));
         }
     }
 }

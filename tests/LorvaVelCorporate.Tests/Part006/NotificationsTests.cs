@@ -39,5 +39,30 @@ namespace LorvaVelCorporate.Tests.Part006
             var view = program.WaitFor<LorvaVel.Corporate.BillPayment.BillPaymentView>();
             Assert.Contains(global::Start.PagePrinter.Texts(view), t => t.Contains("Electricite du Cambodge"));
         }
+
+        [Fact]
+        public void ANoticeWhoseInstructionIsGoneSaysSo()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The maker pays a bill, then withdraws it; his notices still tell of it.
+            var instruction = RunningProgram.Call(RunningProgram.Bank.NativeMBMaintainInstructionCreateBillPaymentAsync, new Dictionary<string, string>
+            {
+                ["2522"] = "2", ["1233"] = "1827", ["1084"] = "135790", ["1078"] = "001100000101", ["1126"] = "101", ["1171"] = "120", ["1216"] = "USD", ["1991"] = "INV-778",
+            }).First(r => r.ContainsKey("1439"))["1439"];
+            RunningProgram.Call(RunningProgram.Bank.NativeMBRemoveInstructionsOwnPendingAsync, new Dictionary<string, string> { ["1439"] = instruction });
+
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenMore(AppUtility.AccountBalanceResponseList));
+            var more = program.WaitFor<More>();
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<StackLayout>(more).First(s => s.ClassId == "notificationIcon")));
+            var page = program.WaitFor<Notifications>();
+            var vm = (NotificationsViewModel)page.BindingContext;
+            Assert.True(program.RunUntil(() => vm.NotificationList.Any(n => n.ReferenceNumber == instruction)));
+
+            RunningProgram.TapRow(RunningProgram.Private<ListView>(page, "NotificationList"), n => ((NotificationModel)n).ReferenceNumber == instruction);
+            // The bank's answer is shown over the notifications.
+            program.Until(() => RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(page).Any(a => a.IsVisible), 10);
+            Assert.Equal("The instruction was not found.", RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(page).First(a => a.IsVisible).PopupContent);
+            Assert.Same(page, program.Shown);
+        }
     }
 }
