@@ -215,21 +215,35 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         [Fact]
+        public void TheHistoryOfWhatWasSentBackSaysWhoMadeItWhoSentItBackWhyAndWhen()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var id = Made(RunningProgram.Bank.NativeMBPerformInterAccountTransferForCreateAsync, new() { ["1078"] = "001100000101", ["1058"] = "001100000102", ["1036"] = "250", ["1216"] = "USD", ["1067"] = "Petty cash" });
+            CheckerSendsBack(program, id);
+            var (page, vm) = OpenApprovals(program, "maker01", "Maker#2026");
+
+            // 9.5: the maker opens it, then its history: each step's who, when and why, as drawn.
+            Press(program, page, Row(vm, id));
+            var view = program.WaitFor<LorvaVel.Corporate.Transfer.BetweenYourAccount.InterAccountTransferView>();
+            program.Do(() => view.FindByName<Button>("btnHistory").SendClicked());
+            var history = program.WaitFor<InstructionAuthorisationHistory>();
+            var shown = PagePrinter.Texts(history).ToList();
+            Assert.Contains("Sok Dara", shown);
+            Assert.Contains("Chan Vicheka", shown);
+            Assert.Contains("Wrong amount", shown);
+            var steps = ((InstructionAuthorisationHistoryViewModel)history.BindingContext).InstructionAuthorisationHistoryItemsSource;
+            Assert.Equal(2, steps.Count);
+            Assert.All(steps, step => Assert.Contains(step.DateTime, shown));
+        }
+
+        [Fact]
         public void TheMakerEditsWhatWasSentBackAndSubmitsItAgain()
         {
             using var program = RunningProgram.LoggedOn();
             var made = MakerMakesOneOfEachKind();
             CheckerSendsBack(program, made["INTER_ACCOUNT_TRANSFER"], made["PAYMENT"], made["TRANSFER_TO_SAME_BANK"], made["SETUP_ORDINARY_BENEFICIARY"],
                 made["DOMESTIC_PAYMENT_SINGLE"], made["INTERNATIONAL_PAYMENTS"]);
-            var (page, vm) = OpenApprovals(program, "maker01", "Maker#2026");
-
-            // 9.5: its history says who sent it back and why.
-            Press(program, page, Row(vm, made["INTER_ACCOUNT_TRANSFER"]));
-            var view = program.WaitFor<LorvaVel.Corporate.Transfer.BetweenYourAccount.InterAccountTransferView>();
-            program.Do(() => view.FindByName<Button>("btnHistory").SendClicked());
-            var history = program.WaitFor<InstructionAuthorisationHistory>();
-            Assert.Contains("Deauthorised", PagePrinter.Texts(history));
-            Assert.Contains(((InstructionAuthorisationHistoryViewModel)history.BindingContext).InstructionAuthorisationHistoryItemsSource, h => h.Reason == "Wrong amount");
+            OpenApprovals(program, "maker01", "Maker#2026");
 
             // 9.4: the own-account transfer opens in its form, filled; a new amount, Continue, the review, the OTP.
             ReopenAndEdit(program, made["INTER_ACCOUNT_TRANSFER"]);
