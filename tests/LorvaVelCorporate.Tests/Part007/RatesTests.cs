@@ -11,19 +11,26 @@ namespace LorvaVelCorporate.Tests.Part007
     [Collection(nameof(StartCollection))]
     public class RatesTests
     {
-        /// <summary>12.1: the exchange rates menu lists the bank's buy and sell rate of each foreign currency.</summary>
+        /// <summary>12.1: side menu, Exchange rate: each foreign currency's row shows the bank's buy rate, its sell rate and the currency.</summary>
         [Fact]
         public void ExchangeRatesListTheBanksRates()
         {
-            using var run = new RunningProgram();
-            run.LogOnOrFail();
-            _ = AppUtility.ServiceImpl.GetExchangeRate();
-            var page = Assert.IsType<ExchangeRate>(run.Follow());
+            using var run = RunningProgram.LoggedOn();
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)run.Window.Page).FlyoutContent;
+            run.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1071")));
+            var page = run.WaitFor<ExchangeRate>();
 
-            var rates = page.FindByName<CollectionView>("IntRate").ItemsSource.Cast<ExchangeRates>().ToList();
-            var khr = Assert.Single(rates, r => r.Currency == "KHR");
-            Assert.Equal("4080", khr.Buy);
-            Assert.Equal("4120", khr.Sell);
+            var list = page.FindByName<CollectionView>("IntRate");
+            var rates = list.ItemsSource.Cast<ExchangeRates>().ToList();
+            string[] Row(string currency)
+            {
+                var row = (View)list.ItemTemplate.CreateContent();
+                row.BindingContext = rates.Single(r => r.Currency == currency);
+                return global::Start.PagePrinter.Texts(row).ToArray();
+            }
+            Assert.Equal(new[] { "4080", "4120", "KHR" }, Row("KHR"));
+            Assert.Equal("EUR", Row("EUR").Last());
+            Assert.Equal("THB", Row("THB").Last());
             Assert.DoesNotContain(rates, r => r.Currency == "USD");
         }
 
