@@ -102,6 +102,15 @@ public partial class SoapService
     IList<BFDictionary<string, string>> WithOwnAccount(Req q, Func<Account, IList<BFDictionary<string, string>>> answer, string key = "1031") =>
         Own(q[key]) is { } a ? answer(a) : Fail(ErrorNumbers.INVALID_ACCOUNT_NUMBER, "The account number is not one of your accounts.");
 
+    /// <summary>The accounts hidden from the summary (44), once the PIN or the OTP (1233, 1080, 1232) is right.</summary>
+    public Task<IList<BFDictionary<string, string>>> NativeMBGetHiddenAccountsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
+        Serve(requestList, q =>
+        {
+            var refused = q["1233"] == DeviceConstants.AUTHENTICATION_TYPE_OTP ? CheckOtp(q["1232"], q["1080"], _user)
+                : q["1233"] == DeviceConstants.AUTHENTICATION_TYPE_PIN && q["1080"] != _user.Pin ? Fail(ErrorNumbers.INVALID_AUTHORIZATION_CREDENTIALS, "The PIN you entered is not correct.") : null;
+            return refused ?? OwnAccounts.Where(a => a.Hidden).Select(a => AccountRow(a)).ToList();
+        });
+
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) =>
         Serve(requestList, q => WithOwnAccount(q, a => Rows(AccountRow(a))));
 
@@ -125,10 +134,11 @@ public partial class SoapService
             if (items.Count == 0) return Fail(DeviceConstants.NO_TRANSACTION_HISTORY, "There are no transactions in this period.");
             var rows = items.Select(p => PostingRow(p, a)).ToList();
             // The account page also reads the configuration's QR fields (2015) and the page sizes it offers (159: 1499).
-            // The whole configuration row, as with the balances: the account page keeps it as the balance list's.
+            // The whole configuration row, with the accounts (44) and totals (4), as with the balances: the account page keeps them as the balance list.
             var config = ConfigRow();
             config["1996"] = all.Count.ToString();
             rows.Add(config);
+            rows.AddRange(AccountSummaryRows(_user).Where(r => r["1017"] is "44" or "4"));
             rows.Add(Row("159", "1499", "10,20,50"));
             return rows;
         }));
