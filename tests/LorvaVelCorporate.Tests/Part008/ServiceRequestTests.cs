@@ -16,7 +16,7 @@ namespace LorvaVelCorporate.Tests.Part008
     public class ServiceRequestTests
     {
         [Fact]
-        public void TheServiceRequestTileOpensMyRequestsUnderTheirOwnTitle()
+        public void TheServiceRequestTileOpensMyRequestsUnderTheirOwnTitleGroupedByStatus()
         {
             using var program = RunningProgram.LoggedOn();
             // The user's More menu, as the personalisation page saves it with the bank; the next log-on brings it.
@@ -29,7 +29,20 @@ namespace LorvaVelCorporate.Tests.Part008
 
             var menu = program.WaitFor<LorvaVel.Corporate.Views.ServiceRequest.ServiceRequest>();
             program.Do(() => menu.FindByName<Button>("btnMyRequests").SendClicked());
-            Assert.Equal(DraraRiaResx.label_view_all_request, program.WaitFor<MaintainServiceList>().Title);
+            var requests = program.WaitFor<MaintainServiceList>();
+            Assert.Equal(DraraRiaResx.label_view_all_request, requests.Title);
+
+            // The company's requests, under their status; each row drawn with what was asked and when.
+            var list = requests.FindByName<CollectionView>("lstServices");
+            program.Until(() => ((System.Collections.IEnumerable)list.ItemsSource).Cast<object>().Any());
+            var groups = ((IEnumerable<LorvaVel.Corporate.ViewModel.ServiceRequest.MaintainRequest.MaintainServiceListDetail>)list.ItemsSource).ToList();
+            Assert.Equal(new[] { "Processed", "Waiting For Checker" }, groups.Select(g => g.Heading));
+            Assert.Equal(new[] { "SR1003", "SR1001", "SR1002" }, groups.SelectMany(g => g).Select(r => r.ServiceId));
+            var row = (View)list.ItemTemplate.CreateContent();
+            row.BindingContext = groups.SelectMany(g => g).Single(r => r.ServiceId == "SR1002");
+            var shown = global::Start.PagePrinter.Texts(row).ToList();
+            Assert.Contains("Cheque book, 25 leaves", shown);
+            Assert.Contains(shown, t => t.StartsWith(System.DateTime.Today.AddDays(-3).ToString("dd/MM/yyyy")));
         }
     }
 }
