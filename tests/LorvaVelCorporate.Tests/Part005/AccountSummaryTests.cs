@@ -113,5 +113,28 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.DoesNotContain(summary.groupedListObs.SelectMany(g => g), a => a.AccountNumber == "001100000102");
             Assert.Contains(summary.groupedListObs.SelectMany(g => g), a => a.AccountNumber == "001100000101");
         }
+
+        [Fact]
+        public void TheSummaryOpenedAgainAfterAnAccountsDetailsStillShowsTheAccountsAndTheTotal()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var (page, vm) = OpenSummary(program);
+            var accounts = vm.groupedListObs.SelectMany(g => g).Select(a => a.AccountNumber).ToList();
+            var total = page.FindByName<Label>("BottomBalance").Text;
+            Assert.Equal(4, accounts.Count);
+
+            // 3.1: an account's details, with its history; "..." then set as main: the summary opens again.
+            var details = OpenDetails(program, page, vm, "001100000102");
+            program.Until(() => ((AccountDetailsViewModel)details.BindingContext).ListItemCollection.SelectMany(g => g).Any());
+            var menu = details.FindByName<OptionMenu>("Menuoption");
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Label>(details).First(l => l.Text == "...")));
+            program.Until(() => menu.IsVisible);
+            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("MainAcct").Parent));
+            Assert.True(program.RunUntil(() => program.Shown is AccountSummary again && again != page, 15), program.Shown?.GetType().Name);
+            var summary = (AccountSummaryViewModel)program.Shown.BindingContext;
+            program.Until(() => summary.groupedListObs.SelectMany(g => g).Any());
+            Assert.Equal(accounts.OrderBy(a => a), summary.groupedListObs.SelectMany(g => g).Select(a => a.AccountNumber).OrderBy(a => a));
+            Assert.Equal(total, program.Shown.FindByName<Label>("BottomBalance").Text);
+        }
     }
 }
