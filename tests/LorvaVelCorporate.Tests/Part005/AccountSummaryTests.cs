@@ -112,6 +112,20 @@ namespace LorvaVelCorporate.Tests.Part005
             program.Until(() => summary.groupedListObs.SelectMany(g => g).Any());
             Assert.DoesNotContain(summary.groupedListObs.SelectMany(g => g), a => a.AccountNumber == "001100000102");
             Assert.Contains(summary.groupedListObs.SelectMany(g => g), a => a.AccountNumber == "001100000101");
+
+            // The hidden accounts' heading, tapped, asks for the PIN (the pop-up's default); after it the account is listed again.
+            var shown = (AccountSummary)program.Shown;
+            var list = shown.FindByName<CollectionView>("AccountSummaryFrame");
+            var heading = (Label)list.GroupHeaderTemplate.CreateContent();
+            heading.Parent = list;
+            heading.BindingContext = summary.groupedListObs.Single(g => g.Heading == LorvaVel.Shared.Resources.BankFlexResx.label_hidden_account);
+            program.Do(() => RunningProgram.Tap(heading));
+            var ways = shown.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Until(() => ways.IsVisible);
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "1827")));
+            program.EnterOnPad("135790");
+            program.Until(() => program.Shown == shown);
+            program.Until(() => summary.groupedListObs.SelectMany(g => g).Any(a => a.AccountNumber == "001100000102"));
         }
 
         [Fact]
