@@ -60,8 +60,8 @@ namespace LorvaVelCorporate.Tests.Part007
             program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferTo"), form.FindByName<PopUpAccountDropDown>("TransferToPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000102");
         }
 
-        /// <summary>4.2 up to the review: USD account to KHR account, this amount.</summary>
-        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount)
+        /// <summary>4.2 up to the review: USD account to KHR account, this amount (and, when asked, recurring monthly).</summary>
+        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount, bool monthly = false)
         {
             OpenFromTransferList(program, "InterAccount");
             var form = program.WaitFor<TransferBetweenYourAccount>();
@@ -69,9 +69,21 @@ namespace LorvaVelCorporate.Tests.Part007
             PickAccounts(program, form);
             program.TypeAmount(form.FindByName<EntryItemAmount>("txtDebitAmount"), amount);
             program.Do(() => form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float");
+            if (monthly)
+                ChooseMonthly(program, form);
             program.Until(() => vm.IsButtonEnable);
             program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
             return program.WaitFor<BetweenYourAccountsReview>();
+        }
+
+        /// <summary>The form's recurring control: "Recurring" tapped, its frequency field tapped and Monthly chosen in the pop-up it opens.</summary>
+        private static void ChooseMonthly(RunningProgram program, Page form)
+        {
+            var recurring = form.FindByName<RecurringControl>("RecurringControl");
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Label>(recurring).First(l => l.Text == LorvaVel.Shared.Resources.DraraRiaResx.label_recurring_transfer)));
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<EntryItemDropdown>(recurring).First()));
+            program.Until(() => form.FindByName<View>("FrequencyPopup").IsVisible);
+            TransferForms.Choose(program, form, "FrequencyPopup", f => f.OptionValue == "M");
         }
 
         private static BFDictionary<string, string> LastInstruction(string type) =>
@@ -153,6 +165,38 @@ namespace LorvaVelCorporate.Tests.Part007
 
             CheckerApproves(program, row["1439"]);
             Assert.True(Balance("001100000101") < before);
+        }
+
+        /// <summary>4.2 with "Recurring" chosen: 75 USD a month to the KHR account, recorded by the bank as recurring, monthly.</summary>
+        [Fact]
+        public void MakerSetsUpAMonthlyTransferBetweenOwnAccounts()
+        {
+            using var program = Maker();
+            ConfirmWithOtp(program, ReviewOwnAccountTransfer(program, "75", monthly: true));
+            program.WaitFor<BankFlexModalPopup>();
+            var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
+            Assert.Equal(("Recurring", "M", "75.00"), (row["1063"], row["1307"], row["1036"]));
+        }
+
+        /// <summary>4.3 with "Recurring" chosen: 60 USD a month to another customer of the bank, recorded as recurring, monthly.</summary>
+        [Fact]
+        public void MakerSetsUpAMonthlyPaymentToAnotherCustomerOfTheBank()
+        {
+            using var program = Maker();
+            OpenFromTransferList(program, "SameBank");
+            var form = program.WaitFor<Payment>();
+            TransferForms.Pick(program, form, "ddlTransferFrom", "TransferFromPopUp", a => a.AccountNumber == "001100000101");
+            TransferForms.Pick(program, form, "ddlDomesticBeneficiary", "DomesticBeneficiaryPopup", b => b.OptionValue == "001200000201");
+            TransferForms.Pick(program, form, "ddlCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
+            TransferForms.Type(program, form, "txtAmount", "60");
+            TransferForms.Type(program, form, "txtNote", "Monthly supplies");
+            ChooseMonthly(program, form);
+            program.Until(() => ((TransferToCABAccPaymentViewModel)form.BindingContext).IsButtonEnable);
+            TransferForms.Press(program, form, "Continue");
+            ConfirmWithOtp(program, program.WaitFor<Review>());
+            program.WaitFor<BankFlexModalPopup>();
+            var row = LastInstruction("TRANSFER_TO_SAME_BANK");
+            Assert.Equal(("Recurring", "M", "60.00", "001200000201"), (row["1063"], row["1307"], row["1036"], row["1058"]));
         }
 
         [Fact]

@@ -192,6 +192,8 @@ public partial class Payment
             map["1307"] = vm.IsFutureDated ? "70" : vm.FrequencyItemSelected.OptionValue;
             map["1328"] = Utility.getFrequencyDetails(map["1307"]);
             map["1302"] = Convert.ToString(RecurringControl.StartRecurringDate.Ticks);
+            // The start date as the review's receipt reads it (as the own-account form sends it).
+            map["2382"] = RecurringControl.StartRecurringDate.ToString("MMM dd,yyyy");
             map["1306"] = vm.IsFutureDated || RecurringControl.IsNoEndVisible ? "0" : Convert.ToString(RecurringControl.EndRecurringDate.Ticks);
         }
         return map;
