@@ -125,6 +125,9 @@ namespace LorvaVelCorporate.Tests.Part007
             // Priced by the bank once the amount was typed: the KHR the account receives, at the bank's rate.
             var shown = (BetweenYourAccountReviewViewModel)review.BindingContext;
             Assert.Equal(("408,000.00 KHR", "Rate 1.00 USD = 4,080.00 KHR"), (shown.DisplayAmount, shown.DisplayRate));
+            // Its summary: what is about to be sent, the rate, and the account credited.
+            var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
+            Assert.All(new[] { "100.00 USD", "Rate 1.00 USD = 4,080.00 KHR", "001100000102" }, line => Assert.Contains(line, summary));
             ConfirmWithOtp(program, review);
             var result = program.WaitFor<BankFlexModalPopup>();
             Assert.Contains("Rate 1.00 USD = 4,080.00 KHR", PagePrinter.Texts(result));
@@ -154,7 +157,11 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal("12.14 USD", vm.EquiAmount);
             program.Until(() => vm.IsButtonEnable);
             program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
-            ConfirmWithOtp(program, program.WaitFor<Review>());
+            var review = program.WaitFor<Review>();
+            // Its summary: what is about to be sent, the rate, and the receiver.
+            var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
+            Assert.All(new[] { "50,000.00 KHR", "Rate 1.00 USD = 4,080.00 KHR", "Mekong Supplies Co.", "001200000201" }, line => Assert.Contains(line, summary));
+            ConfirmWithOtp(program, review);
             program.WaitFor<BankFlexModalPopup>();
 
             var row = LastInstruction("TRANSFER_TO_SAME_BANK");
