@@ -1827,7 +1827,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
             confirmation.TopSection.Add(new Detail { Value = DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
             confirmation.TopSection.Add(new Detail { Value = AppUtility.ConvertAmountToCurrencySpecific(amount, currency), Style = "ConfirmationAmount" });
             if (isShowRate)
-                confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_rate} 1 {HighPriorityCurr} = {ExchangeRate} {LowPriorityCurr}", Style = "DisplayRate" });
+                confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_rate} {AppUtility.ConvertAmountToCurrencySpecific("1", LowPriorityCurr)} = {AppUtility.ConvertExchangeRateToCurrencySpecific(ExchangeRate, HighPriorityCurr)}", Style = "DisplayRate" });
             if (TransferFeeVisible)
                 confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_transfer_fee} {AppUtility.ConvertAmountToCurrencySpecific(TransferFeeAmount, source["1033"])}", Style = "Item3" });
             confirmation.BottomSection.Add(new Detail { Value = map["1051"], Style = "Item1" });
