@@ -242,7 +242,7 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
         }
         else
         {
-            if (Navigation.NavigationStack[0].ToString().Contains("More"))
+            if (Navigation.NavigationStack[0]?.ToString().Contains("More") == true)
             {
                 vm.goBack();
             }

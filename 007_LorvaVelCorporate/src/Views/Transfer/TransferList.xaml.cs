@@ -122,7 +122,7 @@ namespace LorvaVel.Corporate.Views.Transfer
             // Expects at least two pages on the navigation stack. If the previous page's type name
             // is under the More views namespace, the user goes back to More; otherwise this page
             // is popped.
-            if (Navigation.NavigationStack[Navigation.NavigationStack.Count-2].ToString().Contains("LorvaVel.Corporate.Views.More"))
+            if (Navigation.NavigationStack[Navigation.NavigationStack.Count-2]?.ToString().Contains("LorvaVel.Corporate.Views.More") == true)
             {
                 vm.GoToMore();
             }
@@ -138,7 +138,7 @@ namespace LorvaVel.Corporate.Views.Transfer
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            if (Navigation.NavigationStack[Navigation.NavigationStack.Count - 2].ToString().Contains("LorvaVel.Corporate.Views.More"))
+            if (Navigation.NavigationStack[Navigation.NavigationStack.Count - 2]?.ToString().Contains("LorvaVel.Corporate.Views.More") == true)
             {
                 vm.GoToMore();
             }
