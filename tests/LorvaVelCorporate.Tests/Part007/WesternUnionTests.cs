@@ -24,10 +24,10 @@ namespace LorvaVelCorporate.Tests.Part007
             return rows.Single(r => r["1017"] == "50")["1062"];
         }
 
-        /// <summary>The enquiry page as the transfer menu opens it (id 2263), the fields typed and Continue tapped.</summary>
+        /// <summary>The enquiry page opened by the transfer menu's tracking item (id 2263), the fields typed and Continue tapped.</summary>
         private static WesternUnionTransactionEnquiry Enquire(RunningProgram run, string mtcn, string first, string last)
         {
-            run.Do(() => AppUtility.DrarariaUtilityImpl.NavigateToAsync("WesternUnionTransactionEnquiry", null));
+            OwnAccountTransferJourneyTests.OpenFromTransferList(run, "WesternUnionEnquiry");
             var page = run.WaitFor<WesternUnionTransactionEnquiry>();
             run.Do(() =>
             {

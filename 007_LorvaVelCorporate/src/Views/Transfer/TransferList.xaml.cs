@@ -113,6 +113,10 @@ namespace LorvaVel.Corporate.Views.Transfer
                         ReceiveWesternUnion.IsVisible = true;
                         ReceiveWesternUnionBoxView.IsVisible = true;
                         break;
+                    case "2263":
+                        WesternUnionEnquiry.IsVisible = true;
+                        WesternUnionEnquiryBoxView.IsVisible = true;
+                        break;
                 }
             }
         }
@@ -200,7 +204,7 @@ namespace LorvaVel.Corporate.Views.Transfer
                     case "1369":
                         PopulateTransferData(vm.SelectedTransfer);
                         break;
-                    case "2292" or "2229" or "2227" or "2228":
+                    case "2292" or "2229" or "2227" or "2228" or "2263":
                         PopulateTransferData(vm.SelectedTransfer);
                         break;
                 }
