@@ -33,7 +33,8 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>4.13: the result saves the transfer as a favourite (the form opens filled from it: only the name is typed),
-        /// then repeats it (the payment form opens filled with the wallet, account and amount).</summary>
+        /// then repeats it (the payment form opens filled with the wallet, account and amount, titled by the provider) and the
+        /// repeat, confirmed with the PIN, ends on its receipt.</summary>
         [Fact]
         public void TheResultSavesTheTransferAsAFavouriteAndRepeatsIt()
         {
@@ -58,6 +59,12 @@ namespace LorvaVelCorporate.Tests.Part007
             var form = run.WaitFor<WalletPayment>();
             var vm = (VMWalletPayment)form.BindingContext;
             Assert.Equal(("085123456", "Sok Dara", "001100000101", "USD", "25"), (vm.WalletID.Value, vm.WalletBeneficiaryName, vm.TransferFromItemSelected?.AccountNumber, vm.PaymentCurrency.Value, vm.Amount.Value));
+            Assert.Contains("Wing Money", global::Start.PagePrinter.Texts(form));
+            run.Until(() => vm.IsButtonEnable);
+            run.Do(() => form.FindByName<Button>("btnContinue").SendClicked());
+            TransferForms.ConfirmWithPin(run, run.WaitFor<WalletReview>());
+            Assert.NotSame(result, run.WaitFor<BankFlexModalPopup>());
+            Assert.Equal(2, Recorded().Count());
         }
 
         /// <summary>4.9: from the side menu the maker picks Wing Money, types the wallet id (the bank names its holder), picks the

@@ -221,6 +221,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
                         {
 
                             //For Wallet
+                            HeaderText = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_2067],
                             WalletProvider = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_2067],
                             WalletBeneficiaryName = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_1051],
                             WalletID = SharedBehaviour.walletID,
