@@ -109,7 +109,7 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
 		// case uses ACCOUNT_NAME and ACCOUNT_NUMBER.
 		vm.AccountName = transDetails.IS_APPLICABLE && "INTER_ACCOUNT_TRANSFER".Equals(transDetails.INSTRUCTION_TYPE) ? transDetails.SOURCE_ACCOUNT_NAME : transDetails.ACCOUNT_NAME;
 		vm.AccountNumber = transDetails.IS_APPLICABLE && "INTER_ACCOUNT_TRANSFER".Equals(transDetails.INSTRUCTION_TYPE) ? transDetails.SOURCE_ACCOUNT_NUMBER : transDetails.ACCOUNT_NUMBER;
-		vm.Amount = transDetails.AMOUNTFORDISPLAY + " " + transDetails.CURRENCY;
+		vm.Amount = transDetails.AMOUNTFORDISPLAY;
 		vm.AmountStyle = transDetails.MONEY_STYLE;
 		vm.CurrencyStyle = transDetails.CURRENCY_STYLE;
 		vm.TransactionId = (transDetails.TRANSACTION_ID);

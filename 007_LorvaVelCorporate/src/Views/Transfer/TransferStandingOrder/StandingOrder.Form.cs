@@ -167,7 +167,7 @@ public partial class StandingOrder
             SourceAccountNumber = vm.TransferFromItemSelected.AccountNumber,
             ToAccountNumber = vm.TransferToItemSelected.AccountNumber,
             ReceiverName = vm.TransferToItemSelected.OptionText,
-            Amount = AppUtility.ConvertAmountToCurrencySpecific(vm.Amount.Value, vm.TransferFromItemSelected.Currency) + " " + vm.TransferFromItemSelected.Currency,
+            Amount = AppUtility.ConvertAmountToCurrencySpecific(vm.Amount.Value, vm.TransferFromItemSelected.Currency),
             Currency = vm.TransferFromItemSelected.Currency,
             Type = vm.Frequency.Value,
             Notes = vm.Notes.Value,
