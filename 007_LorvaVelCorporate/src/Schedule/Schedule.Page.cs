@@ -52,7 +52,9 @@ public partial class Schedule
             InstructionType = r["1444"],
             PaymentType = AppUtility.GetInstructionTypeText(r["1444"], true),
             DisplayTo = r["1051"],
-            NextPaymentDate = long.TryParse(r.GetValueOrDefault("1302"), out var start) ? new DateTime(start).ToString("MMM dd, yyyy") : null,
+            // A standing order carries its next date as yyyyMMdd, the other recurring transfers as ticks.
+            NextPaymentDate = DateTime.TryParseExact(r.GetValueOrDefault("1302"), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var day)
+                ? day.ToString("MMM dd, yyyy") : long.TryParse(r.GetValueOrDefault("1302"), out var start) ? new DateTime(start).ToString("MMM dd, yyyy") : null,
             IsNextPaymentVisible = !string.IsNullOrEmpty(r.GetValueOrDefault("1302")),
             Status = r["1105"],
             Frequency = r.GetValueOrDefault("1328"),

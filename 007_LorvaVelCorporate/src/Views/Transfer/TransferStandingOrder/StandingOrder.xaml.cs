@@ -87,6 +87,8 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
             string pos_Code_day = vm.FrequencyItemSelected.OptionValue + recurringDay;
 
             map.Add("1307", pos_Code_day);
+            // The frequency's text (the greeting's label of its code), as the other recurring forms send it.
+            map.Add("1328", Utility.getFrequencyDetails(vm.FrequencyItemSelected.OptionValue));
 
             // The start date is sent unchanged under both 1070 and 1302.
             map.Add("1302", vm.RDateStart.Value); //burn date start for SO 
