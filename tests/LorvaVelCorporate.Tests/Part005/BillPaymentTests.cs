@@ -15,26 +15,26 @@ namespace LorvaVelCorporate.Tests.Part005
     [Collection(nameof(LorvaVelCorporate.Tests.Start.StartCollection))]
     public class BillPaymentTests
     {
-        /// <summary>Bill payments, Utilities, the electricity company: its details form.</summary>
-        private static BillPaymentMerchantInfo OpenTheElectricityForm(RunningProgram program)
+        /// <summary>Bill payments, Utilities, the electricity company (or another biller of Utilities): its details form.</summary>
+        private static BillPaymentMerchantInfo OpenTheElectricityForm(RunningProgram program, string biller = "Electricite du Cambodge")
         {
             program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenBillPaymentList());
             var categories = program.WaitFor<BillPaymentList>();
             program.Do(() => RunningProgram.TapRow(categories.FindByName<ListView>("grdBillPaymentList"), c => ((BillPaymentListModel)c).MerchantCategoryName == "Utilities"));
             var billers = program.WaitFor<BillPaymentMerchantList>();
-            program.Do(() => RunningProgram.TapRow(billers.FindByName<ListView>("MerchantList"), b => ((BillPaymentMerchantListModel)b).MerchantName == "Electricite du Cambodge"));
+            program.Do(() => RunningProgram.TapRow(billers.FindByName<ListView>("MerchantList"), b => ((BillPaymentMerchantListModel)b).MerchantName == biller));
             return program.WaitFor<BillPaymentMerchantInfo>();
         }
 
-        /// <summary>Pays from the USD account: the invoice number (looked up when the entry is left), the amount, Next.</summary>
+        /// <summary>Pays from the USD account (its field tapped, the account chosen in the pop-up): the invoice number (looked up when the entry is left), the amount, Next.</summary>
         private static void Fill(RunningProgram program, BillPaymentMerchantInfo form, string invoiceNumber, string amount)
         {
-            var vm = (BillPaymentMerchantInfoViewModel)form.BindingContext;
-            program.Do(() => form.FindByName<PopUpAccountDropDown>("PayFromPopup").PopupSelectedItem = vm.PayFromItemsSource.First(a => a.AccountNumber == "001100000101"));
+            program.Choose(form.FindByName<EntryItemDropdown>("PayFrom"), form.FindByName<PopUpAccountDropDown>("PayFromPopup"), a => ((LorvaVel.Shared.Models.PopupDropDownModel)a).AccountNumber == "001100000101");
+            Assert.Contains("001100000101", ((BillPaymentMerchantInfoViewModel)form.BindingContext).PayFrom.Value);
             var invoice = form.FindByName<EntryItemText>("txtConsumerNumberCard").FindByName<Entry>("customText");
             program.Do(() => invoice.Text = invoiceNumber);
             program.Do(() => invoice.Unfocus());
-            program.Do(() => form.FindByName<EntryItemAmount>("txtDebitAmount").FindByName<Entry>("customAmount").Text = amount);
+            program.TypeAmount(form.FindByName<EntryItemAmount>("txtDebitAmount"), amount);
             program.Do(() => form.FindByName<Button>("bttnCreateMerchantInfo").SendClicked());
         }
 
@@ -62,16 +62,38 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.Equal(("PAYMENT", "Waiting For Checker", "412.75", "EDC-2026-1101"), (made["1444"], made["1105"], made["1036"], made["1991"]));
         }
 
+        /// <summary>A KHR bill (the water supply's 380,000 KHR) paid from the USD account: the balance check takes the debit in USD.</summary>
+        [Fact]
+        public void TheMakerPaysAKhrWaterBillFromTheUsdAccount()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Fill(program, OpenTheElectricityForm(program, "Phnom Penh Water Supply"), "WSA-2026-0777", "380000");
+            var review = program.WaitFor<BillPaymentReview>();
+            program.Do(() => RunningProgram.Descendants<Button>(review).First(b => b.Text == "Confirm").SendClicked());
+            var ways = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "FCards")));
+            program.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+            program.WaitFor<DraraRiaModalPopup>();
+            var made = Recorded().Single();
+            Assert.Equal(("PAYMENT", "001100000101", "380000.00", "WSA-2026-0777"), (made["1444"], made["1078"], made["1036"], made["1991"]));
+        }
+
         [Fact]
         public void AnUnknownInvoiceOrAnAmountAboveTheBalanceGoesNoFurtherThanTheDetails()
         {
             using var program = RunningProgram.LoggedOn();
+            // An unknown invoice: the bank's answer shows under the invoice number.
             var form = OpenTheElectricityForm(program);
-
             Fill(program, form, "EDC-0000-0000", "412.75");
             Assert.Same(form, program.Shown);
+            var vm = (BillPaymentMerchantInfoViewModel)form.BindingContext;
+            Assert.True(vm.IsInvoiceValidationVisibile);
+            Assert.Contains(vm.InvoiceValidationText, PagePrinter.Texts(form));
 
+            // An amount above the balance, on the form opened again: the insufficient-balance alert over it.
+            form = OpenTheElectricityForm(program);
             Fill(program, form, "EDC-2026-1101", "30000");
+            program.Until(() => PagePrinter.Texts(form).Contains(LorvaVel.Shared.Resources.BankFlexResx.label_insufficient_balance_in_source_account));
             Assert.Same(form, program.Shown);
             Assert.Empty(Recorded());
         }
