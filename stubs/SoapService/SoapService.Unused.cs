@@ -22,7 +22,6 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBRegisterDeviceAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetUserDeviceInfoAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAccountTransactionsDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBGetHiddenAccountsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetBillPaymentStandingOrdersAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBDeleteBillPaymentStandingOrdersAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBCancelEditRecurringPaymentsForMaintenanceAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
@@ -36,7 +35,6 @@ public partial class SoapService
     public Task<IList<BFDictionary<string, string>>> NativeMBGetServiceRequestDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBServiceRequestScreenAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetBranchQueueDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
-    public Task<IList<BFDictionary<string, string>>> NativeMBGetAllServiceRequestDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetAutoLogoutDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBRetreiveBankCommercialExchangeRateAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
     public Task<IList<BFDictionary<string, string>>> NativeMBGetExternalAccountDetailsAsync(ObservableCollection<Dictionary<string, string>> requestList) => throw Unused();
