@@ -182,7 +182,7 @@ namespace LorvaVelCorporate.Tests.Part007
             ConfirmWithOtp(program, ReviewOwnAccountTransfer(program, "75", monthly: true));
             program.WaitFor<BankFlexModalPopup>();
             var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
-            Assert.Equal(("Recurring", "M", "75.00"), (row["1063"], row["1307"], row["1036"]));
+            Assert.Equal(("Recurring", "M", "MONTHLY", "75.00"), (row["1063"], row["1307"], row["1328"], row["1036"]));
         }
 
         /// <summary>4.3 with "Recurring" chosen: 60 USD a month to another customer of the bank, recorded as recurring, monthly.</summary>
@@ -203,7 +203,7 @@ namespace LorvaVelCorporate.Tests.Part007
             ConfirmWithOtp(program, program.WaitFor<Review>());
             program.WaitFor<BankFlexModalPopup>();
             var row = LastInstruction("TRANSFER_TO_SAME_BANK");
-            Assert.Equal(("Recurring", "M", "60.00", "001200000201"), (row["1063"], row["1307"], row["1036"], row["1058"]));
+            Assert.Equal(("Recurring", "M", "MONTHLY", "60.00", "001200000201"), (row["1063"], row["1307"], row["1328"], row["1036"], row["1058"]));
         }
 
         [Fact]

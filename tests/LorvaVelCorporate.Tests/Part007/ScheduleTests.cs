@@ -54,7 +54,7 @@ namespace LorvaVelCorporate.Tests.Part007
             OpenFromTheSideMenu(run);
             run.RunUntil(() => run.Shown is LorvaVel.Corporate.Schedule.Schedule s && !((ScheduleViewModel)s.BindingContext).IsScheduledInstructionResultEmpty);
             var shown = ((ScheduleViewModel)run.Shown.BindingContext).ScheduledIntructionList.Select(i => (i.Frequency, i.NextPaymentDate));
-            Assert.Equal(new[] { ("Monthly", monthly), ("Weekly", weekly) }, shown);
+            Assert.Equal(new[] { ("MONTHLY", monthly), ("WEEKLY", weekly) }, shown);
         }
 
         /// <summary>The standing order list's New: the form filled (USD to KHR account, 150, this frequency and day, the first
