@@ -113,6 +113,10 @@ namespace LorvaVel.Corporate.Views.Transfer
                         ReceiveWesternUnion.IsVisible = true;
                         ReceiveWesternUnionBoxView.IsVisible = true;
                         break;
+                    case "2263":
+                        WesternUnionEnquiry.IsVisible = true;
+                        WesternUnionEnquiryBoxView.IsVisible = true;
+                        break;
                 }
             }
         }
@@ -122,7 +126,7 @@ namespace LorvaVel.Corporate.Views.Transfer
             // Expects at least two pages on the navigation stack. If the previous page's type name
             // is under the More views namespace, the user goes back to More; otherwise this page
             // is popped.
-            if (Navigation.NavigationStack[Navigation.NavigationStack.Count-2].ToString().Contains("LorvaVel.Corporate.Views.More"))
+            if (Navigation.NavigationStack[Navigation.NavigationStack.Count-2]?.ToString().Contains("LorvaVel.Corporate.Views.More") == true)
             {
                 vm.GoToMore();
             }
@@ -138,7 +142,7 @@ namespace LorvaVel.Corporate.Views.Transfer
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            if (Navigation.NavigationStack[Navigation.NavigationStack.Count - 2].ToString().Contains("LorvaVel.Corporate.Views.More"))
+            if (Navigation.NavigationStack[Navigation.NavigationStack.Count - 2]?.ToString().Contains("LorvaVel.Corporate.Views.More") == true)
             {
                 vm.GoToMore();
             }
@@ -200,7 +204,7 @@ namespace LorvaVel.Corporate.Views.Transfer
                     case "1369":
                         PopulateTransferData(vm.SelectedTransfer);
                         break;
-                    case "2292" or "2229" or "2227" or "2228":
+                    case "2292" or "2229" or "2227" or "2228" or "2263":
                         PopulateTransferData(vm.SelectedTransfer);
                         break;
                 }
