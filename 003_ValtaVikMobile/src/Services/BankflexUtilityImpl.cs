@@ -2002,8 +2002,7 @@ namespace ValtaVik.Mobile.Services
                 {"131", otpId }
              };
 
-            NavigateToAsync("PinVerification", param, "PushOpenPinVerification");
-            return null;
+            return OpenPinVerification(param);
         }
 #endregion Send To technology To Publish list: When PinVerification is displayed
 
@@ -2019,8 +2018,16 @@ namespace ValtaVik.Mobile.Services
                 {"131", otpId }
              };
 
-            NavigateToAsync("PinVerification", param, "PushOpenPinVerification");
-            return null;
+            return OpenPinVerification(param);
+        }
+
+        /// <summary>Opens the pad with the query as its route would, and hands it back: the caller lays the bank's refusals on it.</summary>
+        private ContentPage OpenPinVerification(Dictionary<string, object> param)
+        {
+            var page = new PinVerification();
+            page.ApplyQueryAttributes(param);
+            MainThread.BeginInvokeOnMainThread(async () => await Shell.Current.Navigation.PushAsync(page));
+            return page;
         }
 
 #endregion Send To technology To Publish list: When PinVerification is displayed (2 params)

@@ -450,6 +450,8 @@ public partial class BranchQueueRequestReview : ContentPage, IQueryAttributable
         }
 
         AppUtility.DrarariaUtilityImpl?.HideLoader();
+        // The pad is cleared for another try.
+        vm.OnError?.Invoke();
     }
     /// <summary>
     /// Method to handle the OuterTapGestureRecognizer_Tapped event

@@ -75,7 +75,7 @@ public partial class TopUpReview : ContentPage, IQueryAttributable
         };
         IList<BFDictionary<string, string>> response = await AppUtility.WebServiceManager.NativeMBCreateTopUpPaymentInstructionAsync(request);
         AppUtility.BankflexUtilityImpl.HideLoader();
-        // A refusal is said on the page shown (the PIN pad: PushOpenPinVerification hands back no page).
+        // A refusal is said on the PIN pad.
         if (Utility.CheckForException(response, _pinPage))
         {
             // Back from the PIN pad to this page, which then says what the bank recorded.

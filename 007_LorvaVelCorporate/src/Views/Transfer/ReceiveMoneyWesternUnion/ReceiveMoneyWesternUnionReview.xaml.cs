@@ -14,6 +14,7 @@ namespace LorvaVel.Corporate.Views.Transfer.ReceiveMoneyWesternUnion;
 /// </summary>
 public partial class ReceiveMoneyWesternUnionReview : ContentPage, IQueryAttributable
 {
+    private ContentPage _pinPage;
     private readonly ReceiveMoneyWesternUnionReviewViewModel _vm;
 
     public ReceiveMoneyWesternUnionReview(ReceiveMoneyWesternUnionReviewViewModel vm)
@@ -39,7 +40,7 @@ public partial class ReceiveMoneyWesternUnionReview : ContentPage, IQueryAttribu
 
     private void Confirm_Clicked(object sender, EventArgs e)
     {
-        AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation, (byte)1);
+        _pinPage = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation, (byte)1);
     }
 
     /// <summary>The PIN typed: the payout goes to the bank with it; a refusal goes back to the pad.</summary>
@@ -49,7 +50,7 @@ public partial class ReceiveMoneyWesternUnionReview : ContentPage, IQueryAttribu
         var request = new BFDictionary<string, string>(_vm.PaymentMap) { ["1017"] = "62", ["1253"] = "RECEIVE_MONEY_FROM_WESTERN_UNION", ["1626"] = pinCode, ["1625"] = string.Empty };
         var response = await AppUtility.WebServiceManager.NativeMBPerformWUReceivePaymentForValidateAndCreateAsync(new ObservableCollection<Dictionary<string, string>> { request });
         AppUtility.BankflexUtilityImpl?.HideLoader();
-        if (!Utility.CheckForException(response, this))
+        if (!Utility.CheckForException(response, _pinPage ?? this))
         {
             onError?.Invoke();
             return;

@@ -14,6 +14,7 @@ namespace LorvaVel.Corporate.Views.Transfer.SendMoneyWesternUnion;
 /// </summary>
 public partial class SendMoneyWesternUnionReview : ContentPage, IQueryAttributable
 {
+    private ContentPage _pinPage;
     private readonly SendMoneyWesternUnionReviewViewModel _vm;
 
     public SendMoneyWesternUnionReview(SendMoneyWesternUnionReviewViewModel vm)
@@ -46,7 +47,7 @@ public partial class SendMoneyWesternUnionReview : ContentPage, IQueryAttributab
 
     private void Confirm_Clicked(object sender, EventArgs e)
     {
-        AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation, (byte)1);
+        _pinPage = AppUtility.BankflexUtilityImpl?.PushOpenPinVerification(PerformPinAuthorisation, (byte)1);
     }
 
     /// <summary>The PIN typed: the send goes to the bank with it; a refusal goes back to the pad.</summary>
@@ -56,7 +57,7 @@ public partial class SendMoneyWesternUnionReview : ContentPage, IQueryAttributab
         var request = new BFDictionary<string, string>(_vm.PaymentMap) { ["1017"] = "62", ["1253"] = "SEND_MONEY_TO_WESTERN_UNION", ["1626"] = pinCode, ["1625"] = string.Empty };
         var response = await AppUtility.WebServiceManager.NativeMBPerformWUSendPaymentForValidateAndCreateAsync(new ObservableCollection<Dictionary<string, string>> { request });
         AppUtility.BankflexUtilityImpl?.HideLoader();
-        if (!Utility.CheckForException(response, this))
+        if (!Utility.CheckForException(response, _pinPage ?? this))
         {
             onError?.Invoke();
             return;
