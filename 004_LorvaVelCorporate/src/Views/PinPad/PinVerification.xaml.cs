@@ -72,7 +72,21 @@ public partial class PinVerification : ContentPage, IQueryAttributable, ISession
                 vm.PinBoxStyle = AppUtility.MergedDictionaries["Styles"]["Pin_Not_Entered"] as Style;
                 break;
 			case PinPadFlavor.CONFIRM:
-				vm.OnSuccess = vm.methodToCall;
+				// The confirmation must be the PIN chosen on the pad before ("9"); another is refused here and the pad cleared.
+				vm.OnSuccess = (pin, s, clear, otp) =>
+				{
+					if (pin == vm.pinCode)
+					{
+						vm.methodToCall(pin, s, clear, otp);
+						return;
+					}
+					MainThread.BeginInvokeOnMainThread(async () =>
+					{
+						AppUtility.BankflexUtilityImpl.HideLoader();
+						await AppUtility.BankflexUtilityImpl.ShowBankflexAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.msg_confirm_new_pin_error_msg, BankFlexResx.btnOk, cp: this);
+						clear();
+					});
+				};
 				vm.PinPurposeLabel = DraraRiaResx.msg_enter_PIN_again;
 				lblEnterPin.Text = vm.PinHeaderLabel = DraraRiaResx.label_confirm_PIN;
 				vm.PinBoxStyle = AppUtility.MergedDictionaries["Styles"]["Pin_Not_Entered"] as Style;
