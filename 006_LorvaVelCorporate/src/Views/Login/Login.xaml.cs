@@ -568,6 +568,12 @@ namespace LorvaVel.Corporate.Views.Login
 			// Any non-success result or a null response just hides the loader, with no message.
 			if (response != null && response.Status.Equals(BiometricResponseStatus.Success))
             {
+                // The log-on sends the hash the device stored for its user at registration.
+                var database = AppUtility.GetDatabaseAsync(nameof(ValidateFingerPrint)).Result;
+                var userId = database.CheckAndRetrieveAppProperty("2302")?.ToLower();
+                AppUtility.UserFingerprintHashKey = database.CheckAndRetrieveAppProperty("FINGERPRINT_HASH_" + userId);
+                AppUtility.UserFaceIdHashKey = database.CheckAndRetrieveAppProperty("FACEID_HASH_" + userId);
+                AppUtility.UserBiometricHashKey = database.CheckAndRetrieveAppProperty("BIOMETRICAUTHENTICATION_HASH_" + userId);
                 PerformLogin();
             }
             else
