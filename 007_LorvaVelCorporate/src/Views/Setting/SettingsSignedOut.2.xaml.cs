@@ -70,6 +70,10 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
 
         LanguagePopUp = CreateLanguagePopUp();
         root.Children.Add(LanguagePopUp);
+        // The name the view model looks the list up by.
+        Microsoft.Maui.Controls.Internals.INameScope scope = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, scope);
+        scope.RegisterName("LanguagePopUp", LanguagePopUp);
 
         Content = root;
     }
@@ -142,7 +146,10 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
             Margin = AppResource<Thickness>("TT10")
         };
         row.SetDynamicResource(VisualElement.StyleProperty, "StacklayoutInnerStyle");
-        row.GestureRecognizers.Add(new TapGestureRecognizer { CommandParameter = "Language" });
+        var languageTap = new TapGestureRecognizer { CommandParameter = "Language" };
+        // The view model's command opens the language list (LanguagePopUp).
+        languageTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("EntryTappedCommand"));
+        row.GestureRecognizers.Add(languageTap);
 
         var grid = new Grid { HorizontalOptions = LayoutOptions.FillAndExpand };
         grid.SetDynamicResource(VisualElement.StyleProperty, "Inner_Grid");
