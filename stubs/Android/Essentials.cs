@@ -3,7 +3,8 @@
 // its Android build answers. MauiApplication installs, through Essentials' own SetCurrent hooks,
 // Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost) and Preferences
 // (Android's shared preferences, held in memory: each run starts as a fresh install) and Geolocation
-// (the phone's position, AndroidHost.Location), and MainThread
+// (the phone's position, AndroidHost.Location), Browser and Launcher (the address or file handed to
+// another app, kept), and MainThread
 // below replaces the Essentials class of that name inside this assembly (compiler warning CS0436;
 // internal, so other assemblies still see Essentials' own): the main thread is the thread that
 // created the Android application, as Android's main looper, and work for it goes to the MAUI
@@ -66,6 +67,8 @@ namespace Microsoft.Maui
             SetCurrent(typeof(DeviceDisplay), new AndroidDeviceDisplay());
             SetCurrent(typeof(Microsoft.Maui.Storage.Preferences), new AndroidPreferences());
             SetCurrent(typeof(Geolocation), new AndroidGeolocation());
+            SetCurrent(typeof(Browser), new AndroidBrowser());
+            SetCurrent(typeof(Launcher), new AndroidLauncher());
         }
 
         static void SetCurrent(Type facade, object implementation) =>
@@ -127,6 +130,35 @@ namespace Microsoft.Maui
             public event EventHandler<GeolocationLocationChangedEventArgs> LocationChanged;
             public event EventHandler<GeolocationListeningFailedEventArgs> ListeningFailed;
 #pragma warning restore CS0067
+        }
+
+        /// <summary>The browser: the phone hands the address to its browser app; the stand-in keeps each address it was given.</summary>
+        sealed class AndroidBrowser : IBrowser
+        {
+            public List<Uri> Opened { get; } = new();
+
+            public Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options)
+            {
+                lock (Opened) Opened.Add(uri);
+                return Task.FromResult(true);
+            }
+        }
+
+        /// <summary>The launcher: the phone hands the address or the file to the app that opens it; the stand-in keeps each one it was given.</summary>
+        sealed class AndroidLauncher : ILauncher
+        {
+            public List<object> Opened { get; } = new();
+
+            Task<bool> Open(object given)
+            {
+                lock (Opened) Opened.Add(given);
+                return Task.FromResult(true);
+            }
+
+            public Task<bool> CanOpenAsync(Uri uri) => Task.FromResult(true);
+            public Task<bool> OpenAsync(Uri uri) => Open(uri);
+            public Task<bool> OpenAsync(OpenFileRequest request) => Open(request);
+            public Task<bool> TryOpenAsync(Uri uri) => Open(uri);
         }
 
         sealed class AndroidDeviceDisplay : IDeviceDisplay
