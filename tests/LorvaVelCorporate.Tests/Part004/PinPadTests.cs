@@ -2,7 +2,10 @@ using System;
 using System.Linq;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Common;
+using LorvaVel.Corporate.UserControls;
+using LorvaVel.Corporate.ViewModel.Pin;
 using LorvaVel.Corporate.Views.PinPad;
+using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
@@ -45,6 +48,25 @@ namespace LorvaVelCorporate.Tests.Part004
             var current = program.Window.Page;
             program.Do(() => Utility.InvokeLogonWithPopulatedValues("111111"));
             Assert.Same(current, program.Window.Page);
+        }
+
+        /// <summary>A wrong PIN on a review (the own-account transfer's): the bank's refusal is shown on the pad, the pad is cleared, and the right PIN then goes through.</summary>
+        [Fact]
+        public void AWrongPinIsRefusedOnThePadWhichIsClearedForTheRightOne()
+        {
+            using var program = Part007.OwnAccountTransferJourneyTests.Maker();
+            var review = Part007.OwnAccountTransferJourneyTests.ReviewOwnAccountTransfer(program, "100");
+            Part007.TransferForms.ConfirmWithPin(program, review, "111111");
+
+            var pad = Assert.IsType<PinVerification>(program.Shown);
+            program.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).Any(a => a.IsVisible));
+            var refusal = RunningProgram.Descendants<DraraRiaAlertPopUp>(pad).Single(a => a.IsVisible);
+            Assert.Equal("The PIN you entered is not correct.", refusal.PopupContent);
+            program.Until(() => ((PinVerificationViewModel)pad.BindingContext).Pin.Count == 0);
+
+            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Frame>(refusal).First()));
+            program.EnterOnPad("135790");
+            program.WaitFor<BankFlexModalPopup>();
         }
     }
 }

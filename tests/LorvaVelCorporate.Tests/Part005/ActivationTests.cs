@@ -84,6 +84,32 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         [Fact]
+        public void AConfirmationOtherThanTheNewPinIsRefusedOnThePadAndTheSamePinGoesOn()
+        {
+            using var app = new RunningProgram();
+            var phone = ReachVerifyPhone(app);
+            EnterCode(app, phone, RunningProgram.Bank.LastIssuedOtp);
+            var choose = app.WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
+            app.EnterOnPad("975310");
+            app.Until(() => app.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification pad && pad != choose);
+            var confirm = (LorvaVel.Corporate.Views.PinPad.PinVerification)app.Shown;
+
+            // Another PIN: refused on the confirming pad, which is cleared; the bank registers nothing.
+            app.EnterOnPad("975311");
+            app.Until(() => confirm.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>().Any(a => a.IsVisible));
+            var refusal = confirm.GetVisualTreeDescendants().OfType<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>().Single(a => a.IsVisible);
+            Assert.Equal(LorvaVel.Shared.Resources.BankFlexResx.msg_confirm_new_pin_error_msg, refusal.PopupContent);
+            app.Until(() => ((LorvaVel.Corporate.ViewModel.Pin.PinVerificationViewModel)confirm.BindingContext).Pin.Count == 0);
+            Assert.False(AppUtility.IsUserLoggedIn);
+
+            // The same PIN again: the bank registers it and the user is logged on.
+            app.Do(() => RunningProgram.Tap(refusal.GetVisualTreeDescendants().OfType<Frame>().First()));
+            app.EnterOnPad("975310");
+            app.Until(() => AppUtility.IsUserLoggedIn);
+            Assert.Equal("maker01", AppUtility.UserName);
+        }
+
+        [Fact]
         public void AnEmptyAccountAnUnknownPhoneAndAWrongSmsCodeAreRefused()
         {
             using var app = new RunningProgram();

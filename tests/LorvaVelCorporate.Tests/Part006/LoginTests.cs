@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using LorvaVel.Corporate;
 using LorvaVel.Corporate.Views.Home;
 using LorvaVel.Corporate.Views.UserControls;
 using System.Threading;
 using LorvaVel.Corporate.ViewModel.Login;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Service;
 using LorvaVelCorporate.Tests.Start;
 using Microsoft.Maui.Controls;
+using Plugin.Maui.Biometric;
 using Xunit;
 using LoginPage = LorvaVel.Corporate.Views.Login.Login;
 
@@ -65,6 +68,58 @@ namespace LorvaVelCorporate.Tests.Part006
             {
                 SynchronizationContext.SetSynchronizationContext(context);
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+            }
+        }
+
+        /// <summary>1.8 with the fingerprint: once registered (1.10), "Login with fingerprint" logs the user on and opens the home, in the same run and after a new start.</summary>
+        [Fact]
+        public void AfterRegisteringTheFingerprintItLogsOnInTheSameRunAndAfterANewStart()
+        {
+            var sensor = (BiometricAuthenticationService)BiometricAuthenticationService.Default;
+            sensor.Status = BiometricHwStatus.Success;
+            try
+            {
+                // maker01 registered on a device with a fingerprint sensor.
+                static void Device()
+                {
+                    AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01");
+                    RunningProgram.UseDeviceWithFingerprint();
+                    // As in a new process: no hash held from an earlier log-on.
+                    AppUtility.UserFingerprintHashKey = null;
+                }
+                static void LogOnWithFingerprint(RunningProgram run)
+                {
+                    var login = run.WaitFor<LoginPage>();
+                    login.FindByName<EntryItemTextTransparent>("txtUsername").InputText = "maker01";
+                    run.Do(() => RunningProgram.Tap(login.FindByName<Border>("btnBiometric")));
+                }
+
+                using var app = new RunningProgram(Device);
+                LogOnWithFingerprint(app);
+                var register = app.WaitFor<LorvaVel.Corporate.BiometricRegistration.BiometricRegistration>();
+                register.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Maker#2026";
+                app.Do(() => register.FindByName<Button>("btnRegister").SendClicked());
+                app.EnterOnPad(RunningProgram.Bank.LastIssuedOtp);
+                var done = app.WaitFor<LorvaVel.Corporate.BiometricRegistration.BiometricRegistrationCompletion>();
+                app.Do(() => done.FindByName<Button>("btnHome").SendClicked());
+
+                LogOnWithFingerprint(app);
+                app.WaitFor<Home>();
+                Assert.True(AppUtility.IsUserLoggedIn);
+                var bank = RunningProgram.Bank;
+                app.Dispose();
+
+                // The bank outlives the app: the new start's log-on goes to the bank the fingerprint was registered with.
+                using var next = new RunningProgram(Device, app.DataHome);
+                typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AppUtility.WebServiceManager, bank);
+                LogOnWithFingerprint(next);
+                next.WaitFor<Home>();
+                Assert.True(AppUtility.IsUserLoggedIn);
+                Assert.Equal("maker01", AppUtility.UserName);
+            }
+            finally
+            {
+                sensor.Status = BiometricHwStatus.NotEnrolled;
             }
         }
 

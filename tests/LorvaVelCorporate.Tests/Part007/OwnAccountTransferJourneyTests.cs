@@ -61,7 +61,7 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>4.2 up to the review: USD account to KHR account, this amount.</summary>
-        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount)
+        internal static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount)
         {
             OpenFromTransferList(program, "InterAccount");
             var form = program.WaitFor<TransferBetweenYourAccount>();

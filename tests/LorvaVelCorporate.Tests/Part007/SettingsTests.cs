@@ -37,6 +37,51 @@ namespace LorvaVelCorporate.Tests.Part007
             }
         }
 
+        /// <summary>Taps the page's Language row, picks Khmer in the list it opens, then English again; the cultures the device kept.</summary>
+        private static (string, string) PickKhmerThenEnglish(RunningProgram run, Page page, string row)
+        {
+            var (culture, ui) = (AppUtility.DEVICE_CULTURE, System.Globalization.CultureInfo.CurrentUICulture);
+            try
+            {
+                string Pick(string locale)
+                {
+                    run.Choose(RunningProgram.Descendants<StackLayout>(page).Single(r => r.ClassId == row), page.FindByName<PopupDropDown>("LanguagePopUp"),
+                        o => ((LorvaVel.Shared.Models.PopupDropDownModel)o).OptionValue == locale);
+                    return AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("APP_UI_CULTURE");
+                }
+                return (Pick("km"), Pick("en"));
+            }
+            finally
+            {
+                AppUtility.SetLocale(culture);
+                System.Globalization.CultureInfo.CurrentUICulture = ui;
+            }
+        }
+
+        /// <summary>13.1: the signed-on settings (the side menu's row) change the language from their Language row.</summary>
+        [Fact]
+        public void TheSettingsLanguageRowChangesTheLanguage()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)run.Window.Page).FlyoutContent;
+            run.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1964")));
+            Assert.Equal(("km-KH", "en-US"), PickKhmerThenEnglish(run, run.WaitFor<Settings>(), "Language"));
+        }
+
+        /// <summary>2.5 and 13.3: from the start, the welcome guide's guest mode opens the guest home, whose settings change
+        /// the language from their Language row.</summary>
+        [Fact]
+        public void TheSignedOutSettingsLanguageRowChangesTheLanguage()
+        {
+            using var run = new RunningProgram();
+            var language = run.WaitFor<SelectLanguage>();
+            run.Do(() => language.FindByName<Button>("btnEnglish").SendClicked());
+            run.Do(() => run.WaitFor<SetupGuide>().FindByName<Button>("btnGuestMode").SendClicked());
+            var home = run.WaitFor<LorvaVel.Corporate.Views.Home.HomeGuest>();
+            run.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Image>(home).First(i => (i.Source as FileImageSource)?.File == "settings.png")));
+            Assert.Equal(("km-KH", "en-US"), PickKhmerThenEnglish(run, run.WaitFor<SettingsSignedOut>(), "SetLanguage"));
+        }
+
         /// <summary>13.1: a signed-on user opens the settings, sees the profile, and picks an auto-log-out
         /// time, which the back end keeps for the next log-on.</summary>
         [Fact]
