@@ -61,7 +61,7 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>4.2 up to the review: USD account to KHR account, this amount (and, when asked, recurring monthly).</summary>
-        private static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount, bool monthly = false)
+        internal static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount, bool monthly = false)
         {
             OpenFromTransferList(program, "InterAccount");
             var form = program.WaitFor<TransferBetweenYourAccount>();
