@@ -49,6 +49,16 @@ namespace LorvaVelCorporate.Tests.Part005
             return app.WaitFor<VerifyPhone>();
         }
 
+        /// <summary>The code the bank sent typed, the new PIN 975310 chosen on the pad: the pad that asks to confirm it.</summary>
+        private static LorvaVel.Corporate.Views.PinPad.PinVerification ReachConfirmPad(RunningProgram app)
+        {
+            EnterCode(app, ReachVerifyPhone(app), RunningProgram.Bank.LastIssuedOtp);
+            var choose = app.WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
+            app.EnterOnPad("975310");
+            app.Until(() => app.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification pad && pad != choose);
+            return (LorvaVel.Corporate.Views.PinPad.PinVerification)app.Shown;
+        }
+
         private static void EnterCode(RunningProgram app, VerifyPhone page, string code) =>
             app.Dispatcher.Dispatch(() => { for (int i = 0; i < 6; i++) page.FindByName<Entry>("txtCode" + i).Text = code[i].ToString(); });
 
@@ -56,13 +66,8 @@ namespace LorvaVelCorporate.Tests.Part005
         public void ANewDeviceIsActivatedByAccountAndPhoneAndTheNewPinLogsOnThenTheNextStartShowsLogin()
         {
             using var app = new RunningProgram();
-            var phone = ReachVerifyPhone(app);
-
-            EnterCode(app, phone, RunningProgram.Bank.LastIssuedOtp);
             // The new PIN, then again on the confirming pad.
-            var choose = app.WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
-            app.EnterOnPad("975310");
-            app.Until(() => app.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification pad && pad != choose);
+            ReachConfirmPad(app);
             app.EnterOnPad("975310");
 
             // The bank registered the new PIN: the log-on that follows is made with it.
@@ -87,12 +92,7 @@ namespace LorvaVelCorporate.Tests.Part005
         public void AConfirmationOtherThanTheNewPinIsRefusedOnThePadAndTheSamePinGoesOn()
         {
             using var app = new RunningProgram();
-            var phone = ReachVerifyPhone(app);
-            EnterCode(app, phone, RunningProgram.Bank.LastIssuedOtp);
-            var choose = app.WaitFor<LorvaVel.Corporate.Views.PinPad.PinVerification>();
-            app.EnterOnPad("975310");
-            app.Until(() => app.Shown is LorvaVel.Corporate.Views.PinPad.PinVerification pad && pad != choose);
-            var confirm = (LorvaVel.Corporate.Views.PinPad.PinVerification)app.Shown;
+            var confirm = ReachConfirmPad(app);
 
             // Another PIN: refused on the confirming pad, which is cleared; the bank registers nothing.
             app.EnterOnPad("975311");

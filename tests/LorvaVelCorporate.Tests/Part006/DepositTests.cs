@@ -103,18 +103,24 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.True(vm.Amount.IsNotValid);
             Assert.False(form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism").IsVisible);
 
+            OpenWithPin(program, form, "2500");
+            Assert.Equal(before + 1, Deposits());
+            Assert.Equal("2500.00", RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "109")["1403"]);
+        }
+
+        /// <summary>OpenDeposit's currency picked (USD), the amount typed, Next, the PIN chosen and typed: the deposit's confirmation.</summary>
+        private static void OpenWithPin(RunningProgram program, LorvaVel.Corporate.Views.DepositAccount.OpenDeposit form, string amount)
+        {
             TransferForms.Pick(program, form, "ddlTransferCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
-            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = "2500");
+            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = amount);
             program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
             var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
             program.Until(() => popup.IsVisible);
             program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
             program.EnterOnPad("246800");
-
             program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
-            Assert.Equal(before + 1, Deposits());
-            Assert.Equal("2500.00", RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "109")["1403"]);
         }
+
         [Fact]
         public void TheSavingEntryOpensTheSavingsProductAndTheBankRecordsIt()
         {
@@ -129,15 +135,7 @@ namespace LorvaVelCorporate.Tests.Part006
 
             var form = program.WaitFor<LorvaVel.Corporate.Views.DepositAccount.OpenDeposit>();
             Assert.Equal("Corporate Savings", ((LorvaVel.Corporate.ViewModel.FixedDepositWedding.OpenDepositViewModel)form.BindingContext).HeaderText);
-            TransferForms.Pick(program, form, "ddlTransferCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
-            program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = "2500");
-            program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
-            var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
-            program.Until(() => popup.IsVisible);
-            program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
-            program.EnterOnPad("246800");
-
-            program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            OpenWithPin(program, form, "2500");
             var account = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62" } }).Result
                 .Last(r => r["1017"] == "44");
             Assert.Equal(("Corporate Savings", "2500.00"), (account["1264"], account["1584"]));
