@@ -16,6 +16,23 @@ namespace LorvaVel.Corporate.Models
         public string BottomSectionVisibility { get; set; }
         public string BottomSectionDynamicLabelVisibility { get; set; }
         public string DifferentPaymentScreenFields { get; set; }
+
+        /// <summary>
+        /// The summary a transfer's review shows: the amount, the rate when the currencies differ and the
+        /// fee when shown (each left out when null), then the receiver's lines (styled Item1, Item2...).
+        /// </summary>
+        public VMPaymentConfirmation WithTransferSummary(string amount, string rate, string fee, params string[] receiver)
+        {
+            TopSection.Add(new Detail { Value = LorvaVel.Shared.Resources.DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
+            TopSection.Add(new Detail { Value = amount, Style = "ConfirmationAmount" });
+            if (rate != null)
+                TopSection.Add(new Detail { Value = rate, Style = "DisplayRate" });
+            if (fee != null)
+                TopSection.Add(new Detail { Value = $"{LorvaVel.Shared.Resources.DraraRiaResx.label_transfer_fee} {fee}", Style = "Item3" });
+            for (int i = 0; i < receiver.Length; i++)
+                BottomSection.Add(new Detail { Value = receiver[i], Style = "Item" + (i + 1) });
+            return this;
+        }
     }
 
     public class Detail

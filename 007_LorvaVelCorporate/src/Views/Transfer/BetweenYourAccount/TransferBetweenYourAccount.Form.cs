@@ -150,15 +150,9 @@ public partial class TransferBetweenYourAccount
             LowPriorityCurr = vm.LowPriorityCurr,
         };
         // The summary the review shows, as the domestic form's: the amount, the rate when currencies differ, the fee, and the account credited.
-        var confirmation = new VMPaymentConfirmation { PaymentMap = paymentMap };
-        confirmation.TopSection.Add(new Detail { Value = DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
-        confirmation.TopSection.Add(new Detail { Value = amount, Style = "ConfirmationAmount" });
-        if (vm.isShowRate)
-            confirmation.TopSection.Add(new Detail { Value = reviewDataModel.DisplayRate, Style = "DisplayRate" });
-        if (vm.IsFeeVisible)
-            confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_transfer_fee} {AppUtility.ConvertAmountToCurrencySpecific(vm.TransferFeeAmount, vm.TransferFromItemSelected.Currency)}", Style = "Item3" });
-        confirmation.BottomSection.Add(new Detail { Value = paymentMap["1055"], Style = "Item1" });
-        confirmation.BottomSection.Add(new Detail { Value = paymentMap["1058"], Style = "Item2" });
+        var confirmation = new VMPaymentConfirmation { PaymentMap = paymentMap }.WithTransferSummary(amount, vm.isShowRate ? reviewDataModel.DisplayRate : null,
+            vm.IsFeeVisible ? AppUtility.ConvertAmountToCurrencySpecific(vm.TransferFeeAmount, vm.TransferFromItemSelected.Currency) : null,
+            paymentMap["1055"], paymentMap["1058"]);
         var parameters = new Dictionary<string, object>
         {
             { "62", confirmation },

@@ -32,14 +32,10 @@ public partial class Payment : ContentPage, IQueryAttributable
         vm.UpdateChargeDetailFromMap(detail.PaymentMap);
         vm.UpdateMandatoryBooleans(detail.PaymentMap);
         // The summary the review shows, as the domestic form's: the amount, the rate when currencies differ, the fee, and the receiver.
-        detail.TopSection.Add(new Detail { Value = DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
-        detail.TopSection.Add(new Detail { Value = AppUtility.ConvertAmountToCurrencySpecific(paymentMap["1515"], paymentMap["1216"]), Style = "ConfirmationAmount" });
-        if (vm.isShowRate)
-            detail.TopSection.Add(new Detail { Value = DraraRiaResx.label_rate + " " + vm.DisplayRateConversion, Style = "DisplayRate" });
-        if (vm.IsFeeVisible)
-            detail.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_transfer_fee} {AppUtility.ConvertAmountToCurrencySpecific(vm.TransferFee, vm.TransferFromItemSelected?.Currency)}", Style = "Item3" });
-        detail.BottomSection.Add(new Detail { Value = paymentMap["1051"], Style = "Item1" });
-        detail.BottomSection.Add(new Detail { Value = paymentMap["1058"], Style = "Item2" });
+        detail.WithTransferSummary(AppUtility.ConvertAmountToCurrencySpecific(paymentMap["1515"], paymentMap["1216"]),
+            vm.isShowRate ? DraraRiaResx.label_rate + " " + vm.DisplayRateConversion : null,
+            vm.IsFeeVisible ? AppUtility.ConvertAmountToCurrencySpecific(vm.TransferFee, vm.TransferFromItemSelected?.Currency) : null,
+            paymentMap["1051"], paymentMap["1058"]);
         vm.CheckBoxMap = new Dictionary<string, VMCheckBoxModel>() { { "1054_1", _isRegisterAlert }, { "1061_1", _isRegisterAlertTwo }, { "1982_1", _isRegisterLargeTxn} };
 
         // Queued after the earlier main-thread work. The review model is built and navigation

@@ -1823,16 +1823,10 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                 HighPriorityCurr = HighPriorityCurr, LowPriorityCurr = LowPriorityCurr,
             };
             // The summary the review shows: the amount, the rate when currencies differ, the fee, and the receiver at the bank.
-            var confirmation = new VMPaymentConfirmation { PaymentMap = map };
-            confirmation.TopSection.Add(new Detail { Value = DraraRiaResx.label_you_are_about_to_tfr, Style = "ConfirmationTitle" });
-            confirmation.TopSection.Add(new Detail { Value = AppUtility.ConvertAmountToCurrencySpecific(amount, currency), Style = "ConfirmationAmount" });
-            if (isShowRate)
-                confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_rate} {AppUtility.ConvertAmountToCurrencySpecific("1", LowPriorityCurr)} = {AppUtility.ConvertExchangeRateToCurrencySpecific(ExchangeRate, HighPriorityCurr)}", Style = "DisplayRate" });
-            if (TransferFeeVisible)
-                confirmation.TopSection.Add(new Detail { Value = $"{DraraRiaResx.label_transfer_fee} {AppUtility.ConvertAmountToCurrencySpecific(TransferFeeAmount, source["1033"])}", Style = "Item3" });
-            confirmation.BottomSection.Add(new Detail { Value = map["1051"], Style = "Item1" });
-            confirmation.BottomSection.Add(new Detail { Value = map["1058"], Style = "Item2" });
-            confirmation.BottomSection.Add(new Detail { Value = map["1055"], Style = "Item3" });
+            var confirmation = new VMPaymentConfirmation { PaymentMap = map }.WithTransferSummary(AppUtility.ConvertAmountToCurrencySpecific(amount, currency),
+                isShowRate ? $"{DraraRiaResx.label_rate} {AppUtility.ConvertAmountToCurrencySpecific("1", LowPriorityCurr)} = {AppUtility.ConvertExchangeRateToCurrencySpecific(ExchangeRate, HighPriorityCurr)}" : null,
+                TransferFeeVisible ? AppUtility.ConvertAmountToCurrencySpecific(TransferFeeAmount, source["1033"]) : null,
+                map["1051"], map["1058"], map["1055"]);
             AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBankReview", new Dictionary<string, object> { { "62", confirmation }, { "63", review } });
         }
 
