@@ -195,6 +195,7 @@ public static partial class AppUtility
             BankWorkingHour = row.GetValueOrDefault(DeviceConstants.BANK_WORKING_HOUR, BankWorkingHour);
             AllowedPurposeSpecialSymbols = row.GetValueOrDefault(DeviceConstants.ALLOWED_PURPOSE_INPUT_SYMBOLS, AllowedPurposeSpecialSymbols);
             RecurringFrequency = row.GetValueOrDefault(DeviceConstants.RECURRING_FREQUENCY, RecurringFrequency);
+            NextWorkingDate = row.GetValueOrDefault(DeviceConstants.NEXT_WORKING_DATE, NextWorkingDate);
         }
         // Past the greeting the start goes on: the log-on page for a registered user, else the welcome
         // guide, after the language choice on a first start with no language stored.

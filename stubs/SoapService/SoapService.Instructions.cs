@@ -102,11 +102,18 @@ public partial class SoapService
         {
             case "SETUP_ORDINARY_BENEFICIARY":
             case "SETUP_OVERSEAS_BENEFICIARY":
+                // As NewBeneficiary sends it: the payee's type (1284); a local bank's name and code (1316, 1634), whose SWIFT
+                // this bank knows; an overseas bank's name and SWIFT (1459, 1460); this bank's own BIC for its customers (2356).
+                string Sent(params string[] keys) => keys.Select(k => Req.Get(m, k)).FirstOrDefault(v => v != "") ?? "";
+                var payeeType = Sent("1284") != "" ? Sent("1284") : ins.Type == "SETUP_OVERSEAS_BENEFICIARY" ? "INTERNATIONAL_PAYMENTS" : "DOMESTIC_PAYMENT_SINGLE";
+                var sameBank = payeeType == "TRANSFER_TO_SAME_BANK";
                 _beneficiaries.Add(new Beneficiary
                 {
-                    Id = NextId("B"), Type = ins.Type == "SETUP_OVERSEAS_BENEFICIARY" ? "INTERNATIONAL_PAYMENTS" : "DOMESTIC_PAYMENT_SINGLE",
-                    Account = ins.Destination, Name = ins.DestinationName, Currency = Req.Get(m, "1043"), BankName = Req.Get(m, "1055"),
-                    BankCode = Req.Get(m, "1634"), Swift = Req.Get(m, "1054"), Country = Req.Get(m, "1360"), Address = Req.Get(m, "1386")
+                    Id = NextId("B"), Type = payeeType,
+                    Account = ins.Destination, Name = ins.DestinationName, Currency = Req.Get(m, "1043"),
+                    BankName = sameBank ? _seed.BankName : Sent("1316", "1459", "1055"), BankCode = sameBank ? _seed.BankCode : Req.Get(m, "1634"),
+                    Swift = Sent("1460", "2356", "1054") is { Length: > 0 } swift ? swift : _seed.DomesticBanks.FirstOrDefault(b => b.Code == Req.Get(m, "1634"))?.Swift ?? "",
+                    Country = Req.Get(m, "1360"), Address = Req.Get(m, "1386")
                 });
                 break;
             case "OPEN_FIXED_DEPOSIT":

@@ -64,7 +64,7 @@ public partial class SoapService
         Serve(requestList, q => { _user = null; return Ok("You have logged out."); });
 
     /// <summary>
-    /// The hello: writes the bank's public key, date, base currency and the settings of the seed's
+    /// The hello: writes the bank's public key, date, next working date, base currency and the settings of the seed's
     /// greeting (log-on mechanisms, languages, auto-logout times, contact, purpose symbols) into the
     /// caller's first dictionary.
     /// </summary>
@@ -76,6 +76,7 @@ public partial class SoapService
             {
                 rsList[0]["1527"] = System.Convert.ToBase64String(_rsa.Value.ExportSubjectPublicKeyInfo());
                 rsList[0]["1093"] = DateTime.Today.ToString("yyyyMMdd");
+                rsList[0][DeviceConstants.NEXT_WORKING_DATE] = NextWorkingDay(DateTime.Today).ToString("yyyyMMdd");
                 rsList[0]["1192"] = _seed.BaseCurrency;
                 rsList[0]["1315"] = _seed.SwiftBic;
                 var g = _seed.Greeting;

@@ -82,7 +82,8 @@ public partial class SoapService
             // high: the currency one unit of which the rate (1071) prices in low. The app prints "1 {1562} = {1071} {1561}"
             // (its low- and high-priority currencies) and a contract's "1 {1591} = {1071} {1592}".
             var (high, low) = RateOf(src).Sell <= RateOf(target).Sell ? (src, target) : (target, src);
-            var perHigh = Convert(1m, high, low);
+            // The rate the amounts were converted at: an amount in the low currency is converted at its sell rate.
+            var perHigh = high == low ? 1m : ccy == low ? RateOf(low).Sell / RateOf(high).Buy : RateOf(low).Buy / RateOf(high).Sell;
             var hash = System.Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes($"{q["1078"]}|{Amt(debit)}|{Amt(credit)}|{Amt(fee)}")));
             // An instruction's history (InterAccountTransferView) reads the amount received from 1072/1085, the amount sent from 1073/1086.
             var history = q["1253"] == "INSTRUCTION_HISTORY";

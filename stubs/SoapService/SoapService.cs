@@ -101,6 +101,8 @@ public partial class SoapService : ISoapService
     static string Amt(decimal d) => d.ToString("0.00", Inv);
     static decimal Dec(string s) => decimal.TryParse((s ?? "").Replace(",", ""), NumberStyles.Any, Inv, out var d) ? d : 0m;
     static string Day(DateTime d) => d.ToString("yyyy-MM-dd", Inv);
+    /// <summary>The bank's next working day after this one (it works Monday to Friday).</summary>
+    static DateTime NextWorkingDay(DateTime d) { do d = d.AddDays(1); while (d.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday); return d; }
     string NextId(string prefix) => prefix + (++_counter).ToString(Inv);
 
     /// <summary>

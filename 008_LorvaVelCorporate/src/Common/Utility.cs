@@ -380,13 +380,14 @@ namespace LorvaVel.Corporate.Common
         }
 
         /// <summary>
-        /// After a payment the cached balances and customer data are out of date: they are dropped
-        /// so the next screen fetches them anew.
+        /// After a payment the cached balances and customer data are out of date: the customer data is
+        /// dropped so the next screen fetches it anew, and the cache takes the bank's new balances.
         /// </summary>
         public static void UpdateCustomerRelatedLocalCacheForService(IList<BFDictionary<string, string>> response, string serviceName)
         {
             AppUtility.ResetGetAccountWithBalanceAndRetrieveBillPaymentCustomerRelatedDetailsForCaching();
             AppUtility.Database?.CheckAndRemoveAppProperty("CUSTOMER_RELATED_CACHED_DATA", nameof(UpdateCustomerRelatedLocalCacheForService));
+            _ = AppUtility.GetAccountBalance();
         }
 
         #endregion

@@ -74,9 +74,10 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Image>(page).Single(i => i.GestureRecognizers.Count > 0)));
             var products = program.WaitFor<FixedDepositNew>();
             var list = products.FindByName<ListView>("FixedDepositColVw");
-            Assert.Contains(((FixedDepositNewViewModel)products.BindingContext).FDList, p => p.HeadlineText == "Fixed Deposit");
+            // The fixed deposit (product 6600, which FDNewForm01 opens) is no card here; the savings product is.
+            Assert.Equal(new[] { "Corporate Savings" }, ((FixedDepositNewViewModel)products.BindingContext).FDList.Select(p => p.HeadlineText));
 
-            program.Do(() => RunningProgram.TapRow(list, p => ((NewFixedDepositList)p).classID == "FD-STD"));
+            program.Do(() => RunningProgram.TapRow(list, p => ((NewFixedDepositList)p).classID == "SV-STD"));
             var terms = program.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
             Assert.Contains("early withdrawal", terms.FindByName<Label>("DynamicTermsText").Text);
         }
@@ -90,7 +91,7 @@ namespace LorvaVelCorporate.Tests.Part006
             var (page, _, _) = OpenMyDeposits(program);
             program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Image>(page).Single(i => i.GestureRecognizers.Count > 0)));
             var products = program.WaitFor<FixedDepositNew>();
-            program.Do(() => RunningProgram.TapRow(products.FindByName<ListView>("FixedDepositColVw"), p => ((NewFixedDepositList)p).classID == "FD-STD"));
+            program.Do(() => RunningProgram.TapRow(products.FindByName<ListView>("FixedDepositColVw"), p => ((NewFixedDepositList)p).classID == "SV-STD"));
             var terms = program.WaitFor<LorvaVel.Corporate.Views.TermsAndConditions.TermsAndConditions>();
             program.Do(() => RunningProgram.Tap(terms.FindByName<Image>("radioUnSelect").Parent as View));
             program.Do(() => terms.FindByName<Button>("bttnTermsAndCondition").SendClicked());

@@ -160,7 +160,7 @@ namespace LorvaVelCorporate.Tests.Part007
             var review = program.WaitFor<Review>();
             // Its summary: what is about to be sent, the rate, and the receiver.
             var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
-            Assert.All(new[] { "50,000.00 KHR", "Rate 1.00 USD = 4,080.00 KHR", "Mekong Supplies Co.", "001200000201" }, line => Assert.Contains(line, summary));
+            Assert.All(new[] { "50,000.00 KHR", "Rate 1.00 USD = 4,120.00 KHR", "Mekong Supplies Co.", "001200000201" }, line => Assert.Contains(line, summary));
             ConfirmWithOtp(program, review);
             program.WaitFor<BankFlexModalPopup>();
 
