@@ -19,9 +19,9 @@ public partial class RecurringControl : ContentView
         NowBackgroundColor = (Color)AppUtility.MergedDictionaries["Colors"]["lipstick"];
         NowBorderColor = Colors.DarkGray;
         NowTextColor = Colors.White;
-        // Date and frequency changes are only forwarded; the page that sets DateValidationInvoke
-        // and ValidationInvoke does the validation, and with no delegate set a change is silently
-        // ignored.
+        // A date picked is kept as the start or end date the page sends; date and frequency
+        // changes are then forwarded to the page that sets DateValidationInvoke and
+        // ValidationInvoke, which does the validation.
         EndDate.textChanged += new EventHandler(EndDateChanged);
         StartDate.textChanged += new EventHandler(StartDateChanged);
         ddlFrequency.textChanged += new EventHandler(FrequencyChangeCall);
@@ -41,11 +41,13 @@ public partial class RecurringControl : ContentView
         // Choosing an end date hides the "no end" indicator, so the two states do not show
         // together; tapping the no-end control toggles it back.
         IsNoEndVisible = false;
+        EndRecurringDate = ((DateChangedEventArgs)e).NewDate ?? EndRecurringDate;
         DateValidationInvoke?.Invoke(sender, e);
     }
 
     void StartDateChanged(object sender, EventArgs e)
     {
+        StartRecurringDate = ((DateChangedEventArgs)e).NewDate ?? StartRecurringDate;
         DateValidationInvoke?.Invoke(sender, e);
     }
 
