@@ -312,8 +312,9 @@ namespace LorvaVel.Corporate.ViewModel
         private ObservableCollection<PopupDropDownModel> frequencyItemSource = new ObservableCollection<PopupDropDownModel>();
         public ObservableCollection<PopupDropDownModel> FrequencyItemSource { get => frequencyItemSource; set => SetProperty(ref frequencyItemSource, value); }
 
-        private PopupDropDownModel frequencyItemSelected;
-        public PopupDropDownModel FrequencyItemSelected { get => frequencyItemSelected; set => SetProperty(ref frequencyItemSelected, value); }
+        // None picked yet is an empty choice (as the standing order's), which the forms' checks refuse.
+        private PopupDropDownModel frequencyItemSelected = new PopupDropDownModel();
+        public virtual PopupDropDownModel FrequencyItemSelected { get => frequencyItemSelected; set => SetProperty(ref frequencyItemSelected, value); }
 
         #endregion
 

@@ -35,6 +35,9 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
       /// <summary>The frequency field of a recurring transfer, with its validation state.</summary>
       public PropertyBase Frequency { get => _frequency; set => SetProperty(ref _frequency, value); }
 
+      /// <summary>The frequency picked shows in its field, as the standing order's does.</summary>
+      public override PopupDropDownModel FrequencyItemSelected { get => base.FrequencyItemSelected; set { base.FrequencyItemSelected = value; Frequency.Value = value?.OptionText; } }
+
       private bool _isDailyLimitApplicable;
       /// <summary>The service-limit record ("6") says a daily limit applies ("1635" = "Y").</summary>
       public bool IsDailyLimitApplicable { get => _isDailyLimitApplicable; set => SetProperty(ref _isDailyLimitApplicable, value); }

@@ -1717,6 +1717,9 @@ namespace LorvaVel.Corporate.ViewModel.TransferToCABAcc {
     /// <summary>The chosen frequency of a recurring transfer, validated with the form.</summary>
     public PropertyBase Frequency { get => _frequency; set => SetProperty(ref _frequency, value); }
 
+    /// <summary>The frequency picked shows in its field, as the standing order's does.</summary>
+    public override PopupDropDownModel FrequencyItemSelected { get => base.FrequencyItemSelected; set { base.FrequencyItemSelected = value; Frequency.Value = value?.OptionText; } }
+
     private bool _isDailyLimitApplicable;
     public bool IsDailyLimitApplicable { get => _isDailyLimitApplicable; set => SetProperty(ref _isDailyLimitApplicable, value); }
 

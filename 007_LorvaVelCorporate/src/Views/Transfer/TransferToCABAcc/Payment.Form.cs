@@ -94,9 +94,13 @@ public partial class Payment
         GetTransferFeeAmount();
     }
 
-    /// <summary>Continue: the transfer is priced once more and, when the form holds, the review opens.</summary>
+    /// <summary>Continue: when the form holds (a recurring transfer needs its frequency), the transfer is priced once more and the review opens.</summary>
     private void btnContinue_Clicked(object sender, EventArgs e)
     {
+        if (!ValidateForm())
+        {
+            return;
+        }
         isContinueClicked = true;
         GetTransferFeeAmount();
     }
