@@ -61,6 +61,13 @@ public partial class Payment
             {
                 vm.TransBundle = new BFDictionary<string, string>(templateMap);
             }
+            // A favourite from Favourites' Transfer tab (PushOpenCABTransfer's "20") fills it as a template does.
+            if (query != null && query.TryGetValue("20", out var favourites) && favourites is IList<FavoriteListModel> { Count: > 0 } favouriteList)
+            {
+                fList = favouriteList;
+                var favourite = fList[0];
+                vm.TransBundle = new BFDictionary<string, string> { { "1078", favourite.TransferFrom }, { "1058", favourite.TransferTo }, { "1216", favourite.TransferCurrency }, { "1036", favourite.TransferAmount }, { "1067", favourite.Notes } };
+            }
             if (query != null && query.ContainsKey("199") && query["199"] is IList<BFDictionary<string, string>> editInstruction)
             {
                 vm.EditInstructionData = editInstruction;
@@ -111,6 +118,8 @@ public partial class Payment
         var row = vm.TransBundle;
         if (vm.AccountItemsSource.Any(x => x.AccountNumber.Equals(row.GetValueOrDefault("1078"))))
             vm.TransferFromItemSelected = vm.AccountItemsSource.First(x => x.AccountNumber.Equals(row.GetValueOrDefault("1078")));
+        if (vm.PaymentCurrencyItemsSource.Any(x => x.OptionValue.Equals(row.GetValueOrDefault("1216"))))
+            vm.PaymentCurrencyItemSelected = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue.Equals(row.GetValueOrDefault("1216")));
         if (vm.DomesticBeneficiaryItemsSource.Any(x => x.OptionValue.Equals(row.GetValueOrDefault("1058"))))
             vm.DomesticBeneficiaryItemSelected = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue.Equals(row.GetValueOrDefault("1058")));
         vm.Amount.Value = row.GetValueOrDefault("1036") ?? string.Empty;
