@@ -278,6 +278,8 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
 						vm.ExchangeRate = data["1071"];
 						vm.EquivalentAmountInBaseCurrency = data["1461"];
 						vm.HashData = data["1554"];
+						vm.TransferFee = data["1756"];
+						vm.IsFeeVisible = feeIndicator && !string.IsNullOrEmpty(vm.TransferFee);
 						vm.TransferAmount = AppUtility.ConvertAmountToCurrencySpecific(string.IsNullOrEmpty(data["1073"]) ? "0.00" : data["1073"], data["1086"], false, true, false);
 						vm.HighPriorityCurr = data["1561"];
 						vm.LowPriorityCurr = data["1562"];
