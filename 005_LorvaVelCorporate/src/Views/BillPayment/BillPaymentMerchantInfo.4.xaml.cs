@@ -222,7 +222,7 @@ public partial class BillPaymentMerchantInfo : IQueryAttributable
 		if (vm.isCrossCurr)
 		{
 			vmResult.TopSection.Add(new Detail {Value = vm.isShowRate ? DraraRiaResx.label_rate + " " + $@"{string.Format("{0:0,0}", AppUtility.ConvertAmountToCurrencySpecific("1", vm.LowPriorityCurr))} = {string.Format("{0:0,0}", AppUtility.ConvertExchangeRateToCurrencySpecific(vm.ExchangeRate, vm.HighPriorityCurr))}" : "", Style = "DisplayRate"} );
-			vmResult.TopSection.Add(new Detail {Value = DraraRiaResx.label_Debit + ": " + Convert.ToString(AppUtility.ConvertAmountToCurrencySpecific(vm.TransferAmount, vm.PayFromItemSelected.Currency)).Trim(), Style="Item3"} );
+			vmResult.TopSection.Add(new Detail {Value = DraraRiaResx.label_Debit + ": " + Convert.ToString(AppUtility.ConvertAmountToCurrencySpecific(vm.SellRate, vm.PayFromItemSelected.Currency)).Trim(), Style="Item3"} );
 		}
 
 		string tempGridValue = Convert.ToString(vm.PrefilledData + " " + vm.ConsumerNumber.Value);

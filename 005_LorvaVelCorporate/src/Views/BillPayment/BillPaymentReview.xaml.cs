@@ -109,6 +109,7 @@ public partial class BillPaymentReview : ContentPage, IQueryAttributable
                     _vm.WalletProvider = _vm.ReviewDataModel.WalletProvider;
                     _vm.Notes = _vm.ReviewDataModel.Notes;
                     _vm.Amount = _vm.ReviewDataModel.Amount;
+                    _vm.DisplayAmount = _vm.ReviewDataModel.DisplayAmount;
                     _vm.TagImage = _vm.ReviewDataModel.TagImage;
                     _vm.IsFeeVisible = _vm.ReviewDataModel.IsFeeVisible;
                     _vm.isShowRate = _vm.ReviewDataModel.IsShowRate;
