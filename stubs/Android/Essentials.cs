@@ -3,7 +3,7 @@
 // its Android build answers. MauiApplication installs, through Essentials' own SetCurrent hooks,
 // Android answers for AppInfo, DeviceInfo and DeviceDisplay (from AndroidHost) and Preferences
 // (Android's shared preferences, held in memory: each run starts as a fresh install) and Geolocation
-// (the phone's position, AndroidHost.Location), Browser and Launcher (the address or file handed to
+// (the phone's position, AndroidHost.Location), Browser, Launcher and Share (the address or file handed to
 // another app, kept), and MainThread
 // below replaces the Essentials class of that name inside this assembly (compiler warning CS0436;
 // internal, so other assemblies still see Essentials' own): the main thread is the thread that
@@ -56,6 +56,7 @@ namespace Microsoft.Maui.ApplicationModel
 namespace Microsoft.Maui
 {
     using Microsoft.Maui.ApplicationModel;
+    using Microsoft.Maui.ApplicationModel.DataTransfer;
 
     internal static class EssentialsOnAndroid
     {
@@ -69,6 +70,7 @@ namespace Microsoft.Maui
             SetCurrent(typeof(Geolocation), new AndroidGeolocation());
             SetCurrent(typeof(Browser), new AndroidBrowser());
             SetCurrent(typeof(Launcher), new AndroidLauncher());
+            SetCurrent(typeof(Share), new AndroidShare());
         }
 
         static void SetCurrent(Type facade, object implementation) =>
@@ -159,6 +161,22 @@ namespace Microsoft.Maui
             public Task<bool> OpenAsync(Uri uri) => Open(uri);
             public Task<bool> OpenAsync(OpenFileRequest request) => Open(request);
             public Task<bool> TryOpenAsync(Uri uri) => Open(uri);
+        }
+
+        /// <summary>The share sheet: the phone hands the text or files to the app the user picks; the stand-in keeps each request it was given.</summary>
+        sealed class AndroidShare : IShare
+        {
+            public List<object> Shared { get; } = new();
+
+            Task Keep(object given)
+            {
+                lock (Shared) Shared.Add(given);
+                return Task.CompletedTask;
+            }
+
+            public Task RequestAsync(ShareTextRequest request) => Keep(request);
+            public Task RequestAsync(ShareFileRequest request) => Keep(request);
+            public Task RequestAsync(ShareMultipleFilesRequest request) => Keep(request);
         }
 
         sealed class AndroidDeviceDisplay : IDeviceDisplay
