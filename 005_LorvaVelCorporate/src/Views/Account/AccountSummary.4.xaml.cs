@@ -332,8 +332,8 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
             if (LoanDetailsResponse != null)
             {
                 loanDetails["1471"] = LoanDetailsResponse["1031"];
-                loanDetails["1276"] = AppUtility.ConvertAmountToCurrencySpecific(LoanDetailsResponse["1276"], LoanDetailsResponse["1043"]) + " " + LoanDetailsResponse["1043"];
-                loanDetails["1132"] = AppUtility.ConvertAmountToCurrencySpecific(LoanDetailsResponse["2536"], LoanDetailsResponse["1043"]) + " " + LoanDetailsResponse["1043"];
+                loanDetails["1276"] = AppUtility.ConvertAmountToCurrencySpecific(LoanDetailsResponse["1276"], LoanDetailsResponse["1043"]);
+                loanDetails["1132"] = AppUtility.ConvertAmountToCurrencySpecific(LoanDetailsResponse["2536"], LoanDetailsResponse["1043"]);
                 loanDetails["1298"] = LoanDetailsResponse.ContainsKey("1298") && !string.IsNullOrEmpty(LoanDetailsResponse["1298"]) && LoanDetailsResponse["1298"].Trim() != "" ? LoanDetailsResponse["1298"] : LoanDetailsResponse["1589"];
                 var maturardate = new DateTime(long.Parse(LoanDetailsResponse["1934"]));
                 loanDetails["1570"] = maturardate.ToString("dd MMM, yyyy");
