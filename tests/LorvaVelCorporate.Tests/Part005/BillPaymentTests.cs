@@ -60,6 +60,11 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.Contains("412.75 USD", shown);
             var made = Recorded().Single();
             Assert.Equal(("PAYMENT", "Waiting For Checker", "412.75", "EDC-2026-1101"), (made["1444"], made["1105"], made["1036"], made["1991"]));
+
+            // Right after it, the own-account and same-bank forms list the accounts with their balances: both go on to their review.
+            LorvaVelCorporate.Tests.Part007.OwnAccountTransferJourneyTests.ReviewOwnAccountTransfer(program, "100");
+            var sameBank = LorvaVelCorporate.Tests.Part007.OwnAccountTransferJourneyTests.FillSameBankTransfer(program, "USD", "60", "Stock");
+            program.Until(() => ((LorvaVel.Corporate.ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel)sameBank.BindingContext).IsButtonEnable);
         }
 
         /// <summary>A KHR bill (the water supply's 380,000 KHR) paid from the USD account: the balance check takes the debit in USD.</summary>
@@ -69,6 +74,10 @@ namespace LorvaVelCorporate.Tests.Part005
             using var program = RunningProgram.LoggedOn();
             Fill(program, OpenTheElectricityForm(program, "Phnom Penh Water Supply"), "WSA-2026-0777", "380000");
             var review = program.WaitFor<BillPaymentReview>();
+            // The review: the debit the bank quoted, in USD, and beside "Receiver acct will get" the form's priced total (with the fee).
+            var shown = PagePrinter.Texts(review).ToList();
+            Assert.Contains("Debit: 92.23 USD", shown);
+            Assert.Equal("92.53 USD", shown[shown.IndexOf(LorvaVel.Shared.Resources.DraraRiaResx.msg_receiver_acct_will_get) + 1]);
             program.Do(() => RunningProgram.Descendants<Button>(review).First(b => b.Text == "Confirm").SendClicked());
             var ways = review.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
             program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "FCards")));

@@ -60,7 +60,7 @@ namespace LorvaVelCorporate.Tests.Part007
             program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferTo"), form.FindByName<PopUpAccountDropDown>("TransferToPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000102");
         }
 
-        /// <summary>4.2 up to the review: USD account to KHR account, this amount (and, when asked, recurring monthly).</summary>
+        /// <summary>4.2 up to the review: USD account to KHR account, this amount (and, when asked, recurring monthly from <see cref="Start"/> to <see cref="End"/>).</summary>
         internal static BetweenYourAccountsReview ReviewOwnAccountTransfer(RunningProgram program, string amount, bool monthly = false)
         {
             OpenFromTransferList(program, "InterAccount");
@@ -70,20 +70,42 @@ namespace LorvaVelCorporate.Tests.Part007
             program.TypeAmount(form.FindByName<EntryItemAmount>("txtDebitAmount"), amount);
             program.Do(() => form.FindByName<EntryItemEditor>("txtTransferPurpose").InputText = "Salary float");
             if (monthly)
-                ChooseMonthly(program, form);
+                ChooseRecurring(program, form, "MONTHLY");
             program.Until(() => vm.IsButtonEnable);
             program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
             return program.WaitFor<BetweenYourAccountsReview>();
         }
 
-        /// <summary>The form's recurring control: "Recurring" tapped, its frequency field tapped and Monthly chosen in the pop-up it opens.</summary>
-        private static void ChooseMonthly(RunningProgram program, Page form)
+        private static readonly System.DateTime Start = new(2027, 1, 5), End = new(2027, 6, 5);
+
+        /// <summary>
+        /// The form's recurring control: "Recurring" tapped, Continue refused with no frequency (the field marked), the frequency field tapped
+        /// and this one chosen in the pop-up it opens (the field shows it), then <see cref="Start"/> and <see cref="End"/> picked on its calendars.
+        /// </summary>
+        private static void ChooseRecurring(RunningProgram program, Page form, string frequency)
         {
             var recurring = form.FindByName<RecurringControl>("RecurringControl");
+            var field = RunningProgram.Descendants<EntryItemDropdown>(recurring).First();
             program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Label>(recurring).First(l => l.Text == LorvaVel.Shared.Resources.DraraRiaResx.label_recurring_transfer)));
-            program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<EntryItemDropdown>(recurring).First()));
+            program.Until(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").IsEnabled);
+            TransferForms.Press(program, form, "Continue");
+            Assert.True(field.InputIsNotValid);
+            Assert.Same(form, program.Shown);
+            program.Do(() => RunningProgram.Tap(field));
             program.Until(() => form.FindByName<View>("FrequencyPopup").IsVisible);
-            TransferForms.Choose(program, form, "FrequencyPopup", f => f.OptionValue == "M");
+            TransferForms.Choose(program, form, "FrequencyPopup", f => f.OptionValue == frequency[..1]);
+            Assert.Equal(AppUtility.GetResource("lbl_TRANSFER_" + frequency), field.InputText);
+            var dates = RunningProgram.Descendants<EntryItemDate>(recurring).Skip(1).Select(d => d.FindByName<LorvaVel.Corporate.CustomControl.CustomDatePicker>("customDate")).ToList();
+            program.Do(() => (dates[0].Date, dates[1].Date) = (Start, End));
+        }
+
+        /// <summary>The instruction's frequency and its start and end (1302, 1306) as the bank recorded them, and the start Schedule shows.</summary>
+        private static void AssertScheduled(RunningProgram program, BFDictionary<string, string> row, string frequency)
+        {
+            Assert.Equal((frequency[..1], frequency, Start.Ticks.ToString(), End.Ticks.ToString()), (row["1307"], row["1328"], row["1302"], row["1306"]));
+            ScheduleTests.OpenFromTheSideMenu(program);
+            program.RunUntil(() => program.Shown is LorvaVel.Corporate.Schedule.Schedule s && !((LorvaVel.Corporate.ViewModel.Schedule.ScheduleViewModel)s.BindingContext).IsScheduledInstructionResultEmpty);
+            Assert.Equal("Jan 05, 2027", Assert.Single(((LorvaVel.Corporate.ViewModel.Schedule.ScheduleViewModel)program.Shown.BindingContext).ScheduledIntructionList).NextPaymentDate);
         }
 
         private static BFDictionary<string, string> LastInstruction(string type) =>
@@ -141,26 +163,33 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal(before - 100m, Balance("001100000101"));
         }
 
+        /// <summary>4.3 filled: from the USD account to Mekong Supplies, in this currency, this amount and note (the bank prices the amount once typed).</summary>
+        internal static Payment FillSameBankTransfer(RunningProgram program, string currency, string amount, string note)
+        {
+            OpenFromTransferList(program, "SameBank");
+            var form = program.WaitFor<Payment>();
+            TransferForms.Pick(program, form, "ddlTransferFrom", "TransferFromPopUp", a => a.AccountNumber == "001100000101");
+            TransferForms.Pick(program, form, "ddlDomesticBeneficiary", "DomesticBeneficiaryPopup", b => b.OptionValue == "001200000201");
+            TransferForms.Pick(program, form, "ddlCurrency", "CurrencyPopup", c => c.OptionValue == currency);
+            TransferForms.Type(program, form, "txtAmount", amount);
+            TransferForms.Type(program, form, "txtNote", note);
+            return form;
+        }
+
         [Fact]
         public void MakerPaysAnotherCustomerOfTheBankInKhrFromTheUsdAccount()
         {
             using var program = Maker();
-            OpenFromTransferList(program, "SameBank");
-            var form = program.WaitFor<Payment>();
+            var form = FillSameBankTransfer(program, "KHR", "50000", "Invoice 2026-118");
             var vm = (TransferToCABAccPaymentViewModel)form.BindingContext;
-            program.Choose(form.FindByName<EntryItemDropdown>("ddlTransferFrom"), form.FindByName<PopUpAccountDropDown>("TransferFromPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
-            program.Choose(form.FindByName<EntryItemDropdown>("ddlDomesticBeneficiary"), form.FindByName<PopupDropDown>("DomesticBeneficiaryPopup"), b => ((PopupDropDownModel)b).OptionValue == "001200000201");
-            program.Choose(form.FindByName<EntryItemDropdown>("ddlCurrency"), form.FindByName<PopupDropDown>("CurrencyPopup"), c => ((PopupDropDownModel)c).OptionValue == "KHR");
-            program.TypeAmount(form.FindByName<EntryItemAmount>("txtAmount"), "50000");
-            program.Do(() => form.FindByName<EntryItemEditor>("txtNote").InputText = "Invoice 2026-118");
             // Priced by the bank once typed: 50,000 KHR is debited from the USD account at the bank's rate.
             Assert.Equal("12.14 USD", vm.EquiAmount);
             program.Until(() => vm.IsButtonEnable);
             program.Do(() => RunningProgram.Descendants<Button>(form).First(b => b.Text == "Continue").SendClicked());
             var review = program.WaitFor<Review>();
-            // Its summary: what is about to be sent, the rate, and the receiver.
+            // Its summary: what is about to be sent, the rate, the bank's fee, and the receiver.
             var summary = PagePrinter.Texts(review.FindByName<PayerConfirmationPanel>("ConfirmationPanel")).ToList();
-            Assert.All(new[] { "50,000.00 KHR", "Rate 1.00 USD = 4,080.00 KHR", "Mekong Supplies Co.", "001200000201" }, line => Assert.Contains(line, summary));
+            Assert.All(new[] { "50,000.00 KHR", "Rate 1.00 USD = 4,080.00 KHR", "Transfer fee 0.50 USD", "Mekong Supplies Co.", "001200000201" }, line => Assert.Contains(line, summary));
             ConfirmWithOtp(program, review);
             program.WaitFor<BankFlexModalPopup>();
 
@@ -174,7 +203,7 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.True(Balance("001100000101") < before);
         }
 
-        /// <summary>4.2 with "Recurring" chosen: 75 USD a month to the KHR account, recorded by the bank as recurring, monthly.</summary>
+        /// <summary>4.2 with "Recurring" chosen: 75 USD a month to the KHR account, recorded by the bank as recurring, monthly, from and to the dates picked.</summary>
         [Fact]
         public void MakerSetsUpAMonthlyTransferBetweenOwnAccounts()
         {
@@ -182,28 +211,24 @@ namespace LorvaVelCorporate.Tests.Part007
             ConfirmWithOtp(program, ReviewOwnAccountTransfer(program, "75", monthly: true));
             program.WaitFor<BankFlexModalPopup>();
             var row = LastInstruction("INTER_ACCOUNT_TRANSFER");
-            Assert.Equal(("Recurring", "M", "MONTHLY", "75.00"), (row["1063"], row["1307"], row["1328"], row["1036"]));
+            Assert.Equal(("Recurring", "75.00"), (row["1063"], row["1036"]));
+            AssertScheduled(program, row, "MONTHLY");
         }
 
-        /// <summary>4.3 with "Recurring" chosen: 60 USD a month to another customer of the bank, recorded as recurring, monthly.</summary>
+        /// <summary>4.3 with "Recurring" chosen: 60 USD a week to another customer of the bank, recorded as recurring, weekly, from and to the dates picked.</summary>
         [Fact]
-        public void MakerSetsUpAMonthlyPaymentToAnotherCustomerOfTheBank()
+        public void MakerSetsUpAWeeklyPaymentToAnotherCustomerOfTheBank()
         {
             using var program = Maker();
-            OpenFromTransferList(program, "SameBank");
-            var form = program.WaitFor<Payment>();
-            TransferForms.Pick(program, form, "ddlTransferFrom", "TransferFromPopUp", a => a.AccountNumber == "001100000101");
-            TransferForms.Pick(program, form, "ddlDomesticBeneficiary", "DomesticBeneficiaryPopup", b => b.OptionValue == "001200000201");
-            TransferForms.Pick(program, form, "ddlCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
-            TransferForms.Type(program, form, "txtAmount", "60");
-            TransferForms.Type(program, form, "txtNote", "Monthly supplies");
-            ChooseMonthly(program, form);
+            var form = FillSameBankTransfer(program, "USD", "60", "Weekly supplies");
+            ChooseRecurring(program, form, "WEEKLY");
             program.Until(() => ((TransferToCABAccPaymentViewModel)form.BindingContext).IsButtonEnable);
             TransferForms.Press(program, form, "Continue");
             ConfirmWithOtp(program, program.WaitFor<Review>());
             program.WaitFor<BankFlexModalPopup>();
             var row = LastInstruction("TRANSFER_TO_SAME_BANK");
-            Assert.Equal(("Recurring", "M", "MONTHLY", "60.00", "001200000201"), (row["1063"], row["1307"], row["1328"], row["1036"], row["1058"]));
+            Assert.Equal(("Recurring", "60.00", "001200000201"), (row["1063"], row["1036"], row["1058"]));
+            AssertScheduled(program, row, "WEEKLY");
         }
 
         [Fact]

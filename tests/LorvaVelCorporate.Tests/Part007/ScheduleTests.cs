@@ -81,7 +81,7 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>The side menu's Schedule row (2460), tapped.</summary>
-        private static void OpenFromTheSideMenu(RunningProgram run)
+        internal static void OpenFromTheSideMenu(RunningProgram run)
         {
             var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)run.Window.Page).FlyoutContent;
             run.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "2460")));
