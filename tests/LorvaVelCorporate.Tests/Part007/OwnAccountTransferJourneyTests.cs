@@ -76,7 +76,9 @@ namespace LorvaVelCorporate.Tests.Part007
             return program.WaitFor<BetweenYourAccountsReview>();
         }
 
-        private static readonly System.DateTime Start = new(2027, 1, 5), End = new(2027, 6, 5);
+        /// <summary>The start and end picked: within the 30 days after the bank's next working date that the calendars offer.</summary>
+        private static System.DateTime Start => System.DateTime.ParseExact(AppUtility.NextWorkingDate, "yyyyMMdd", null).AddDays(5);
+        private static System.DateTime End => Start.AddDays(14);
 
         /// <summary>
         /// The form's recurring control: "Recurring" tapped, Continue refused with no frequency (the field marked), the frequency field tapped
@@ -105,7 +107,7 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal((frequency[..1], frequency, Start.Ticks.ToString(), End.Ticks.ToString()), (row["1307"], row["1328"], row["1302"], row["1306"]));
             ScheduleTests.OpenFromTheSideMenu(program);
             program.RunUntil(() => program.Shown is LorvaVel.Corporate.Schedule.Schedule s && !((LorvaVel.Corporate.ViewModel.Schedule.ScheduleViewModel)s.BindingContext).IsScheduledInstructionResultEmpty);
-            Assert.Equal("Jan 05, 2027", Assert.Single(((LorvaVel.Corporate.ViewModel.Schedule.ScheduleViewModel)program.Shown.BindingContext).ScheduledIntructionList).NextPaymentDate);
+            Assert.Equal(Start.ToString("MMM dd, yyyy"), Assert.Single(((LorvaVel.Corporate.ViewModel.Schedule.ScheduleViewModel)program.Shown.BindingContext).ScheduledIntructionList).NextPaymentDate);
         }
 
         private static BFDictionary<string, string> LastInstruction(string type) =>
