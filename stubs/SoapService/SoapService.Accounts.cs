@@ -29,7 +29,7 @@ public partial class SoapService
     /// <summary>Configuration row (52): base currency, currency order, page sizes and limits callers read.</summary>
     BFDictionary<string, string> ConfigRow() => Row(DeviceConstants.DRARARIA_CONFIGURATION_DATA_BUNDLE,
         "1192", _seed.BaseCurrency, "1848", string.Join(",", OwnAccounts.Select(a => a.Currency).Distinct()), "1499", "10,20,50", "2015", "", "1996", PageSize.ToString(),
-        "2487", "30", "2488", "30", "2369", "10000", "2371", "pdf,jpg,png", "2372", "5", "2525", "140", "1093", DateTime.Today.ToString("yyyyMMdd"),
+        "2487", "365", "2488", "365", "2369", "10000", "2371", "pdf,jpg,png", "2372", "5", "2525", "140", "1093", DateTime.Today.ToString("yyyyMMdd"),
         "1315", _seed.SwiftBic, "1446", _seed.SwiftBic, "1627", _seed.FinancialInstitutionId, "BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE", _seed.TopUpCategory, "CATEGORIES_WITH_DIRECT_INVOICE_NUMBER", _seed.DirectInvoiceCategory,
         "bill.payment.category.to.display", string.Join(",", _seed.BillerCategories.Select(c => c.Id)), "amount.format.in.biller.merchant", "");
 
