@@ -140,7 +140,7 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         /// <summary>The bank's message laid over the page (ShowBankflexAlert's pop-up in its AbsoluteMainLayout), once it shows.</summary>
-        private static string Message(RunningProgram program, Page page)
+        internal static string Message(RunningProgram program, Page page)
         {
             program.Until(() => RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(page).Any(a => a.IsVisible), 10);
             return RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(page).First(a => a.IsVisible).PopupContent;

@@ -58,14 +58,41 @@ namespace LorvaVelCorporate.Tests.Part007
             }
         }
 
-        /// <summary>13.1: the signed-on settings (the side menu's row) change the language from their Language row.</summary>
+        /// <summary>The signed-on settings, from the side menu's row (1964).</summary>
+        private static Settings OpenFromTheSideMenu(RunningProgram run)
+        {
+            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)run.Window.Page).FlyoutContent;
+            run.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1964")));
+            return run.WaitFor<Settings>();
+        }
+
+        /// <summary>13.1: the signed-on settings change the language from their Language row.</summary>
         [Fact]
         public void TheSettingsLanguageRowChangesTheLanguage()
         {
             using var run = RunningProgram.LoggedOn();
-            var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)run.Window.Page).FlyoutContent;
-            run.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1964")));
-            Assert.Equal(("km-KH", "en-US"), PickKhmerThenEnglish(run, run.WaitFor<Settings>(), "Language"));
+            Assert.Equal(("km-KH", "en-US"), PickKhmerThenEnglish(run, OpenFromTheSideMenu(run), "Language"));
+        }
+
+        /// <summary>13.1: on a phone whose fingerprint sensor has no finger enrolled, the fingerprint switched on is
+        /// refused with the message on the settings page, and the switch goes back off.</summary>
+        [Fact]
+        public void TheFingerprintSwitchedOnWithNoFingerEnrolledShowsWhy()
+        {
+            using var run = new RunningProgram(() =>
+            {
+                AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01");
+                RunningProgram.UseDeviceWithFingerprint();
+            });
+            run.WaitFor<LorvaVel.Corporate.Views.Login.Login>();
+            run.LogOnOrFail();
+            var settings = OpenFromTheSideMenu(run);
+            var toggle = settings.FindByName<Switch>("biometricToggle");
+
+            run.Do(() => toggle.IsToggled = true);
+
+            Assert.Equal(LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled, Part005.AuthorisationTests.Message(run, settings));
+            Assert.False(toggle.IsToggled);
         }
 
         /// <summary>2.5 and 13.3: from the start, the welcome guide's guest mode opens the guest home, whose settings change
