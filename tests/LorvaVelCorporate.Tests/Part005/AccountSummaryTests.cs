@@ -113,7 +113,7 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.DoesNotContain(summary.groupedListObs.SelectMany(g => g), a => a.AccountNumber == "001100000102");
             Assert.Contains(summary.groupedListObs.SelectMany(g => g), a => a.AccountNumber == "001100000101");
 
-            // The hidden accounts' heading, tapped, asks for the PIN (the pop-up's default); after it the account is listed again.
+            // The hidden accounts' heading, tapped, asks for the PIN (the pop-up's default): a wrong one is refused on the pad; after the right one the account is listed again.
             var shown = (AccountSummary)program.Shown;
             var list = shown.FindByName<CollectionView>("AccountSummaryFrame");
             var heading = (Label)list.GroupHeaderTemplate.CreateContent();
@@ -123,6 +123,8 @@ namespace LorvaVelCorporate.Tests.Part005
             var ways = shown.FindByName<AuthorisationMechanismPopup>("authorisationMechanism");
             program.Until(() => ways.IsVisible);
             program.Do(() => RunningProgram.Tap(RunningProgram.Descendants<Border>(ways).First(b => b.ClassId == "1827")));
+            program.EnterOnPad("111111");
+            Assert.Equal("The PIN you entered is not correct.", AuthorisationTests.Message(program, program.Shown));
             program.EnterOnPad("135790");
             program.Until(() => program.Shown == shown);
             program.Until(() => summary.groupedListObs.SelectMany(g => g).Any(a => a.AccountNumber == "001100000102"));

@@ -39,7 +39,7 @@ public partial class AccountSummary
             }
         }
         var response = await AppUtility.WebServiceManager.NativeMBGetHiddenAccountsAsync(new ObservableCollection<Dictionary<string, string>> { request });
-        if (Utility.CheckForException(response, this))
+        if (Utility.CheckForException(response, _page ?? this))
         {
             NativeMBGetHiddenAccountsCompleted(response);
         }
