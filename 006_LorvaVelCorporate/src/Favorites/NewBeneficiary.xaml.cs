@@ -178,10 +178,10 @@ public partial class NewBeneficiary : ContentPage, IQueryAttributable
             { "1017", "62" },
             { "1253", "DOMESTIC_PAYMENT_SINGLE"}
         });
-        NativeMBRetreiveBeneficiaryDataResult(await AppUtility.WebServiceManager.NativeMBRetreiveBeneficiaryDataAsync(parameters));
+        NativeMBRetreiveBeneficiaryDataResult(await AppUtility.WebServiceManager.NativeMBRetreiveBeneficiaryDataAsync(parameters), type);
     }
 
-    private void NativeMBRetreiveBeneficiaryDataResult(IList<BFDictionary<string, string>> rList)
+    private void NativeMBRetreiveBeneficiaryDataResult(IList<BFDictionary<string, string>> rList, string picked)
     {
         IList<BFDictionary<string, string>> parsedResponse = rList;
         if (Utility.CheckForException(parsedResponse))
@@ -190,7 +190,7 @@ public partial class NewBeneficiary : ContentPage, IQueryAttributable
             {
                 // In edit mode the type comes from the stored map's "1253" value, which may be
                 // "SETUP_ORDINARY_BENEFICIARY", rather than from the picker.
-                var type = vm.IsEdit ? _paymentMap["1253"] : vm.BeneficiaryTypeItemSelected.OptionValue;
+                var type = vm.IsEdit ? _paymentMap["1253"] : picked;
 
                 switch (type)
                 {

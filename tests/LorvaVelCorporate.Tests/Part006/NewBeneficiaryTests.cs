@@ -101,6 +101,19 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Contains(("SETUP_OVERSEAS_BENEFICIARY", "SG1200998877", "Merlion Traders Pte"), Recorded(program));
         }
 
+        /// <summary>The first pick of "to a local bank" lists the local banks; the one tapped fills the bank field.</summary>
+        [Fact]
+        public void TheFirstPickOfALocalBankListsTheBanks()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var (page, vm) = OpenFromTheList(program);
+
+            TransferForms.Pick(program, page, "ddlBeneficiaryType", "BeneficiaryTypePopup", x => x.OptionValue == "2037");
+            TransferForms.Pick(program, page, "ddlBeneficiaryBank", "BeneficiaryBankPopup", b => b.OptionValue == "TSB");
+
+            Assert.Equal("Tonle Sap Bank", vm.BeneficiaryBank.Value);
+        }
+
         [Fact]
         public void AnEmptyFormOrAWrongOtpCreatesNothing()
         {
