@@ -80,6 +80,12 @@ namespace LorvaVelCorporate.Tests.Part006
             var confirmation = program.WaitFor<DepositedPopup>();
             var deposit = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "109")["1031"];
             Assert.Equal(deposit, ((LorvaVel.Corporate.ViewModel.BankFlexModalPopup.DepositPopUpViewModel)confirmation.BindingContext).result["1031"]);
+            // The card shows what the form handed it: the new account, the amount, the term and the maturity date.
+            var shown = global::Start.PagePrinter.Texts(confirmation).ToList();
+            Assert.Contains(shown, t => t.EndsWith(deposit));
+            Assert.Contains(shown, t => t.Contains("3,000.00"));
+            Assert.Contains("12 months terms", shown);
+            Assert.Contains(vm.MatureDate.Value, shown);
             // The popup has the new account's transactions (its opening credit) for its details.
             program.Until(() => RunningProgram.Private<IList<BFDictionary<string, string>>>(confirmation, "transBundle") != null);
         }

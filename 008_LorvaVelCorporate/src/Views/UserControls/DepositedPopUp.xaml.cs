@@ -50,6 +50,15 @@ public partial class DepositedPopup : ContentPage, IQueryAttributable
                         vm.result = query["2"] as BFDictionary<string, string>;
                     }
                 }
+                // The texts the opening page hands over, under the keys NavigationParamConstants names after these properties.
+                foreach (var (key, property) in new[] { ("174", PopupHeaderTextProperty), ("175", BottomTextProperty), ("176", ButtonTextProperty),
+                             ("180", _term), ("181", _maturityDate), ("183", DisplayHeaderProperty), ("32", _amount) })
+                {
+                    if (query.TryGetValue(key, out var text) && text is string)
+                    {
+                        SetValue(property, text);
+                    }
+                }
 
             }
 
