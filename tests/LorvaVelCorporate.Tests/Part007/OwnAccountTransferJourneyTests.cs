@@ -76,7 +76,7 @@ namespace LorvaVelCorporate.Tests.Part007
             return program.WaitFor<BetweenYourAccountsReview>();
         }
 
-        /// <summary>The start and end picked: within the 30 days after the bank's next working date that the calendars offer.</summary>
+        /// <summary>The start and end picked: days after the bank's next working date, within the days ahead (2487, 2488) that the calendars offer.</summary>
         private static System.DateTime Start => System.DateTime.ParseExact(AppUtility.NextWorkingDate, "yyyyMMdd", null).AddDays(5);
         private static System.DateTime End => Start.AddDays(14);
 
