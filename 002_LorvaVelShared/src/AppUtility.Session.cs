@@ -74,7 +74,6 @@ public static partial class AppUtility
     public static void ResetGetAccountWithBalanceAndRetrieveBillPaymentCustomerRelatedDetailsForCaching()
     {
         AccountBalanceResponseList = null;
-        CommercialExchangeRateList = null;
         IsCustomerDataLoadedInLocalDB = false;
         IsBillPaymentDataLoadedInLocalDB = false;
     }

@@ -196,9 +196,11 @@ public partial class SoapService
         foreach (var key in new[] { "1127", "1200", "1204", "1290", "1302", "1306", "1307", "1319", "1328", "1366", "1367", "1448", "1450", "1451", "1556", "1557", "1577", "1578",
                      "1579", "1580", "1581", "1589", "1636", "1675", "1737", "1917", "1991", "2059", "2060", "2061", "2160", "2265", "2306", "2324", "2325", "2352", "2362", "2466", "2494", "2495", "2528" })
             row.TryAdd(key, Req.Get(m, key));
-        // A bill payment's biller as the bank knows it: name, category, code, account, prefix (its edit reads them).
+        // A bill payment's biller as the bank knows it: name, category, code, account, prefix (its edit reads them)
+        // and its bill number's captions (the bill view reads them).
         if (ins.Type == "PAYMENT" && _seed.Billers.FirstOrDefault(b => b.Id == Req.Get(m, "1126")) is { } biller)
-            foreach (var (key, value) in new[] { ("1125", biller.Name), ("1578", biller.Category), ("1579", biller.Code), ("1580", biller.Account), ("1581", biller.Prefix) })
+            foreach (var (key, value) in new[] { ("1125", biller.Name), ("1578", biller.Category), ("1579", biller.Code), ("1580", biller.Account), ("1581", biller.Prefix),
+                         ("2059", BillNumberCaption), ("2060", BillNumberCaption), ("2061", BillNumberCaption), ("2528", BillNumberCaption) })
                 if (row[key] == "") row[key] = value;
         // The pair of currencies its rate (1071: credited per unit debited) is quoted in; the views print "1 {1591} = {1071} {1592}" for a cross-currency one.
         var (sc, dc) = (ins.SourceCurrency ?? "", ins.DestinationCurrency ?? "");

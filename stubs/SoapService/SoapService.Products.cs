@@ -13,16 +13,19 @@ public partial class SoapService
 {
     // ---- bills and top-up --------------------------------------------------------------------
 
+    /// <summary>The caption a biller gives its bill number, in every language (2059, 2060, 2061, 2528, 2557).</summary>
+    const string BillNumberCaption = "Invoice Number";
+
     IEnumerable<BFDictionary<string, string>> BillerRows(Func<Biller, bool> which)
     {
         foreach (var b in _seed.Billers.Where(which))
         {
             yield return Row(DeviceConstants.BILLER_DATA_BUNDLE, "1125", b.Name, "1126", b.Id, "1578", b.Category, "1579", b.Code, "1580", b.Account, "1105", "ACTIVE",
                 "2005", "", "2046", b.Name, "2047", b.Name, "2530", b.Name, "1043", b.Currency, "1577", "N", "1216", b.Currency, "1849", Amt(b.Min), "1878", Amt(b.Max),
-                "1141", "Invoice Number", "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number",
+                "1141", BillNumberCaption, "2059", BillNumberCaption, "2060", BillNumberCaption, "2061", BillNumberCaption, "2528", BillNumberCaption, "2557", BillNumberCaption,
                 "1794", "", "1877", "", "1880", "Y", "1881", "2", "1876", "", "1806", "", "1810", "1");
-            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", "Invoice Number", "1142", "1", "1885", "Y", "1882", "4",
-                "2059", "Invoice Number", "2060", "Invoice Number", "2061", "Invoice Number", "2528", "Invoice Number", "2557", "Invoice Number");
+            yield return Row(DeviceConstants.BILLER_FIELD_DATA_BUNDLE, "1126", b.Id, "1141", BillNumberCaption, "1142", "1", "1885", "Y", "1882", "4",
+                "2059", BillNumberCaption, "2060", BillNumberCaption, "2061", BillNumberCaption, "2528", BillNumberCaption, "2557", BillNumberCaption);
             yield return Row(DeviceConstants.BILLER_VALIDATION_DATA_BUNDLE, "1126", b.Id, "1849", Amt(b.Min), "1878", Amt(b.Max), "1794", "", "1882", "ALPHANUMERIC",
                 "1877", "N", "1880", "Y", "1881", "", "1876", b.Prefix, "1806", b.Prefix.Length.ToString(), "1043", b.Currency);
         }
@@ -235,6 +238,8 @@ public partial class SoapService
         var rows = CreatePayment(q, type, "", product.Name, ccy, source);
         if (rows[0]["1017"] == "50")
         {
+            // The deposit pages read an instruction waiting for the checker as "InProcess".
+            if (rows[0]["1473"] == WaitingForChecker) rows[0]["1473"] = "InProcess";
             var kind = new BFDictionary<string, string>(rows[0]) { ["1017"] = kindBundle };
             // The deposit once opened (FDNewForm01 reads its number, term, amount and dates, the dates as DateTime ticks).
             if (Find(rows[0]["1058"]) is { ProductType: "Deposit" } d)

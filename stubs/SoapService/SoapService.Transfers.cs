@@ -231,6 +231,8 @@ public partial class SoapService
                      // the rest of what the favourites list (FavoritesList) reads from a template row
                      "1083", "1171", "1283", "1316", "1437", "1446", "1447", "1448", "1450", "1451", "1489", "1490", "1556", "1577", "1580", "1581", "1671", "1735", "1754", "1889", "1905", "1930", "1992", "2046", "2047", "2050", "2189", "2203", "2211", "2212", "2230", "2237", "2238", "2243", "2245", "2272", "2273", "2280", "2281", "2282", "2283", "2284", "2285", "2286", "2287", "2288", "2289", "2290", "2530", "PROMO_CODE", "NOTE" })
             row[k] = Req.Get(t.Map, k);
+        // the app records a favourite's currency under 1216 (or 1043); the favourites list reads it from 1731
+        row["1731"] = new[] { "1731", "1216", "1043" }.Select(k => Req.Get(t.Map, k)).FirstOrDefault(v => !string.IsNullOrEmpty(v)) ?? string.Empty;
         row["1436"] = t.Name; row["1440"] = t.Id; row["1444"] = t.Type;
         return row;
     }

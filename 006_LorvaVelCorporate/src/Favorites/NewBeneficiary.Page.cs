@@ -120,8 +120,9 @@ public partial class NewBeneficiary
             ["1386"] = vm.OverseasAddress.Value ?? string.Empty,
             ["1360"] = vm.CountryItemSelected?.OptionValue ?? string.Empty,
             ["1735"] = vm.Country.Value ?? string.Empty,
-            ["1460"] = vm.BankSwift.Value ?? string.Empty,
-            ["1459"] = vm.BeneficiaryBankName ?? string.Empty,
+            // A SWIFT pick sends its BIC and its bank; an edit keeps the BIC it was handed.
+            ["1460"] = vm.BankSwiftItemSelected?.SelectedItems != null ? vm.BankSwiftItemSelected.OptionValue : vm.BankSwift.Value ?? string.Empty,
+            ["1459"] = vm.BankSwiftItemSelected?.SelectedItems?.GetValueOrDefault("1316") ?? vm.BeneficiaryBankName ?? string.Empty,
             ["1363"] = vm.BeneficiaryBankBSB.Value ?? string.Empty,
             ["1675"] = vm.EmailAddress.Value ?? string.Empty,
             ["1067"] = vm.ForReference.Value ?? string.Empty,

@@ -198,7 +198,7 @@ namespace LorvaVel.Corporate.ViewModel
             if (await biometric.GetAuthenticationStatusAsync(Plugin.Maui.Biometric.AuthenticatorStrength.Strong) != Plugin.Maui.Biometric.BiometricHwStatus.Success)
             {
                 AppUtility.BankflexUtilityImpl?.HideLoader();
-                var alert = AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(LorvaVel.Shared.Resources.DraraRiaResx.error + "!", LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled);
+                var alert = AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(LorvaVel.Shared.Resources.DraraRiaResx.error + "!", LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled, LorvaVel.Shared.Resources.DraraRiaResx.btnOk);
                 if (alert != null)
                 {
                     await alert;

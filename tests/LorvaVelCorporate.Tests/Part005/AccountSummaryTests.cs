@@ -23,7 +23,7 @@ namespace LorvaVelCorporate.Tests.Part005
     public class AccountSummaryTests
     {
         /// <summary>The side menu's accounts entry (1957), tapped; the summary once its accounts are in.</summary>
-        private static (AccountSummary Page, AccountSummaryViewModel Vm) OpenSummary(RunningProgram program)
+        internal static (AccountSummary Page, AccountSummaryViewModel Vm) OpenSummary(RunningProgram program)
         {
             var menu = (Layout)((LeftDrawer)program.Window.Page).FlyoutContent;
             program.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1957")));

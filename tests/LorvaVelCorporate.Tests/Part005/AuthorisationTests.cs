@@ -59,6 +59,7 @@ namespace LorvaVelCorporate.Tests.Part005
             program.Do(() => vm.SingleTapCommand.Execute(row));
             var view = program.WaitFor<LorvaVel.Corporate.BillPayment.BillPaymentView>();
             Assert.Contains("Electricite du Cambodge", PagePrinter.Texts(view));
+            Assert.Equal("Invoice Number", view.FindByName<Label>("BillNumber").Text);
             program.Do(() => view.FindByName<Button>("btnHistory").SendClicked());
             var history = program.WaitFor<InstructionAuthorisationHistory>();
             Assert.Contains("Created", PagePrinter.Texts(history));

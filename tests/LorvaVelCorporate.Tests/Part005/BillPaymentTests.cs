@@ -61,6 +61,10 @@ namespace LorvaVelCorporate.Tests.Part005
             var made = Recorded().Single();
             Assert.Equal(("PAYMENT", "Waiting For Checker", "412.75", "EDC-2026-1101"), (made["1444"], made["1105"], made["1036"], made["1991"]));
 
+            // The accounts opened after it total every account at the bank's rates (the KHR account too).
+            var (summary, _) = AccountSummaryTests.OpenSummary(program);
+            Assert.StartsWith("34,803.92", summary.FindByName<Label>("BottomBalance").Text);
+
             // Right after it, the own-account and same-bank forms list the accounts with their balances: both go on to their review.
             LorvaVelCorporate.Tests.Part007.OwnAccountTransferJourneyTests.ReviewOwnAccountTransfer(program, "100");
             var sameBank = LorvaVelCorporate.Tests.Part007.OwnAccountTransferJourneyTests.FillSameBankTransfer(program, "USD", "60", "Stock");

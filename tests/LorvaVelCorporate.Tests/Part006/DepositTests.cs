@@ -102,15 +102,21 @@ namespace LorvaVelCorporate.Tests.Part006
             // Continue with no amount goes no further than the form.
             program.Do(() => form.FindByName<Button>("nextbtn").SendClicked());
             Assert.True(vm.Amount.IsNotValid);
+            Assert.Contains(LorvaVel.Shared.Resources.DraraRiaResx.validation_transfer_amount, global::Start.PagePrinter.Texts(form));
             Assert.False(form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism").IsVisible);
 
-            OpenWithPin(program, form, "2500");
+            OpenWithPin(program, form, "2500", "246800");
+            // A savings account's confirmation (178 false) shows no term or maturity.
+            var confirmation = program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            var shown = global::Start.PagePrinter.Texts(confirmation).ToList();
+            Assert.DoesNotContain(confirmation.Term, shown);
+            Assert.DoesNotContain(confirmation.MaturityDate, shown);
             Assert.Equal(before + 1, Deposits());
             Assert.Equal("2500.00", RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveDepositDetailsAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "109")["1403"]);
         }
 
-        /// <summary>OpenDeposit's currency picked (USD), the amount typed, Next, the PIN chosen and typed: the deposit's confirmation.</summary>
-        private static void OpenWithPin(RunningProgram program, LorvaVel.Corporate.Views.DepositAccount.OpenDeposit form, string amount)
+        /// <summary>OpenDeposit's currency picked (USD), the amount typed, Next, the PIN chosen and typed.</summary>
+        private static void OpenWithPin(RunningProgram program, LorvaVel.Corporate.Views.DepositAccount.OpenDeposit form, string amount, string pin)
         {
             TransferForms.Pick(program, form, "ddlTransferCurrency", "CurrencyPopup", c => c.OptionValue == "USD");
             program.Do(() => form.FindByName<LorvaVel.Corporate.Views.UserControls.EntryItemAmount>("AmountEntry").FindByName<Entry>("customAmount").Text = amount);
@@ -118,14 +124,13 @@ namespace LorvaVelCorporate.Tests.Part006
             var popup = form.FindByName<LorvaVel.Corporate.Views.UserControls.AuthorisationMechanismPopup>("authorisationMechanism");
             program.Until(() => popup.IsVisible);
             program.Do(() => RunningProgram.Tap(Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(popup).OfType<Border>().First(b => b.ClassId == "1827")));
-            program.EnterOnPad("246800");
-            program.WaitFor<LorvaVel.Corporate.Views.UserControls.DepositedPopup>();
+            program.EnterOnPad(pin);
         }
 
         [Fact]
-        public void TheSavingEntryOpensTheSavingsProductAndTheBankRecordsIt()
+        public void TheSavingEntryOpensTheSavingsProductWhichWaitsForTheChecker()
         {
-            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            using var program = RunningProgram.LoggedOn();
             // My accounts (the side menu's 1957), its "+" (the deposits that may be opened), then the Saving entry.
             var menu = (Layout)((LorvaVel.Corporate.LeftDrawer)program.Window.Page).FlyoutContent;
             program.Do(() => RunningProgram.Tap(menu.Children.OfType<StackLayout>().Single(r => r.ClassId == "1957")));
@@ -136,10 +141,13 @@ namespace LorvaVelCorporate.Tests.Part006
 
             var form = program.WaitFor<LorvaVel.Corporate.Views.DepositAccount.OpenDeposit>();
             Assert.Equal("Corporate Savings", ((LorvaVel.Corporate.ViewModel.FixedDepositWedding.OpenDepositViewModel)form.BindingContext).HeaderText);
-            OpenWithPin(program, form, "2500");
-            var account = RunningProgram.Bank.NativeMBGetAccountWithBalanceAsync(new System.Collections.ObjectModel.ObservableCollection<Dictionary<string, string>> { new() { ["1017"] = "62" } }).Result
-                .Last(r => r["1017"] == "44");
-            Assert.Equal(("Corporate Savings", "2500.00"), (account["1264"], account["1584"]));
+            OpenWithPin(program, form, "1200", "135790");
+            // The maker's instruction waits for the checker: the page says it is in process.
+            var alert = form.FindByName<LorvaVel.Corporate.Views.UserControls.AlertPopUp>("AlertPopUpCtrl");
+            program.Until(() => alert.IsVisible);
+            Assert.Equal(LorvaVel.Shared.Resources.DraraRiaResx.label_in_process_message, alert.PopupContent);
+            var made = RunningProgram.Call(RunningProgram.Bank.NativeMBRetrieveListForMaintainFundsTransferAsync, new Dictionary<string, string>()).Last(r => r["1017"] == "22");
+            Assert.Equal(("OPEN_DEPOSIT_ACCOUNT", "Waiting For Checker", "1200.00"), (made["1444"], made["1105"], made["1036"]));
         }
         // FDNewForm01 as the side menu opens it (CommonServiceImpl.GetAllFixedDepositProductType), its terms loaded for the main account.
         internal static (FDNewForm01 Form, FDNewForm01ViewModel Vm) OpenTheForm(RunningProgram program)
@@ -200,6 +208,7 @@ namespace LorvaVelCorporate.Tests.Part006
             // Below the product's minimum (500 USD): the form marks the amount and keeps Continue off.
             Fill(program, form, vm, "6", "100");
             Assert.True(vm.Amount.IsNotValid);
+            Assert.Contains(string.Format(LorvaVel.Shared.Resources.DraraRiaResx.label_fixed_deposit_validation_message, vm.MinBal, vm.MaxBal), global::Start.PagePrinter.Texts(form));
             Assert.False(vm.IsButtonEnable);
 
             // Above the account's balance: the form lets it through, the bank refuses it after the PIN.

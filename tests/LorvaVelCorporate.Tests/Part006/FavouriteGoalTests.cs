@@ -93,15 +93,15 @@ namespace LorvaVelCorporate.Tests.Part006
         public void ASameBankFavouriteIsListedUnderTheTransferTabAndOpensTheSameBankTransfer()
         {
             using var program = RunningProgram.LoggedOn();
-            Save(new Dictionary<string, string> { ["1436"] = "Mekong stock", ["1444"] = "TRANSFER_TO_SAME_BANK", ["1078"] = "001100000101", ["1058"] = "001200000201", ["1051"] = "Mekong Supplies Co.", ["1036"] = "75.00", ["1731"] = "USD" });
+            Save(new Dictionary<string, string> { ["1436"] = "Mekong stock", ["1444"] = "TRANSFER_TO_SAME_BANK", ["1078"] = "001100000101", ["1058"] = "001200000201", ["1051"] = "Mekong Supplies Co.", ["1036"] = "75.00", ["1216"] = "USD", ["1067"] = "PO-2026-07" });
             var list = OpenTheFavourites(program);
 
             program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
             Assert.Equal("Mekong stock", Assert.Single(((FavoritesListViewModel)list.BindingContext).FavoriteListDataSource).Name);
             program.Do(() => RunningProgram.TapRow(list.FindByName<ListView>("FavoriteList"), f => ((FavoriteListModel)f).Name == "Mekong stock"), 7);
-            // The form is filled from the favourite: account, payee, currency and amount.
+            // The form is filled from the favourite (its currency recorded as the app records it): account, payee, currency, amount and note.
             var form = (LorvaVel.Corporate.ViewModel.TransferToCABAcc.TransferToCABAccPaymentViewModel)program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferToCABAcc.Payment>().BindingContext;
-            Assert.Equal(("001100000101", "001200000201", "USD", "75.00"), (form.TransferFromItemSelected?.AccountNumber, form.DomesticBeneficiaryItemSelected?.OptionValue, form.PaymentCurrency.Value, form.Amount.Value));
+            Assert.Equal(("001100000101", "001200000201", "USD", "75.00", "PO-2026-07"), (form.TransferFromItemSelected?.AccountNumber, form.DomesticBeneficiaryItemSelected?.OptionValue, form.PaymentCurrency.Value, form.Amount.Value, form.Notes.Value));
         }
 
         // The template list as the side menu's row opens it (LeftDrawer's PaymentTemplateTapGestureRecognizer_Tapped calls the service), and one of the row menu's entries on the template's row.

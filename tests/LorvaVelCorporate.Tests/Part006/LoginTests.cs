@@ -71,6 +71,33 @@ namespace LorvaVelCorporate.Tests.Part006
             }
         }
 
+        /// <summary>maker01 registered on a device with a fingerprint sensor.</summary>
+        internal static void DeviceWithFingerprint()
+        {
+            AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01");
+            RunningProgram.UseDeviceWithFingerprint();
+            // As in a new process: no hash held from an earlier log-on.
+            AppUtility.UserFingerprintHashKey = null;
+        }
+
+        /// <summary>The log-on page's "Login with fingerprint" tapped for maker01.</summary>
+        internal static void LogOnWithFingerprint(RunningProgram run)
+        {
+            var login = run.WaitFor<LoginPage>();
+            login.FindByName<EntryItemTextTransparent>("txtUsername").InputText = "maker01";
+            run.Do(() => RunningProgram.Tap(login.FindByName<Border>("btnBiometric")));
+        }
+
+        /// <summary>A new start of the same device: the bank outlives the app, so the new start's log-on goes to the bank the fingerprint was registered with.</summary>
+        internal static RunningProgram StartAgain(RunningProgram app)
+        {
+            var bank = RunningProgram.Bank;
+            app.Dispose();
+            var next = new RunningProgram(DeviceWithFingerprint, app.DataHome);
+            typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AppUtility.WebServiceManager, bank);
+            return next;
+        }
+
         /// <summary>1.8 with the fingerprint: once registered (1.10), "Login with fingerprint" logs the user on and opens the home, in the same run and after a new start.</summary>
         [Fact]
         public void AfterRegisteringTheFingerprintItLogsOnInTheSameRunAndAfterANewStart()
@@ -79,22 +106,7 @@ namespace LorvaVelCorporate.Tests.Part006
             sensor.Status = BiometricHwStatus.Success;
             try
             {
-                // maker01 registered on a device with a fingerprint sensor.
-                static void Device()
-                {
-                    AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01");
-                    RunningProgram.UseDeviceWithFingerprint();
-                    // As in a new process: no hash held from an earlier log-on.
-                    AppUtility.UserFingerprintHashKey = null;
-                }
-                static void LogOnWithFingerprint(RunningProgram run)
-                {
-                    var login = run.WaitFor<LoginPage>();
-                    login.FindByName<EntryItemTextTransparent>("txtUsername").InputText = "maker01";
-                    run.Do(() => RunningProgram.Tap(login.FindByName<Border>("btnBiometric")));
-                }
-
-                using var app = new RunningProgram(Device);
+                using var app = new RunningProgram(DeviceWithFingerprint);
                 LogOnWithFingerprint(app);
                 var register = app.WaitFor<LorvaVel.Corporate.BiometricRegistration.BiometricRegistration>();
                 register.FindByName<EntryItemTextTransparent>("txtPassword").InputText = "Maker#2026";
@@ -106,12 +118,8 @@ namespace LorvaVelCorporate.Tests.Part006
                 LogOnWithFingerprint(app);
                 app.WaitFor<Home>();
                 Assert.True(AppUtility.IsUserLoggedIn);
-                var bank = RunningProgram.Bank;
-                app.Dispose();
 
-                // The bank outlives the app: the new start's log-on goes to the bank the fingerprint was registered with.
-                using var next = new RunningProgram(Device, app.DataHome);
-                typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AppUtility.WebServiceManager, bank);
+                using var next = StartAgain(app);
                 LogOnWithFingerprint(next);
                 next.WaitFor<Home>();
                 Assert.True(AppUtility.IsUserLoggedIn);

@@ -99,6 +99,10 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Pump();
 
             Assert.Contains(("SETUP_OVERSEAS_BENEFICIARY", "SG1200998877", "Merlion Traders Pte"), Recorded(program));
+            // It is sent with the picked BIC and its bank.
+            var made = ((IEnumerable)RunningProgram.Bank.GetType().GetField("_instructions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RunningProgram.Bank)).Cast<object>().Last();
+            var sent = (Dictionary<string, string>)made.GetType().GetProperty("Map").GetValue(made);
+            Assert.Equal(("MERLSGSG", "Merlion Bank"), (sent["1460"], sent["1459"]));
         }
 
         /// <summary>The first pick of "to a local bank" lists the local banks; the one tapped fills the bank field.</summary>

@@ -227,7 +227,8 @@ namespace LorvaVelCorporate.Tests.Part007
             program.Until(() => ((TransferToCABAccPaymentViewModel)form.BindingContext).IsButtonEnable);
             TransferForms.Press(program, form, "Continue");
             ConfirmWithOtp(program, program.WaitFor<Review>());
-            program.WaitFor<BankFlexModalPopup>();
+            // Its result shows the end picked.
+            Assert.Contains(End.ToString("dd MMM yyyy"), global::Start.PagePrinter.Texts(program.WaitFor<BankFlexModalPopup>()));
             var row = LastInstruction("TRANSFER_TO_SAME_BANK");
             Assert.Equal(("Recurring", "60.00", "001200000201"), (row["1063"], row["1036"], row["1058"]));
             AssertScheduled(program, row, "WEEKLY");

@@ -75,15 +75,12 @@ namespace LorvaVelCorporate.Tests.Part007
         }
 
         /// <summary>13.1: on a phone whose fingerprint sensor has no finger enrolled, the fingerprint switched on is
-        /// refused with the message on the settings page, and the switch goes back off.</summary>
+        /// refused with the message (and its OK) on the settings page, and the switch goes back off; with a finger
+        /// enrolled it is recorded, and the next start's "Login with fingerprint" logs on.</summary>
         [Fact]
-        public void TheFingerprintSwitchedOnWithNoFingerEnrolledShowsWhy()
+        public void TheFingerprintSwitchedOnIsRefusedWithNoFingerEnrolledAndOnceEnrolledLogsOn()
         {
-            using var run = new RunningProgram(() =>
-            {
-                AppUtility.GetDatabaseAsync().Result.CheckAndCreateOrUpdateAppProperty("2302", "maker01");
-                RunningProgram.UseDeviceWithFingerprint();
-            });
+            using var run = new RunningProgram(Part006.LoginTests.DeviceWithFingerprint);
             run.WaitFor<LorvaVel.Corporate.Views.Login.Login>();
             run.LogOnOrFail();
             var settings = OpenFromTheSideMenu(run);
@@ -92,7 +89,24 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => toggle.IsToggled = true);
 
             Assert.Equal(LorvaVel.Shared.Resources.DraraRiaResx.fingerprint_not_activated_enrolled, Part005.AuthorisationTests.Message(run, settings));
+            Assert.Equal(LorvaVel.Shared.Resources.DraraRiaResx.btnOk, RunningProgram.Descendants<LorvaVel.Corporate.UserControls.DraraRiaAlertPopUp>(settings).First(a => a.IsVisible).PopupButtonText);
             Assert.False(toggle.IsToggled);
+
+            var sensor = (Plugin.Maui.Biometric.BiometricAuthenticationService)Plugin.Maui.Biometric.BiometricAuthenticationService.Default;
+            sensor.Status = Plugin.Maui.Biometric.BiometricHwStatus.Success;
+            try
+            {
+                run.Do(() => toggle.IsToggled = true);
+                run.Until(() => !string.IsNullOrEmpty(AppUtility.GetDatabaseAsync().Result.CheckAndRetrieveAppProperty("FINGERPRINT_HASH_maker01")));
+                using var next = Part006.LoginTests.StartAgain(run);
+                Part006.LoginTests.LogOnWithFingerprint(next);
+                next.WaitFor<LorvaVel.Corporate.Views.Home.Home>();
+                Assert.Equal("maker01", AppUtility.UserName);
+            }
+            finally
+            {
+                sensor.Status = Plugin.Maui.Biometric.BiometricHwStatus.NotEnrolled;
+            }
         }
 
         /// <summary>2.5 and 13.3: from the start, the welcome guide's guest mode opens the guest home, whose settings change

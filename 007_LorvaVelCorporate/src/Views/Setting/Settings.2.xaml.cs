@@ -72,17 +72,17 @@ public partial class Settings : ContentPage, IQueryAttributable
         {
            case BiometricType.Face:
               {
-                    _supportedBiometricType = "1332";
+                    _supportedBiometricType = "1651";
                     break;
               }
            case BiometricType.Iris:
              {
-                    _supportedBiometricType = "1651";
+                    _supportedBiometricType = "1652";
                     break;
              }
             case BiometricType.Fingerprint:
                 {
-                    _supportedBiometricType = "1652";
+                    _supportedBiometricType = "1332";
                     break;
                 }
         }

@@ -59,6 +59,10 @@ public partial class DepositedPopup : ContentPage, IQueryAttributable
                         SetValue(property, text);
                     }
                 }
+                if (query.TryGetValue("178", out var isMaturity) && isMaturity is bool maturity)
+                {
+                    IsMaturity = maturity;
+                }
 
             }
 

@@ -66,7 +66,7 @@ public partial class Payment
             {
                 fList = favouriteList;
                 var favourite = fList[0];
-                vm.TransBundle = new BFDictionary<string, string> { { "1078", favourite.TransferFrom }, { "1058", favourite.TransferTo }, { "1216", favourite.TransferCurrency }, { "1036", favourite.TransferAmount }, { "1067", favourite.Notes } };
+                vm.TransBundle = new BFDictionary<string, string> { { "1078", favourite.TransferFrom }, { "1058", favourite.TransferTo }, { "1216", favourite.TransferCurrency }, { "1036", favourite.TransferAmount }, { "1067", favourite.TransferRemark } };
             }
             if (query != null && query.ContainsKey("199") && query["199"] is IList<BFDictionary<string, string>> editInstruction)
             {
@@ -122,8 +122,10 @@ public partial class Payment
             vm.PaymentCurrencyItemSelected = vm.PaymentCurrencyItemsSource.First(x => x.OptionValue.Equals(row.GetValueOrDefault("1216")));
         if (vm.DomesticBeneficiaryItemsSource.Any(x => x.OptionValue.Equals(row.GetValueOrDefault("1058"))))
             vm.DomesticBeneficiaryItemSelected = vm.DomesticBeneficiaryItemsSource.First(x => x.OptionValue.Equals(row.GetValueOrDefault("1058")));
-        vm.Amount.Value = row.GetValueOrDefault("1036") ?? string.Empty;
+        // The note first: its change checks the form, which reads the document tiles (laid after this, by
+        // PopulateSupportingDocument) once the amount is valid.
         vm.Notes.Value = row.GetValueOrDefault("1067") ?? string.Empty;
+        vm.Amount.Value = row.GetValueOrDefault("1036") ?? string.Empty;
     }
 
     private void PopulateRecurringDates()
@@ -207,6 +209,10 @@ public partial class Payment
             // The start date as the review's receipt reads it (as the own-account form sends it).
             map["2382"] = RecurringControl.StartRecurringDate.ToString("MMM dd,yyyy");
             map["1306"] = vm.IsFutureDated || RecurringControl.IsNoEndVisible ? "0" : Convert.ToString(RecurringControl.EndRecurringDate.Ticks);
+            // The end as the review's receipt reads it (1337, 1934), as the own-account form sends it.
+            map["1337"] = map["1306"];
+            if (!vm.IsFutureDated)
+                map["1934"] = RecurringControl.IsNoEndVisible ? BankFlexResx.lbl_Until_Further_Notice : RecurringControl.EndRecurringDate.ToString("MMM dd,yyyy");
         }
         return map;
     }
