@@ -21,11 +21,13 @@ namespace LorvaVelCorporate.Tests.Part006
         private static void Type(Element page, string field, string text) =>
             page.FindByName<EntryItemText>(field).FindByName<Entry>("customText").Text = text;
 
+        /// <summary>The instructions the bank holds, as it recorded them.</summary>
+        private static IEnumerable<object> Instructions() =>
+            ((IEnumerable)RunningProgram.Bank.GetType().GetField("_instructions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RunningProgram.Bank)).Cast<object>();
+
         private static IEnumerable<(string Type, string Destination, string Name)> Recorded(RunningProgram program)
         {
-            var back = RunningProgram.Bank;
-            var list = (IEnumerable)back.GetType().GetField("_instructions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(back);
-            foreach (var ins in list)
+            foreach (var ins in Instructions())
             {
                 string Field(string name) => (string)ins.GetType().GetProperty(name).GetValue(ins);
                 yield return (Field("Type"), Field("Destination"), Field("DestinationName"));
@@ -100,7 +102,7 @@ namespace LorvaVelCorporate.Tests.Part006
 
             Assert.Contains(("SETUP_OVERSEAS_BENEFICIARY", "SG1200998877", "Merlion Traders Pte"), Recorded(program));
             // It is sent with the picked BIC and its bank.
-            var made = ((IEnumerable)RunningProgram.Bank.GetType().GetField("_instructions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RunningProgram.Bank)).Cast<object>().Last();
+            var made = Instructions().Last();
             var sent = (Dictionary<string, string>)made.GetType().GetProperty("Map").GetValue(made);
             Assert.Equal(("MERLSGSG", "Merlion Bank"), (sent["1460"], sent["1459"]));
         }
