@@ -462,7 +462,7 @@ namespace Com.DraraRia.Platform.DataExchange
 
         /// <summary>
         /// Compares name, entry count and each value's lower-cased text, so "ABC" equals "abc" and
-        /// integer 1 equals string "1"; a key missing from this bundle throws.
+        /// integer 1 equals string "1"; a key missing from this bundle makes them unequal.
         /// </summary>
         public bool Equals(DataBundle dataBundle)
         {
@@ -478,6 +478,11 @@ namespace Com.DraraRia.Platform.DataExchange
                 {
                     foreach (var key in dataBundle.DataHashTable.Keys)
                     {
+                        if (!this.DataHashTable.ContainsKey(key))
+                        {
+                            isSame = false;
+                            break;
+                        }
                         if ((dataBundle.DataHashTable[key] == null && this.DataHashTable[key] != null) ||
                             (dataBundle.DataHashTable[key] != null && this.DataHashTable[key] == null))
                         {
@@ -742,8 +747,8 @@ namespace Com.DraraRia.Platform.DataExchange
             var hashProductCode = 0;
             foreach (var pair in data)
             {
-                // XOR ignores entry order, which matches a dictionary; a null value throws here.
-                hashProductCode = hashProductCode ^ pair.Key.GetHashCode() ^ pair.Value.GetHashCode();
+                // XOR ignores entry order, which matches a dictionary; a null value hashes as zero.
+                hashProductCode = hashProductCode ^ pair.Key.GetHashCode() ^ (pair.Value == null ? 0 : pair.Value.GetHashCode());
             }
             
             return hashProductCode;
