@@ -22,9 +22,10 @@ namespace Com.DraraRia.Platform.Utils {
         }
 
         public static bool IsBooleanOnly(string value) {
-            // Despite the name, this returns the parsed value, so "false" gives false, and text
-            // that is not a boolean throws.
-            return bool.Parse(value);
+            // Returns whether the text parses as a boolean, so "false" gives true, and text
+            // that is not a boolean gives false.
+            bool parsed;
+            return bool.TryParse(value, out parsed);
         }
 
         /// <summary>
