@@ -5,7 +5,7 @@ namespace ValtaVik.Mobile
 {
     public partial class App : Application
     {
-        public App()
+        static App()
         {
             // Every ItemsView handler also maps this step, so each CollectionView or CarouselView
             // gets the re-push of EmptyView when it leaves the visual tree.
