@@ -120,7 +120,7 @@ public partial class App : Application
             // The header row has four columns. The back column is Size30 wide, the title takes the
             // remaining width, and the bell and contact icons get 34 each, so the title shrinks
             // before the icons do.
-            headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = (GridLength)Resources["Size30"] });
+            headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(Convert.ToDouble(Resources["Size30"])) });
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(34) });
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(34) });
