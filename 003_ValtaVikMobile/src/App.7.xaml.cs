@@ -120,12 +120,15 @@ namespace ValtaVik.Mobile
                     r = WebAuthenticator.AuthenticateAsync(wa).Result;
 
 
-                // Returns the value of the first "error" key it finds. A "code" key only writes a
-                // debug line, so a successful sign-in still falls through to "Error".
+                // Returns the value of the first "code" or "error" key it finds, so a successful
+                // sign-in returns its authorization code.
                 foreach (var keyValuePair in r.Properties)
                 {
                     if (keyValuePair.Key == "code")
+                    {
                         System.Diagnostics.Debug.WriteLine("code received");
+                        return Task.FromResult(keyValuePair.Value);
+                    }
                     if (keyValuePair.Key == "error")
                     {
                         System.Diagnostics.Debug.WriteLine("error: " + keyValuePair.Value);
@@ -133,8 +136,7 @@ namespace ValtaVik.Mobile
                     }
                 }
 
-                // Reached when no "error" key is present, including the case where a "code" was
-                // received.
+                // Reached when neither a "code" nor an "error" key is present.
                 return Task.FromResult("Error");
             }
             catch (Exception ex)
@@ -167,7 +169,10 @@ namespace ValtaVik.Mobile
                     // Every returned key is written to the debug output before it is checked.
                     System.Diagnostics.Debug.WriteLine("Key: " + keyValuePair.Key);
                     if (keyValuePair.Key == "code")
+                    {
                         System.Diagnostics.Debug.WriteLine("code received");
+                        return Task.FromResult(keyValuePair.Value);
+                    }
                     if (keyValuePair.Key == "error")
                     {
                         System.Diagnostics.Debug.WriteLine("error: " + keyValuePair.Value);
