@@ -63,7 +63,7 @@ namespace ValtaVik.Mobile
                             break;
                         }
 
-                        _ = Task.Factory.StartNew(() =>
+                        MainThread.BeginInvokeOnMainThread(() =>
                         {
                             switch (navigationArgs.NavigationAction)
                             {
