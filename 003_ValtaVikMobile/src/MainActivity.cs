@@ -222,7 +222,7 @@ public class MainActivity : MauiAppCompatActivity
 
             AppUtility.IsDatabaseAvailable = true;
 
-            LorvaVelDatabase database = await AppUtility.GetDatabaseAsync(nameof(OnCreate));
+            LorvaVelDatabase database = AppUtility.GetDatabaseAsync(nameof(OnCreate)).Result;
 
             AppUtility.LoggingInfo($"Initialize...2.3 - starting invoke of InvokeSayHello", TAG, nameof(OnCreate));
             // The server key is requested only when none is held yet.
@@ -830,7 +830,7 @@ public class MainActivity : MauiAppCompatActivity
             AppUtility.DeviceLocale = Java.Util.Locale.Default.ToString();
 
         {
-            var androidLocale = new Java.Util.Locale(AppUtility.DEVICE_CULTURE != null ? AppUtility.DEVICE_CULTURE.Name : "en-US");
+            var androidLocale = Java.Util.Locale.ForLanguageTag(AppUtility.DEVICE_CULTURE != null ? AppUtility.DEVICE_CULTURE.Name : "en-US");
             Java.Util.Locale.Default = androidLocale;
 
             var configuration = new Android.Content.Res.Configuration

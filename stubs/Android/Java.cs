@@ -29,6 +29,8 @@ namespace Java.Util
         /// <summary>"en-US" or "en_US"; shown as Java does, "en_US".</summary>
         public Locale(string tag) => _tag = (tag ?? string.Empty).Replace('-', '_');
 
+        public static Locale ForLanguageTag(string tag) => new Locale(tag);
+
         public static Locale Default { get; set; } = new Locale(System.Globalization.CultureInfo.CurrentCulture.Name is { Length: > 0 } n ? n : "en-US");
 
         public override string ToString() => _tag;
