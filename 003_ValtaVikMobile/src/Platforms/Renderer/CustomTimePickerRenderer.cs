@@ -20,6 +20,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
             var platformView = (MauiTimePicker)view;
             // The subscription is removed in DisconnectHandler so a recycled view does not keep
             // calling into this handler.
+            base.ConnectHandler(platformView);
             platformView.TextChanged += OnTextChange;
 
         }
@@ -41,9 +42,12 @@ namespace ValtaVik.Mobile.Platforms.Renderer
 
             // The layout params are copied as MarginLayoutParams so the margins can be set without
             // losing the width and height.
-            var p = new Android.Views.ViewGroup.MarginLayoutParams(nativeEditText.LayoutParameters);
-            p.SetMargins(0, 0, 0, 0);  //int left, int top, int right, int bottom
-            nativeEditText.LayoutParameters = p;
+            if (nativeEditText.LayoutParameters != null)
+            {
+                var p = new Android.Views.ViewGroup.MarginLayoutParams(nativeEditText.LayoutParameters);
+                p.SetMargins(0, 0, 0, 0);  //int left, int top, int right, int bottom
+                nativeEditText.LayoutParameters = p;
+            }
             nativeEditText.SetPadding(0, 0, 0, 0);
         }
     }
