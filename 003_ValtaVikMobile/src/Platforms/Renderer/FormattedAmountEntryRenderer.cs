@@ -148,6 +148,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     // Pads the decimals to the required count before the text is converted back.
                     amount = AddZeroPaddings(amount);
                     string value_amount = amount;
+                    bool isReact_value = nativeEntry.ShouldReactToTextChanges;
                     if (nativeEntry.Text.Contains(AppUtility.DeviceDecimalSeparator))
                     {
                         // When the decimal and group separators are both ',', the group form
@@ -182,6 +183,7 @@ namespace ValtaVik.Mobile.Platforms.Renderer
                     }
                     // Text without the decimal separator is padded but not converted.
                     nativeEntry.Text = value_amount;
+                    nativeEntry.ShouldReactToTextChanges = isReact_value;
                     // Page recalculation runs only after the final text has been written to the
                     // entry.
                     InvokeEvents();
