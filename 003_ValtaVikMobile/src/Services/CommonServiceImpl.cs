@@ -53,11 +53,20 @@ namespace ValtaVik.Mobile.Services
                 var tableDetailResult = LorvaVel.Shared.AppUtility.GetDatabaseAsync("AccountCallAccountService", 56).Result;
                 LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.BankFlexResx.loading_msg);
                 string userName = tableDetailResult.CheckAndRetrieveAppProperty("2302", "AccountCallAccountService", 58);
-                // The returned task is neither awaited nor observed. The balance response is not
-                // handled in this method, and any exception from the call goes unobserved.
+                // The call runs off the calling thread. Once it completes, the balance result is
+                // shown; a failure is logged and the loader is hidden.
                 System.Threading.Tasks.Task.Run(async () =>
                 {
-                    return LorvaVel.Shared.AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(userName);
+                    try
+                    {
+                        await LorvaVel.Shared.AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(userName);
+                        UpdateBalanceAfterAccountCallAccountService();
+                    }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Debug.WriteLine(ex);
+                        LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.HideLoader();
+                    }
                 });
             }
         }
