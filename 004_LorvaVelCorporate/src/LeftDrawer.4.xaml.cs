@@ -28,6 +28,7 @@ public partial class LeftDrawer : Shell
     /// </summary>
     public LeftDrawer()
     {
+        InitializeComponent();
         BindingContext = vm;
         vm.SettingsLabel = this.Settings("menu_settings");
         vm.IsSwapContract = true;
