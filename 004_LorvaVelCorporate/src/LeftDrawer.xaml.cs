@@ -202,7 +202,7 @@ namespace LorvaVel.Corporate
             _branding.Add("1253", "INTER_ACCOUNT_TRANSFER");
             parametersToConsume.Add(_branding);
 
-            IList<BFDictionary<string, string>> rsList = await AppUtility.WebServiceManager.NativeMBValidateAndGetAccountOpeningFaceDetailAsync(parametersToConsume, null, null);
+            IList<BFDictionary<string, string>> rsList = await AppUtility.WebServiceManager.NativeMBPrepareTransferScreenAsync(parametersToConsume);
 
             NativeMBGetInterAccountTransferDetailsResult(rsList);
         }
