@@ -544,8 +544,8 @@ public partial class More : ContentPage, IQueryAttributable
         NativeMBGetAllWalletResult(await AppUtility.WebServiceManager.NativeMBGetAllWalletAsync(MbCommonwsInArrayList));
     }
     /// <summary>
-    /// Unlike the fixed deposit handler, this one hides the loader only on the failure branch. On
-    /// success the loader is left for the navigation or the alert to replace.
+    /// Unlike the fixed deposit handler, this one does not hide the loader before the navigation.
+    /// The failure branch and the no-wallet alert branch hide it themselves.
     /// </summary>
     public void NativeMBGetAllWalletResult(IList<BFDictionary<string, string>> rsList)
     {
@@ -564,6 +564,7 @@ public partial class More : ContentPage, IQueryAttributable
             }
             else
             {
+                AppUtility.BankflexUtilityImpl?.HideLoader();
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     DisplayAlert(AppInfo.Name, BankFlexResx.no_wallet_available, BankFlexResx.btnCapitalOK);
