@@ -286,6 +286,7 @@ private async void GetExchangeRate()
         public void NativeMBGetExchangeRateResult(IList<BFDictionary<string, string>> rsList)
         {
             var parsedResponse = rsList;
+            AppUtility.DrarariaUtilityImpl?.HideLoader();
             if (Utility.CheckForException(parsedResponse, this))
             {
                 AppUtility.DrarariaUtilityImpl?.PushOpenExchangeRate(parsedResponse);
