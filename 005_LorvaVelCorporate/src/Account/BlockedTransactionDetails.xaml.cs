@@ -188,7 +188,12 @@ public partial class BlockedTransactionDetails : ContentPage, IQueryAttributable
 		{
 			// The capture is Base64-encoded because DownloadAndShareFile takes the file content as
 			// a string.
-			byte[]? outputImageBytes = await AppUtility.AppImpl?.CaptureScreenAsync(false);
+			var appImpl = AppUtility.AppImpl;
+			if (appImpl == null)
+				return;
+			byte[]? outputImageBytes = await appImpl.CaptureScreenAsync(false);
+			if (outputImageBytes == null)
+				return;
 			AppUtility.DownloadAndShareFile("to_share.png", System.Convert.ToBase64String(outputImageBytes));
 		}
 }
