@@ -36,10 +36,10 @@ public partial class TransactionDetails : ContentPage,IQueryAttributable
         if (Utility.CheckForException(result, this))
         {
             // Privileges are taken from the first row holding 2019, but only when some row holds
-            // 1654; if none holds 2019, First throws.
+            // 1654; if none holds 2019, they stay null.
             if (result.Any(x => x.Keys.Any(y => y == "1654")))
             {
-                priviledgDB = result.First(x => x.Keys.Any(y => y == "2019"));
+                priviledgDB = result.FirstOrDefault(x => x.Keys.Any(y => y == "2019"));
             }
             if (result.Any(x => x.Keys.Any(y => y == "1638")))
             {
@@ -76,8 +76,8 @@ public partial class TransactionDetails : ContentPage,IQueryAttributable
             if (result.Any(x => x.Keys.Any(y => y == "2020")))
             {
                 // Presence of 2020 decides, but the row selected is the first one holding 1581; if
-                // none holds it, First throws.
-                billerCategoryDB = result.First(x => x.Keys.Any(y => y == "1581"));
+                // none holds it, the category stays null.
+                billerCategoryDB = result.FirstOrDefault(x => x.Keys.Any(y => y == "1581"));
             }
             if (result.Any(x => x.Keys.Any(y => y == "1621")))
             {
@@ -152,7 +152,7 @@ public partial class TransactionDetails : ContentPage,IQueryAttributable
                                     // biller list contains this biller's 1126 value or the biller
                                     // has a 1216 currency; Contains is a substring test on the
                                     // configuration string, so "12" matches inside "112".
-                                    if ((configurationDB["amount.format.in.biller.merchant"].Contains(biller["1126"]) || !string.IsNullOrEmpty(biller["1216"])))
+                                    if (((configurationDB != null && configurationDB["amount.format.in.biller.merchant"].Contains(biller["1126"])) || !string.IsNullOrEmpty(biller["1216"])))
                                     {
                                         billPaymentMerchantFieldList1.amountRangeValidationMsg = string.Format(AppUtility.GetResource("billpayment_amount_in_range_validation"), biller["1849"].ToString() + " " + biller["1216"], biller["1878"].ToString() + " " + biller["1216"]);
                                     }
