@@ -368,7 +368,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
                 tempStatus = Utility.GetResource("authorization_historyStatus_expired");
                 break;
             case "Rejected":
-                tempStatus = Utility.GetResource("AUTHORISATION_STATUS_APPROVED");
+                tempStatus = Utility.GetResource("cb_inst_status_" + InInstructionStatus.ToLower());
                 break;
             case "Waiting For Checker":
                 tempStatus = Utility.GetResource("authorization_historyStatus_waitingForApproval");
