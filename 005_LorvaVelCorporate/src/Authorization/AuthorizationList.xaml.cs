@@ -457,12 +457,15 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
         if (!"ALL".Equals(instructionStatusFilterCriteria))
         {
             filterAppled = true;
-            if (instructionTypeFilteredList.Count > 0)
+            if (!"ALL_INSTRUCTION".Equals(instructionFilter1))
             {
-                instructionTypeFilteredList = instructionTypeFilteredList.Where(m => m["1473"].Equals(instructionStatusFilterCriteria)).ToList();
+                // Type rows follow the bundle order of the records they were built from.
+                var ia = instructionFilter1.Split(new string[] { "|±|" }, StringSplitOptions.RemoveEmptyEntries);
+                var statusMatches = vm.InstructionBundle.Where(x => "22".Equals(x["1017"]) && ia.Contains(x["1444"])).Select(x => x["1473"].Equals(instructionStatusFilterCriteria)).ToList();
+                instructionTypeFilteredList = instructionTypeFilteredList.Where((m, i) => statusMatches[i]).ToList();
             } else
             {
-                // With no type rows to narrow, the status filter runs over the whole bundle. Every
+                // With no type filter, the status filter runs over the whole bundle. Every
                 // record then needs a "1473" entry, or the indexer throws.
                 foreach (Dictionary<string, string> x in vm.InstructionBundle.Where(m => m["1473"].Equals(instructionStatusFilterCriteria)).ToList())
                 {
