@@ -308,9 +308,9 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
 
         IList<BFDictionary<object, object>> lList = new List<BFDictionary<object, object>>();
 
-        // Skips lastItemIndex + 1 entries of the filtered bundle. With 30 rows shown, entries 0 to
-        // 30 are skipped and entries 31 to 60 are requested, 30 per page.
-        int skipCount = lastItemIndex + 1;
+        // Skips lastItemIndex entries of the filtered bundle. With 30 rows shown, entries 0 to
+        // 29 are skipped and entries 30 to 59 are requested, 30 per page.
+        int skipCount = lastItemIndex;
         int takeCount = 30;
 
 
