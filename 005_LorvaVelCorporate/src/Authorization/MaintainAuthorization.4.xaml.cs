@@ -39,7 +39,7 @@ public partial class MaintainAuthorization : IQueryAttributable
                 {
                     // Convert.ToString turns a null value into an empty string, so a null status
                     // falls through to the partial count rather than throwing.
-                    if (Convert.ToString(db[result]).Equals("Authorised") || Convert.ToString(db[result]).Equals("Submitted"))
+                    if (Convert.ToString((object?)db[result]).Equals("Authorised") || Convert.ToString((object?)db[result]).Equals("Submitted"))
                     {
                         // An authorised or submitted entry counts as in progress only if its row
                         // has "1017" = "22" and "1239" = "2". Any other authorised or submitted
