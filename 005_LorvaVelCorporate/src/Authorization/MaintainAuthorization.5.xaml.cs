@@ -451,6 +451,11 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
 
             });
         }
+        else if (isFromRemoveInstruction)
+        {
+            isFromRemoveInstruction = false;
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+        }
     }
 
    
