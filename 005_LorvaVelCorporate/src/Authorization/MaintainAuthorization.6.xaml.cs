@@ -77,9 +77,9 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             filterAppled = true;
             var instructionStatusArray = instructionStatusCriteria.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-            // A non-empty list is narrowed in place. An empty list makes this filter start again
-            // from the full unfiltered bundle.
-            if (iList.Count > 0)
+            // The earlier result is narrowed in place. Only when no earlier filter applies does
+            // this filter start from the full unfiltered bundle.
+            if (iList.Count > 0 || !"ALL".Equals(filterCriteria))
             {
 
                 // Match is done with In against the split values, on the RESPONSE_STATUS field of
@@ -116,7 +116,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         if (!transactionStatusFilterCriteria.Equals("ALL"))
         {
             filterAppled = true;
-            if (iList.Count > 0)
+            if (iList.Count > 0 || !"ALL".Equals(filterCriteria) || !"ALL".Equals(instructionStatusCriteria))
             {
                 // "Scheduled" and "PENDING" are not literal statuses. Both test the "Authorised"
                 // prefix: Scheduled keeps records whose status starts with it, and PENDING keeps
@@ -140,7 +140,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             }
             else
             {
-                // With nothing from the earlier filters, the transaction-status filter selects
+                // With no earlier filter applied, the transaction-status filter selects
                 // from the full bundle and then projects the matches the same way as above.
                 IList<BFDictionary<string, string>> instructionBundleList = null;
                 if (transactionStatusFilterCriteria.Equals("Scheduled", StringComparison.InvariantCultureIgnoreCase))
