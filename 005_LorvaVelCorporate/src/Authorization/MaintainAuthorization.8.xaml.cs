@@ -72,11 +72,18 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         textInputdic.Add("1253", "PAYMENT");
         MaintanceData.Add(textInputdic);
 
-        var merchatId= await AppUtility.WebServiceManager.NativeMBGetBillPaymentAccountAndFieldDetailsAsync(MaintanceData);
+        try
+        {
+            var merchatId= await AppUtility.WebServiceManager.NativeMBGetBillPaymentAccountAndFieldDetailsAsync(MaintanceData);
 
-        // Runs only after the service call completes; if the call throws, the handler is never
-        // reached.
-        NativeMBGetBillPaymentAccountAndFieldDetailsResult(merchatId);
+            // Runs only after the service call completes; if the call throws, the handler is never
+            // reached.
+            NativeMBGetBillPaymentAccountAndFieldDetailsResult(merchatId);
+        }
+        catch (Exception ex)
+        {
+            System.Diagnostics.Debug.WriteLine(ex);
+        }
     }
 
     /// <summary>
@@ -94,7 +101,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         beneficiaryMap.Add("1634", FinancialDB.ContainsKey("2356") ? FinancialDB["2356"] : string.Empty);
         beneficiaryMap.Add("1051", FinancialDB.ContainsKey("1051") ? FinancialDB["1051"] : string.Empty);
         beneficiaryMap.Add("1675", FinancialDB.ContainsKey("1675") ? FinancialDB["1675"] : string.Empty);
-        beneficiaryMap.Add("1054", FinancialDB.ContainsKey("2356") ? FinancialDB["2356"] : string.Empty);
+        beneficiaryMap.Add("1054", FinancialDB.ContainsKey("1054") ? FinancialDB["1054"] : string.Empty);
         beneficiaryMap.Add("1031", FinancialDB.ContainsKey("2273") ? FinancialDB["2273"] : string.Empty);
         beneficiaryMap.Add("1183", FinancialDB.ContainsKey("1067") ? FinancialDB["1067"] : string.Empty);
         beneficiaryMap.Add("1725", "False");
