@@ -703,11 +703,11 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         if (!_isFromNotification)
         {
             // After ConfigureAwait(false) the next lines may run off the UI thread, so the popup
-            // change is wrapped in a try.
+            // change is posted to the main thread.
             await _viewModel.ApprovealDeclineBulkTransaction().ConfigureAwait(false);
             try
             {
-                this.Popup.IsVisible = false;
+                MainThread.BeginInvokeOnMainThread(() => this.Popup.IsVisible = false);
             }
             catch (Exception ex) { }
         }
