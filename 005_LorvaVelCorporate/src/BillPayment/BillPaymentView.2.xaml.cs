@@ -253,9 +253,8 @@ public partial class BillPaymentView : ContentPage, IQueryAttributable
 
         if (vm.IsRecurringTransfer)
         {
-            // This dereferences FrequencyItemSelected, so a selection must exist whenever a
-            // recurring transfer is validated.
-            vm.Frequency.IsNotValid = string.IsNullOrEmpty(vm.FrequencyItemSelected.OptionValue);
+            // A missing FrequencyItemSelected marks the frequency as not valid.
+            vm.Frequency.IsNotValid = string.IsNullOrEmpty(vm.FrequencyItemSelected?.OptionValue);
             // The end-before-start check is skipped when the "no end" option is visible. On
             // failure the alert is posted to the main thread, and validation fails without waiting
             // for the alert.
