@@ -58,8 +58,8 @@ public partial class PayrollView : ContentPage, IQueryAttributable
 					viewModel.FrequencyItemSelected = selectedFrequency is null ? viewModel.FrequencyItemSource.FirstOrDefault() : selectedFrequency;
 
 					// Keeps the first ten characters of the start date; a value shorter than ten
-					// throws ArgumentOutOfRangeException.
-					viewModel.StartDate = transaction["1309"][..10];
+					// is kept whole.
+					viewModel.StartDate = transaction["1309"].Length >= 10 ? transaction["1309"][..10] : transaction["1309"];
 					viewModel.IsStartDateNotEmpty = !string.IsNullOrEmpty(viewModel.StartDate);
 
 					viewModel.Remarks = transaction["1002"];
