@@ -300,8 +300,8 @@ namespace LorvaVel.Corporate.Views.Account
 		List<OperationalTransactionList> getListData()
 		{
 
-			var sam = transactionItemList.Select(x => x.ToList()).SingleOrDefault().Count();
-			var records = transactionItemList.Select(x => x.ToList()).SingleOrDefault().Take(vm.recordSize).ToList();
+			var sam = transactionItemList.SelectMany(x => x).Count();
+			var records = transactionItemList.SelectMany(x => x).Take(vm.recordSize).ToList();
 			var checkneeded = transactionItemList.Where(t2 => records.Any(t1 => t2.Contains(t1))).Select(x => x.Heading);
 			OperationalTransactionList newListTransactionList = new();
 			if (checkneeded.Count() <= 1)
