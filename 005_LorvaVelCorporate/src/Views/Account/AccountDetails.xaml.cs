@@ -136,7 +136,7 @@ public partial class AccountDetails : ContentPage, IQueryAttributable
         }
 
         // This is a fire-and-forget async call that reads _mas.AccountNumber. It runs even when
-        // lstView was null, in which case _mas is null and the call throws.
+        // lstView was null, in which case _mas is null and the call returns without a request.
         PopulateOverDraftDetails();
 
         if (ParsedResponse != null)
@@ -233,6 +233,8 @@ public partial class AccountDetails : ContentPage, IQueryAttributable
     /// </summary>
     private async void PopulateOverDraftDetails()
     {
+        if (_mas == null)
+            return;
         AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
         ObservableCollection<Dictionary<string, string>> param = new();
         Dictionary<string, string> requestDictionary = new();
