@@ -311,7 +311,12 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
         Menuoption.IsVisible = false;
         AppUtility.BankflexUtilityImpl.ShowLoader("");
         IsLoanOperation = true;//Loan Operation flag
-        RetrieveLoanDetails();
+        ObservableCollection<Dictionary<string, string>> loanDetailsRqst = new ObservableCollection<Dictionary<string, string>>();
+        Dictionary<string, string> loanDetailsRequest = new Dictionary<string, string>();
+        loanDetailsRequest.Add("1017", "62");
+        loanDetailsRequest.Add("1031", vm.AccountNumber);
+        loanDetailsRqst.Add(loanDetailsRequest);
+        NativeMBGetLoanPaymentScheduleResult(await AppUtility.WebServiceManager.NativeMBGetLoanPaymentScheduleAsync(loanDetailsRqst));
 
         ObservableCollection<Dictionary<string, string>> loanOperationRqst = new ObservableCollection<Dictionary<string, string>>();
         Dictionary<string, string> request = new Dictionary<string, string>();
