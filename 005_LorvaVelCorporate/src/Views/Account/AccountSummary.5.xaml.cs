@@ -85,9 +85,10 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
     {
         try
         {
-            // The handler is detached whenever the page leaves view, so native views are rebuilt
-            // on the next appearance.
-            this.Handler?.DisconnectHandler();
+            // The handler is detached once the page has left the navigation stack, so native views
+            // are released only when the page is closed.
+            if (!Navigation.NavigationStack.Contains(this))
+                this.Handler?.DisconnectHandler();
         }
         catch (Exception ex)
         {
@@ -467,6 +468,7 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
         {
             BackgroundColor = Colors.Black,
             Opacity = 0.5,
+            IsVisible = false,
             Margin = new Thickness(0, 0, 0, 0)
         };
         AbsoluteLayout.SetLayoutBounds(blurbackground, new Rect(1, 1, 1, 1));
