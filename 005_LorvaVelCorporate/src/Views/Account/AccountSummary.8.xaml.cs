@@ -422,12 +422,12 @@ namespace LorvaVel.Corporate.Views.Account
             // i follows the enumeration position, so each item is written back to its own index.
             int i = 0;
 
-            foreach (var item in accountSummaryVM.AccountList)
+            foreach (var item in accountSummaryVM.AccountList.ToList())
             {
                 item.ShowMore = 0;
                 if (item == bindingContext)
                 {
-                    if (bindingContext.NotificationFontIcon != "t")
+                    if (bindingContext.NotificationSymbol != "N")
                     {
                         item.NotificationSymbol = "N";
                         item.NotificationFontIcon = "t";
@@ -528,8 +528,8 @@ namespace LorvaVel.Corporate.Views.Account
         private void ListItem_Tapped(object sender, EventArgs e)
         {
             ModelAccountSummary _modelAccountSummary = null;
-            var lstNotificationType = GetEventParentContext<List<ModelNotificationType>>(sender);
-            _modelAccountSummary = GetEventParentContext<ModelAccountSummary>(sender);
+            var lstNotificationType = new List<ModelNotificationType>();
+            _modelAccountSummary = (ModelAccountSummary)((Element)sender).BindingContext;
 
             if (_modelAccountSummary._accountType == AccountTypes.CreditCard)
             {
