@@ -405,7 +405,7 @@ public partial class ByAccountCID : ContentPage, IQueryAttributable
             // flags the field. An empty value leaves the flag unchanged.
             if (vm.AccountNumber.Value.Replace(" ", "").Length == int.Parse("13") || vm.AccountNumber.Value.Replace(" ", "").Length == int.Parse("6"))
             {
-                if (!vm.AccountNumber.IsNotValid)
+                if (vm.AccountNumber.IsNotValid)
                 {
                     vm.AccountNumber.IsNotValid = false;
                 }
