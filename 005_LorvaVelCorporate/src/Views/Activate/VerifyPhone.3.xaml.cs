@@ -49,7 +49,7 @@ namespace LorvaVel.Corporate.Views.Activate
 		private async void DisplayBlockAlert()
 		{
 			ClearOTP();
-			Task.WaitAll(vm.DisplayBlockAlert(this, BankFlexResx.label_account_blocked, BankFlexResx.msg_too_many_attempts, BankFlexResx.label_okay, vm.CloseApp));
+			await vm.DisplayBlockAlert(this, BankFlexResx.label_account_blocked, BankFlexResx.msg_too_many_attempts, BankFlexResx.label_okay, vm.CloseApp);
 			lblWrongOTP.IsVisible = false;
 			txtCode0.Focus();
 		}
