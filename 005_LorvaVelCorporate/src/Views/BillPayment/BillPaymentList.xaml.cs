@@ -255,6 +255,7 @@ public partial class BillPaymentList : ContentPage, IQueryAttributable
 
         if (!EventDebouncer.ShouldBounce(((Grid)sender).Id.ToString()))
         {
+            isBillPaymentCategoryTapped = false;
             return;
         }
         if (sender is Grid)
