@@ -191,7 +191,7 @@ public partial class BillPaymentMerchantInfo : ContentPage, IQueryAttributable
             vm.IsInvoiceValidationVisibile = true;
             vm.InvoiceValidationText = "Invalid Prefix";
         }
-        else if (text.Length < vm.InputMinCharacter && text.Length < vm.InputMaxCharacter)
+        else if ((vm.InputMinCharacter > 0 && text.Length < vm.InputMinCharacter) || (vm.InputMaxCharacter > 0 && text.Length > vm.InputMaxCharacter))
         {
             vm.IsInvoiceValidationVisibile = true;
             vm.InvoiceValidationText = "Invalid Length";
