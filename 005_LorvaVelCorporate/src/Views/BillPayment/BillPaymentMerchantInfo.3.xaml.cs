@@ -148,7 +148,7 @@ public partial class BillPaymentMerchantInfo : ContentPage, IQueryAttributable
                         }
                         else
                         {
-                            vm.DebitAmount.IsNotValid = false;
+                            vm.DebitAmount.IsNotValid = true;
                             // Uses the per-currency range message when one is configured, else the
                             // generic valid-number text.
                             string amountRangeValidationMessg = !String.IsNullOrEmpty(billPaymentMerchantFieldValidation.amountRangeValidationMsgCurr) ? billPaymentMerchantFieldValidation.amountRangeValidationMsgCurr : LorvaVel.Shared.Resources.DraraRiaResx.ENTER_VALID_NUMBER;
