@@ -391,6 +391,10 @@ public partial class BillPaymentMerchantInfo : IQueryAttributable
 					database.CheckAndCreateOrUpdateAppProperty("IsCameraDeniedForZingQR", "0","ScanQRTapGestureRecognizer_Tapped");
 					AppUtility.StartSessionTimeoutTracking();
 				}
+				else
+				{
+					AppUtility.StartSessionTimeoutTracking();
+				}
 					
 			}
 			AppUtility.DrarariaUtilityImpl?.UpdateHomeMenuTapped(false);
