@@ -98,7 +98,7 @@ public partial class BillPaymentMerchantInfo : ContentPage, IQueryAttributable
             vm.PrefilledData = "";
             // Billers in categories that need no template keep the form and rerun the amount
             // follow-up. Others are cleared, except for validation type "2".
-            if (billerCategoriesNotRequireTemplate != null && !billerCategoriesNotRequireTemplate.Any(x => x.Equals(Convert.ToString(billerDB["1578"]))))
+            if (billerCategoriesNotRequireTemplate != null && billerCategoriesNotRequireTemplate.Any(x => x.Equals(Convert.ToString(billerDB["1578"]))))
             {
                 ExecuteFollowUpAfterAmountChange();
             }
