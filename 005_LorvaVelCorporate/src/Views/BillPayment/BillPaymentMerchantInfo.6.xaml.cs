@@ -64,6 +64,7 @@ namespace LorvaVel.Corporate.Views.BillPayment
                         // The account row is matched on its "1031" account number. If there is no
                         // match, no request is sent and the loader is never shown.
                         data = applicableAccountDB.Where(x => x["1031"].Equals(vm.PayFromItemSelected.AccountNumber)).FirstOrDefault()!;
+                        isCommissionCalled = data != null;
                         if (data != null)
                         {
                             AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
@@ -120,6 +121,7 @@ namespace LorvaVel.Corporate.Views.BillPayment
                             isCommissionCalled = true;
                             BFDictionary<string, string> data = new BFDictionary<string, string>();
                             data = applicableAccountDB.Where(x => x["1031"].Equals(vm.PayFromItemSelected.AccountNumber)).FirstOrDefault()!;
+                            isCommissionCalled = data != null;
                             if (data != null)
                             {
                                 AppUtility.BankflexUtilityImpl?.ShowLoader(BankFlexResx.loading_msg);
@@ -226,9 +228,8 @@ namespace LorvaVel.Corporate.Views.BillPayment
                             // currency.
                             vm.DisplayRateConversion = string.Format("{0} = {1}", AppUtility.ConvertAmountToCurrencySpecific("1", vm.LowPriorityCurr, false, true), AppUtility.ConvertExchangeRateToCurrencySpecific(rMap["1071"], vm.HighPriorityCurr));
                             vm.ServiceLimitError = false;
-                            // isCommissionCalled is reset only here, after a response with a "102"
-                            // entry. On other outcomes it stays true, and later calls take the
-                            // else branch without contacting the service.
+                            // isCommissionCalled is reset here and again in the finally block, so
+                            // every outcome lets a later call contact the service.
                             isCommissionCalled = false;
                             // If submit was pressed while the commission was loading, submission
                             // continues here once fresh rates are in place.
@@ -260,6 +261,7 @@ namespace LorvaVel.Corporate.Views.BillPayment
                     // This runs on every outcome, so a pending submit never carries over to the
                     // next commission response.
                     btnCreateMerchantInfoClicked = false;
+                    isCommissionCalled = false;
                     // When the form is first prefilled from a repeat instruction, the button is
                     // enabled once without running ValidateForm. Every later result goes through
                     // validation.
