@@ -228,7 +228,7 @@ public partial class BillPaymentMerchantList : ContentPage, IQueryAttributable
                                 // The currency is appended to both limits when the configured
                                 // biller list contains this biller id or a currency is set.
                                 // Contains is a substring test on the configured text.
-                                if (configurationDB["amount.format.in.biller.merchant"].Contains(db["1126"])
+                                if ((configurationDB != null && configurationDB["amount.format.in.biller.merchant"].Contains(db["1126"]))
                                         || !string.IsNullOrEmpty(db["1216"]))
                                 {
                                     BillPaymentMerchantFieldListModel.amountRangeValidationMsg
