@@ -154,8 +154,8 @@ namespace LorvaVel.Corporate.Loan
             exportBar.HorizontalOptions = LayoutOptions.FillAndExpand;
             exportBar.Padding = new Thickness(10);
             exportBar.VerticalOptions = LayoutOptions.End;
-            AbsoluteLayout.SetLayoutBounds(exportBar, new Rect(0, 0, 1, 1));
-            AbsoluteLayout.SetLayoutFlags(exportBar, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(exportBar, new Rect(0, 1, 1, AbsoluteLayout.AutoSize));
+            AbsoluteLayout.SetLayoutFlags(exportBar, AbsoluteLayoutFlags.PositionProportional | AbsoluteLayoutFlags.WidthProportional);
 
             var exportButton = new Button();
             exportButton.SetDynamicResource(VisualElement.StyleProperty, "button_style");
