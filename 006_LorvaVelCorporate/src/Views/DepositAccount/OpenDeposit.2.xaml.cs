@@ -209,15 +209,22 @@ public partial class OpenDeposit
 		},1, "", "1230");
 	}
 
-	private void PerformPinAuthorisation(string pinCode, string authenticationType, Action onError)
+	private async void PerformPinAuthorisation(string pinCode, string authenticationType, Action onError)
 	{
 		AppUtility.DrarariaUtilityImpl?.ShowLoader(LorvaVel.Shared.Resources.DraraRiaResx.loading_msg);
 		// Keeps the handler so a failed result can call back to the PIN page.
 		vm.OnError = onError;
 
-		// Not awaited, so this method returns before the request completes, and exceptions from
-		// the task are not seen here.
-		PerformCreation(pinCode, authenticationType, onError);
+		// Awaited so that a failure of the request hides the loader and reaches the PIN page.
+		try
+		{
+			await PerformCreation(pinCode, authenticationType, onError);
+		}
+		catch (Exception)
+		{
+			AppUtility.DrarariaUtilityImpl?.HideLoader();
+			onError?.Invoke();
+		}
 	}
 
 	private void nextbtn_Clicked(object sender, EventArgs e)
