@@ -221,10 +221,10 @@ public partial class OpenDeposit : ContentPage, IQueryAttributable
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                // Accounts from this response are appended to AllAccountList without clearing it.
-                // An account that is already present therefore appears twice.
+                // Accounts from this response replace those already held in AllAccountList.
                 if (rList.Any(x => "44".Equals(x["1017"])))
                 {
+                    vm.AllAccountList.Clear();
                     if (AppUtility.AccountBalanceResponseList == null)
                         _ = Task.Factory.StartNew(async () => { return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(); });
                     foreach (BFDictionary<string, string> account in rList.Where(x => "44".Equals(x["1017"])))
@@ -240,7 +240,7 @@ public partial class OpenDeposit : ContentPage, IQueryAttributable
                 }
 
                 // Maturity options are records with "1017" equal to "108". Their "1801" values are
-                // appended to DepositTerms, which is also not cleared first.
+                // appended to DepositTerms, which is not cleared first.
                 vm.MaturityOption = rList.Where(x => "108".Equals(x["1017"])).ToList();
                 foreach (var item in vm.MaturityOption)
                 {
