@@ -276,6 +276,10 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
 
                 return;
             }
+            else if (vm.SelectedTransfer == DraraRiaResx.Tag_name_template_IAT)
+            {
+                SERVICE_TYPE = "INTER_ACCOUNT_TRANSFER";
+            }
             blurbackground.IsVisible = false;
 
             if ("INTERNATIONAL_PAYMENTS".Equals(SERVICE_TYPE) || "PHILLIPINES_TRANSFER".Equals(SERVICE_TYPE)
@@ -300,7 +304,7 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
     }
     /// <summary>
     /// Row tap that opens a template. It repeats the mapping in TransferFromTemplate, but it also
-    /// maps the IAT tag to INTER_ACCOUNT_TRANSFER and takes SelectedService from the row's model.
+    /// takes SelectedService from the row's model.
     /// Keep both mappings in step when adding a transfer type.
     /// </summary>
     private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
@@ -405,11 +409,11 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
 
 
     /// <summary>
-    /// Blocks the calling thread, polling every 100 ms for up to 51 checks (about 5.1 s) until
+    /// Waits without blocking, polling every 100 ms for up to 51 checks (about 5.1 s) until
     /// customer data is in the local database. Once the wait ends, the cached screen is used if the
     /// data arrived, otherwise the server is asked.
     /// </summary>
-    private void ProcessDataFromCacheIfAvailable(String serviceName)
+    private async void ProcessDataFromCacheIfAvailable(String serviceName)
     {
         if (!AppUtility.IsCustomerDataLoadedInLocalDB)
         {
@@ -421,7 +425,7 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
             int counter = 0;
             do
             {
-                System.Threading.Thread.Sleep(100);
+                await System.Threading.Tasks.Task.Delay(100);
                 counter++;
             } while (!AppUtility.IsCustomerDataLoadedInLocalDB && counter <= 50);
         }
