@@ -148,10 +148,10 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
         this.responseDB = _ParsedResponse;
         this.FavoriteList.ItemTemplate = new DataTemplate(CreateFavoriteItemCell);
 
-        this.bttnTransfer.TextColor = (Color)AppUtility.MergedDictionaries["Colors"]["blurple"];
-        this.frameTransfer.Stroke = (Color)AppUtility.MergedDictionaries["Colors"]["blurple"];
-        this.bttnPayment.TextColor = (Color)Colors.Black;
-        this.framePayment.Stroke = (Color)Colors.Transparent;
+        this.bttnTransfer.TextColor = (Color)Colors.Black;
+        this.frameTransfer.Stroke = (Color)Colors.Transparent;
+        this.bttnPayment.TextColor = (Color)AppUtility.MergedDictionaries["Colors"]["blurple"];
+        this.framePayment.Stroke = (Color)AppUtility.MergedDictionaries["Colors"]["blurple"];
         // The page always starts in payment mode, matching the transfer button being styled as the
         // unselected one above.
         this.Mode = "PAYMENT";
