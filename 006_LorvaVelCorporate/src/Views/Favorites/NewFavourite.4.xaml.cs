@@ -405,9 +405,12 @@ namespace LorvaVel.Corporate.Views.Favorites
                 {
                     vm.PayFromItemSelected = vm.PayFromItemsSource.Where(x => x.AccountNumber.Equals(item.SOURCE_ACCOUNT_NUMBER)).FirstOrDefault();
                 }
-                // Throws when no account matched or SOURCE_ACCOUNT_NUMBER was null and nothing was
+                // Skipped when no account matched or SOURCE_ACCOUNT_NUMBER was null and nothing was
                 // selected before.
-                vm.PayFrom.Value = vm.PayFromItemSelected.AccountNumber;
+                if (vm.PayFromItemSelected != null)
+                {
+                    vm.PayFrom.Value = vm.PayFromItemSelected.AccountNumber;
+                }
                 vm.DebitAmount.Value = item.AMOUNT;
                 vm.Notes.Value = item.PAYMENT_PURPOSE;
                 vm.ConsumerCurrency.Value = item.TRANSACTION_CURRENCY;
