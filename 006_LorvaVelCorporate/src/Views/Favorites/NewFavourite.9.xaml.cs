@@ -37,13 +37,11 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         if (parsedResponse.Any(x => "44".Equals(x["1017"])))
         {
             applicableAccountDB = applicableAccountDB ?? new List<BFDictionary<string, string>>();
-            // When no balances are cached, a fetch is started without being awaited. On this pass
-            // the null check below then matches nothing, so no accounts are added.
+            // When no balances are cached, they are fetched and awaited before the accounts are
+            // matched below.
             if (AppUtility.AccountBalanceResponseList == null)
             {
-               _ = Task.Factory.StartNew(async () => {
-                    return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
-                });
+               await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
             }
             foreach (var account in parsedResponse.Where(x => "44".Equals(x["1017"])))
             {
