@@ -62,14 +62,14 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         }
 
         // Waits at most about 5 seconds (51 checks of 100 ms each) for the commission request to
-        // finish, then goes on anyway. Thread.Sleep blocks the calling thread, and from a UI event
-        // that is the main thread, so the page freezes while it waits.
+        // finish, then goes on anyway. The wait is asynchronous, so the main thread stays free
+        // and the page keeps responding while it waits.
         if (isCommissionBeingRetrieved)
         {
             int i = 0;
             do
             {
-                Thread.Sleep(100);
+                await Task.Delay(100);
                 i++;
             }
             while (isCommissionBeingRetrieved && i <= 50);
@@ -426,14 +426,14 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         var lOperatorList = lResultParams.Where(x => "126".Equals(x["1017"])).ToList();
 
         bool lIsNumberFound = false;
-        // Unlike the request, this number keeps its spaces. The prefix check below counts spaces
-        // as characters, while the length check strips them.
-        string lNumber = vm.PhoneNumberPrefix + vm.TopupNumber.Value;
+        // Like the request, this number has its spaces stripped, so the prefix and length checks
+        // below count no spaces.
+        string lNumber = vm.PhoneNumberPrefix + vm.TopupNumber.Value.Replace(" ", "");
         foreach (var item in lTopUpDetails)
         {
             // A row matches when the first "2018" characters of the number appear in its comma
-            // list "1807". Substring throws if the number is shorter than that count.
-            if (item["1807"].Split(',').Contains(lNumber.Substring(0, Convert.ToInt32(item["2018"]))))
+            // list "1807". A number shorter than that count matches no row.
+            if (lNumber.Length >= Convert.ToInt32(item["2018"]) && item["1807"].Split(',').Contains(lNumber.Substring(0, Convert.ToInt32(item["2018"]))))
             {
                 // Allowed total lengths are a comma list in "1806". The button is enabled on a
                 // length match even when no operator row is found.
@@ -476,9 +476,9 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         }
         else
         {
-            // The transfer types are requested with the mode held before this call. vm.Mode is
+            // The transfer types are requested with the mode passed to this call. vm.Mode is
             // updated only afterwards.
-            this.GetTransferTypes(vm.Mode);
+            this.GetTransferTypes(mode);
             vm.typeLabelName = BankFlexResx.label_transfer_type_colon;
             vm.Mode = mode;
         }
