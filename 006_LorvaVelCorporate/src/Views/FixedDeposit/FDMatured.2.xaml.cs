@@ -207,9 +207,9 @@ public partial class FDMatured : ContentPage, IQueryAttributable
 		AddDetailRow(detailsGrid, 2, BankFlexResx.label_deposit_term_colon, "DepositTerm");
 		AddDetailRow(detailsGrid, 3, BankFlexResx.label_interest_rate_colon, "IntRate");
 		AddDetailRow(detailsGrid, 4, BankFlexResx.label_maturity_option_colon, "MaturityOpt");
-		AddDetailRow(detailsGrid, 5, BankFlexResx.label_interest_after_tax_colon, "TotalATax");
+		AddDetailRow(detailsGrid, 5, BankFlexResx.label_interest_after_tax_colon, "IntAfterTax");
 		AddDetailRow(detailsGrid, 6, BankFlexResx.label_withholding_tax_colon, "WithHTax");
-		AddDetailRow(detailsGrid, 7, BankFlexResx.label_total_after_tax_colon, "IntAfterTax");
+		AddDetailRow(detailsGrid, 7, BankFlexResx.label_total_after_tax_colon, "TotalATax");
 
 		detailsStack.Children.Add(detailsGrid);
 		contentStack.Children.Add(detailsStack);
