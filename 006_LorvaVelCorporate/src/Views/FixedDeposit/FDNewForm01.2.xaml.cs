@@ -82,15 +82,16 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
             // Form 2
             requestParams.Add("1568", vm.Tenure);
 
-            // Only the post-verification call adds the promotion bonus, and it writes the sum back
-            // into vm.IntrestApplied. Each later call with afterPin true adds the bonus again, so
-            // a rate of 4.5 with a bonus of 0.5 becomes 5 on the first pass and 5.5 on the second.
+            // Only the post-verification call adds the promotion bonus to the submitted rate.
+            // vm.IntrestApplied keeps the base rate, so a rate of 4.5 with a bonus of 0.5 is
+            // sent as 5 on every pass.
+            string interestRate = vm.IntrestApplied;
             if (afterPin && !string.IsNullOrEmpty(vm.IntrestApplied))
             {
                 double dValue = AppUtility.TryCastToDouble(vm.IntrestApplied) + vm.BonusRate;
-                vm.IntrestApplied = dValue.ToString();
+                interestRate = dValue.ToString();
             }
-            requestParams.Add("1763", vm.IntrestApplied);
+            requestParams.Add("1763", interestRate);
 
             // The maturity option label is turned into a code by comparing it with the localised
             // resource strings. The first option maps to 1, the second to 2, and any other label
@@ -162,9 +163,10 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
         }
         catch (Exception e)
         {
-            // An exception inside the block is shown to the user instead of being raised. The
-            // partly filled map is still returned and submitted.
-            AppUtility.BankflexUtilityImpl.ShowBankflexAlert(BankFlexResx.label_information, e.StackTrace, BankFlexResx.btnOk);
+            // An exception inside the block is shown to the user and raised again, so no partly
+            // filled map is returned.
+            AppUtility.BankflexUtilityImpl.ShowBankflexAlert(BankFlexResx.label_information, e.Message, BankFlexResx.btnOk);
+            throw;
         }
 
         return requestParams;
@@ -208,9 +210,20 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
         ObservableCollection<Dictionary<string, string>> requestModel = new ObservableCollection<Dictionary<string, string>>();
 
         // The map is rebuilt with afterPin true and also kept on the view model. The bonus is
-        // therefore folded into IntrestApplied here, and the success summary later shows that
+        // therefore folded into the submitted rate here, and the success summary later shows that
         // increased rate.
-        var requestParams = vm.PaymentMap=createPaymentMap(true);
+        BFDictionary<string, string> map;
+        try
+        {
+            map = createPaymentMap(true);
+        }
+        catch (Exception)
+        {
+            AppUtility.BankflexUtilityImpl?.HideLoader();
+            onError?.Invoke();
+            return;
+        }
+        var requestParams = vm.PaymentMap=map;
 
         requestParams["1017"] = "62";
 
@@ -275,7 +288,7 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
                     resultPage["1570"] = matDate.ToString("MMM dd,yyyy");
                     resultPage["1811"] = AppUtility.ConvertAmountToCurrencySpecific(vm.WithHTax.Value, vm.strCurrency);
                     resultPage["1043"] = vm.strCurrency;
-                    resultPage["1290"] = vm.IntrestApplied + " % p.a";
+                    resultPage["1290"] = (string.IsNullOrEmpty(vm.IntrestApplied) ? vm.IntrestApplied : (AppUtility.TryCastToDouble(vm.IntrestApplied) + vm.BonusRate).ToString()) + " % p.a";
                     resultPage["1571"] = vm.MaturityOpt.Value;
                     resultPage["1820"] = AppUtility.ConvertAmountToCurrencySpecific(vm.TotalATax.Value, vm.strCurrency);
                     resultPage["1816"] = AppUtility.ConvertAmountToCurrencySpecific(vm.MatureAmount.Value, vm.strCurrency);
