@@ -87,7 +87,7 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
         }
     }
 
-    public void InitializeUIElement()
+    public async void InitializeUIElement()
     {
         vm.IsTnCVisible = true;
         AppUtility.MergedDictionaries["Styles"]["fd_product_id"] = Convert.ToString(6600);
@@ -106,9 +106,9 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
         {
             if (AppUtility.AccountBalanceResponseList == null)
             {
-                // The fetch is started without being awaited, so this pass still sees the null
-                // list and adds no accounts from it.
-                Task.Factory.StartNew(async () => AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync());
+                // The fetch is awaited, so this pass sees the fetched balances before adding
+                // accounts.
+                await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
             }
             foreach (var account in parsedResponse.Where(x => "44".Equals(x["1017"])))
             {
