@@ -157,8 +157,8 @@ public partial class FDOnGoing : ContentPage, IQueryAttributable
     {
         if (!EventDebouncer.ShouldBounce((sender as AbsoluteLayout).Id.ToString())) { return; }
         // The header tap goes home only when the page beneath this one in the stack is
-        // FDNewForm01; it requires at least two pages on the stack.
-        if (Navigation.NavigationStack[Navigation.NavigationStack.Count - 2].ToString().Contains("FDNewForm01"))
+        // FDNewForm01; with fewer than two pages, or a null entry beneath, nothing happens.
+        if (Navigation.NavigationStack.Count >= 2 && Navigation.NavigationStack[Navigation.NavigationStack.Count - 2]?.ToString().Contains("FDNewForm01") == true)
         {
             vm.GoToHome();
         }
