@@ -268,8 +268,8 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
                 // Unlike the ongoing view, the matured view gets the amount without the currency
                 // suffix.
                 temp["Amount"] = fd.availableBalance;
-                // Both tax fields are filled from totalInterest; taxAmount is not passed on.
-                temp["WithHTax"] = fd.totalInterest + " " + fd.Currency;
+                // The withholding tax field is filled from taxAmount and the total from totalInterest.
+                temp["WithHTax"] = fd.taxAmount + " " + fd.Currency;
                 temp["TotalATax"] = fd.totalInterest + " " + fd.Currency;
                 temp["DepositFrom"] = AppUtility.FormatAccountNumberForDisplay(fd.accountNumber);
                 temp["DepositTerm"] = fd.Term;
@@ -288,7 +288,7 @@ public partial class FixedDeposit : ContentPage, IQueryAttributable
             {
                 var temp = new BFDictionary<string, string>();
                 temp["Amount"] = fd.availableBalance + " " + fd.Currency;
-                temp["WithHTax"] = fd.totalInterest + " " + fd.Currency;
+                temp["WithHTax"] = fd.taxAmount + " " + fd.Currency;
                 temp["TotalATax"] = fd.totalInterest + " " + fd.Currency;
                 temp["DepositFrom"] = AppUtility.FormatAccountNumberForDisplay(fd.accountNumber);
                 temp["DepositTerm"] = fd.Term;
