@@ -56,6 +56,9 @@ public partial class FDSavingsNew : ContentPage
         {
             RetrieveAllAccountsForProduct();
         }
+        PromoCode.textChanged -= PromoCode_TextChanged;
+        ddlDepositfrom.textChanged -= DdlFrom_TextChanged;
+        ddlTransferCurrency.textChanged -= Entry_textChanged;
         PromoCode.textChanged += PromoCode_TextChanged;
         ddlDepositfrom.textChanged += DdlFrom_TextChanged;
         ddlTransferCurrency.textChanged += Entry_textChanged;
