@@ -18,6 +18,7 @@ namespace LorvaVel.Corporate.Views.Help {
                 var image = new Image {
                     Aspect = Aspect.AspectFit
                 };
+                image.SetBinding(Image.SourceProperty, "imageSource");
                 var border = new Border {
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand,
