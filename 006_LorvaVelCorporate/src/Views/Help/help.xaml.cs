@@ -343,19 +343,19 @@ public partial class Help : ContentPage, IQueryAttributable
             else
             {
                 _timerRefreshTime = 10;
-                // Once every banner in banners has BannerShownStatus true, all are reset to false
-                // so the cycle starts over; with an empty list Any returns false and the reset
-                // loop does nothing.
-                if (banners.Any(x => !x.BannerShownStatus)is false)
+                // Once every banner in promotionalBannerCollection has BannerShownStatus true, all
+                // are reset to false so the cycle starts over; with an empty list Any returns false
+                // and the reset loop does nothing.
+                if (promotionalBannerCollection.Any(x => !x.BannerShownStatus)is false)
                 {
-                    foreach (var bann in banners)
+                    foreach (var bann in promotionalBannerCollection)
                     {
                         bann.BannerShownStatus = false;
                     }
                 }
                 // Moves the carousel to the first promotional banner not yet shown and marks it,
                 // so each tick shows the next one. When every promotional banner is marked,
-                // nothing here clears them, so the carousel stays where it is.
+                // the reset above clears them on the next move, so the rotation starts again.
                 foreach (var pban in promotionalBannerCollection)
                 {
                     if (pban.BannerShownStatus is false)
