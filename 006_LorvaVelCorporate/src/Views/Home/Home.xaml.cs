@@ -37,8 +37,7 @@ public partial class Home : ContentPage, IQueryAttributable
             decimal balanceAmount = 0;
             foreach (var item in response.Where(x => "4".Equals(x["1017"])))
             {
-                var CurrentAccountDict = response.Where(x => x["1017"].Equals("4"))
-                                                    .FirstOrDefault();
+                var CurrentAccountDict = item;
 
                 foreach (var element in ItemCollectionOfCurrenciesRetrieved)
                 {
