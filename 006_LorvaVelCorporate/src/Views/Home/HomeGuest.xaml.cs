@@ -254,11 +254,11 @@ public partial class HomeGuest : ContentPage, IQueryAttributable
             var expiredOn = new DateTime(Convert.ToInt64(pbItem["1131"]));
 
             BFDictionary<string, string> pbdItem = new BFDictionary<string, string>();
-            // Details are matched to a banner by substring, so an id of "1" also matches "12".
+            // Details are matched to a banner by exact id, so an id of "1" does not match "12".
             // SingleOrDefault then throws if more than one detail row matches.
-            if (pbd.Any(x => x["1148"].Contains(pbItem["1148"])))
+            if (pbd.Any(x => x["1148"].Equals(pbItem["1148"])))
             {
-                pbdItem = pbd.Where(x => x["1148"].Contains(pbItem["1148"])).SingleOrDefault();
+                pbdItem = pbd.Where(x => x["1148"].Equals(pbItem["1148"])).SingleOrDefault();
             }
 
             if (pbdItem != null)
