@@ -227,9 +227,9 @@ namespace LorvaVel.Corporate.Views.Login
                 var existingUserName = db.CheckAndRetrieveAppProperty("2302");
                 var lastLogonTime = db.CheckAndRetrieveAppProperty("1025");
                 // Stored biometric hashes and cached balances are dropped on a new device, or when
-                // the stored name does not contain the lowercased entered name. For example,
+                // the stored name does not equal the entered name, ignoring case. For example,
                 // stored "jsmith" and entered "JSmith" match, so the data is kept.
-                if (AppUtility.IsNewDevice || (!string.IsNullOrEmpty(existingUserName) && !existingUserName.Contains(vm.UserName.Value.ToLower())))
+                if (AppUtility.IsNewDevice || (!string.IsNullOrEmpty(existingUserName) && !string.Equals(existingUserName, vm.UserName.Value, StringComparison.OrdinalIgnoreCase)))
                 {
                     AppUtility.ClearBiometricHashData(existingUserName);
                     if (AppUtility.AccountBalanceResponseList != null && AppUtility.AccountBalanceResponseList.Count > 0)
