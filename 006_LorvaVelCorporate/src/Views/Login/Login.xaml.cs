@@ -55,8 +55,8 @@ namespace LorvaVel.Corporate.Views.Login
                 vm.IsLoadedFirstTime = true;
             }
 
-            // This runs on every navigation to the page. Each run adds the entry behaviors and
-            // event handlers again, so they pile up.
+            // This runs on every navigation to the page. The entry behaviors and event handlers
+            // are attached only once.
             InitializeUIElement();
             RestoreOriginalStatusBarColor();
         }
@@ -123,7 +123,7 @@ namespace LorvaVel.Corporate.Views.Login
 
             var txtUsernameControl = txtUsername.FindByName<CustomEntryTransparent>("customText");
 
-            if (txtUsernameControl != null)
+            if (txtUsernameControl != null && !txtUsernameControl.Behaviors.OfType<EmptyEntryBehaviorTransparent>().Any())
             {
                 var eb = new EmptyEntryBehaviorTransparent();
                 txtUsernameControl.Behaviors.Add(eb);
@@ -135,12 +135,15 @@ namespace LorvaVel.Corporate.Views.Login
 
             var txtPasswordControl = txtPassword.FindByName<CustomEntryTransparent>("customText");
 
-            if (txtPasswordControl != null)
+            if (txtPasswordControl != null && !txtPasswordControl.Behaviors.OfType<EmptyEntryBehaviorTransparent>().Any())
             {
                 var eb = new EmptyEntryBehaviorTransparent();
                 txtPasswordControl.Behaviors.Add(eb);
             }
 
+            SwapContractPopup.OnClicked -= SwapContractPopup_OnClicked;
+            txtPassword.textChanged -= PasswordControl_TextChanged;
+            txtUsername.textChanged -= Control_TextChanged;
             SwapContractPopup.OnClicked += SwapContractPopup_OnClicked;
             txtPassword.textChanged += PasswordControl_TextChanged;
             txtUsername.textChanged += Control_TextChanged;
@@ -292,10 +295,9 @@ namespace LorvaVel.Corporate.Views.Login
                 var prevUserID = database.CheckAndRetrieveAppProperty("2302");
 				database.CheckAndRetrieveAppProperty("1025");
 
-				// A new device, or a stored user that does not contain the typed name in lower
-				// case, clears that user's biometric hash and the cached balances. The check uses
-				// Contains, so "bob" matches a stored "bob2".
-				if (AppUtility.IsNewDevice || (!string.IsNullOrEmpty(prevUserID) && !prevUserID.Contains(vm.UserName.Value.ToLower())))
+				// A new device, or a stored user that differs from the typed name, ignoring case,
+				// clears that user's biometric hash and the cached balances.
+				if (AppUtility.IsNewDevice || (!string.IsNullOrEmpty(prevUserID) && !prevUserID.Equals(vm.UserName.Value.Trim(), StringComparison.OrdinalIgnoreCase)))
                 {
                     AppUtility.ClearBiometricHashData(prevUserID);
 
