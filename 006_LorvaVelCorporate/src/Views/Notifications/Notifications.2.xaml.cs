@@ -28,9 +28,12 @@ public partial class Notifications : ContentPage, IQueryAttributable
         {
             _isInitialized = true;
             // The notification's instruction is the first record whose type field "1017" is "22";
-            // a missing entry leaves SelectedItemIWDB null and CreateViewMap then fails on its
-            // first field read.
+            // a missing entry leaves SelectedItemIWDB null and no details are requested.
             SelectedItemIWDB = parsedResponse.FirstOrDefault(x => x["1017"].Equals("22"));
+            if (SelectedItemIWDB is null)
+            {
+                return;
+            }
             GetFinancialInstructionDetails();
 
         }
