@@ -109,18 +109,17 @@ public partial class Notifications : ContentPage, IQueryAttributable
             }
             if (nDBList.Count > 0)
             {
-                // New items are merged with all of nList unfiltered; only the no-new-items branch
-                // narrows nList to the current tab.
-                HandleNotificationListResponse(nList.Concat(nDBList).OrderByDescending(x => x.NotificationId));
+                // New items are merged with nList and both branches narrow the result to the current tab.
+                HandleNotificationListResponse(nList.Concat(nDBList).Where(x => x.Type.Equals(_vm.CurrentTab)).OrderByDescending(x => x.NotificationId));
             }
             else
             {
                 HandleNotificationListResponse(nList.Where(x => x.Type.Equals(_vm.CurrentTab)).OrderByDescending(x => x.NotificationId));
             }
-            // The flag and loader are reset only inside the successful-response branch.
-            isNotificationListBeingRetrieved = false;
-            AppUtility.BankflexUtilityImpl?.HideLoader();
-            _isLoaderOn = false;
         }
+        // The flag and loader are reset whether or not the response passes the exception check.
+        isNotificationListBeingRetrieved = false;
+        AppUtility.BankflexUtilityImpl?.HideLoader();
+        _isLoaderOn = false;
     }
 }
