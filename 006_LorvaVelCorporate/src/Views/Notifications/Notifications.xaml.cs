@@ -216,12 +216,13 @@ public partial class Notifications : IQueryAttributable
 
                 List<Shared.Data.Notification>? nDBList = new List<Shared.Data.Notification>();
 
-                // The service call and its completion handler both run on a pool thread. UI
-                // changes in the handler go through MainThread on iOS.
-                await Task.Run(async () =>
+                // The service call runs on a pool thread. Its completion handler runs back on the
+                // calling thread.
+                var listResponse = await Task.Run(async () =>
                 {
-                    NativeMBNotificationListCompleted(await AppUtility.WebServiceManager.NativeMBNotificationListAsync(requestList));
+                    return await AppUtility.WebServiceManager.NativeMBNotificationListAsync(requestList);
                 });
+                NativeMBNotificationListCompleted(listResponse);
             }
             else
             {
@@ -237,10 +238,11 @@ public partial class Notifications : IQueryAttributable
 
                 List<Shared.Data.Notification>? nDBList = new List<Shared.Data.Notification>();
 
-                await Task.Run(async () =>
+                var listResponse = await Task.Run(async () =>
                 {
-                    NativeMBNotificationListCompleted(await AppUtility.WebServiceManager.NativeMBNotificationListAsync(requestList));
+                    return await AppUtility.WebServiceManager.NativeMBNotificationListAsync(requestList);
                 });
+                NativeMBNotificationListCompleted(listResponse);
             }
         }
         else
