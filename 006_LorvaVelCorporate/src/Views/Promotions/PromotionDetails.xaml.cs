@@ -162,6 +162,8 @@ public partial class PromotionDetails : ContentPage, IQueryAttributable
 
                 for (int i = 0; i < descArr.Length; i++)
                 {
+                    if (i > 0 && !(i > 1 && (i - 1) % 24 == 0))
+                        sb.Append("\n");
                     sb.Append($"{descArr[i]}");
                     // The detail text is chunked by line count. The first label takes lines 0 to
                     // 24 (25 lines), because i = 0 is skipped, and each later label takes the next
@@ -224,8 +226,8 @@ public partial class PromotionDetails : ContentPage, IQueryAttributable
 
         MainThread.BeginInvokeOnMainThread(async () =>
         {
-            // Building a Uri throws on a malformed address before the browser is asked to open it.
-            Uri uri = new(webUrl);
+            // A malformed address is skipped before the browser is asked to open it.
+            if (!System.Uri.TryCreate(webUrl, UriKind.Absolute, out System.Uri uri)) return;
             await Browser.OpenAsync(webUrl, BrowserLaunchMode.SystemPreferred);
         });
     }
