@@ -87,13 +87,13 @@ public partial class BranchQueueRequest : ContentPage, IQueryAttributable
     {
         //********DataInitailization**********///
         DateTime.TryParseExact(AppUtility.CurrentDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date);
-        // The picker's own date is set to today, but the displayed text is set to tomorrow. If
-        // CurrentDate does not parse as yyyyMMdd, date is DateTime.MinValue, and AddDays(1) gives
-        // Jan 02, 0001.
+        // The picker's own date and the displayed text are both set to today. If
+        // CurrentDate does not parse as yyyyMMdd, date is DateTime.MinValue.
         vm.TxtQueueDate = date;
-        // FormatedQueueDate is not set here. It only receives a value in OnDateChange, so the
-        // request date stays empty until the user picks a date.
-        vm.QueueDate.Value = date.AddDays(1).ToString("MMM dd, yyyy");
+        // FormatedQueueDate is also set here and updated in OnDateChange, so the request date
+        // matches the displayed date even when the user keeps the default.
+        vm.QueueDate.Value = date.ToString("MMM dd, yyyy");
+        vm.FormatedQueueDate.Value = date.ToString("yyyyMMdd");
 
         //*******UserControlPropertyIntializeUIelement & Control section begin*************//
         PopulateFields(vm.ParsedResponse);
@@ -189,12 +189,15 @@ public partial class BranchQueueRequest : ContentPage, IQueryAttributable
 
     private void Branch_TextChanged(object? sender, EventArgs e)
     {
+        vm.ServiceItemsSource.Clear();
+        vm.CurrencyItemsSource.Clear();
+        vm.ServiceItemSelected = null;
+        vm.CurrencyItemSelected = null;
         if (!String.IsNullOrEmpty(vm.BranchItemSelected.OptionValue))
         {
             // Services and currencies are matched to the chosen branch by comparing the branch's
-            // option value with each row's "1047" entry as a string. These rows are appended to
-            // the current lists and never removed here, so choosing a second branch adds its
-            // options to those already shown.
+            // option value with each row's "1047" entry as a string. The lists and the earlier
+            // choices are cleared first, so only the chosen branch's options are shown.
             var services = vm.AllBranchServicesList.Where(x => Convert.ToString(x["1047"]).Equals(vm.BranchItemSelected.OptionValue)).ToList();
             foreach (var service in services)
             {
