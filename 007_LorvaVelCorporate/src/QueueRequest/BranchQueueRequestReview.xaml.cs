@@ -342,7 +342,6 @@ public partial class BranchQueueRequestReview : ContentPage, IQueryAttributable
                 fingerprinthashtext = AppUtility.UserBiometricHashKey;
                 break;
         }
-        fingerprinthashtext = "fingerprinthashtext";
 
         if (await vm.PerformFingerprintAuthentication(authorizationMechanism, fingerprinthashtext))
         {
