@@ -205,6 +205,7 @@ public partial class InterAccountTransferView : ContentPage, IQueryAttributable
                     Text = DraraRiaResx.AUTHORISATION_ACTION_REVERT_BACK,
                     Style = Microsoft.Maui.Controls.Application.Current.Resources["button_style"] as Microsoft.Maui.Controls.Style,
                 };
+                Grid.SetColumn(revert, 1);
                 this.actionButtons.Children.Add(revert);
                 this.actionButtons.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.33, GridUnitType.Star) });
 
@@ -213,6 +214,7 @@ public partial class InterAccountTransferView : ContentPage, IQueryAttributable
                     Text = DraraRiaResx.AUTHORISATION_ACTION_DECLINE,
                     Style = Microsoft.Maui.Controls.Application.Current.Resources["button_style"] as Microsoft.Maui.Controls.Style,
                 };
+                Grid.SetColumn(declinee, 2);
                 this.actionButtons.Children.Add(declinee);
                 break;
         }
