@@ -405,7 +405,6 @@ namespace LorvaVel.Corporate.Transfer.PhillipinesTransfer
                 default:
                     break;
             }
-            fingerPrintHash = "fingerprinthashtext";
             var isValidAuthentication = await _vm.PerformFingerprintAuthentication(authorizationMechanism, fingerPrintHash);
             if (isValidAuthentication)
             {
