@@ -27,6 +27,7 @@ public partial class Settings : ContentPage, IQueryAttributable
     string lang = string.Empty;
     bool isLanguageChangedone = true; private string? _logonPassword; private string? _newPassword; private string? _newPasswordConfirmed; private string _hash = string.Empty; private bool biomtericToggleState; private string _supportedBiometricType = string.Empty;
     bool isMainMenu = true;
+    private bool isRevertingBiometricToggle;
 
     public Settings(SettingViewModel _vm)
     {
@@ -181,14 +182,13 @@ public partial class Settings : ContentPage, IQueryAttributable
             {
                 try
                 {
-                    // The task has always completed by the time an OnlyOnFaulted continuation
-                    // runs, so this branch is not entered. The fallback path is the catch
-                    // handlers.
-                    if (!task.IsCompleted)
+                    // An OnlyOnFaulted continuation runs only after the task has faulted, so the
+                    // error is logged, the loader is hidden and the data is bound here.
+                    if (task.IsFaulted)
                     {
+                        AppUtility.LoggingError("General", TAG, task.Exception);
+                        AppUtility.DrarariaUtilityImpl?.HideLoader();
                         bindData();
-
-                        task.Wait();
                     }
                 }
                 catch (System.AggregateException e)
@@ -581,16 +581,24 @@ public partial class Settings : ContentPage, IQueryAttributable
 
     private async void biometricToggle_Toggled(object sender, ToggledEventArgs e)
     {
+        if (isRevertingBiometricToggle)
+        {
+            return;
+        }
         if (AppUtility.IsGoogleApiVerificationPassed)
         {
-            // Turning the toggle on from the off state is reverted straight away, and only the
-            // location permission prompt is shown. Enrollment does not start from this tap.
+            // Turning the toggle on from the off state first shows the location permission
+            // prompt. The toggle is reverted only when the permission is not granted.
             if (e.Value == true && biomtericToggleState == false)
             {
-                ((Switch)sender).IsToggled = biomtericToggleState;
-                bool hasLocationPermission = await Misc.CheckLocationPermission(PermissionMessageType.EnableBiometrics);
-
-                return;
+                bool locationPermissionGranted = await Misc.CheckLocationPermission(PermissionMessageType.EnableBiometrics);
+                if (!locationPermissionGranted)
+                {
+                    isRevertingBiometricToggle = true;
+                    ((Switch)sender).IsToggled = biomtericToggleState;
+                    isRevertingBiometricToggle = false;
+                    return;
+                }
             }
 
             ((Switch)sender).IsToggled = biomtericToggleState = !biomtericToggleState;
@@ -622,7 +630,10 @@ public partial class Settings : ContentPage, IQueryAttributable
                     if (isBiomtericEnabled)
                         CallBiometricAuthentication(AppUtility.GetPreferedBiometricType());
                     else
+                    {
+                        AppUtility.DrarariaUtilityImpl?.HideLoader();
                         AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert(DraraRiaResx.alert_warning, DraraRiaResx.biometric_dont_supported);
+                    }
                 }
                 else
                     AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert(DraraRiaResx.alert_warning, DraraRiaResx.biometric_dont_supported);
