@@ -100,6 +100,8 @@ public partial class SettingsSignedOut : ContentPage, IQueryAttributable
 
         MainThread.BeginInvokeOnMainThread(() =>
         {
+            vm.LanguagesList.Clear();
+            vm.LanguagesItemsSource.Clear();
             if (!string.IsNullOrEmpty(AppUtility.AppLanguages))
             {
                 // AppLanguages is a comma-separated list of "locale-name" pairs; entries without a
