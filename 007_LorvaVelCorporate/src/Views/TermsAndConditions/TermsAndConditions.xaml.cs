@@ -135,7 +135,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                                     PopulateIAgreeStack(tcDB, vm.IAgreeText, mList_);
                                 }
                                 else {
-                                    foreach (View i in IAgreeStack.Children) {
+                                    foreach (View i in IAgreeStack.Children.ToList()) {
                                         IAgreeStack.Children.Remove(i);
                                     }
                                     Label temp = new Label();
@@ -175,7 +175,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
     }
 
     private void PopulateIAgreeStack(LorvaVel.Shared.BFDictionary<string, string> tcDB, string text, MatchCollection m) {
-        foreach (View i in IAgreeStack.Children) {
+        foreach (View i in IAgreeStack.Children.ToList()) {
             IAgreeStack.Children.Remove(i);
         }
         string replacedtext = String.Empty;
@@ -204,6 +204,11 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                 tapGesture.Tapped += (sender, e) => OpenSubTermAndCondition("OPEN_INSTANT_ACCOUNT", "TC" + pos.ToString());
                 label.GestureRecognizers.Add(tapGesture);
                 IAgreeStack.Children.Add(label);
+                if (pos < replacedString.Length) {
+                    label = new Label { Style = Application.Current.Resources["TermsAndConditionsRadioText"] as Style, HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.Start };
+                    label.Text = replacedString[pos];
+                    IAgreeStack.Children.Add(label);
+                }
             }
         }
     }
@@ -355,7 +360,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("2302", cdata["1023"], nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("1024", cdata["1024"], nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
                 lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("1025", !string.IsNullOrEmpty(cdata["1025"]) ? cdata["1025"].ToLower() : string.Empty, nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
-                lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("USER_PIN", "USER_PIN", nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
+                lorvaVelDatabase_1.CheckAndCreateOrUpdateAppProperty("USER_PIN", _data["USER_PIN"], nameof(NativeMBRegisterSubscriberVerifyPhoneCompleted));
                 if (!type.Equals(LorvaVel.Shared.Enum.BiometricType.None)) {
                     LorvaVel.Shared.AppUtility.BankflexUtilityImpl?.HideLoader();
                 } else {
