@@ -326,21 +326,23 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
     {
         base.OnAppearing();
 
-        // A new view model is created on every appearance, so state from an earlier visit is
-        // replaced each time the page is shown again.
-        VMTopup01 vmTopup01 = new VMTopup01();
+        // The existing view model is reused, so state from an earlier visit is
+        // kept each time the page is shown again; only the input block that Continue set is lifted.
+        VMTopup01 vmTopup01 = BindingContext as VMTopup01 ?? new VMTopup01();
         BindingContext = vmTopup01;
+        vmTopup01.IsInputTransparent = false;
         await vmTopup01.PageAppearingEvent();
     }
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
     {
 #if TOPUP01_OTHER_API // another design's query ("Filters", VMTopup01.UpdateFilters): no caller sends it
-        // Throws if the query has no "Filters" key. The value is passed to whatever BindingContext
-        // holds at that moment; if it is not yet a VMTopup01, vMTopup is null.
+        // Throws if the query has no "Filters" key. If BindingContext is not yet a VMTopup01,
+        // one is created and set here before the value is passed on.
         Filters _Filters = (Filters)query["Filters"];
 
-        VMTopup01 vMTopup = BindingContext as VMTopup01;
+        VMTopup01 vMTopup = BindingContext as VMTopup01 ?? new VMTopup01();
+        BindingContext = vMTopup;
         vMTopup.UpdateFilters(_Filters);
 #endif
         // PushOpenTopUpScreen sends the list under "5" and the service under "132";

@@ -20,7 +20,7 @@ public partial class TopUp01
     private bool isCommissionBeingRetrieved;
 
     /// <summary>
-    /// OnAppearing binds a new VMTopup01 each time: it gets the page and the list the page was
+    /// OnAppearing binds a VMTopup01 the first time: it gets the page and the list the page was
     /// opened with before PageAppearingEvent fills it, and the accounts are then requested.
     /// </summary>
     protected override void OnBindingContextChanged()
