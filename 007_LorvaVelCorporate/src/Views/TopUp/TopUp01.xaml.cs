@@ -18,7 +18,7 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
     /// "52" entry before the "84" block builds the limit text, so moving that block below would
     /// label the limit with the old currency.
     /// </summary>
-    public void NativeMBGetAccountTransactionsByDateRangeCompleted(
+    public async void NativeMBGetAccountTransactionsByDateRangeCompleted(
         IList<BFDictionary<string, string>> parsedResponse)
     {
         AppUtility.BankflexUtilityImpl?.HideLoader();
@@ -28,10 +28,7 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
         {
             if (AppUtility.AccountBalanceResponseList == null)
             {
-                Task.Factory.StartNew(async () =>
-                {
-                    return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
-                });
+                await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
             }
             
             foreach (BFDictionary<string, string> account in parsedResponse.Where(x => "44".Equals(x["1017"])))
