@@ -432,11 +432,11 @@ public partial class BetweenYourAccountsReview : ContentPage, IQueryAttributable
                 authorisationMechanism.AuthorisationBundle = authDB;
 
                 // The popup is skipped only when PIN is the sole choice. If currentAuthMech is
-                // null here, Equals throws.
+                // null here, the popup is shown.
                 if (!authorisationMechanism.IsOtpAvailable
                      && !authorisationMechanism.IsBiometricAvailable
                      && !authorisationMechanism.IsDigipassAvailable
-                     && currentAuthMech.Equals("1827"))
+                     && "1827".Equals(currentAuthMech))
                 {
                     PerformPinAuthorisation("1827");
                 }
