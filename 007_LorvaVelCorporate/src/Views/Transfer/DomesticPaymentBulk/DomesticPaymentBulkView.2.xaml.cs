@@ -107,6 +107,7 @@ public partial class DomesticPaymentBulkView : ContentPage, IQueryAttributable
         var autiApprovalInfoData = autiApprovalInfo.Split("^");
         source.AccountingApproval = autiApprovalInfoData[0].Trim();
         source.TransactionApproval = autiApprovalInfoData[1].Trim();
+        BindingContext = source;
     }
 
     protected override void OnAppearing()
