@@ -160,18 +160,24 @@ public partial class DomesticPaymentBulkView : ContentPage, IQueryAttributable
                 Button btnQuoteApprove;
                 btnQuoteApprove = new Button { Text = DraraRiaResx.AUTHORISATION_ACTION_APPROVE };
                 btnQuoteApprove.Style = Application.Current.Resources["button_style"] as Style;
+                btnQuoteApprove.Clicked += btnApprove_Click;
+                Grid.SetColumn(btnQuoteApprove, 0);
                 actionButtons.Children.Add(btnQuoteApprove);
 
                 actionButtons.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.34, GridUnitType.Star) });
                 Button btnQuoteRevertBack;
                 btnQuoteRevertBack = new Button { Text = DraraRiaResx.AUTHORISATION_ACTION_REVERT_BACK };
                 btnQuoteRevertBack.Style = Application.Current.Resources["button_style"] as Style;
+                btnQuoteRevertBack.Clicked += btnRevert_Click;
+                Grid.SetColumn(btnQuoteRevertBack, 1);
                 actionButtons.Children.Add(btnQuoteRevertBack);
 
                 actionButtons.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.33, GridUnitType.Star) });
                 Button btnQuoteDecline1;
                 btnQuoteDecline1 = new Button { Text = DraraRiaResx.AUTHORISATION_ACTION_DECLINE };
                 btnQuoteDecline1.Style = Application.Current.Resources["button_style"] as Style;
+                btnQuoteDecline1.Clicked += btnDecline_Clicked;
+                Grid.SetColumn(btnQuoteDecline1, 2);
                 actionButtons.Children.Add(btnQuoteDecline1);
                 break;
         }
