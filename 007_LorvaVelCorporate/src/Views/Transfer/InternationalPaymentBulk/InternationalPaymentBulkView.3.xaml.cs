@@ -24,9 +24,9 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
             {
                 var transaction = (Dictionary<string, string>)query["Transaction"];
                 viewModel.PaymentControl.SelectedCurrency = transaction["1010"];
-                // Parses with the current culture, then reformats with group separators and two
+                // Parses with the invariant culture, then reformats with group separators and two
                 // decimals, so "1234.5" becomes "1,234.50" under an English culture.
-                viewModel.PaymentControl.AmountString = string.Format("{0:N2}", double.Parse(transaction["1097"]));
+                viewModel.PaymentControl.AmountString = string.Format("{0:N2}", double.Parse(transaction["1097"], System.Globalization.CultureInfo.InvariantCulture));
                 viewModel.PaymentControl.SelectedCreditDebitNote = 1;
                 viewModel.PaymentControl.NarrativeString = transaction["1252"];
                 viewModel.PaymentControl.IsValueDateDebitVisible = transaction["1308"].Equals("3");
@@ -70,7 +70,8 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
                     MainThread.BeginInvokeOnMainThread(() => RecurringControl.IsNoEndVisible = transaction["1308"].Equals("3"));
                     viewModel.RecurringControl.IsNoEndEnabled = true;
                     viewModel.RecurringControl.IsNoEndChecked = transaction["1307"].Equals("9");
-                    viewModel.RecurringControl.RecurringEndDate = DateTime.ParseExact(transaction["1307"], "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                    if (!viewModel.RecurringControl.IsNoEndChecked)
+                        viewModel.RecurringControl.RecurringEndDate = DateTime.ParseExact(transaction["1307"], "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
                 }
 
             }
