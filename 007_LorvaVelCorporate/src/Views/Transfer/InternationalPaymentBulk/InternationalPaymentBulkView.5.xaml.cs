@@ -164,10 +164,10 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
             string parameters = System.Text.Json.JsonSerializer.Serialize(model);
 
 
-            string url1 = $"{ApiConstant.ApiMobileEndPoint}{ApiConstant.InternationalPaymentBulkInfo}?id={parameters}&isOrg={"From_scratch"}";
+            string url1 = $"{ApiConstant.ApiMobileEndPoint}{ApiConstant.InternationalPaymentBulkInfo}?id={Uri.EscapeDataString(parameters)}&isOrg={"From_scratch"}";
 
 
-            Navigation.PushAsync(new ReviewSubmitViewPage(ServiceID, ServiceCode, url1, "Submit", vm.BatchTransactionModel));
+            Dispatcher.Dispatch(async () => await Navigation.PushAsync(new ReviewSubmitViewPage(ServiceID, ServiceCode, url1, "Submit", vm.BatchTransactionModel)));
         });
 
     }
@@ -476,6 +476,8 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
 
                         pubModal.Type = PageConstant.Validate;
                         pubModal.Data = signatoryListSelection;
+
+                        Task.Run(() => MessagingCenter.Send(pubModal, MessageNameConstant.InternationalPaymentBulk));
                     }
                     catch (Exception ex)
                     {
