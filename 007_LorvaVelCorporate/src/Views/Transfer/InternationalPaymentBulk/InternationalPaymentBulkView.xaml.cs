@@ -173,9 +173,9 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
         vm.SourceCurrency = Convert.ToString(transaction["1216"]);
         vm.AmountInNumber = AppUtility.ConvertToThousandSeperator(transaction["1171"], 2) ?? "";
         vm.AmountInNumberToShow = string.Concat(AppUtility.ConvertToThousandSeperator(transaction["1171"], 2), " ", transaction["1216"]);
-        // Shown only when the rate field exists, though the text is built from the currency
-        // fields; the rate value itself is not part of it.
-        vm.ExchangeRate = transaction.ContainsKey("1071") ? $@"{1}" + " " + transaction["2575"] + " " + "=" + " " + $"{Convert.ToString(transaction["1216"])}" : "";
+        // Shown only when the rate field exists; the text pairs one unit of the target currency
+        // with the rate value in the source currency.
+        vm.ExchangeRate = transaction.ContainsKey("1071") ? $@"{1}" + " " + transaction["2575"] + " " + "=" + " " + $"{Convert.ToString(transaction["1071"])} {Convert.ToString(transaction["1216"])}" : "";
         vm.EquivalentAmount = transaction.ContainsKey("2574") ? Convert.ToString(transaction["2574"]) + " " + Convert.ToString(transaction["2575"]) + " " : "";
         vm.BatchName = transaction.ContainsKey("2346") ? Convert.ToString(transaction["2346"]) : string.Empty;
         vm.ReferenceID = transaction.ContainsKey("1060") ? Convert.ToString(transaction["1060"]) : string.Empty;
@@ -239,10 +239,10 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
             MainThread.BeginInvokeOnMainThread(async () => { });
         }
         vm.TransferType = Convert.ToBoolean(transaction["1319"]) ? DraraRiaResx.Transfer_Later_Text : DraraRiaResx.Transfer_Now_Text;
-        if (transaction.ContainsKey("1307"))
+        if (transaction.ContainsKey("1307") && transaction.ContainsKey("1328"))
         {
-            // The frequency is read from a different key than the one checked, so the check alone
-            // does not ensure that key exists.
+            // The frequency is read from a different key than the schedule key, so both keys are
+            // checked.
             vm.TransferFrequency = transaction["1328"];
         }
         vm.StartDate = transaction.ContainsKey("1306") ? AppUtility.ConvertDateFromOneFormatIntoOther(transaction["1306"], "yyyy-MM-dd", "MMM dd, yyyy") : string.Empty;
@@ -332,6 +332,7 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
                     Text = DraraRiaResx.AUTHORISATION_ACTION_REVERT_BACK,
                     Style = Application.Current.Resources["button_style"] as Microsoft.Maui.Controls.Style,
                 };
+                Microsoft.Maui.Controls.Grid.SetColumn(btnRevert, 1);
                 actionButtons.Children.Add(btnRevert);
 
                 actionButtons.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.33, GridUnitType.Star) });
@@ -341,6 +342,7 @@ public partial class InternationalPaymentBulkView : ContentPage, IQueryAttributa
                     Text = DraraRiaResx.AUTHORISATION_ACTION_DECLINE,
                     Style = Application.Current.Resources["button_style"] as Microsoft.Maui.Controls.Style,
                 };
+                Microsoft.Maui.Controls.Grid.SetColumn(btnDecline, 2);
                 actionButtons.Children.Add(btnDecline);
                 break;
         }
