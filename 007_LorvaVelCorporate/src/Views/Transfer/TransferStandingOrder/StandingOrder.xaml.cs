@@ -109,7 +109,7 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
 
 
             map.Add("1305", string.Empty);
-            if (!string.IsNullOrEmpty(vm.EndDate.ToString("yyyyMMdd")))
+            if (!string.IsNullOrEmpty(map["1306"]))
             {
                 map.Add("1308", "1");
             }
