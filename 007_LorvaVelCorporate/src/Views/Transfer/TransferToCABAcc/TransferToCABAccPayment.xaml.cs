@@ -271,9 +271,6 @@ public partial class Payment
                 vm.IsDailyLimitApplicable = false;
             }
 
-            // This sets the flag to true whatever the checks above found, so the false values set
-            // just before never stay.
-            vm.IsDailyLimitApplicable = true;
             vm.IsFavouriteIconVisible = true;
             Populate();
             if (BindingContext != null)
