@@ -144,12 +144,8 @@ public partial class Payment : ContentPage, IQueryAttributable
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                // Earlier selections are cleared before picking, so ShowSelectedDocument checks
-                // for duplicates against an empty list.
-                if (vm.SelectedFileList != null && vm.SelectedFileList.Count > 0)
-                {
-                    vm.SelectedFileList.Clear();
-                }
+                // Earlier selections are cleared only once a new file is accepted, so
+                // ShowSelectedDocument checks for duplicates against an empty list.
                 await ExecuteBrowseAfterPermissionCheck();
             });
         }
@@ -217,6 +213,20 @@ public partial class Payment : ContentPage, IQueryAttributable
                         FileName = fileName,
                         FileContent = fileContent,
                     };
+                    // The size check runs before the file is added. An oversized file is not
+                    // added and the current selection stays as it was.
+                    if (fileContent.Length > maximumFileSize)
+                    {
+                        MaxUploadFileSizeError.IsVisible = true;
+                        MaxUploadFileSizeError.Text = string.Format(BankFlexResx.File_Size_ErrorMsg, maxUploadDocumentSize);
+                        vm.IsButtonEnable = ValidateForm();
+                        return;
+                    }
+                    MaxUploadFileSizeError.IsVisible = false;
+                    if (vm.SelectedFileList != null && vm.SelectedFileList.Count > 0)
+                    {
+                        vm.SelectedFileList.Clear();
+                    }
                     // By the time this returns, the file is already in SelectedFileList and shown,
                     // unless the name was a duplicate.
                     var isDuplicateFileExist = ShowSelectedDocument(fileModel, _browseDocumentClassId);
@@ -224,21 +234,8 @@ public partial class Payment : ContentPage, IQueryAttributable
                     {
                         AppUtility.BankflexUtilityImpl?.ShowBankflexAlert(AppUtility.GetResouceValueForChannel("bankflex"), BankFlexResx.cd_file_exists, BankFlexResx.btnOk, null, null, true, true, null, "");
                     }
-                    // The size check runs after the file has been added. A file exactly at the
-                    // limit matches neither branch and leaves the error label as it was.
-                    if (fileContent.Length > maximumFileSize)
-                    {
-                        MaxUploadFileSizeError.IsVisible = true;
-                        MaxUploadFileSizeError.Text = string.Format(BankFlexResx.File_Size_ErrorMsg, maxUploadDocumentSize);
-                        ValidateForm();
-                        return;
-                    }
-                    else if (fileContent.Length < maximumFileSize)
-                    {
-                        MaxUploadFileSizeError.IsVisible = false;
-                        ValidateForm();
-                        return;
-                    }
+                    vm.IsButtonEnable = ValidateForm();
+                    return;
                 }
                 else
                 {
