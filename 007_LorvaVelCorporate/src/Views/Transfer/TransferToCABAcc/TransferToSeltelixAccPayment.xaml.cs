@@ -175,7 +175,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
                     else
                     {
                         this.Navigation.PopAsync();
-                        return false;
+                        return true;
                     }
                 }
                 else
