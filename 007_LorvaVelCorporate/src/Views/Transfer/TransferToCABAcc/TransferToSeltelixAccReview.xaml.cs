@@ -425,6 +425,10 @@ public partial class Review : ContentPage, IQueryAttributable
         else
         {
             AppUtility.BankflexUtilityImpl?.HideLoader("TransferToSeltelixAccReview.xaml", "HandlePerformTransferToSameBankPaymentResponse", 370);
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                _vm.IsInputTransparent = false;
+            });
 
             if (_vm.OnError != null)
             {
