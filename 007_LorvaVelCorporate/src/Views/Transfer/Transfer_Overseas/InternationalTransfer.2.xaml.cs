@@ -14,8 +14,9 @@ namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas
         /// </summary>
         private async void retreiveTemplateAlert()
         {
-            // If DrarariaUtilityImpl is null, awaiting the null task throws instead of skipping the
-            // alert.
+            // If DrarariaUtilityImpl is null, the alert is skipped.
+            if (AppUtility.DrarariaUtilityImpl == null)
+                return;
             await AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert(
                 AppUtility.GetResouceValueForChannel("drararia"),
                 DraraRiaResx.template_Created_information,
