@@ -180,11 +180,11 @@ public partial class InternationalTransfer : ContentPage,IQueryAttributable
             // paying account's currency code also counts as the same currency.
             if (viewModel.ToCurrencyCode?.Trim().Contains(viewModel.AccountCCY) == true)
             {
-                viewModel.ToAccountCCY = viewModel?.MndDisplayErrMsgVisible.Value == false && viewModel.ToCurrencyCode?.Trim().Equals(string.Empty) == true ? viewModel.WellformBalanceCheckAsync() : string.Empty;
+                viewModel.ToAccountCCY = viewModel?.MndDisplayErrMsgVisible.Value == false && viewModel.ToCurrencyCode?.Trim().Equals(string.Empty) == false ? viewModel.WellformBalanceCheckAsync() : string.Empty;
 
                 if (viewModel?.SelectedTransferFrequency?.Key == "SI" && viewModel.ToAccountCCY?.Equals(viewModel?.AccountCCY) == true && viewModel?.ToCurrencyCode?.Equals(viewModel?.AccountCCY) == true && viewModel?.MndDisplayErrMsgVisible.Value == false)
                 {
-                    viewModel.ToAccountCCY = viewModel?.MndDisplayErrMsgVisible.Value == false && viewModel.ToCurrencyCode?.Trim().Equals(string.Empty) == true ? viewModel.WellformBalanceCheckAsync() : string.Empty;
+                    viewModel.ToAccountCCY = viewModel?.MndDisplayErrMsgVisible.Value == false && viewModel.ToCurrencyCode?.Trim().Equals(string.Empty) == false ? viewModel.WellformBalanceCheckAsync() : string.Empty;
 
                 }
             }
