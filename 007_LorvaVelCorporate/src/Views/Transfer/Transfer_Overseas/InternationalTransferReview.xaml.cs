@@ -340,9 +340,12 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
         }
         else
         {
-            // Here the alert is awaited before the loader is hidden.
-            await AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert("Information", "Some issue occured in Processing this request.", "OK");
-            AppUtility.DrarariaUtilityImpl?.HideLoader();
+            await MainThread.InvokeOnMainThreadAsync(async () =>
+            {
+                // Here the alert is awaited before the loader is hidden.
+                await AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert("Information", "Some issue occured in Processing this request.", "OK");
+                AppUtility.DrarariaUtilityImpl?.HideLoader();
+            });
         }
 
 
