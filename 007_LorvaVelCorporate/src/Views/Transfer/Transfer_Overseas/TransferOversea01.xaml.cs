@@ -96,7 +96,7 @@ public partial class TransferOversea01 : ContentPage, IQueryAttributable
             Microsoft.Maui.Controls.Application.Current.MainPage
                 .DisplayAlert("Exception", ex.Message, "Ok");
 
-            AppLogger.Log(ex, LocalStorageServices.ReadFromDBase(AppConstants.NAME_LastActiveController));
+            AppLogger.Log(ex, new LocalStorageServices().ReadFromDBase(AppConstants.NAME_LastActiveController));
             return;
         }
     }
