@@ -21,6 +21,7 @@ public partial class TransferOversea03 : ContentPage, IQueryAttributable
     ObservableCollection<ImageUploadModel> imageCollection = new ObservableCollection<ImageUploadModel>();
     TranferOverseas03ViewModel _viewModel;
     string picFilePath;
+    private bool isRecordInitialized;
 
     private StatusBarBehavior statusBar;
     private AbsoluteLayout AbsoluteMainLayout;
@@ -206,8 +207,8 @@ public partial class TransferOversea03 : ContentPage, IQueryAttributable
         {
             Text = BankFlexResx.button_continue
         };
-        AbsoluteLayout.SetLayoutBounds(btnContinue, new Rect(0, 1, 1, 1));
-        AbsoluteLayout.SetLayoutFlags(btnContinue, AbsoluteLayoutFlags.All);
+        AbsoluteLayout.SetLayoutBounds(btnContinue, new Rect(0, 1, 1, -1));
+        AbsoluteLayout.SetLayoutFlags(btnContinue, AbsoluteLayoutFlags.PositionProportional | AbsoluteLayoutFlags.WidthProportional);
         btnContinue.SetBinding(VisualElement.IsEnabledProperty, "IsButtonEnable", BindingMode.TwoWay);
         btnContinue.SetDynamicResource(VisualElement.StyleProperty, "button_style");
         btnContinue.VerticalOptions = LayoutOptions.End;
@@ -236,7 +237,10 @@ public partial class TransferOversea03 : ContentPage, IQueryAttributable
     {
         base.OnAppearing();
         _viewModel.IsBusy = false;
-        // Each appearance starts a fresh overseas transfer record, discarding anything entered
+        if (isRecordInitialized)
+            return;
+        isRecordInitialized = true;
+        // The first appearance starts a fresh overseas transfer record, discarding anything entered
         // before.
         OnwardCommon.TransferOversea = new Models.Transfer.TransferOverseas();
 
