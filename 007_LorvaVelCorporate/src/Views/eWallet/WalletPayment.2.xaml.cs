@@ -70,7 +70,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
 		{
 			MainThread.BeginInvokeOnMainThread(async () =>
 			{
-				InvokeTemplateCreated();
+				await NavigateToTransfer(rlist);
 			});
 		}
 		else
