@@ -136,7 +136,7 @@ namespace LorvaVel.Corporate.Behaviors
                 // this handler re-enters until the text stops changing.
                 ApplyMask(bindable);
                 // Runs after masking, so inserted separators count toward Maxchar.
-                if (Maxchar > 0 && bindable.Text.Length > Maxchar)
+                if (Maxchar > 0 && bindable.Text != null && bindable.Text.Length > Maxchar)
                 {
                     bindable.Text = bindable.Text.Substring(0, Maxchar);
                 }
