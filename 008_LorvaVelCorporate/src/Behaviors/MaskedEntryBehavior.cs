@@ -79,6 +79,11 @@ namespace LorvaVel.Corporate.Behaviors
 
             // Each insert shifts later characters right, so later positions are checked against
             // the already-shifted text.
+            foreach (var literal in _positions.Values)
+            {
+                text = text.Replace(literal.ToString(), "");
+            }
+
             foreach (var position in _positions)
             {
                 if (text.Length >= position.Key + 1)
