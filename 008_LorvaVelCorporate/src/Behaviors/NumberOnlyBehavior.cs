@@ -43,10 +43,10 @@ namespace LorvaVel.Corporate.Behaviors
                         {
                             long parsedResult;
                             var isNumeric = long.TryParse(evtArgs.NewTextValue, out parsedResult);
-                            // Drops only the last character, so "12a" becomes "12". long.TryParse
+                            // Removes every non-digit character, so "1a2" becomes "12". long.TryParse
                             // accepts a sign and surrounding spaces, and values beyond the long
                             // range fail.
-                            mssisdnEntry.Text = isNumeric ? evtArgs.NewTextValue : evtArgs.NewTextValue.Remove(evtArgs.NewTextValue.Length - 1);
+                            mssisdnEntry.Text = isNumeric ? evtArgs.NewTextValue : System.Text.RegularExpressions.Regex.Replace(evtArgs.NewTextValue, "[^0-9]", string.Empty);
                         }
                     }                   
                 }
