@@ -44,6 +44,8 @@ namespace LorvaVel.Corporate.CustomControl
         public static readonly BindableProperty IsComposeOrReplyProperty =
                              BindableProperty.Create(nameof(IsBorderErrorVisible), typeof(bool), typeof(CustomEditor), false, BindingMode.TwoWay);
 
+        public static readonly BindableProperty IsReplyMessageProperty = IsComposeOrReplyProperty;
+
         /// <summary>
         /// Two-way by default, so a value the control writes back here reaches a bound view model.
         /// </summary>
