@@ -29,14 +29,14 @@ namespace LorvaVel.Corporate.Renderer
                                             BindingMode.OneWay);
 
         public static readonly BindableProperty IsCursorPositionSetProperty =
-                    BindableProperty.Create(nameof(IsBorderErrorVisible),
+                    BindableProperty.Create(nameof(IsCursorPositionSet),
                                             typeof(bool),
                                             typeof(CustomEditor),
                                             false,
                                             BindingMode.TwoWay);
 
         public static readonly BindableProperty IsComposeOrReplyProperty =
-                        BindableProperty.Create(nameof(IsBorderErrorVisible),
+                        BindableProperty.Create(nameof(IsReplyMessage),
                                                 typeof(bool),
                                                 typeof(CustomEditor),
                                                 false,
