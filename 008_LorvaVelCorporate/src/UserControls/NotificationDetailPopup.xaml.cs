@@ -153,11 +153,10 @@ public partial class NotificationDetailPopup : ContentPage, IQueryAttributable
                     this.ModalHeaderDateTime = (string)query["71"];
                 }
 
-                // The check is on key "74", but the image name is read from key "117". The indexer
-                // throws when "117" is absent.
+                // The image name is read from key "74" once that key is present as a string.
                 if (query.ContainsKey("74") && query["74"] is string)
                 {
-                    string imageName = (string)query["117"];
+                    string imageName = (string)query["74"];
                     // An empty or null name maps to GetIconPath(string.Empty), which gives a null
                     // source, so no header icon is shown.
                     this.ModalHeaderImage = string.IsNullOrEmpty(imageName) ? this.GetIconPath(string.Empty) : this.GetIconPath(imageName);
