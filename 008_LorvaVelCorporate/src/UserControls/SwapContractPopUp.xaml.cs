@@ -157,6 +157,7 @@ public partial class SwapContractPopUp : ContentView
             // Assigning the company list is what makes the popup appear; nothing else in this
             // class sets it visible.
             swapcontractAlert.IsVisible = true;
+            this.IsVisible = true;
         }
     }
 
