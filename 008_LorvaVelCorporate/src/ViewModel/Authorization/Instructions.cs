@@ -146,9 +146,10 @@ namespace LorvaVel.Corporate.ViewModel.Authorization
                 if (!string.IsNullOrEmpty(INSTRUCTION_STATUS))
                 {
                     // After upper-casing, the status must exactly match an InstructionTypes name,
-                    // for example "expired" becomes EXPIRED. Otherwise Enum.Parse throws
-                    // ArgumentException.
-                    InstructionTypes itype = (InstructionTypes)Enum.Parse(typeof(InstructionTypes), INSTRUCTION_STATUS.ToUpper());
+                    // for example "expired" becomes EXPIRED. Otherwise no icon is shown.
+                    InstructionTypes itype;
+                    if (!Enum.TryParse(INSTRUCTION_STATUS.ToUpperInvariant(), out itype))
+                        return _listIcon = GetListIcon("");
                     switch (itype)
                     {
                         case InstructionTypes.ERROR:
