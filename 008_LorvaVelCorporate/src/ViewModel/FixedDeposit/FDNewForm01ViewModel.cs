@@ -880,9 +880,8 @@ public class FDNewForm01ViewModel : ViewModelBase
 					DepositFrom.Value = value.OptionText.ToString() + "(" + AppUtility.FormatAccountNumberForDisplay(selectedItemValue[0]) + ") ";
 				}
 				TransferCurrency.Value = value.OptionCurrency;
-				// The account number is stored with every '|' removed, so the parts are joined
-				// together with no separator.
-				AccntNumberFrom.Value = value.OptionValue.Replace("|", "").Trim();
+				// The account number stored is the first '|'-separated part of the value.
+				AccntNumberFrom.Value = selectedItemValue[0].Trim();
 				// The symbol is empty when the value has only one part or when the currency code
 				// is not in CurrencySymbolMap. CurrencySymbolToShow is true only when a symbol was
 				// found.
