@@ -911,9 +911,9 @@ namespace LorvaVel.Corporate.ViewModel.FixedDepositSavings
                         DepositFrom.Value = value.OptionText + "(" + AppUtility.FormatAccountNumberForDisplay(bankData[0]) + ") ";
                     }
                     TransferCurrency.Value = value.OptionCurrency;
-                    // The account number sent onward is the whole OptionValue with every pipe
-                    // removed, not just bankData[0].
-                    AccntNumberFrom.Value = value.OptionValue.Replace("|", "").Trim();
+                    // The account number sent onward is bankData[0], the first part of
+                    // OptionValue.
+                    AccntNumberFrom.Value = bankData[0].Trim();
                     // A currency symbol is looked up only when OptionValue has at least two parts.
                     // Otherwise, or when the code is not in CurrencySymbolMap, the symbol is empty
                     // and CurrencySymbolToShow turns false.
