@@ -203,8 +203,8 @@ namespace LorvaVel.Corporate.ViewModel.Loan
                     var entryItemDT = ContentPage.FindByName<EntryItemDate>(k);
                     var ctrlSSDT = entryItemDT.FindByName<CustomDatePicker>("customDate");
                     // The date is set before the null check on the picker, so a missing picker
-                    // throws here. It starts at the earliest allowed date.
-                    ctrlSSDT.Date = MinDOB; 
+                    // throws here. A date outside the allowed range starts at the earliest allowed date.
+                    if (ctrlSSDT.Date < MinDOB || ctrlSSDT.Date > MaxDOB) ctrlSSDT.Date = MinDOB; 
                     if (ctrlSSDT != null)
                     {
                         ctrlSSDT.Margin = new Thickness(0, 5, 0, 0);
