@@ -404,11 +404,12 @@ namespace LorvaVel.Corporate.ViewModel.Loan
 
         /// <summary>
         /// This hides the loan, currency, repayment and duration type popups and clears the open
-        /// flag. The tenor popup is not in this list.
+        /// flag. The tenor popup is also hidden.
         /// </summary>
         public void ResetPopups()
         {
             var lp = ContentPage.FindByName<PopupDropDown>("LoanPopup");
+            var lt = ContentPage.FindByName<PopupDropDown>("LoanTenor");
             var cp = ContentPage.FindByName<PopupDropDown>("CurrencyPopup");
             var rp = ContentPage.FindByName<PopupDropDown>("PopUpRepayment");
             var dtp = ContentPage.FindByName<PopupDropDown>("PopUpDurationType");
@@ -431,6 +432,10 @@ namespace LorvaVel.Corporate.ViewModel.Loan
             if (dtp != null)
             {
                 dtp.IsVisible = false;
+            }
+            if (lt != null)
+            {
+                lt.IsVisible = false;
             }
         }
 
