@@ -77,7 +77,7 @@ namespace LorvaVel.Corporate.ViewModel.Pin
                     break;
                 case "C":
                     if (Pin.Count > 0)
-                        ClearPin();
+                        ClearPinData();
                     break;
                 default:
                     // At six digits a further digit is ignored and returns early, so OnSuccess
