@@ -144,7 +144,6 @@ namespace LorvaVel.Corporate.ViewModel.Pin
                 // 1,2,3,4,5,6 becomes the string "123456", and that string is what gets compared
                 // and passed to OnSuccess.
                 var pinEntered = string.Join("", Pin);
-                Pin.Add(k);
                 if (!string.IsNullOrEmpty(pinEntered) && !string.IsNullOrEmpty(PinCodeCreated))
                 {
                     // Both sides are trimmed before the comparison, so leading or trailing
