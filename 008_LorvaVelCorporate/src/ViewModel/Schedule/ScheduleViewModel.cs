@@ -250,7 +250,7 @@ namespace LorvaVel.Corporate.ViewModel.Schedule
             {
                 _PaymentTypeItemSelected = value;
                 UpdatePaymentTypeSelectedItemList(value);
-                PaymentType.Value = value.OptionText;
+                PaymentType.Value = value?.OptionText;
                 OnPropertyChanged("PaymentTypeItemSelected");
             }
         }
@@ -302,7 +302,7 @@ namespace LorvaVel.Corporate.ViewModel.Schedule
             {
                 _AllStatusItemSelected = value;
                 UpdateAllStatusSelectedItemList(value);
-                AllStatus.Value = value.OptionText;
+                AllStatus.Value = value?.OptionText;
                 OnPropertyChanged("AllStatusItemSelected");
             }
         }
