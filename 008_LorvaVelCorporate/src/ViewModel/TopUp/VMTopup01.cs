@@ -584,12 +584,12 @@ namespace LorvaVel.Corporate.ViewModel.TopUp;
                     // The account number is the option value with every '|' removed, e.g.
                     // "|12345|" becomes "12345".
                     AccntNumberFrom.Value = value.OptionValue.Replace("|", "").Trim();
-                    SourceAccountCurrency = "$";
+                    SourceAccountCurrency = CurrencySymbolMap.ContainsKey(curr) ? CurrencySymbolMap[curr] : string.Empty;
 
                     CurrencySymbolToShow = SourceAccountCurrency.Length > 0 ? true : false;
                     // Decimal places are set as a process-wide value on AppUtility, so they affect
                     // every amount formatted afterwards, not just this screen.
-                    AppUtility.DecimalPlacesRequired = AppUtility.decimalPlacesRequiredFn("USD");
+                    AppUtility.DecimalPlacesRequired = AppUtility.decimalPlacesRequiredFn(curr);
                 }
                 OnPropertyChanged("TransferFromItemSelected");
             }
