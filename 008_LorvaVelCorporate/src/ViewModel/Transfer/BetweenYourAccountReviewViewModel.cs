@@ -220,10 +220,10 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
         /// </summary>
         public string DisplayFee
         {
-            // Reads the fee with _fee.ToString, so a null Fee throws here; it starts as null,
-            // unlike the other string fields, and must be set before this is read. Unlike the
+            // Reads the fee with _fee.ToString; it starts as null, unlike the other string fields,
+            // so a null Fee is read as an empty string. Unlike the
             // other review model, no space is inserted between the label and the amount.
-            get { return BankFlexResx.label_transfer_fee + AppUtility.ConvertAmountToCurrencySpecific(_fee.ToString(CultureInfo.InvariantCulture), _currency); }
+            get { return BankFlexResx.label_transfer_fee + AppUtility.ConvertAmountToCurrencySpecific((_fee ?? string.Empty).ToString(CultureInfo.InvariantCulture), _currency); }
 		}
         /// <summary>
         /// Gets or sets the fee.
