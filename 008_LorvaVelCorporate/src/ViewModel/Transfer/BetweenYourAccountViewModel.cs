@@ -454,7 +454,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
 
                 // The contract selection is reset before and after filtering, so a contract chosen
                 // for the old account pair never survives a source change. Setting the selection
-                // to null skips its body, so contract-derived amounts are left as they were.
+                // to null also clears the amounts, rate and hash a chosen contract filled in.
                 ContractsNumber.Value = string.Empty;
 
                 FilterContractNumberList(value.Currency, TransferToItemSelected.Currency);
@@ -993,6 +993,28 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
 
                         IsContractNumberToShow = true;
                     }
+                }
+                else if (IsContractNumberToShow)
+                {
+                    // Clearing a chosen contract also clears every value that contract filled in.
+                    TransactionCurrency = TransferFromItemSelected?.Currency;
+                    IsRecurringVisible = true;
+                    DebitAmount.Value = String.Empty;
+                    BuyRate = String.Empty;
+                    SellRate = String.Empty;
+                    BuyRateCurrency = String.Empty;
+                    SellRateCurrency = String.Empty;
+                    EquivalentAmount = String.Empty;
+                    ExchangeRate = String.Empty;
+                    HighPriorityCurr = String.Empty;
+                    LowPriorityCurr = String.Empty;
+                    TransferAmount = String.Empty;
+                    TotalDebitAmount = String.Empty;
+                    EquiAmount = String.Empty;
+                    DisplayRateConversion = string.Empty;
+                    IsConractNoInfoTextVisible = false;
+                    HashData = String.Empty;
+                    IsContractNumberToShow = false;
                 }
                 
                 // This runs even when value is null; UpdateContractNumberList ignores null, so
