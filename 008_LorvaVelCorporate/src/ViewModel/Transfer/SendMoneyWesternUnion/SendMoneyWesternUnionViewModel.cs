@@ -346,10 +346,10 @@ public class SendMoneyWesternUnionViewModel : ViewModelBase
     /// </summary>
     public void ResetPopups()
     {
-        var pFrom = ContentPage.FindByName<PopUpAccountDropDown>("TransferPopUp");
-        var dcp = ContentPage.FindByName<PopupDropDown>("DestinationCountry");
-        var dsp = ContentPage.FindByName<PopupDropDown>("DestinationState");
-        var dctp = ContentPage.FindByName<PopupDropDown>("DestinationCity");
+        var pFrom = ContentPage.FindByName<PopUpAccountDropDown>("TransferFromPopUp");
+        var dcp = ContentPage.FindByName<PopupDropDown>("DestinationCountryPopup");
+        var dsp = ContentPage.FindByName<PopupDropDown>("DestinationStatePopup");
+        var dctp = ContentPage.FindByName<PopupDropDown>("DestinationCityPopup");
         var rcp = ContentPage.FindByName<PopupDropDown>("ReceivingCurrencyPopup");
         var ptp = ContentPage.FindByName<PopupDropDown>("PurposeOfTransactionPopup");
         var rrp = ContentPage.FindByName<PopupDropDown>("ReceiverRelationshipPopup");
@@ -1451,6 +1451,7 @@ public class SendMoneyWesternUnionViewModel : ViewModelBase
         {
             if (!string.IsNullOrEmpty(DestinationStateCode))
             {
+                DestinationCityItemsSource.Clear();
                 foreach (var item in Cities.Where(x => DestinationStateCode.Equals(x["2181"], StringComparison.OrdinalIgnoreCase)))
                 {
                     PopupDropDownModel ciCities = new PopupDropDownModel()
