@@ -1134,8 +1134,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic
                         IsTnCVisible = true;
                     }
 
-                ClearingNetworkId = value.OptionValue;
-                ClearingNetwork.Value = value.OptionText;
+                ClearingNetworkId = value?.OptionValue;
+                ClearingNetwork.Value = value?.OptionText;
                 OnPropertyChanged();
             }
         }
