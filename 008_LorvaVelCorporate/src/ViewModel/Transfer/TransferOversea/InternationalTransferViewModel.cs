@@ -502,7 +502,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea {
         // Filtering must run before HasContractNumber is computed, because that flag reads
         // ContractNumberItemsSource.Count.
         ContractsNumber.Value = string.Empty;
-        FilterContractNumberList(value.Currency, PaymentCurrencyItemSelected.OptionValue);
+        FilterContractNumberList(value?.Currency, PaymentCurrencyItemSelected.OptionValue);
         // The contract picker is offered only when the account currency differs from the payment
         // currency and at least one contract matched.
         HasContractNumber = (value != null && PaymentCurrencyItemSelected != null && value.Currency != PaymentCurrencyItemSelected.OptionValue && ContractNumberItemsSource.Count > 0) ? true : false;
