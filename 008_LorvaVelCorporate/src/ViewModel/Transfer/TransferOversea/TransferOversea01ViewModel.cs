@@ -428,11 +428,11 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea
                         AccountFrom.Value = value.OptionText + "(" + value.AccountNumberForDisplay + ") ";
                     }
                     TransferCurrency.Value = value.OptionCurrency;
-                    AccountCurrency = "USD";
+                    AccountCurrency = currType;
                     // Every '|' is removed, not just the outer ones, so "|001234|" becomes
                     // "001234" and "12|34" becomes "1234".
                     AccntNumberFrom.Value = value.OptionValue.Replace("|", "").Trim();
-                    SourceAccountCurrency = "$";
+                    SourceAccountCurrency = CurrencySymbolMap.ContainsKey(currType) ? CurrencySymbolMap[currType] : string.Empty;
                     CurrencySymbolToShow = SourceAccountCurrency.Length > 0;
                     // The decimal places are kept in a shared AppUtility setting, not on this view
                     // model, so selecting an account here changes the setting for every other
