@@ -1065,7 +1065,7 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea
                 // before the display strings are built from it. Splitting on '|' with
                 // RemoveEmptyEntries means an OptionValue that is empty or only pipes gives a
                 // zero-length array, and then none of the source account fields are updated.
-                String[] selectedAccount = value.OptionValue.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                String[] selectedAccount = value?.OptionValue?.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries) ?? new String[0];
                 if (selectedAccount.Length > 0)
                 {
                     // OptionCurrency must be at least three characters long here, or Substring
@@ -1083,8 +1083,8 @@ namespace LorvaVel.Corporate.ViewModel.Transfer.TransferOversea
                         TransferFrom.Value = value.OptionText + "(" + value.AccountNumberForDisplay + ") ";
                     }
                     TransferCurrency.Value = value.OptionCurrency;
-                    AccountCurrency = "USD";
-                    SourceAccountCurrency = "$";
+                    AccountCurrency = accountCurrency;
+                    SourceAccountCurrency = CurrencySymbolMap.ContainsKey(accountCurrency) ? CurrencySymbolMap[accountCurrency] : string.Empty;
                     // This is true only when the symbol string is not empty, so the symbol label
                     // is hidden when there is no symbol.
                     CurrencySymbolToShow = SourceAccountCurrency.Length > 0;
