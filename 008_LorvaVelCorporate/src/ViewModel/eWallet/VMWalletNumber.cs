@@ -330,7 +330,12 @@ namespace LorvaVel.Corporate.ViewModel.eWallet
                 // popup choice to the payment currency; a null selection is stored but leaves the
                 // currency unchanged.
                 if (value != null)
+                {
                     this.PaymentCurrency.Value = value.OptionText;
+                    // Re-reading refreshes the derived symbol and decimal places from the new
+                    // code, and the assignment raises the change notification.
+                    this.PaymentCurrency = this.PaymentCurrency;
+                }
                 OnPropertyChanged("CurrencyItemSelected");
             }
         }
