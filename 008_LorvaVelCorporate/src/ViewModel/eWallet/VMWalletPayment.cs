@@ -978,6 +978,7 @@ namespace LorvaVel.Corporate.ViewModel.eWallet
                         this.EquiUSDAmount = EquivalentDataBundle.Where(x => x["1043"].Equals(PaymentCurrency.Value.Substring(0, 3))).Select(m => m["1036"]).SingleOrDefault();
                         this.EquiUSDCurrency = EquivalentDataBundle.Where(x => x["1043"].Equals(PaymentCurrency.Value.Substring(0, 3))).Select(m => m["1043"]).SingleOrDefault();
                     }
+                    IsButtonEnable = !string.IsNullOrEmpty(AccountFrom.Value) && !string.IsNullOrEmpty(PaymentCurrency.Value) && !string.IsNullOrEmpty(Amount.Value);
                 }
                 OnPropertyChanged(nameof(CurrencyItemSelected));
             }
