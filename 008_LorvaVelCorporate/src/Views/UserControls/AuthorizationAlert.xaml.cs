@@ -46,10 +46,11 @@ public partial class AuthorizationAlert : ContentView
 
     /// <summary>
     /// Registered under the name Amount and backing the Amount property; the field name does not
-    /// follow the Property suffix convention, so XAML or code looking for AmountProperty will not
-    /// find it.
+    /// follow the Property suffix convention, so AmountProperty below refers to the same property
+    /// for XAML and code that look for it.
     /// </summary>
     public static readonly BindableProperty _amount = BindableProperty.Create(nameof(Amount), typeof(string), typeof(AuthorizationAlert), string.Empty, BindingMode.TwoWay);
+    public static readonly BindableProperty AmountProperty = _amount;
     /// <summary>
     /// Static, so every AuthorizationAlert instance shares one value: setting CalledFromPageName on
     /// one alert changes it for all alerts, and it is not a bindable property, so bindings never
