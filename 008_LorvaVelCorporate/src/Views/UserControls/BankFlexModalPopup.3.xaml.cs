@@ -108,7 +108,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable
                         if (billerFieldDB.Any(rec => rec["1126"].Equals(db["1126"])))
                         {
                             // ToList retains original order
-                            foreach (var tempField in billerFieldDB.Where(rec => rec["1126"].Equals(db["1110"]))
+                            foreach (var tempField in billerFieldDB.Where(rec => rec["1126"].Equals(db["1126"]))
                                 .OrderBy(rec => rec["1111"])
                                 .ToList())
                             {
