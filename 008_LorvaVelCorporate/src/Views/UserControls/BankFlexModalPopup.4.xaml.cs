@@ -81,7 +81,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
         NativeMBPrepareTransferEWalletScreenResult(rsDb);
     }
 
-    private void NativeMBPrepareTransferEWalletScreenResult(IList<BFDictionary<string,string>> rsList)
+    private async void NativeMBPrepareTransferEWalletScreenResult(IList<BFDictionary<string,string>> rsList)
     {
 		var rsDb = rsList;
 		if (Utility.CheckForException(rsDb, this))
@@ -94,13 +94,9 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
 
 				if (AppUtility.AccountBalanceResponseList == null)
 				{
-					// The balance request is started without being awaited, so the loop below runs
-					// against whatever AccountBalanceResponseList holds now; on a first call it is
-					// still null and no account is added.
-					Task.Factory.StartNew(async () =>
-					{
-						return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
-					});
+					// The balance request is awaited and cached, so the loop below runs against
+					// the loaded AccountBalanceResponseList.
+					await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
 				}
 
 				// Only accounts whose 1031, 1039 and 1033 values all match an entry in the balance
@@ -136,7 +132,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
 		var rsDb = await AppUtility.WebServiceManager.NativeMBGetAllWalletAsync(request);
         NativeMBGetAllWalletResult(rsDb);
     }
-    public void NativeMBGetAllWalletResult(IList<BFDictionary<string, string>> rsList)
+    public async void NativeMBGetAllWalletResult(IList<BFDictionary<string, string>> rsList)
     {
 		var rsDb = rsList;
 		// A locked transaction facility ends the flow here without hiding the loader.
@@ -157,10 +153,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
 
 					if (AppUtility.AccountBalanceResponseList == null)
 					{
-						Task.Factory.StartNew(async () =>
-						{
-							return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
-						});
+						await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
 					}
 
 					foreach (BFDictionary<string, string> account in rsDb.Where(x => "44".Equals(x["1017"])))
@@ -223,14 +216,13 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
 		{
 			var bundle = rsDb.Where(x=>x["1017"].Equals("134")).FirstOrDefault();
 			// Code "00" in 1984 means the wallet was accepted; 1985 then holds two values split on
-			// '|', and fewer than two parts throw.
+			// '|', and a missing second part leaves 1051 empty.
 			if(bundle!=null&&bundle["1984"].Equals("00"))
 			{
 				var readNameParams = bundle["1985"].Split('|');
 				_vm.Response["2035"] = readNameParams[0];
-				// Add throws if 1051 is already present, for example when the same response is
-				// validated twice.
-				_vm.Response.Add("1051",readNameParams[1]);
+				// 1051 is set or replaced, so validating the same response twice keeps one entry.
+				_vm.Response["1051"] = readNameParams.Length > 1 ? readNameParams[1] : string.Empty;
 				MainThread.BeginInvokeOnMainThread(async () =>
 				{
 					AppUtility.BankflexUtilityImpl?.RepeatEWalletTransfer(applicableAccountDB, _vm.Response, ewalletResponse);
@@ -239,8 +231,8 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable {
 			else { 
 			MainThread.BeginInvokeOnMainThread(async () =>
 				{
-					 // When no 134 row exists, bundle is null here and reading 1985 throws.
-					 await AppUtility.BankflexUtilityImpl?.ShowBankflexAlert("INFORMATION", bundle["1985"],"OK");
+					 // When no 134 row exists, bundle is null here and the message is left empty.
+					 await AppUtility.BankflexUtilityImpl?.ShowBankflexAlert("INFORMATION", bundle?["1985"] ?? string.Empty,"OK");
 				});
 			}
 			AppUtility.BankflexUtilityImpl?.HideLoader();
