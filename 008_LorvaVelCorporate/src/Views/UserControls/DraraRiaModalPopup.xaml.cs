@@ -5,44 +5,44 @@ namespace LorvaVel.Corporate.Views.UserControls
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DraraRiaModalPopup : ContentPage, IQueryAttributable
     {
-       public bool BlurImage { get; set; }
-       public bool NavigationBack { get; set; }
+       public bool BlurImage { get => (bool)GetValue(BlurImageProperty); set => SetValue(BlurImageProperty, value); }
+       public bool NavigationBack { get => (bool)GetValue(NavigationBackProperty); set => SetValue(NavigationBackProperty, value); }
 
-        public Color BGColor { get; set; }
+        public Color BGColor { get => (Color)GetValue(BGColorProperty); set => SetValue(BGColorProperty, value); }
 
-        public byte[]? ImgBAr { get; set; }
+        public byte[]? ImgBAr { get => (byte[]?)GetValue(ImgBArProperty); set => SetValue(ImgBArProperty, value); }
 
-        public string ModalHeaderText { get; set; }
+        public string ModalHeaderText { get => (string)GetValue(ModalHeaderTextProperty); set => SetValue(ModalHeaderTextProperty, value); }
 
-        public string ModalHeaderDateTime { get; set; }
+        public string ModalHeaderDateTime { get => (string)GetValue(ModalHeaderDateTimeProperty); set => SetValue(ModalHeaderDateTimeProperty, value); }
 
-        public ImageSource ModalHeaderImage { get; set; }
+        public ImageSource ModalHeaderImage { get => (ImageSource)GetValue(ModalHeaderImageProperty); set => SetValue(ModalHeaderImageProperty, value); }
 
-        public string ModalAmount { get; set; }
+        public string ModalAmount { get => (string)GetValue(ModalAmoutProperty); set => SetValue(ModalAmoutProperty, value); }
 
-        public string ModalStatus { get; set; }
+        public string ModalStatus { get => (string)GetValue(ModalStatusProperty); set => SetValue(ModalStatusProperty, value); }
 
-        public string PrizeMsg { get; set; }
+        public string PrizeMsg { get => (string)GetValue(PrizeMsgProperty); set => SetValue(PrizeMsgProperty, value); }
 
-        public BFDictionary<string, string> ModalTabularData { get; set; }   
+        public BFDictionary<string, string> ModalTabularData { get => (BFDictionary<string, string>)GetValue(ModalTabularDataProperty); set => SetValue(ModalTabularDataProperty, value); }   
 
-        public bool IsStarImage { get; set; }
+        public bool IsStarImage { get => (bool)GetValue(IsStarProperty); set => SetValue(IsStarProperty, value); }
 
-        public bool IsWon { get; set; }
+        public bool IsWon { get => (bool)GetValue(IsWonProperty); set => SetValue(IsWonProperty, value); }
 
-        public bool IsDraraRiaCredit { get; set; }
+        public bool IsDraraRiaCredit { get => (bool)GetValue(IsDraraRiaCreditProperty); set => SetValue(IsDraraRiaCreditProperty, value); }
 
-        public bool IsReturnRepeat { get; set; }
+        public bool IsReturnRepeat { get => (bool)GetValue(IsReturnRepeatProperty); set => SetValue(IsReturnRepeatProperty, value); }
 
-        public bool IsUploadPDFInButton { get; set; }
+        public bool IsUploadPDFInButton { get => (bool)GetValue(IsUploadPDFInButtonProperty); set => SetValue(IsUploadPDFInButtonProperty, value); }
 
-        public bool IsUploadImageInButton { get; set; }
+        public bool IsUploadImageInButton { get => (bool)GetValue(IsUploadImageInButtonProperty); set => SetValue(IsUploadImageInButtonProperty, value); }
 
-        public bool IsSuccess { get; set; }
+        public bool IsSuccess { get => (bool)GetValue(IsSuccessProperty); set => SetValue(IsSuccessProperty, value); }
 
-        public Color AmountColor { get; set; }
+        public Color AmountColor { get => (Color)GetValue(AmountColorProperty); set => SetValue(AmountColorProperty, value); }
 
-        public string InstructionType { get; set; }
+        public string InstructionType { get => (string)GetValue(InstructionTypeProperty); set => SetValue(InstructionTypeProperty, value); }
 
         /// <summary>
         /// Every registration uses nameof, so renaming a CLR property also renames its bindable
