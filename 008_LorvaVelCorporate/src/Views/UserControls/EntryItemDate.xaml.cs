@@ -23,10 +23,22 @@ public partial class EntryItemDate : ContentView
 
 
     public static readonly BindableProperty MaximumDateValueProperty =
-        BindableProperty.Create(propertyName: "MaximumDateValue", returnType: typeof(DateTime), declaringType: typeof(EntryItemDate), defaultValue: null, BindingMode.OneWay);
+        BindableProperty.Create(propertyName: "MaximumDateValue", returnType: typeof(DateTime), declaringType: typeof(EntryItemDate), defaultValue: null, BindingMode.OneWay, propertyChanged: MaximumDateValuePropertyChanged);
 
     public static readonly BindableProperty MinimumDateValueProperty =
-        BindableProperty.Create(propertyName: "MinimumDateValue", returnType: typeof(DateTime), declaringType: typeof(EntryItemDate), defaultValue: null, BindingMode.OneWay);
+        BindableProperty.Create(propertyName: "MinimumDateValue", returnType: typeof(DateTime), declaringType: typeof(EntryItemDate), defaultValue: null, BindingMode.OneWay, propertyChanged: MinimumDateValuePropertyChanged);
+
+    private static void MaximumDateValuePropertyChanged(BindableObject bindable, object oldValue, object newValue)
+    {
+        if (bindable is EntryItemDate o && newValue is DateTime date)
+            o.customDate.MaximumDate = date;
+    }
+
+    private static void MinimumDateValuePropertyChanged(BindableObject bindable, object oldValue, object newValue)
+    {
+        if (bindable is EntryItemDate o && newValue is DateTime date)
+            o.customDate.MinimumDate = date;
+    }
 
     public static readonly BindableProperty EntryNameProperty =
          BindableProperty.Create(propertyName: "EntryName", returnType: typeof(string), declaringType: typeof(EntryItemDate), defaultValue: string.Empty, BindingMode.TwoWay);
@@ -149,9 +161,8 @@ public partial class EntryItemDate : ContentView
         set
         {
             SetValue(MaximumDateValueProperty, value);
-            // The picker limit is pushed only when this CLR setter runs; a value that reaches the
-            // property through a binding or SetValue does not pass through here, so the picker
-            // keeps its previous maximum.
+            // The picker limit is pushed here and also by the property-changed callback, so a value
+            // that arrives through a binding or SetValue reaches the picker too.
             customDate.MaximumDate = value;
 
         }
@@ -168,8 +179,8 @@ public partial class EntryItemDate : ContentView
         set
         {
             SetValue(MinimumDateValueProperty, value);
-            // The same rule as for the maximum applies: only this setter copies the minimum to the
-            // picker.
+            // The same rule as for the maximum applies: this setter and the property-changed
+            // callback copy the minimum to the picker.
             customDate.MinimumDate = value;
         }
     }
