@@ -420,7 +420,7 @@ public partial class EntryItemTextTransparent : ContentView
             {
                 // Only user edits are trimmed. Trimming the masked text would remove a trailing
                 // separator the mask just added.
-                entry.Text = entry.Text.Trim();
+                entry.Text = entry.Text?.Trim();
             }
 
             if (_cursorPosition > -1)
