@@ -48,10 +48,12 @@ public partial class LoanApplied
     public static readonly BindableProperty _amount = BindableProperty.Create(nameof(Amount), typeof(string), typeof(LoanApplied), string.Empty, BindingMode.TwoWay);
 
     /// <summary>
-    /// This field is static, so every LoanApplied instance shares one value. Setting
-    /// CalledFromPageName on any instance changes which branch all of them take.
+    /// This field is static, so every LoanApplied instance shares one value. CalledFromPageName
+    /// uses the per-instance field below instead.
     /// </summary>
     public static string _calledFrom = string.Empty;
+
+    private string calledFromPageName = string.Empty;
 
     public static readonly BindableProperty PopupSubTextProperty = BindableProperty.Create(nameof(PopupSubText), typeof(string), typeof(LoanApplied), string.Empty, BindingMode.TwoWay);
 
@@ -155,8 +157,8 @@ public partial class LoanApplied
     /// </summary>
     public string CalledFromPageName
     {
-        get { return _calledFrom; }
-        set { _calledFrom = value; }
+        get { return this.calledFromPageName; }
+        set { this.calledFromPageName = value; }
     }
 
     /// <summary>
