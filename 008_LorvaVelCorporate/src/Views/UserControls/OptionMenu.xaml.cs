@@ -106,7 +106,7 @@ public partial class OptionMenu : ContentView, IMessageTransfer
     public static readonly BindableProperty IshiddenAccountProperty =
         BindableProperty.Create(propertyName: nameof(IshiddenAccount),
             returnType: typeof(bool), declaringType: typeof(OptionMenu),
-            defaultValue: false);
+            defaultValue: false, propertyChanged: HiddenAccountPropertyChanged);
 
     private static void HiddenAccountPropertyChanged(BindableObject bindable, object oldValue, object newValue)
     {
@@ -130,7 +130,7 @@ public partial class OptionMenu : ContentView, IMessageTransfer
     public static readonly BindableProperty IsNotificationMutedProperty =
        BindableProperty.Create(propertyName: nameof(IsNotificationMuted),
            returnType: typeof(bool), declaringType: typeof(OptionMenu),
-           defaultValue: false);
+           defaultValue: false, propertyChanged: NotificationMutedPropertyChanged);
 
     private static void NotificationMutedPropertyChanged(BindableObject bindable, object oldValue, object newValue)
     {
