@@ -238,6 +238,15 @@ public partial class RecurringControl : ContentView
         }
     }
 
+    protected override void OnPropertyChanged(string propertyName = null)
+    {
+        base.OnPropertyChanged(propertyName);
+        if (propertyName == MaximumDateValueProperty.PropertyName)
+            MaximumDateValue = MaximumDateValue;
+        else if (propertyName == MinimumDateValueProperty.PropertyName)
+            MinimumDateValue = MinimumDateValue;
+    }
+
     public event EventHandler TransferNowTapped;
 
     public event EventHandler TransferDeferredTapped;
