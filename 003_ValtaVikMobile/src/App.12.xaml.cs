@@ -89,8 +89,8 @@ namespace ValtaVik.Mobile
             };
             // These indexers throw if Size50, Size40, NotiTlt or NotiRed are missing from the
             // application resources, and they are read once when the template is built.
-            headerGrid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)Resources["Size50"] });
-            headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = (GridLength)Resources["Size40"] });
+            headerGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(Convert.ToDouble(Resources["Size50"])) });
+            headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(Convert.ToDouble(Resources["Size40"])) });
             // The title and notification columns split the width left after the fixed back column
             // in two equal star shares.
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
