@@ -234,6 +234,23 @@ namespace LorvaVelCorporate.Tests.Part007
             AssertScheduled(program, row, "WEEKLY");
         }
 
+        /// <summary>4.2: the amount typed whole ("150.50") and left, then the field touched again and a third decimal
+        /// typed: it is refused as on the first typing.</summary>
+        [Fact]
+        public void AnAmountTypedAgainAfterLeavingTheFieldIsStillChecked()
+        {
+            using var program = Maker();
+            OpenFromTransferList(program, "InterAccount");
+            var form = program.WaitFor<TransferBetweenYourAccount>();
+            PickAccounts(program, form);
+            var field = form.FindByName<EntryItemAmount>("txtDebitAmount");
+            program.TypeAmount(field, "150.50");
+            var entry = field.FindByName<LorvaVel.Corporate.CustomControl.FormattedAmountEntry>("customAmount");
+            var text = (Android.Widget.EditText)Microsoft.Maui.Platform.ElementExtensions.ToHandler(entry, program.Window.Handler.MauiContext).PlatformView;
+            program.Do(() => { text.RequestFocus(); text.Text = "150.505"; });
+            Assert.Equal("150.50", entry.Text);
+        }
+
         [Fact]
         public void AWrongOtpAnAmountAboveTheBalanceAndAnEmptyAmountAreRefusedAndNothingIsRecorded()
         {
