@@ -256,9 +256,8 @@ public partial class VerifyAccount : ContentPage, IQueryAttributable
             // invalid.
             if (vm.AccountNumber.Value.Replace(" ", "").Length == int.Parse("13") || vm.AccountNumber.Value.Replace(" ", "").Length == int.Parse("6"))
             {
-                // A field already marked invalid stays invalid on a valid length; only the clear
-                // button or later validation resets the flag.
-                if (!vm.AccountNumber.IsNotValid)
+                // A valid length clears the flag set at another length.
+                if (vm.AccountNumber.IsNotValid)
                     vm.AccountNumber.IsNotValid = false;
 
             }
