@@ -223,7 +223,7 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
         MainThread.BeginInvokeOnMainThread(async () =>
         {
             // The session timeout is paused while the permission flow runs. Every branch below
-            // restarts it, except a fresh request that ends in neither Granted nor Denied.
+            // restarts it.
             SessionManager.Instance.EndTrackSession();
             // Waits synchronously for the database inside the UI callback.
             var databaseRequest = AppUtility.GetDatabaseAsync().Result;
@@ -260,6 +260,10 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
                 else if (camerPermissionStatus == PermissionStatus.Denied)
                 {
                     databaseRequest.CheckAndCreateOrUpdateAppProperty("IsCameraDeniedForZingQR", "0");
+                    AppUtility.StartSessionTimeoutTracking();
+                }
+                else
+                {
                     AppUtility.StartSessionTimeoutTracking();
                 }
 
