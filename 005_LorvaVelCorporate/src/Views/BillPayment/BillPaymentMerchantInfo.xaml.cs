@@ -219,7 +219,7 @@ public partial class BillPaymentMerchantInfo : ContentPage, IQueryAttributable
         {
             billerDB = (BFDictionary<string, string>)paymentBundles[nameof(billerDB)];
         }
-        if (paymentBundles.ContainsKey(nameof(configurationDB)))
+        if (paymentBundles.ContainsKey(nameof(configurationDB)) && paymentBundles[nameof(configurationDB)] != null)
         {
             configurationDB = (BFDictionary<string, string>)paymentBundles[nameof(configurationDB)];
 
