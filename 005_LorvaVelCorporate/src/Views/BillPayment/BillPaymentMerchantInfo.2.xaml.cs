@@ -399,7 +399,7 @@ public partial class BillPaymentMerchantInfo : ContentPage, IQueryAttributable
             }
         }
 
-        baseCurrency = Convert.ToString(configurationDB!["1192"]);
+        baseCurrency = Convert.ToString(configurationDB?["1192"]);
         if (dailyLimitDB != null)
         {
             // Only entries of type "6" are read. When there are several, the last one decides
