@@ -209,7 +209,7 @@ public partial class BillPaymentReview : ContentPage, IQueryAttributable
         if (_vm.PaymentBundles.ContainsKey("configurationDB"))
         {
             configurationDB = (BFDictionary<string, string>)_vm.PaymentBundles["configurationDB"];
-            if (configurationDB.ContainsKey("BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE"))
+            if (configurationDB != null && configurationDB.ContainsKey("BILLER_CATEGORIES_NOT_REQUIRE_TEMPLATE"))
             {
                 // Empty entries are dropped, so "A,,B" gives two categories and a trailing comma
                 // adds nothing.
