@@ -110,5 +110,27 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.Same(form, program.Shown);
             Assert.Empty(Recorded());
         }
+
+        /// <summary>Utilities tapped again as its billers open (the tap the debouncer drops), then back: the category opens again.</summary>
+        [Fact]
+        public void ACategoryTappedTwiceOpensAgainAfterComingBack()
+        {
+            using var program = RunningProgram.LoggedOn();
+            program.Do(() => AppUtility.BankflexUtilityImpl.PushOpenBillPaymentList());
+            var categories = program.WaitFor<BillPaymentList>();
+            var list = categories.FindByName<ListView>("grdBillPaymentList");
+            var cell = (ViewCell)list.ItemTemplate.CreateContent();
+            cell.Parent = list;
+            cell.BindingContext = ((System.Collections.IEnumerable)list.ItemsSource).Cast<BillPaymentListModel>().First(c => c.MerchantCategoryName == "Utilities");
+            var row = Microsoft.Maui.VisualTreeElementExtensions.GetVisualTreeDescendants(cell.View).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            program.Do(() => RunningProgram.Tap(row), 0);
+            program.Until(() => !RunningProgram.Private<bool>(categories, "isBillPaymentCategoryTapped"));
+            program.Do(() => RunningProgram.Tap(row));
+            program.WaitFor<BillPaymentMerchantList>();
+            program.Do(() => program.Shown.Navigation.PopAsync());
+            Assert.Same(categories, program.Shown);
+            program.Do(() => RunningProgram.Tap(row));
+            program.WaitFor<BillPaymentMerchantList>();
+        }
     }
 }
