@@ -63,11 +63,10 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
             }
             decimal total = default;
 
-            // The inner lookup always takes the first "4" record, not iGroup. If several "4"
-            // records exist, the same balances are added once per record.
+            // Each "4" record's balances are added once.
             foreach (BFDictionary<string, string> iGroup in response.Where(x => "4".Equals(x["1017"])))
             {
-                var pageSize = response.Where(x => x["1017"].Equals("4")).FirstOrDefault();
+                var pageSize = iGroup;
                 foreach (string currency in listMarketCurrency)
                 {
                     if (pageSize.ContainsKey(currency))
