@@ -111,9 +111,6 @@ public partial class FDSavingsNew : ContentPage, IQueryAttributable
                 dataKeyFP = AppUtility.UserBiometricHashKey;
                 break;
         }
-        // This overwrites the key chosen by the switch, so every mechanism passes the same value.
-        // The switch only matters through vm.SelectedAuthenticationType set above.
-        dataKeyFP= "fingerprinthashtext";
 
         bool isFingerprintAuthenticated = await vm.PerformFingerprintAuthentication(authorizationMechanism,dataKeyFP);
 
