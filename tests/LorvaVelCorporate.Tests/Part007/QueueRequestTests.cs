@@ -47,8 +47,47 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Same(form, run.Shown);
         }
 
+        /// <summary>11.3: a maker who keeps the day the form shows (today) books that day; the review shows it too.</summary>
+        [Fact]
+        public void TheDayTheFormShowsIsTheDayBooked()
+        {
+            using var run = RunningProgram.LoggedOn();
+            OpenFilledForm(run, "001", pickDay: false);
+            var review = (BranchQueueRequestReviewViewModel)run.WaitFor<BranchQueueRequestReview>().BindingContext;
+
+            Assert.Equal(AppUtility.CurrentDate, review.PaymentMap["2093"]);
+            Assert.Equal(DateTime.ParseExact(AppUtility.CurrentDate, "yyyyMMdd", null), DateTime.Parse(review.TransactionDate));
+        }
+
+        /// <summary>11.3: a second branch chosen offers only its own service and currency, and the first branch's choices go.</summary>
+        [Fact]
+        public void AnotherBranchOffersOnlyItsOwnServices()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var offer = new List<BFDictionary<string, string>>
+            {
+                new() { ["1017"] = "94", ["1316"] = "Head Office", ["1634"] = "001", ["1725"] = "False" },
+                new() { ["1017"] = "94", ["1316"] = "Riverside", ["1634"] = "002", ["1725"] = "False" },
+                new() { ["1017"] = "146", ["1047"] = "001", ["2092"] = "Cash deposit" },
+                new() { ["1017"] = "146", ["1047"] = "002", ["2092"] = "Cheque deposit" },
+                new() { ["1017"] = "145", ["1047"] = "001", ["1043"] = "USD" },
+                new() { ["1017"] = "145", ["1047"] = "002", ["1043"] = "KHR" },
+            };
+            run.Do(() => AppUtility.BankflexUtilityImpl.NavigateToAsync("BranchQueueRequest", new Dictionary<string, object> { ["2"] = offer }));
+            var form = run.WaitFor<BranchQueueRequest>();
+            var vm = (BranchQueueRequestViewModel)form.BindingContext;
+            run.Do(() => form.FindByName<PopupDropDown>("BranchPopup").PopupSelectedItem = vm.BranchItemsSource.Single(b => b.OptionValue == "001"));
+            run.Do(() => form.FindByName<PopupDropDown>("ServicePopup").PopupSelectedItem = vm.ServiceItemsSource.Single());
+            run.Do(() => form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.CurrencyItemsSource.Single());
+            run.Do(() => form.FindByName<PopupDropDown>("BranchPopup").PopupSelectedItem = vm.BranchItemsSource.Single(b => b.OptionValue == "002"));
+
+            Assert.Equal("Cheque deposit", Assert.Single(vm.ServiceItemsSource).OptionValue);
+            Assert.Equal("KHR", Assert.Single(vm.CurrencyItemsSource).OptionValue);
+            Assert.True(string.IsNullOrEmpty(vm.ServiceItemSelected.OptionValue) && string.IsNullOrEmpty(vm.CurrencyItemSelected.OptionValue));
+        }
+
         /// <summary>Opens the form with one branch (its service and currency), fills it as a user would and taps Continue.</summary>
-        private static BranchQueueRequest OpenFilledForm(RunningProgram run, string branch)
+        private static BranchQueueRequest OpenFilledForm(RunningProgram run, string branch, bool pickDay = true)
         {
             // Nothing in the tree opens the form; it takes the branches, their services and currencies (rows 94, 146, 145) as its query.
             var offer = new List<BFDictionary<string, string>>
@@ -65,7 +104,8 @@ namespace LorvaVelCorporate.Tests.Part007
             run.Do(() => form.FindByName<PopupDropDown>("ServicePopup").PopupSelectedItem = vm.ServiceItemsSource.Single());
             run.Do(() => form.FindByName<PopupDropDown>("CurrencyPopup").PopupSelectedItem = vm.CurrencyItemsSource.Single());
             run.Do(() => vm.Amount.Value = "50");
-            run.Do(() => form.FindByName<EntryItemDate>("txtQueueDate").FindByName<CustomDatePicker>("customDate").Date = DateTime.Today.AddDays(1));
+            if (pickDay)
+                run.Do(() => form.FindByName<EntryItemDate>("txtQueueDate").FindByName<CustomDatePicker>("customDate").Date = DateTime.Today.AddDays(1));
             var time = form.FindByName<EntryItemTime>("txtQueueTime").FindByName<CustomTimePicker>("customTime");
             run.Do(() => { ((Microsoft.Maui.IView)time).IsFocused = true; time.Time = new TimeSpan(9, 30, 0); ((Microsoft.Maui.IView)time).IsFocused = false; });
             Assert.True(vm.IsButtonEnable);
