@@ -185,6 +185,10 @@ namespace LorvaVel.Corporate.Views
                                     db.CheckAndCreateOrUpdateAppProperty("IsCameraDeniedForZingQR", "0");
                                     AppUtility.StartSessionTimeoutTracking();
                                 }
+                                else
+                                {
+                                    AppUtility.StartSessionTimeoutTracking();
+                                }
                             }
                             AppUtility.DrarariaUtilityImpl?.UpdateHomeMenuTapped(false);
                         });
