@@ -405,8 +405,7 @@ public partial class More : ContentPage, IQueryAttributable
                 {
                     // The camera flow pauses session timeout tracking first, so time spent in the
                     // permission prompt or settings popup does not end the session. Every branch
-                    // below restarts tracking, except a request result that is neither Granted nor
-                    // Denied.
+                    // below restarts tracking.
                     var task = await AppUtility.GetDatabaseAsync();
                     LorvaVel.Shared.SessionManager.SessionManager.Instance.EndTrackSession();
                     var registrationstatus = await AppUtility.CheckCameraPermission();
@@ -439,6 +438,10 @@ public partial class More : ContentPage, IQueryAttributable
                         else if (QRstatus == PermissionStatus.Denied)
                         {
                             task.CheckAndCreateOrUpdateAppProperty("IsCameraDeniedForZingQR", "0");
+                            AppUtility.StartSessionTimeoutTracking();
+                        }
+                        else
+                        {
                             AppUtility.StartSessionTimeoutTracking();
                         }
                     }
