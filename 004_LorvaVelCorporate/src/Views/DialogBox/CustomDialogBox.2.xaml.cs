@@ -70,7 +70,7 @@ public partial class CustomDialogBox : Border
         };
 
         var headerGrid = new Grid();
-        headerGrid.RowDefinitions.Add(new RowDefinition { Height = (GridLength)FindStaticResource("Size50") });
+        headerGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(Convert.ToDouble(FindStaticResource("Size50"))) });
         headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(50) });
         headerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
 
