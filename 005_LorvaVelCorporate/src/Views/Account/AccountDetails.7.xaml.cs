@@ -100,9 +100,9 @@ public partial class AccountDetails : ContentPage, IQueryAttributable
             // A resource looked up this way is read once when the cell is built; unlike the
             // SetDynamicResource calls, later changes to it do not reach existing cells.
             var resourceValue = FindResource("Size40");
-            // The resource may hold either a plain GridLength or a binding; only the non-binding
-            // case is cast, so a resource of any other type fails here with an invalid cast.
-            columnDefinition.SetValue(ColumnDefinition.WidthProperty, (!(resourceValue is BindingBase)) ? (object)(GridLength)resourceValue : resourceValue);
+            // The resource holds a number (a size) or a binding; only the number is turned into a
+            // GridLength.
+            columnDefinition.SetValue(ColumnDefinition.WidthProperty, (!(resourceValue is BindingBase)) ? (object)new GridLength(Convert.ToDouble(resourceValue)) : resourceValue);
             ((DefinitionCollection<ColumnDefinition>)grid2.GetValue(Grid.ColumnDefinitionsProperty)).Add(columnDefinition);
             columnDefinition2.SetValue(ColumnDefinition.WidthProperty, GridLength.Star);
             ((DefinitionCollection<ColumnDefinition>)grid2.GetValue(Grid.ColumnDefinitionsProperty)).Add(columnDefinition2);
