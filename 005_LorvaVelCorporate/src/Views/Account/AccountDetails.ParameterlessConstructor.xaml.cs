@@ -38,7 +38,7 @@ namespace LorvaVel.Corporate.Views.Account
             }
         }
 
-#if ACCOUNTDETAILS_REPEATS // OnAppearing is built from AccountDetails.3.xaml.cs (the fullest)
+#if ACCOUNTDETAILS_REPEATS // OnAppearing is built from AccountDetails.Handlers.xaml.cs (the fullest)
         protected override void OnAppearing()
         {
             base.OnAppearing();
