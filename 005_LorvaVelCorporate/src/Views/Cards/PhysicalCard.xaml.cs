@@ -23,7 +23,7 @@ public partial class PhysicalCard : ContentPage, IQueryAttributable
     {
 
         InitializeComponent();
-        // The cards and the transaction rows, drawn by the templates of .2 and .3.
+        // The cards and the transaction rows, drawn by the templates of .CardTemplate and .TransactionTemplate.
         CardCarousel.ItemTemplate = new DataTemplate(new CardTemplate().LoadDataTemplate);
         listOfTransactions.ItemTemplate = listOfVirtualTransactions.ItemTemplate = new DataTemplate(() => CreateTransactionCell().View);
         vm = _vm;
