@@ -307,8 +307,11 @@ public partial class FDNewForm01 : ContentPage, IQueryAttributable
     protected override void OnAppearing()
     {
         base.OnAppearing();
-        // OnAppearing runs each time the page shows, so these handlers and behaviours are added
-        // again on each return.
+        // OnAppearing runs each time the page shows. The handlers are removed before they are
+        // added, so each is attached once; the behaviours are added again on each return.
+        AmountEntry.textChanged -= Amount_TextChanged;
+        ddlDepositfrom.textChanged -= DdlFrom_TextChanged;
+        ddlDepositTerm.textChanged -= Control_TextChanged;
         AmountEntry.textChanged += Amount_TextChanged;
         ddlDepositfrom.textChanged += DdlFrom_TextChanged;
         ddlDepositTerm.textChanged += Control_TextChanged;
