@@ -112,7 +112,7 @@ public partial class OpenDeposit : ContentPage, IQueryAttributable
 
     }
 
-    public void InitializeUIElement()
+    public async void InitializeUIElement()
     {
         vm.NavigationAction = ProcessBackPress;
         authorisationMechanism.PerformFingerprintInvoke += PerformFingerpringAuthorization;
@@ -126,10 +126,10 @@ public partial class OpenDeposit : ContentPage, IQueryAttributable
         // "1584" value is then replaced by the balance from that record.
         if (ParsedResponse.Any(x => "44".Equals(x["1017"])))
         {
-            // The balance fetch is started without being awaited. When the cache is still null,
-            // the loop below adds nothing on this pass.
+            // The balance fetch is awaited, so this pass sees the fetched balances before adding
+            // accounts.
             if (AppUtility.AccountBalanceResponseList == null)
-                _ = Task.Factory.StartNew(async () => { return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(); });
+                await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
             foreach (BFDictionary<string, string> account in ParsedResponse.Where(x => "44".Equals(x["1017"])))
             {
                 // A match on "1031" alone is not enough, because the same account number can
