@@ -43,6 +43,18 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.StartsWith("10,", vm.MatureAmount);
         }
         [Fact]
+        public void AMaturedDepositShowsItsTaxAndItsInterestAfterTaxBesideTheirCaptions()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var (_, list, rows) = OpenMyDeposits(program);
+            var matured = rows.Single(d => d.accountNumber == "001800000401");
+            program.Do(() => list.SelectedItem = matured);
+            var shown = global::Start.PagePrinter.Texts(program.WaitFor<FDMatured>()).ToList();
+            string Beside(string caption) => shown[shown.IndexOf(caption.Trim()) + 1];
+            Assert.Equal(matured.taxAmount + " USD", Beside(LorvaVel.Shared.Resources.BankFlexResx.label_withholding_tax_colon));
+            Assert.Equal(matured.interestAfterTax + " USD", Beside(LorvaVel.Shared.Resources.BankFlexResx.label_interest_after_tax_colon));
+        }
+        [Fact]
         public void ARunningDepositShowsItsDetailsAndOpensItsOperations()
         {
             using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
@@ -223,6 +235,17 @@ namespace LorvaVelCorporate.Tests.Part006
 
             Assert.IsNotType<LorvaVel.Corporate.Views.UserControls.DepositedPopup>(program.Shown);
             Assert.Equal(before, Deposits());
+        }
+        [Fact]
+        public void TheDepositFormOpenedBeforeTheBalancesAreFetchedOffersTheAccounts()
+        {
+            using var program = RunningProgram.LoggedOn("checker01", "Checker#2026");
+            // No balances fetched yet, as on the form's first opening right after log-on.
+            AppUtility.AccountBalanceResponseList = null;
+            program.Do(() => AppUtility.ServiceImpl.GetAllFixedDepositProductType());
+            var vm = (FDNewForm01ViewModel)program.WaitFor<FDNewForm01>().BindingContext;
+            program.Until(() => vm.DepositTermItemsSource.Count > 0);
+            Assert.Equal("001100000101", vm.AccntNumberFrom.Value);
         }
         [Fact]
         public void ASavingsAccountIsOpenedWithThePinAndFundedFromTheMainAccount()
