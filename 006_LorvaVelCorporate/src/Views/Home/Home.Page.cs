@@ -1,8 +1,8 @@
 namespace LorvaVel.Corporate.Views.Home;
 
 /// <summary>
-/// What Home's pieces call and none of them holds: the menu grid's item template (Home.3 names
-/// it, Home.4's kc builds it for the page it is given as root).
+/// What Home's pieces call and none of them holds: the menu grid's item template (Home.Layout names
+/// it, Home.MenuItemTemplate's kc builds it for the page it is given as root).
 /// </summary>
 public partial class Home
 {
