@@ -14,7 +14,7 @@ public partial class Notifications : ContentPage, IQueryAttributable
 {
     public bool NotificationSeen { get; set; }
 
-#if NOTIFICATIONS_REPEATS // repeats Notifications.3's constructor, which also hides the navigation bars
+#if NOTIFICATIONS_REPEATS // repeats Notifications.Layout's constructor, which also hides the navigation bars
     public Notifications()
     {
         InitializeComponent();
