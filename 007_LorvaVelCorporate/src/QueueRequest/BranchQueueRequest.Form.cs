@@ -3,7 +3,7 @@ using LorvaVel.Corporate.Views.UserControls;
 
 namespace LorvaVel.Corporate.QueueRequest;
 
-/// <summary>The named elements that BranchQueueRequest.3's InitializeComponent builds (the tree has no field declarations for them).</summary>
+/// <summary>The named elements that BranchQueueRequest.Layout's InitializeComponent builds (the tree has no field declarations for them).</summary>
 public partial class BranchQueueRequest
 {
     StatusBarBehavior statusBar;
