@@ -7,7 +7,7 @@ namespace LorvaVel.Corporate.Schedule;
 /// <summary>
 /// The scheduled (recurring) payments list: the constructor, the query (key "2", the bank's answer to
 /// GetRecurringPaymentsForMaintenance, from PushOpenScheduleList) and the handlers that
-/// Schedule.xaml.cs's InitializeComponent and Schedule.2's card template wire; neither piece has them.
+/// Schedule.xaml.cs's InitializeComponent and Schedule.CardTemplate's card template wire; neither piece has them.
 /// </summary>
 public partial class Schedule
 {
