@@ -6,7 +6,7 @@ namespace LorvaVel.Corporate.Transfer.TransferDomesticBank;
 
 /// <summary>
 /// The query of PushOpenDomesticTransferView, handed to the page's view model under the names it
-/// has for it (TransferDomesticView.2.xaml.cs, whose ApplyQueryAttributes is empty, is another
+/// has for it (TransferDomesticView.OtherAppConstructor.xaml.cs, whose ApplyQueryAttributes is empty, is another
 /// app's code and stays out of the build), and the instruction it holds shown as
 /// InterAccountTransferView shows its own; the history button opens its authorisation history.
 /// </summary>
