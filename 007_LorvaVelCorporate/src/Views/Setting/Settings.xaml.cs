@@ -407,7 +407,7 @@ public partial class Settings : ContentPage, IQueryAttributable
         AutoLogoutPopUp.IsVisible = false;
     }
 
-#if SETTINGS_REPEATS // repeated in Settings.2.xaml.cs, whose copy (this app's RegisterBiometric call) is built; this one calls another app's BiometricManager
+#if SETTINGS_REPEATS // repeated in Settings.LanguageAndBiometric.xaml.cs, whose copy (this app's RegisterBiometric call) is built; this one calls another app's BiometricManager
     public async void CallBiometricAuthentication(BiometricType bt)
     {
         string internalPIN = "";
@@ -574,7 +574,7 @@ public partial class Settings : ContentPage, IQueryAttributable
 
     }
 
-#if SETTINGS_REPEATS // repeated in Settings.3.xaml.cs, whose copy is built; this one calls another app's Misc/ApplicationConstants
+#if SETTINGS_REPEATS // repeated in Settings.BiometricToggle.xaml.cs, whose copy is built; this one calls another app's Misc/ApplicationConstants
     /// <summary>
     /// Biometrics the toggle.
     /// </summary>
