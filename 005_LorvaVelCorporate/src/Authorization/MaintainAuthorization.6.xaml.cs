@@ -30,6 +30,8 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         // filters.
         var filterCriteria = !string.IsNullOrEmpty(vm.ServiceTypeItemSelected.OptionValue) ? vm.ServiceTypeItemSelected.OptionValue : "ALL";
         IList<BFDictionary<object, object>> iList = new List<BFDictionary<object, object>>();
+        // The bundle row each projected row was made from: the projection carries no status (1473).
+        var bundleRows = new Dictionary<BFDictionary<object, object>, BFDictionary<string, string>>();
 
 
         if (!"ALL".Equals(filterCriteria))
@@ -68,6 +70,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                     bFDictionary1["1318"] = item["1318"];
                     bFDictionary1["1066"] = item["1066"];
                     iList.Add(bFDictionary1);
+                    bundleRows[bFDictionary1] = item;
                 }
             }
         }
@@ -83,8 +86,8 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             {
 
                 // Match is done with In against the split values, on the RESPONSE_STATUS field of
-                // the projected record.
-                iList = iList.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].In(instructionStatusArray)).ToList();
+                // the bundle row the record was projected from.
+                iList = iList.Where(r => bundleRows[r][LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].In(instructionStatusArray)).ToList();
             }
             else
             {
@@ -109,6 +112,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                     bFDictionary1["1066"] = item["1066"];
 
                     iList.Add(bFDictionary1);
+                    bundleRows[bFDictionary1] = item;
                 }
             }
         }
@@ -126,16 +130,16 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
                     transactionStatusFilterCriteria = "Authorised";
                     // Both sides are uppercased with the invariant culture and compared by prefix.
                     // For example, "Authorised" matches a status of "AUTHORISED_BY_ALL".
-                    iList = iList.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
+                    iList = iList.Where(r => bundleRows[r][LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
                 }
                 else if (transactionStatusFilterCriteria.Equals("PENDING", StringComparison.InvariantCultureIgnoreCase))
                 {
                     transactionStatusFilterCriteria = "Authorised";
-                    iList = iList.Where(r => !r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
+                    iList = iList.Where(r => !bundleRows[r][LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
                 }
                 else
                 {
-                    iList = iList.Where(r => r[LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
+                    iList = iList.Where(r => bundleRows[r][LorvaVel.Shared.Constants.FoundationIdConstants.RESPONSE_STATUS].ToString().ToUpperInvariant().StartsWith(transactionStatusFilterCriteria.ToUpperInvariant())).ToList();
                 }
             }
             else
