@@ -79,6 +79,26 @@ namespace LorvaVelCorporate.Tests.Part005
         }
 
         [Fact]
+        public void TheServiceTypeAndTheInstructionStatusFilterTogether()
+        {
+            using var program = RunningProgram.LoggedOn();
+            var (page, vm, row, id) = CheckerOpensTheMakersBill(program);
+            var type = RunningProgram.Private<EntryItemDropdown>(page, "ddlServiceType");
+            var types = RunningProgram.Private<PopupDropDown>(page, "PopupServiceType");
+            string Value(object o) => ((LorvaVel.Shared.Models.PopupDropDownModel)o).OptionValue;
+
+            // No transfer waits: the list empties, and stays empty with the status chosen.
+            program.Choose(type, types, t => Value(t).StartsWith("INTER_ACCOUNT_TRANSFER"));
+            program.Choose(RunningProgram.Private<EntryItemDropdown>(page, "ddlInstructionStatus"), RunningProgram.Private<PopupDropDown>(page, "PopupInstructionStatus"), s => Value(s).StartsWith("Waiting For Checker"));
+            program.Run(2);
+            Assert.DoesNotContain(vm.AuthorisationIntructionList, i => i.InstructionId == id);
+            // Payments waiting for the checker: the bill.
+            program.Choose(type, types, t => Value(t).StartsWith("PAYMENT"));
+            program.Run(2);
+            Assert.Contains(vm.AuthorisationIntructionList, i => i.InstructionId == id);
+        }
+
+        [Fact]
         public void TheCheckerApprovesWithTheOtpAndTheBillIsPaid()
         {
             using var program = RunningProgram.LoggedOn();
