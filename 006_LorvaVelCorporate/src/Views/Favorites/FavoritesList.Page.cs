@@ -7,7 +7,7 @@ namespace LorvaVel.Corporate.Views.Favorites;
 
 /// <summary>
 /// The two requests the FavoritesList pieces call and none of them holds: the wallets for a
-/// wallet template (answered by FavoritesList.4's NativeMBGetAllWalletResult) and the biller's
+/// wallet template (answered by FavoritesList.WalletAndTopUpChecks's NativeMBGetAllWalletResult) and the biller's
 /// account and field details for a payment template (kept in billerDB; a tapped one goes on to
 /// the bill payment).
 /// </summary>
