@@ -9,7 +9,7 @@ namespace LorvaVel.Corporate.Views.FixedDeposit;
 /// <summary>
 /// The members FDNewForm01's pieces call and the tree lacks: the source-account list, the form's
 /// checks, the interest and fees of the chosen deposit, and the authorisation step that leads to
-/// PerformCreation (FDNewForm01.2). Written after FDSavingsNew, the same form for a savings account.
+/// PerformCreation (FDNewForm01.Creation). Written after FDSavingsNew, the same form for a savings account.
 /// </summary>
 public partial class FDNewForm01
 {
