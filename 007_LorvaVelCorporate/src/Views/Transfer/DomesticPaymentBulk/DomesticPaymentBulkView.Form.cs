@@ -7,7 +7,7 @@ namespace LorvaVel.Corporate.Views.Transfer.DomesticPaymentBulk;
 
 /// <summary>
 /// What DomesticPaymentBulkView's pieces use and the tree lacked (their constructor and query are in
-/// DomesticPaymentBulkView.2.xaml.cs, another app's code, out of the build): the query of
+/// DomesticPaymentBulkView.OtherAppConstructor.xaml.cs, another app's code, out of the build): the query of
 /// PushOpenDomesticPaymentBulkView, and the change of the batch's schedule after the OTP.
 /// </summary>
 public partial class DomesticPaymentBulkView
@@ -75,7 +75,7 @@ public partial class DomesticPaymentBulkView
             onError?.Invoke();
     }
 
-    /// <summary>The elements whose resources the batch row template (DomesticPaymentBulkView.4.xaml.cs) looks in first; none but the application's.</summary>
+    /// <summary>The elements whose resources the batch row template (DomesticPaymentBulkView.BatchRowTemplate.xaml.cs) looks in first; none but the application's.</summary>
     private sealed partial class aai
     {
         private object[] parentValues;
