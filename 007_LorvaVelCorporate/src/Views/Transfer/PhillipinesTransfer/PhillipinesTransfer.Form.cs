@@ -10,7 +10,7 @@ namespace LorvaVel.Corporate.Views.Transfer.PhillipinesTransfer;
 
 /// <summary>
 /// The constructor and query of the Philippines transfer form. Their only copies are in
-/// PhillipinesTransfer.3.xaml.cs (another app's code, out of the build: its Authorize page,
+/// PhillipinesTransfer.OtherAppConstructor.xaml.cs (another app's code, out of the build: its Authorize page,
 /// AccountPickerParams and ModalHostControl are in no file of the tree); written anew from the
 /// routes that open the page (TransferList "2"; PushOpenPhillipinesTransfer "2", "19", "20", "21").
 /// With them, what the amount renderer calls on the page and no piece holds (Amount_textChanged,
