@@ -5,7 +5,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 
 /// <summary>
 /// The <c>_vm</c> that TransferDomesticBank.xaml.cs reads and no piece declares: the view model the
-/// page's XAML sets as its BindingContext (TransferDomesticBank.3.xaml.cs casts it the same way);
+/// page's XAML sets as its BindingContext (TransferDomesticBank.ConstructorAndHandlers.xaml.cs casts it the same way);
 /// and the two members the amount renderer calls once the amount typed loses focus.
 /// </summary>
 public partial class TransferDomesticBank

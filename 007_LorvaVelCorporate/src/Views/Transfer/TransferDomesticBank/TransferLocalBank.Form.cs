@@ -7,7 +7,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferDomesticBank;
 
 /// <summary>
 /// The handlers TransferLocalBank.xaml's document template wires. Their only copies are in
-/// TransferLocalBank.4.xaml.cs (another app's code, out of the build), where both are empty.
+/// TransferLocalBank.OtherAppConstructor.xaml.cs (another app's code, out of the build), where both are empty.
 /// And the two members the amount renderer calls once an amount typed on this page loses focus.
 /// </summary>
 public partial class TransferLocalBank
