@@ -1,7 +1,7 @@
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
 
 /// <summary>
-/// What TransferOversea03 (its XAML, the document tile, with the .2 piece's constructor) calls and
+/// What TransferOversea03 (its XAML, the document tile, with the .Constructor piece's constructor) calls and
 /// no piece holds: the tile's two handlers, in no file of the tree, and the query nothing sends (the
 /// page is only registered). Its .xaml.cs is another app's page and stays out.
 /// </summary>

@@ -7,7 +7,7 @@ using LorvaVel.Shared.Models;
 namespace LorvaVel.Corporate.Views.Transfer.Transfer_Overseas;
 
 /// <summary>
-/// What TransferOverseas' pieces call and none holds (its .3 piece and .2's SaveTemplate_Clicked are
+/// What TransferOverseas' pieces call and none holds (its .OtherAppViewModels piece and .ConstructorAndSaveTemplate's SaveTemplate_Clicked are
 /// another app's code): the view model its XAML sets, the handlers of its document template (a resource no element
 /// of the page lays out) and the pricing the amount entry's renderer asks for.
 /// </summary>
