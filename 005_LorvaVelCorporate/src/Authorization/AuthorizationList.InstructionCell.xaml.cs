@@ -13,7 +13,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
         /// items that cast to InstructionObject. If the source is reordered or filtered without
         /// updating ItemIndex, the wrong instruction is chosen.
         /// </summary>
-#if AUTHORIZATIONLIST_REPEATS // repeats AuthorizationList.4.xaml.cs (the fuller copy)
+#if AUTHORIZATIONLIST_REPEATS // repeats AuthorizationList.AuthOperations.xaml.cs (the fuller copy)
         private void StackLayoutWithLogPressGesture_SingleTap(object sender, SelectedItemEventArgs e)
         {
             ((AuthorizationListViewModel)BindingContext).SelectedObjectCommand.Execute((Instructions.InstructionObject)InstructionsList.ItemsSource.Cast<Instructions>().ToList()[e.SelectedItemIndex]);
@@ -24,7 +24,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
         /// Uses the same index lookup as the single tap. A long press sends that instruction to
         /// StatusDetailsCommand instead of SelectedObjectCommand.
         /// </summary>
-#if AUTHORIZATIONLIST_REPEATS // repeats AuthorizationList.4.xaml.cs (the fuller copy)
+#if AUTHORIZATIONLIST_REPEATS // repeats AuthorizationList.AuthOperations.xaml.cs (the fuller copy)
         private void StackLayoutWithLogPressGesture_LongTap(object sender, SelectedItemEventArgs e)
         {
             ((AuthorizationListViewModel)BindingContext).StatusDetailsCommand.Execute((Instructions.InstructionObject)InstructionsList.ItemsSource.Cast<Instructions>().ToList()[e.SelectedItemIndex]);
