@@ -276,7 +276,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             SeparatorVisibility = SeparatorVisibility.None,
             SelectionMode = ListViewSelectionMode.None,
             VerticalOptions = LayoutOptions.FillAndExpand,
-            ItemTemplate = new DataTemplate(LoadInstructionItemTemplate), // p5a: the item template is .12's LoadInstructionItemTemplate
+            ItemTemplate = new DataTemplate(LoadInstructionItemTemplate), // p5a: the item template is .InstructionItemTemplate's LoadInstructionItemTemplate
         };
         authorisationIntructionList.SetBinding(IsVisibleProperty, new Binding("IsInstructionResultEmpty", converter: (IValueConverter)Application.Current.Resources["negateBooleanConverter"]));
         authorisationIntructionList.ItemAppearing += Transaction_ItemAppearing;
@@ -431,7 +431,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
     #endregion
 
-#if MAINTAINAUTHORIZATION_OTHER_DESIGN // another design's handlers (a view model with checked-instruction and bulk members); the layout above wires the native handlers of .2-.7
+#if MAINTAINAUTHORIZATION_OTHER_DESIGN // another design's handlers (a view model with checked-instruction and bulk members); the layout above wires the native handlers of .InstructionList, .DetailsAndApprove, .SuccessMessageAndRevert, .DeclineAndDelete, .FilterAndRowActions and .RemovalAndTransferScreens
     #region EVENTS
 
     /// <summary>
@@ -470,7 +470,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     }
     #endregion
 
-#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.InstructionList/.DetailsAndApprove/.SuccessMessageAndRevert/.FilterAndRowActions/.RemovalAndTransferScreens)
     void BtnPendingInstructionSummary_Clicked(object sender, EventArgs e)
     {
         var confirmedInstructions = _viewModel.GetConfirmedInstructions();
@@ -491,14 +491,14 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     /// Revert and approve run the same path; the actual action is picked later from the
     /// revert/decline selection.
     /// </summary>
-#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.InstructionList/.DetailsAndApprove/.SuccessMessageAndRevert/.FilterAndRowActions/.RemovalAndTransferScreens)
     void Revert_Click(object sender, EventArgs e)
     {
         RevertApprove();
     }
 #endif
 
-#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.InstructionList/.DetailsAndApprove/.SuccessMessageAndRevert/.FilterAndRowActions/.RemovalAndTransferScreens)
     void Approve_Click(object sender, EventArgs e)
     {
         RevertApprove();
@@ -713,7 +713,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
         }
     }
 
-#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.InstructionList/.DetailsAndApprove/.SuccessMessageAndRevert/.FilterAndRowActions/.RemovalAndTransferScreens)
     void Switch_Toggled(object sender, ToggledEventArgs e)
     {
         _ = CommunityToolkit.Maui.Alerts.Toast.Make(e.Value ? DraraRiaResx.lbl_bulk_toggled_on : DraraRiaResx.lbl_bulk_toggled_off, CommunityToolkit.Maui.Core.ToastDuration.Long).Show(_viewModel.CancellationTokenSource.Token);
@@ -721,7 +721,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
 #endif
     #endregion
 
-#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.2/.3/.4/.6/.7)
+#if MAINTAINAUTHORIZATION_REPEATS // another design's handler; the fuller native flow is built (.InstructionList/.DetailsAndApprove/.SuccessMessageAndRevert/.FilterAndRowActions/.RemovalAndTransferScreens)
     private async void Transaction_ItemAppearing(object sender, ItemVisibilityEventArgs e)
     {
         var viewModel = this.BindingContext as MaintainAuthorizationViewModel;
