@@ -8,7 +8,7 @@ namespace LorvaVel.Corporate.Favorites;
 /// <summary>
 /// What the BeneficiaryList pieces call and none of them holds: the view model, the query that
 /// PushOpenBeneficiaryList sends (key "2": the SearchBeneficiary rows), and the handlers the XAML
-/// wires. Rows are built with the code template of BeneficiaryList.2 (its bindings are the
+/// wires. Rows are built with the code template of BeneficiaryList.RowTemplate (its bindings are the
 /// BeneficiaryListModel's; the XAML template's are another model's).
 /// </summary>
 public partial class BeneficiaryList
