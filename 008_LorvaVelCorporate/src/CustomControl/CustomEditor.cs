@@ -33,16 +33,11 @@ namespace LorvaVel.Corporate.CustomControl
         public static readonly BindableProperty ErrorTextProperty =
                              BindableProperty.Create(nameof(ErrorText), typeof(string), typeof(CustomEditor), string.Empty, BindingMode.OneWay);
 
-        /// <summary>
-        /// Registered under the name IsBorderErrorVisible, as are IsComposeOrReplyProperty and
-        /// IsBorderErrorVisibleProperty itself; the three share one property name, so name-based
-        /// change notifications cannot tell them apart.
-        /// </summary>
         public static readonly BindableProperty IsCursorPositionSetProperty =
-                             BindableProperty.Create(nameof(IsBorderErrorVisible), typeof(bool), typeof(CustomEditor), false, BindingMode.TwoWay);
+                             BindableProperty.Create(nameof(IsCursorPositionSet), typeof(bool), typeof(CustomEditor), false, BindingMode.TwoWay);
 
         public static readonly BindableProperty IsComposeOrReplyProperty =
-                             BindableProperty.Create(nameof(IsBorderErrorVisible), typeof(bool), typeof(CustomEditor), false, BindingMode.TwoWay);
+                             BindableProperty.Create(nameof(IsReplyMessage), typeof(bool), typeof(CustomEditor), false, BindingMode.TwoWay);
 
         public static readonly BindableProperty IsReplyMessageProperty = IsComposeOrReplyProperty;
 
