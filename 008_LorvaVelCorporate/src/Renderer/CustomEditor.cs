@@ -42,6 +42,8 @@ namespace LorvaVel.Corporate.Renderer
                                                 false,
                                                 BindingMode.TwoWay);
 
+        public static readonly BindableProperty IsReplyMessageProperty = IsComposeOrReplyProperty;
+
         /// <summary>
         /// Characters listed here are to be removed from input; an empty string, the default, means
         /// none.
