@@ -67,6 +67,22 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal(2, Recorded().Count());
         }
 
+        /// <summary>4.13: back from the repeat's form, Repeat tapped again on the same result opens the form again.</summary>
+        [Fact]
+        public void TheResultRepeatsTheTransferAgainAfterGoingBack()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var result = PayWallet(run);
+            for (var i = 0; i < 2; i++)
+            {
+                run.Do(() => RunningProgram.Tap(result.FindByName<Label>("lblRepeat").Parent as View));
+                var form = run.WaitFor<WalletPayment>();
+                Assert.Equal("Sok Dara", ((VMWalletPayment)form.BindingContext).WalletBeneficiaryName);
+                run.Do(() => form.Navigation.PopAsync());
+                Assert.Same(result, run.WaitFor<BankFlexModalPopup>());
+            }
+        }
+
         /// <summary>4.9: from the side menu the maker picks Wing Money, types the wallet id (the bank names its holder), picks the
         /// USD account and currency in their pop-ups, types 25 and a note, sees the summary on the review, confirms with the PIN:
         /// the result.</summary>
