@@ -423,6 +423,13 @@ namespace LorvaVel.Corporate.Views.UserControls
 					ResetMasking(entry);
 					return;
 				}
+				// The separators already in the text are taken out first, so one that an edit has
+				// moved off its position is not inserted a second time.
+				foreach (var maskChar in _positions)
+				{
+					newValue = newValue.Replace(maskChar.Value.ToString(), string.Empty);
+				}
+
 				// Each mask position that the text reaches and that does not already hold the mask
 				// character gets the separator inserted. Each insert shifts the later characters
 				// right by one.
