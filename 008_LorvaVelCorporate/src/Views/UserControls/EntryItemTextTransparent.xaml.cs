@@ -554,6 +554,13 @@ public partial class EntryItemTextTransparent : ContentView
             ResetMasking(entry); return;
         }
 
+        // Separators already in the text are taken out first, so one that an edit has moved off
+        // its position is not inserted a second time.
+        foreach (var position in _positions)
+        {
+            text = text.Replace(position.Value.ToString(), string.Empty);
+        }
+
         foreach (var position in _positions)
         {
             if (text.Length >= position.Key + 1)
