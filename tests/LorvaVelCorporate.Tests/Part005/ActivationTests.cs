@@ -62,6 +62,18 @@ namespace LorvaVelCorporate.Tests.Part005
         private static void EnterCode(RunningProgram app, VerifyPhone page, string code) =>
             app.Dispatcher.Dispatch(() => { for (int i = 0; i < 6; i++) page.FindByName<Entry>("txtCode" + i).Text = code[i].ToString(); });
 
+        /// <summary>1.5: a digit deleted just before a space of the typed account number: the number is grouped anew, one space apart.</summary>
+        [Fact]
+        public void TheAccountNumberIsGroupedAnewAfterADigitIsDeleted()
+        {
+            using var app = new RunningProgram();
+            var entry = ReachVerifyAccount(app).FindByName<EntryItemText>("txtAccountNo").FindByName<CustomEntry>("customText");
+            app.Do(() => entry.Text = "001100000101");
+            Assert.Equal("001 100 000 101", entry.Text);
+            app.Do(() => entry.Text = "00 100 000 101");
+            Assert.Equal("001 000 001 01", entry.Text);
+        }
+
         [Fact]
         public void ANewDeviceIsActivatedByAccountAndPhoneAndTheNewPinLogsOnThenTheNextStartShowsLogin()
         {
