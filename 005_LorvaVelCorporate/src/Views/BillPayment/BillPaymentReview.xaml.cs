@@ -949,7 +949,7 @@ public partial class BillPaymentReview : ContentPage, IQueryAttributable
 
                     //if authentication type contains only Pin Authentication, then directly perform Pin Authentication without showing list of authentication types
                     if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable &&
-                        currentAuthMech.Equals("1827"))
+                        "1827".Equals(currentAuthMech))
                     {
                         PerformPinAuthorisation("1827");
                         return;
