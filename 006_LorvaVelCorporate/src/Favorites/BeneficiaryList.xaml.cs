@@ -61,7 +61,7 @@ public partial class BeneficiaryList : ContentPage, IQueryAttributable
                 authorisationMechanism.AuthorisationBundle = authDB;
                 // With PIN as the only usable method, PIN entry opens directly instead of showing
                 // the chooser popup.
-                if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && currentAuthMech.Equals("1827"))
+                if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && "1827".Equals(currentAuthMech))
                 {
                     PerformPinAuthorisation("1827");
                 }
