@@ -241,7 +241,7 @@ public partial class WalletReview : ContentPage, IQueryAttributable
                     // is nothing else to choose.
                     if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable)
                     {
-                        if (currentAuthMech.Equals("1827"))
+                        if ("1827".Equals(currentAuthMech))
                         {
                             PerformPinAuthorisation("1827");
                         }
