@@ -262,8 +262,8 @@ public partial class TransferDomesticBankReview : ContentPage, IQueryAttributabl
 
                     // If no OTP, biometric or token option is available and PIN is preselected,
                     // PIN opens straight away and the popup never becomes visible. When
-                    // currentAuthMech is still null, the Equals call throws.
-                    if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && currentAuthMech.Equals("1827"))
+                    // currentAuthMech is still null, the popup is shown.
+                    if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && "1827".Equals(currentAuthMech))
                     {
                         PerformPinAuthorisation("1827");
                     }
