@@ -619,7 +619,7 @@ public partial class TransferLocalBankReview : ContentPage, IQueryAttributable
                 if (!authorisationMechanism.IsOtpAvailable &&
                     !authorisationMechanism.IsBiometricAvailable &&
                     !authorisationMechanism.IsDigipassAvailable &&
-                    currentAuthMech.Equals("1827"))
+                    "1827".Equals(currentAuthMech))
                 {
                     PerformPinAuthorisation("1827");
                 }
