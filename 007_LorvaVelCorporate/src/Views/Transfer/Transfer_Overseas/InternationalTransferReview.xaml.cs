@@ -627,7 +627,7 @@ public partial class InternationalTransferReview : ContentPage, IQueryAttributab
 
                 // When PIN is the only usable mechanism, the popup is bypassed and the PIN page
                 // opens directly.
-                if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && currentAuthMech.Equals("1827"))
+                if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && "1827".Equals(currentAuthMech))
                 {
                     PerformPinAuthorisation("1827");
                 }
