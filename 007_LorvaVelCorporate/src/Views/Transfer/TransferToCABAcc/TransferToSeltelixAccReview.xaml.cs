@@ -605,7 +605,7 @@ public partial class Review : ContentPage, IQueryAttributable
                     // PIN was offered.
                     if (!authorisationMechanism.IsOtpAvailable &&
                         !authorisationMechanism.IsBiometricAvailable &&
-                        !authorisationMechanism.IsDigipassAvailable && currentAuthMech.Equals("1827"))
+                        !authorisationMechanism.IsDigipassAvailable && "1827".Equals(currentAuthMech))
                     {
                         PerformPinAuthorisation("1827");
                     }
