@@ -325,7 +325,7 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
     private void PopulateData()
     {
         AppUtility.BankflexUtilityImpl?.HideLoader();
-        MainThread.BeginInvokeOnMainThread(() =>
+        MainThread.BeginInvokeOnMainThread(async () =>
         {
             if (this.BindingContext != null)
             {
@@ -333,12 +333,12 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
                 CalledFromFavorite();
                 #region Frommap
                 // Only accounts that also appear in the cached balance list are added, each as a
-                // copy carrying that balance; when the cache is empty no account is added on this
-                // pass.
+                // copy carrying that balance; when the cache is empty the balances are fetched
+                // first.
                 if (ParsedResponse.Any(x => ParameterConstants.CATEGORY_GROUP_CODE.Equals(x[ParameterConstants.PARAMATER_DecisionValue_1017])))
                 {
                     if (AppUtility.AccountBalanceResponseList == null)
-                        Task.Factory.StartNew(async () => { return AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(); });
+                        await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync();
 
                     foreach (var account in ParsedResponse.Where(x => ParameterConstants.CATEGORY_GROUP_CODE.Equals(x[ParameterConstants.PARAMATER_DecisionValue_1017])))
                     {
