@@ -65,6 +65,30 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal(("001100000102", "05"), (order.CREDIT_ACCOUNT, order.FREQUENCY_BY_MONTH));
         }
 
+        /// <summary>4.11: an order for which no end date was picked goes to the bank as one with no end (1308 "3").</summary>
+        [Fact]
+        public void AnOrderWithNoEndDatePickedIsBookedWithNoEnd()
+        {
+            using var run = RunningProgram.LoggedOn();
+            run.Do(() => RunningProgram.Tap(((LeftDrawer)run.Window.Page).FindByName<StackLayout>("SLStandingOrder")));
+            run.Do(() => run.WaitFor<TransferStandingOrder>().FindByName<Button>("btnNewStandingOrder").SendClicked());
+            var form = run.WaitFor<StandingOrder>();
+            run.Do(() => form.FindByName<EntryItemText>("txtStandingOrderName").FindByName<CustomEntry>("customText").Text = "Rent");
+            Pick(run, form, "ddlTransferFrom", "TransferPopUp", o => o.AccountNumber == "001100000101");
+            Pick(run, form, "ddlTransferTo", "TransferToPopUp", o => o.AccountNumber == "001100000102");
+            run.TypeAmount(form.FindByName<EntryItemAmount>("txtAmount"), "150");
+            Pick(run, form, "ddlFrequency", "FrequencyPopup", o => o.OptionValue == "M");
+            Pick(run, form, "ddlRecurringDay", "RecurringPopup", o => o.OptionValue == "5");
+            run.Do(() => RunningProgram.Tap(form.FindByName<EntryItemDate>("RecurringDate")));
+            run.Do(() => form.FindByName<EntryItemEditor>("txtNote").FindByName<CustomEditor>("customText").Text = "Office rent");
+            run.Do(() => form.FindByName<Button>("btnContinue").SendClicked());
+            var review = run.WaitFor<StandingReview>();
+            run.Do(() => review.FindByName<Button>("btnConfirm").SendClicked());
+            run.EnterOnPad("135790");
+            run.Until(() => RunningProgram.Descendants<DraraRiaAlertPopUp>(review).Any());
+            Assert.Equal("3", Assert.Single(RunningProgram.Call(RunningProgram.Bank.NativeMBGetTransferStandingOrdersforCustomerAsync, new Dictionary<string, string>()))["1308"]);
+        }
+
         /// <summary>Taps the form's drop-down field, then the option in the pop-up it opens, as a finger would.</summary>
         private static void Pick(RunningProgram run, Page form, string field, string popupName, System.Func<PopupDropDownModel, bool> pick)
         {
