@@ -283,7 +283,7 @@ public partial class BranchQueueRequestReview : ContentPage, IQueryAttributable
 
                     // When the popup has no OTP, biometric or Digipass option and PIN is the
                     // chosen mechanism, it is skipped and the PIN page opens directly.
-                    if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && currentAuthMech.Equals("1827"))
+                    if (!authorisationMechanism.IsOtpAvailable && !authorisationMechanism.IsBiometricAvailable && !authorisationMechanism.IsDigipassAvailable && "1827".Equals(currentAuthMech))
                     {
                         PerformPinAuthorisation("1827");
                     }
