@@ -626,7 +626,7 @@ namespace LorvaVel.Corporate.ViewModel.TopUp;
                     PayFrom.Value = value.OptionText + "(" + items[0] + ") ";
                     TransferCurrency.Value = value.OptionCurrency;
                     AccntNumberFrom.Value = value.OptionValue.Replace("|", "").Trim();
-                    SourceAccountCurrency = "$";
+                    SourceAccountCurrency = CurrencySymbolMap.ContainsKey(curr) ? CurrencySymbolMap[curr] : string.Empty;
                     // Decimal places follow the first three characters of the option currency,
                     // which must be at least that long.
                     AppUtility.DecimalPlacesRequired = AppUtility.decimalPlacesRequiredFn(curr);
