@@ -345,7 +345,7 @@ public partial class LeftDrawer : Shell
         Utility.NativeMBGetAccountWithBalanceCompletedForHome(await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(favoritereqDict));
     }
 
-#if LEFTDRAWER_OTHER_APP // another app's menu (SCR_* ids, PushPage, OpenBFChatbot, OpenWebPage, ScanQR, ApprovalList: none in this app); the drawer's menu ids are switched on by NavigateToFunction(object, EventArgs) in LeftDrawer.4
+#if LEFTDRAWER_OTHER_APP // another app's menu (SCR_* ids, PushPage, OpenBFChatbot, OpenWebPage, ScanQR, ApprovalList: none in this app); the drawer's menu ids are switched on by NavigateToFunction(object, EventArgs) in LeftDrawer.MenuSwitch
     /// <summary>
     /// The argument is expected to be the menu ClassId string; the direct cast throws for any other
     /// type.

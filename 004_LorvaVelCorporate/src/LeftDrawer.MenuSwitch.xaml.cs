@@ -21,7 +21,7 @@ namespace LorvaVel.Corporate;
 #endif
 public partial class LeftDrawer : Shell
 {
-#if LEFTDRAWER_REPEATS // repeats: LeftDrawer() of LeftDrawer.xaml.cs (the one that builds the page); GetAccountBalance, GetLoanDetails of LeftDrawer.2
+#if LEFTDRAWER_REPEATS // repeats: LeftDrawer() of LeftDrawer.xaml.cs (the one that builds the page); GetAccountBalance, GetLoanDetails of LeftDrawer.MenuTaps
     /// <summary>
     /// BindingContext is set first so the label assignments below reach the bound view model.
     /// Logout starts shown.
@@ -173,7 +173,7 @@ public partial class LeftDrawer : Shell
         vm.IsLogoutNotVisible = false;
     }
 
-#if LEFTDRAWER_REPEATS // repeats: LeftDrawer() of LeftDrawer.xaml.cs (the one that builds the page); GetAccountBalance, GetLoanDetails of LeftDrawer.2
+#if LEFTDRAWER_REPEATS // repeats: LeftDrawer() of LeftDrawer.xaml.cs (the one that builds the page); GetAccountBalance, GetLoanDetails of LeftDrawer.MenuTaps
     private void GetAccountBalance()
     {
 
