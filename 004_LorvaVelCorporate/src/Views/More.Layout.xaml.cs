@@ -19,7 +19,7 @@ public partial class More : ContentPage, IQueryAttributable
     CollectionView privilegeCollection;
     Frame ccBox;
 
-    /// <summary>Account tiles and service tiles share the one tile template (More.5).</summary>
+    /// <summary>Account tiles and service tiles share the one tile template (More.TileTemplate).</summary>
     private object CreateAccountItemTemplate() => new MenuItemTemplate { root = this }.LoadDataTemplate();
 
     private object CreatePrivilegeItemTemplate() => new MenuItemTemplate { root = this }.LoadDataTemplate();
