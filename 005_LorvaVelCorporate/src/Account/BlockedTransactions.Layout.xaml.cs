@@ -1,7 +1,7 @@
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Account;
-//using LorvaVel.Corporate.Views.Menu; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Views.Menu; // namespace not in this program
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;

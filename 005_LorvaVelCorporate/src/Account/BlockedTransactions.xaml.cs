@@ -1,6 +1,6 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.Models;
-//using LorvaVel.Corporate.Resources.Strings; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Resources.Strings; // namespace not in this program
 using LorvaVel.Corporate.ViewModel;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Corporate.Views.UserControls;

@@ -3,19 +3,19 @@ using LorvaVel.Shared.Resources;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-//using LorvaVel.Base.Utility; // p5a: namespace not in this program
+//using LorvaVel.Base.Utility; // namespace not in this program
 using LorvaVel.Corporate;
-//using LorvaVel.Corporate.Accounts.ViewModels; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Accounts.ViewModels; // namespace not in this program
 using LorvaVel.Corporate.Account;
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Corporate.Common.Constants; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Enums; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Common.Constants; // namespace not in this program
+//using LorvaVel.Corporate.Enums; // namespace not in this program
 using LorvaVel.Corporate.Models;
-//using LorvaVel.Corporate.Payments; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Services; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Payments; // namespace not in this program
+//using LorvaVel.Corporate.Services; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Account;
-//using LorvaVel.Corporate.ViewModels; // p5a: namespace not in this program
-//using SCache; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModels; // namespace not in this program
+//using SCache; // namespace not in this program
 using CommunityToolkit.Maui.Alerts;
 
 namespace LorvaVel.Corporate.Account;

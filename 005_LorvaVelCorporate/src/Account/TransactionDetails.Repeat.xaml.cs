@@ -7,7 +7,7 @@ using LorvaVel.Shared;
 using LorvaVel.Shared.Common;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-//using LorvaVel.Shared.Views; // p5a: namespace not in this program
+//using LorvaVel.Shared.Views; // namespace not in this program
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;

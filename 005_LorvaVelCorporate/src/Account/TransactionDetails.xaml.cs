@@ -4,7 +4,7 @@ using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Account;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Data;
-//using LorvaVel.Shared.Extensions; // p5a: namespace not in this program
+//using LorvaVel.Shared.Extensions; // namespace not in this program
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.Xaml;

@@ -1,7 +1,7 @@
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Corporate.Resources.Fonts; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Resources.Fonts; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Corporate.Views.Top; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Views.Top; // namespace not in this program
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;

@@ -1,9 +1,9 @@
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Corporate.Extensions; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Resources; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Resources.Constants; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Extensions; // namespace not in this program
+//using LorvaVel.Corporate.Resources; // namespace not in this program
+//using LorvaVel.Corporate.Resources.Constants; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Corporate.Views.PopUp; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Views.PopUp; // namespace not in this program
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;

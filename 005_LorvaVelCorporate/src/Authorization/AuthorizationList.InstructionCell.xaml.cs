@@ -1,4 +1,4 @@
-//using LorvaVel.Corporate.Models.Authorization; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Models.Authorization; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Renderer;
 using Microsoft.Maui.Controls.Shapes;

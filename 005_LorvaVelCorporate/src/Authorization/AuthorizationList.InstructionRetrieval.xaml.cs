@@ -445,7 +445,7 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
     private async void GetFinancialInstructionDetails()
     {
         ObservableCollection<Dictionary<string, string>> requestBody = new();
-        var requestMap = createViewMap(); // p5a: createViewMap builds a BFDictionary<object, object>
+        var requestMap = createViewMap(); // createViewMap builds a BFDictionary<object, object>
         requestBody.Add(requestMap);
 
         NativeMBGetInstructionDetailsNewResult(await AppUtility.WebServiceManager.NativeMBGetInstructionDetailsNewAsync(requestBody));

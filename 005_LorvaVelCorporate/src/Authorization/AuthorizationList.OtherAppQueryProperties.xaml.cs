@@ -1,8 +1,8 @@
-//using LorvaVel.Corporate.Common.Constants; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Common.Constants; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using Drararia.Core.Models.Brand; // p5a: namespace not in this program
-//using Drararia.Core.Models.Response.Dashboard; // p5a: namespace not in this program
-//using Drararia.Core.Models.Response.HomePageWidget; // p5a: namespace not in this program
+//using Drararia.Core.Models.Brand; // namespace not in this program
+//using Drararia.Core.Models.Response.Dashboard; // namespace not in this program
+//using Drararia.Core.Models.Response.HomePageWidget; // namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

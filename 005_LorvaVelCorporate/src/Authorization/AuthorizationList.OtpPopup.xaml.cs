@@ -7,7 +7,7 @@ using LorvaVel.Corporate.Common;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.ApplicationModel.Communication;
-//using LorvaVel.Corporate.Beans; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Beans; // namespace not in this program
 using Microsoft.Maui.ApplicationModel;
 using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Corporate.Common;

@@ -1,6 +1,6 @@
-//using LorvaVel.Corporate.Constants; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Helpers; // p5a: namespace not in this program
-//using LorvaVel.Corporate.PageInterface.Authorization; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Constants; // namespace not in this program
+//using LorvaVel.Corporate.Helpers; // namespace not in this program
+//using LorvaVel.Corporate.PageInterface.Authorization; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Controls;

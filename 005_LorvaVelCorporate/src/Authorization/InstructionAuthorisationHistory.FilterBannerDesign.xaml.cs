@@ -2,8 +2,8 @@ using LorvaVel.Corporate.ViewModel.Authorization;
 using CommunityToolkit.Maui.Views;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Common;
-//using LorvaVel.Shared.ViewModel; // p5a: namespace not in this program
-//using DraraRiaCorporate.DataModel; // p5a: namespace not in this program
+//using LorvaVel.Shared.ViewModel; // namespace not in this program
+//using DraraRiaCorporate.DataModel; // namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

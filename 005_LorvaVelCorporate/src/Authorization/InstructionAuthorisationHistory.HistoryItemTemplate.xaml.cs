@@ -1,23 +1,23 @@
-//using LorvaVel.Corporate.Resources.Strings; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Services; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Resources.Strings; // namespace not in this program
+//using LorvaVel.Corporate.Services; // namespace not in this program
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Corporate.ViewModel.InstructionPreparation; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModel.InstructionPreparation; // namespace not in this program
 using LorvaVel.Shared.Constants;
-//using LorvaVel.Corporate.ErrorLogging; // p5a: namespace not in this program
-//using LorvaVel.Shared.EventArguments; // p5a: namespace not in this program
-//using LorvaVel.Shared.Helper; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ErrorLogging; // namespace not in this program
+//using LorvaVel.Shared.EventArguments; // namespace not in this program
+//using LorvaVel.Shared.Helper; // namespace not in this program
 using LorvaVel.Shared.Models;
-//using LorvaVel.Shared.Models.Enums; // p5a: namespace not in this program
-//using LorvaVel.Shared.Models.InstructionPreparation; // p5a: namespace not in this program
-//using LorvaVel.Shared.Models.InstructionPreparationCR; // p5a: namespace not in this program
-//using LorvaVel.Shared.Request; // p5a: namespace not in this program
-//using LorvaVel.Shared.Response; // p5a: namespace not in this program
+//using LorvaVel.Shared.Models.Enums; // namespace not in this program
+//using LorvaVel.Shared.Models.InstructionPreparation; // namespace not in this program
+//using LorvaVel.Shared.Models.InstructionPreparationCR; // namespace not in this program
+//using LorvaVel.Shared.Request; // namespace not in this program
+//using LorvaVel.Shared.Response; // namespace not in this program
 using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Views;
-//using Bank_FlexApp02.ViewModel.Dashboard; // p5a: namespace not in this program
-//using LorvaVel.Shared.Models.Filter; // p5a: namespace not in this program
-//using LorvaVel.Shared.Models.Enums; // p5a: namespace not in this program
+//using Bank_FlexApp02.ViewModel.Dashboard; // namespace not in this program
+//using LorvaVel.Shared.Models.Filter; // namespace not in this program
+//using LorvaVel.Shared.Models.Enums; // namespace not in this program
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
@@ -25,9 +25,9 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Media;
-//using LorvaVel.Corporate.PopUp.TransactionDetails; // p5a: namespace not in this program
-//using Bank_FlexApp_Utility.Helper; // p5a: namespace not in this program
-//using Bank_FlexApp_Utility.Constants; // p5a: namespace not in this program
+//using LorvaVel.Corporate.PopUp.TransactionDetails; // namespace not in this program
+//using Bank_FlexApp_Utility.Helper; // namespace not in this program
+//using Bank_FlexApp_Utility.Constants; // namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

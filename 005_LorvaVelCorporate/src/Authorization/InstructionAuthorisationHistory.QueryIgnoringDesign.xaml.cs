@@ -1,6 +1,6 @@
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Shared.StaticFunctions; // p5a: namespace not in this program
+//using LorvaVel.Shared.StaticFunctions; // namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 public partial class InstructionAuthorisationHistory : ContentPage, IQueryAttributable

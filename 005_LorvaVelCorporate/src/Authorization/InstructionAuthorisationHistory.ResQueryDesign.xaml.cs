@@ -1,7 +1,7 @@
 #nullable enable
 using System;
 using System.Collections.Generic;
-//using LorvaVel.Corporate.Services; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Services; // namespace not in this program
 using System.Linq;
 using System.Text.Json;
 using LorvaVel.Shared.Models;

@@ -1,6 +1,6 @@
 using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
-//using LorvaVel.Shared.Networking; // p5a: namespace not in this program
+//using LorvaVel.Shared.Networking; // namespace not in this program
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.StyleSheets;
 using System;

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Shared;
-//using LorvaVel.Shared.CorporateResources; // p5a: namespace not in this program
+//using LorvaVel.Shared.CorporateResources; // namespace not in this program
 using LorvaVel.Shared.Models;
 using Microsoft.Maui.Controls;
 

@@ -1,19 +1,19 @@
-//using Bankflex.Base.Resources; // p5a: namespace not in this program
+//using Bankflex.Base.Resources; // namespace not in this program
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Corporate.Effects; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Helpers; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Effects; // namespace not in this program
+//using LorvaVel.Corporate.Helpers; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Corporate.ViewModel.ChangePassword; // p5a: namespace not in this program
-//using LorvaVel.Corporate.ViewModel.Customer; // p5a: namespace not in this program
-//using LorvaVel.Corporate.ViewModel.FundsTransfer; // p5a: namespace not in this program
-//using LorvaVel.Corporate.ViewModel.Menu; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModel.ChangePassword; // namespace not in this program
+//using LorvaVel.Corporate.ViewModel.Customer; // namespace not in this program
+//using LorvaVel.Corporate.ViewModel.FundsTransfer; // namespace not in this program
+//using LorvaVel.Corporate.ViewModel.Menu; // namespace not in this program
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-//using LorvaVel.Shared.Helpers; // p5a: namespace not in this program
-//using LorvaVel.Shared.Interfaces; // p5a: namespace not in this program
+//using LorvaVel.Shared.Helpers; // namespace not in this program
+//using LorvaVel.Shared.Interfaces; // namespace not in this program
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-//using LorvaVel.Shared.ResponseModels; // p5a: namespace not in this program
+//using LorvaVel.Shared.ResponseModels; // namespace not in this program
 using CommunityToolkit.Maui.Views;
 using System.Collections.ObjectModel;
 using System.Globalization;

@@ -8,8 +8,8 @@ using Microsoft.Maui.Controls.Xaml;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Shared.Const; // p5a: namespace not in this program
-//using LorvaVel.Corporate.ViewModel.Common; // p5a: namespace not in this program
+//using LorvaVel.Shared.Const; // namespace not in this program
+//using LorvaVel.Corporate.ViewModel.Common; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Authorization;
 using Application = Microsoft.Maui.Controls.Application;
 

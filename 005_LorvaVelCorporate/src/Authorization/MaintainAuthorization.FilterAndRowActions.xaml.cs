@@ -1,5 +1,5 @@
-//using DrarariaMobile.CustomControls; // p5a: namespace not in this program
-//using DrarariaMobile.Flow; // p5a: namespace not in this program
+//using DrarariaMobile.CustomControls; // namespace not in this program
+//using DrarariaMobile.Flow; // namespace not in this program
 using LorvaVel.Base;
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Authorization;
@@ -10,7 +10,7 @@ using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
 using CommunityToolkit.Maui.Views;
 using System.Collections.ObjectModel;
-//using static LorvaVel.Shared.Constants.AmplitudeConstants; // p5a: namespace not in this program
+//using static LorvaVel.Shared.Constants.AmplitudeConstants; // namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

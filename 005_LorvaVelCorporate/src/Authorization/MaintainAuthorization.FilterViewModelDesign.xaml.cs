@@ -1,8 +1,8 @@
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Corporate.ViewModel.Payments; // p5a: namespace not in this program
-//using LorvaVel.Corporate.ViewModels.DomesticPayments; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModel.Payments; // namespace not in this program
+//using LorvaVel.Corporate.ViewModels.DomesticPayments; // namespace not in this program
 using LorvaVel.Shared;
-//using LorvaVel.Shared.ApplicationConstants; // p5a: namespace not in this program
+//using LorvaVel.Shared.ApplicationConstants; // namespace not in this program
 using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;
 using CommunityToolkit.Maui.Core.Extensions;

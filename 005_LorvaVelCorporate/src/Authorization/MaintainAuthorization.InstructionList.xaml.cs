@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-//using Bank_FlexApp.Resources; // p5a: namespace not in this program
+//using Bank_FlexApp.Resources; // namespace not in this program
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.Corporate.Views.Reports; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Views.Reports; // namespace not in this program
 using LorvaVel.Shared;
 using LorvaVel.Shared.Constants;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-//using LorvaVel.Shared.Services.Interfaces; // p5a: namespace not in this program
+//using LorvaVel.Shared.Services.Interfaces; // namespace not in this program
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;

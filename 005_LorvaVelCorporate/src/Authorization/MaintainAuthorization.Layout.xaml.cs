@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-//using DraraRia.Core.Model.TypeService.Response; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Model.BioChallenge.Request; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Model.Layout; // p5a: namespace not in this program
+//using DraraRia.Core.Model.TypeService.Response; // namespace not in this program
+//using LorvaVel.Corporate.Model.BioChallenge.Request; // namespace not in this program
+//using LorvaVel.Corporate.Model.Layout; // namespace not in this program
 using LorvaVel.Corporate.UserControls;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared.Models;
 using LorvaVel.Shared.Resources;
-//using LorvaVel.Utilities; // p5a: namespace not in this program
+//using LorvaVel.Utilities; // namespace not in this program
 using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
@@ -41,7 +41,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
     PopupDropDown PopupInstructionStatus;
     RevertDeclinePopup PopupRevertDeclinePopup;
     AuthorizationAlert authorizationAlertPopUp;
-    BankFlexConfirmPopup Popup; // p5a: DraraRiaConfirmPopup is 008's BankFlexConfirmPopup
+    BankFlexConfirmPopup Popup; // DraraRiaConfirmPopup is 008's BankFlexConfirmPopup
     AuthorisationMechanismPopup authorisationMechanism;
     #endregion
 
@@ -161,7 +161,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             Padding = new Thickness(0, 0),
             BackgroundColor = Colors.White,
         };
-        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength((double)Application.Current.Resources["Size50"]) /* p5a: Size50 is a double (SharedStyles) */ });
+        toggleGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength((double)Application.Current.Resources["Size50"]) /* Size50 is a double (SharedStyles) */ });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.7, GridUnitType.Star) });
         toggleGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.3, GridUnitType.Star) });
 
@@ -276,7 +276,7 @@ public partial class MaintainAuthorization : ContentPage, IQueryAttributable
             SeparatorVisibility = SeparatorVisibility.None,
             SelectionMode = ListViewSelectionMode.None,
             VerticalOptions = LayoutOptions.FillAndExpand,
-            ItemTemplate = new DataTemplate(LoadInstructionItemTemplate), // p5a: the item template is .InstructionItemTemplate's LoadInstructionItemTemplate
+            ItemTemplate = new DataTemplate(LoadInstructionItemTemplate), // the item template is .InstructionItemTemplate's LoadInstructionItemTemplate
         };
         authorisationIntructionList.SetBinding(IsVisibleProperty, new Binding("IsInstructionResultEmpty", converter: (IValueConverter)Application.Current.Resources["negateBooleanConverter"]));
         authorisationIntructionList.ItemAppearing += Transaction_ItemAppearing;

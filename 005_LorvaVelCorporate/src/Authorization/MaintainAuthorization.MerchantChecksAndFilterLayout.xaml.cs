@@ -12,13 +12,13 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Graphics.Converters;
 using LorvaVel.Corporate.ViewModel.Authorization;
-//using LorvaVel.FileHandler; // p5a: namespace not in this program
+//using LorvaVel.FileHandler; // namespace not in this program
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate;
 using LorvaVel.Shared;
 using Microsoft.Maui.Dispatching;
 using LorvaVel.Corporate.Authorization;
-//using LorvaVel.Corporate.Multibankingmodels; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Multibankingmodels; // namespace not in this program
 using Microsoft.Maui.Graphics.Text;
 
 

@@ -10,14 +10,14 @@ using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Shared.Common;
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
-//using LorvaVel.Shared.Progress; // p5a: namespace not in this program
+//using LorvaVel.Shared.Progress; // namespace not in this program
 using LorvaVel.Shared.Resources;
-//using LorvaVel.Shared.Utilities; // p5a: namespace not in this program
+//using LorvaVel.Shared.Utilities; // namespace not in this program
 using Microcharts;
 using SkiaSharp;
-//using LorvaVel.Shared.Request; // p5a: namespace not in this program
+//using LorvaVel.Shared.Request; // namespace not in this program
 using Color = Microsoft.Maui.Graphics.Color;
-//using ValtaVik.ViewsAD; // p5a: namespace not in this program
+//using ValtaVik.ViewsAD; // namespace not in this program
 
 namespace LorvaVel.Corporate.Authorization;
 

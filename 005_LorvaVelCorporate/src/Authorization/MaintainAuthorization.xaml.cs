@@ -1,23 +1,23 @@
 using System.Collections.ObjectModel;
 using LorvaVel.Corporate.Behaviors;
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Corporate.Common.Resources.Style; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Common.Resources.Style; // namespace not in this program
 using LorvaVel.Corporate.CustomControl;
 using LorvaVel.Corporate.Models;
 using LorvaVel.Corporate.ViewModel.Authorization;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
-//using LorvaVel.Shared.Android; // p5a: namespace not in this program
+//using LorvaVel.Shared.Android; // namespace not in this program
 using static LorvaVel.Shared.AppUtility;
-//using LorvaVel.Shared.Cache; // p5a: namespace not in this program
+//using LorvaVel.Shared.Cache; // namespace not in this program
 using LorvaVel.Shared.Data;
 using LorvaVel.Shared.Models;
-//using LorvaVel.Shared.Util; // p5a: namespace not in this program
+//using LorvaVel.Shared.Util; // namespace not in this program
 using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
-//using BFUtil = LorvaVel.Shared.AppUtility.BankflexUtilityImpl; // p5a: BankflexUtilityImpl is a property of AppUtility, named in full below
+//using BFUtil = LorvaVel.Shared.AppUtility.BankflexUtilityImpl; // BankflexUtilityImpl is a property of AppUtility, named in full below
 
 namespace LorvaVel.Corporate.Authorization;
 

@@ -139,7 +139,7 @@ public partial class MaintainAuthorization : ContentPage,IQueryAttributable
     {
         ObservableCollection<Dictionary<string, string>> performAuthrisationOrDeauthorisationDataBundle = new ObservableCollection<Dictionary<string, string>>();
         vm.GenericDataBundle["1233"] = vm.SelectedAuthenticationType;
-        var GenericRows = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle); // p5a: the converter gives BFDictionary<string, object>
+        var GenericRows = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle); // the converter gives BFDictionary<string, object>
         GenericRows["1496"] = AppUtility.UserFingerprintHashKey;
         GenericRows["1253"] = "DOMESTIC_PAYMENT_SINGLE";
         GenericRows["1654"] = AppUtility.UserFaceIdHashKey;

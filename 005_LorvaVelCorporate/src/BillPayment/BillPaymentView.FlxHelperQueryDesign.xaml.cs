@@ -1,17 +1,17 @@
 using LorvaVel.Corporate.ViewModel.BillPayment;
 using LorvaVel.Shared;
-//using LorvaVel.Shared.Additionals; // p5a: namespace not in this program
+//using LorvaVel.Shared.Additionals; // namespace not in this program
 using LorvaVel.Shared.Constants;
-//using LorvaVel.Shared.Infastructure; // p5a: namespace not in this program
+//using LorvaVel.Shared.Infastructure; // namespace not in this program
 using LorvaVel.Shared.Models;
 using CommunityToolkit.Maui.Views;
 using System;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using System.Collections.Generic;
-//using LorvaVel.Shared.Extentions; // p5a: namespace not in this program
-//using LorvaVel.Helper.Additional; // p5a: namespace not in this program
-//using LorvaVel.Helper.Enums; // p5a: namespace not in this program
+//using LorvaVel.Shared.Extentions; // namespace not in this program
+//using LorvaVel.Helper.Additional; // namespace not in this program
+//using LorvaVel.Helper.Enums; // namespace not in this program
 using LorvaVel.Corporate.ViewModel;
 
 namespace LorvaVel.Corporate.BillPayment

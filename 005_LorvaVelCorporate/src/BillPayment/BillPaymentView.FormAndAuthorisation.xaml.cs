@@ -1,6 +1,6 @@
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel.BillPayment;
-//using LorvaVel.Corporate.ViewModels; // p5a: namespace not in this program
+//using LorvaVel.Corporate.ViewModels; // namespace not in this program
 using Microsoft.Maui.ApplicationModel;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Models;

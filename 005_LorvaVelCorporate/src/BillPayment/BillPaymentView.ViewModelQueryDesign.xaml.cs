@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Maui.Controls;
 using LorvaVel.Corporate.ViewModel.BillPayment;
-//using LorvaVel.Corporate.DomesticPayment; // p5a: namespace not in this program
+//using LorvaVel.Corporate.DomesticPayment; // namespace not in this program
 
 namespace LorvaVel.Corporate.BillPayment
 {

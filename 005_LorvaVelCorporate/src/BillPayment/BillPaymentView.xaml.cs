@@ -1,9 +1,9 @@
 #nullable enable
 using LorvaVel.Corporate.Common;
-//using LorvaVel.Corporate.Services.Interfaces; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Utils; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Services.Interfaces; // namespace not in this program
+//using LorvaVel.Corporate.Utils; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.BillPayment;
-//using LorvaVel.Corporate.YesApp.AppUtil; // p5a: namespace not in this program
+//using LorvaVel.Corporate.YesApp.AppUtil; // namespace not in this program
 using LorvaVel.Shared;
 using static LorvaVel.Shared.AppUtility;
 using LorvaVel.Shared.Models;

@@ -14,7 +14,7 @@ using LorvaVel.Shared.Enum;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared;
 using Microsoft.Maui.Platform;
-//using LorvaVel.Corporate.Views.UserControls.CustomPinNumpad; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Views.UserControls.CustomPinNumpad; // namespace not in this program
 using Microsoft.Maui.Storage;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;

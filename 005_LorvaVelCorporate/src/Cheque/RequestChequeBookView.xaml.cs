@@ -12,10 +12,10 @@ using Microsoft.Maui.Graphics;
 using LorvaVel.Shared;
 using LorvaVel.Shared.Resources;
 using LorvaVel.Shared.Models;
-//using LorvaVel.Shared.ViewModel; // p5a: namespace not in this program
+//using LorvaVel.Shared.ViewModel; // namespace not in this program
 using LorvaVel.Shared.Common;
 using LorvaVel.Corporate.ViewModel.ChequeBook;
-//using LorvaVel.Shared.ViewModel.ChequeBook; // p5a: namespace not in this program
+//using LorvaVel.Shared.ViewModel.ChequeBook; // namespace not in this program
 using LorvaVel.Corporate.Common;
 using LorvaVel.Corporate.ViewModel;
 

@@ -21,16 +21,16 @@ using System.Text.Json.Nodes;
 
 using CommunityToolkit.Maui.ApplicationModel;
 using LorvaVel.Corporate.Models;
-//using LorvaVel.Utilities; // p5a: namespace not in this program
+//using LorvaVel.Utilities; // namespace not in this program
 using LorvaVel.Corporate.ViewModel;
-//using DraraRiaExtensions = LorvaVel.Utilities.DraraRiaExtensions;  // p5a: namespace not in this program
+//using DraraRiaExtensions = LorvaVel.Utilities.DraraRiaExtensions;  // namespace not in this program
 using Font = Microsoft.Maui.Font;
-//using LorvaVel.UserControls; // p5a: namespace not in this program
-//using static LorvaVel.Corporate.Models.HalfRings; // p5a: namespace not in this program
-//using LorvaVel.Data; // p5a: namespace not in this program
+//using LorvaVel.UserControls; // namespace not in this program
+//using static LorvaVel.Corporate.Models.HalfRings; // namespace not in this program
+//using LorvaVel.Data; // namespace not in this program
 
 namespace LorvaVel.Corporate.Payroll {
-    // p5a: [XamlCompilation] stands once, in PayrollView.xaml.cs
+    // [XamlCompilation] stands once, in PayrollView.xaml.cs
     //[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PayrollView : ContentPage, IQueryAttributable {
 

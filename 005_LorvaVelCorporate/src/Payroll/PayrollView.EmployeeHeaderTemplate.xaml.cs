@@ -2,7 +2,7 @@ using LorvaVel.Shared.Resources;
 
 namespace LorvaVel.Corporate.Payroll;
 
-// p5a: [XamlCompilation] stands once, in PayrollView.xaml.cs
+// [XamlCompilation] stands once, in PayrollView.xaml.cs
 //[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PayrollView : ContentPage, IQueryAttributable
 {

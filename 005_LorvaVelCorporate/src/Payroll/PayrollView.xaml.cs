@@ -1,7 +1,7 @@
-//using LorvaVel.Corporate.Navigation; // p5a: namespace not in this program
-//using LorvaVel.Corporate.Pages.ConfirmationSubmission; // p5a: namespace not in this program
+//using LorvaVel.Corporate.Navigation; // namespace not in this program
+//using LorvaVel.Corporate.Pages.ConfirmationSubmission; // namespace not in this program
 using LorvaVel.Corporate.ViewModel.Payroll;
-//using LorvaVel.Shared.ViewModel.RecurringControl; // p5a: namespace not in this program
+//using LorvaVel.Shared.ViewModel.RecurringControl; // namespace not in this program
 
 namespace LorvaVel.Corporate.Payroll;
 
