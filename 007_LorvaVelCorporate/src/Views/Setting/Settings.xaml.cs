@@ -27,7 +27,6 @@ public partial class Settings : ContentPage, IQueryAttributable
     string lang = string.Empty;
     bool isLanguageChangedone = true; private string? _logonPassword; private string? _newPassword; private string? _newPasswordConfirmed; private string _hash = string.Empty; private bool biomtericToggleState; private string _supportedBiometricType = string.Empty;
     bool isMainMenu = true;
-    private bool isRevertingBiometricToggle;
 
     public Settings(SettingViewModel _vm)
     {
@@ -575,6 +574,8 @@ public partial class Settings : ContentPage, IQueryAttributable
     }
 
 #if SETTINGS_REPEATS // repeated in Settings.BiometricToggle.xaml.cs, whose copy is built; this one calls another app's Misc/ApplicationConstants
+    private bool isRevertingBiometricToggle;
+
     /// <summary>
     /// Biometrics the toggle.
     /// </summary>
