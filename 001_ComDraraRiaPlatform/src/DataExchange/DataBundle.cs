@@ -271,7 +271,7 @@ namespace Com.DraraRia.Platform.DataExchange
         /// <summary>
         /// Printed form: fields end with the pilcrow, key and value are joined by the plus-minus
         /// sign, and nested bundles are wrapped in double braces with the divide sign after each
-        /// item.
+        /// item. The SERVER_PASSWORD value is masked, as in the overload below.
         /// </summary>
         public override string ToString()
         {
@@ -281,7 +281,11 @@ namespace Com.DraraRia.Platform.DataExchange
             strBuffer.Append("Data=");
             foreach (var current in hashTable)
             {
-                if (current.Value is IList<DataBundle>)
+                if (current.Key != null && "SERVER_PASSWORD".Equals(current.Key))
+                {
+                    strBuffer.Append(current.Key + "±" + "XXXXXX" + "¶");
+                }
+                else if (current.Value is IList<DataBundle>)
                 {
                     var datBundleData = new StringBuilder();
                     var datBndleArrLst = current.Value as IList<DataBundle>;
