@@ -205,19 +205,19 @@ public partial class App : Application
         if(qrBeneDetailBFDict.ContainsKey("LOCAL_DEBIT_CARD") || qrBeneDetailBFDict.ContainsKey("WALLET_NUMBER"))
         {
             AppUtility.WebServiceManager.LogFromDeviceAsync("Bank-Flex > App.xaml - HandleScannedDictionary - QR CODE - LOCAL_DEBIT_CARD(WALLET)", AppUtility.CurrentDevicePlatform, false, false, false);
-            // Entered when either LOCAL_DEBIT_CARD or WALLET_NUMBER is present, yet
-            // LOCAL_DEBIT_CARD, NATIONAL_PAYMENT_TRANSFER, MERCHANT_NAME, MERCHANT_CATEGORY_CODE,
-            // TRANSACTION_CURRENCY and WALLET_NUMBER are all read by indexer here, so the scan
-            // result has to hold every one of them.
-            string nationalPaymentAccNum = qrBeneDetailBFDict["LOCAL_DEBIT_CARD"];
-            string d1_nationalPaymentAccNum = qrBeneDetailBFDict["NATIONAL_PAYMENT_TRANSFER"];
+            // Entered when either LOCAL_DEBIT_CARD or WALLET_NUMBER is present, so those two and
+            // NATIONAL_PAYMENT_TRANSFER are read as empty when the code lacks them; MERCHANT_NAME,
+            // MERCHANT_CATEGORY_CODE and TRANSACTION_CURRENCY are read by indexer, so the scan
+            // result has to hold them.
+            string nationalPaymentAccNum = qrBeneDetailBFDict.ContainsKey("LOCAL_DEBIT_CARD") ? qrBeneDetailBFDict["LOCAL_DEBIT_CARD"] : string.Empty;
+            string d1_nationalPaymentAccNum = qrBeneDetailBFDict.ContainsKey("NATIONAL_PAYMENT_TRANSFER") ? qrBeneDetailBFDict["NATIONAL_PAYMENT_TRANSFER"] : string.Empty;
             AppUtility.WebServiceManager.LogFromDeviceAsync("Bank-Flex > App.xaml - HandleScannedDictionary - QR CODE - LOCAL_DEBIT_CARD(WALLET): " + nationalPaymentAccNum, AppUtility.CurrentDevicePlatform, false, false, false);
 
             merchName = qrBeneDetailBFDict["MERCHANT_NAME"];
             D1_NatPaymentTransferAccNumber = d1_nationalPaymentAccNum;
             D3_MerchantCategoryCode = qrBeneDetailBFDict["MERCHANT_CATEGORY_CODE"];
             D5_TransactionCurrency = qrBeneDetailBFDict["TRANSACTION_CURRENCY"];
-            walletId = qrBeneDetailBFDict["WALLET_NUMBER"];
+            walletId = qrBeneDetailBFDict.ContainsKey("WALLET_NUMBER") ? qrBeneDetailBFDict["WALLET_NUMBER"] : string.Empty;
 
             ScannedData.Add("AccountName", merchName);
             ScannedData.Add("AccountNumber", D1_NatPaymentTransferAccNumber);
