@@ -332,11 +332,14 @@ public partial class TransactionDetails : ContentPage, IQueryAttributable
     {
         byte[] bytesImg = null;
         // bytesImg is read right after Invoke, so this depends on the callback running before
-        // Invoke returns.
+        // Invoke returns; it stays null when no snapshot is made (no native view or no layout
+        // yet), and nothing is shared then.
         root.OnDrawing?.Invoke((bytes) =>
         {
             bytesImg = bytes;
         });
+        if (bytesImg == null)
+            return;
         string filename = "to_share.png";
         var base64 = Convert.ToBase64String(bytesImg);
 

@@ -23,14 +23,12 @@ namespace ValtaVik.Mobile.Platforms.Renderer
         }
         private void NewElement_OnDrawing(Action<byte[]> action)
         {
-            // No snapshot is made before the native view exists; the callback is then never
-            // called.
-            if (PlatformView is LayoutViewGroup platformView)
+            // No snapshot is made before the native view exists or before its first layout (width
+            // or height 0, which CreateBitmap refuses); the callback is then never called.
+            if (PlatformView is LayoutViewGroup platformView && platformView.Width > 0 && platformView.Height > 0)
             {
                 var width = platformView.Width;
                 var height = platformView.Height;
-                // CreateBitmap throws when the width or height is 0, which is the case before the
-                // first layout.
                 Bitmap bitmap = Bitmap.CreateBitmap(Convert.ToInt32(width), Convert.ToInt32(height), Bitmap.Config.Argb8888);
                 Canvas canvas = new Canvas(bitmap);
                 platformView.Draw(canvas);
