@@ -70,7 +70,7 @@ public partial class More : ContentPage, IQueryAttributable
                         AppUtility.BankflexUtilityImpl?.PushOpenAccountSummary(data);
                         AppUtility.BankflexUtilityImpl?.HideLoader();
                     }
-                    else
+                    else if (!AppUtility.IsUserLoggedIn)
                     {
                         // The chosen tile is remembered so the service can continue after the user
                         // signs in again.
