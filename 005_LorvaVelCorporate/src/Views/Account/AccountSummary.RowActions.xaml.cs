@@ -271,6 +271,8 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
                 qrDataItems.MERCHANT_CITY = merchant_city;
                 qrDataItems.CRC = CRCHashValue;
                 qrDataItems.AccountNumber = accountNumber;
+                vm.QRDataItems = qrDataItems;
+                Menuoption.QRDataText = vm.QRDataItems;
             }
         }
     }
