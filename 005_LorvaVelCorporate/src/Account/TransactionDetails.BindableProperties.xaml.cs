@@ -10,17 +10,17 @@ namespace LorvaVel.Corporate.Account;
 public partial class TransactionDetails : ContentPage, IQueryAttributable
 {
 	/// <summary>
-	/// These are plain auto-properties, so reading or setting them does not go through GetValue or
-	/// SetValue on the bindable properties below.
+	/// These read and set the bindable properties below through GetValue and SetValue, so bound
+	/// values and defaults show through them.
 	/// </summary>
 #if TRANSACTIONDETAILS_REPEATS // plain copies of the bindable properties in TransactionDetails.xaml.cs
-	public Color BGColor { get; set; }
+	public Color BGColor { get => (Color)GetValue(BGColorProperty); set => SetValue(BGColorProperty, value); }
 #endif
 #if TRANSACTIONDETAILS_REPEATS // plain copies of the bindable properties in TransactionDetails.xaml.cs
-    public bool BlurImage { get; set; }
+    public bool BlurImage { get => (bool)GetValue(BlurImageProperty); set => SetValue(BlurImageProperty, value); }
 #endif
 #if TRANSACTIONDETAILS_REPEATS // plain copies of the bindable properties in TransactionDetails.xaml.cs
-    public byte[] ImgBAr { get; set; }
+    public byte[] ImgBAr { get => (byte[])GetValue(ImgBArProperty); set => SetValue(ImgBArProperty, value); }
 #endif
 
     /// <summary>
