@@ -178,9 +178,9 @@ public partial class AccountSummary : ContentPage, IQueryAttributable, IMessageT
                             // Groups with no accounts are left out so empty headers are not shown.
                             listView.ItemsSource = App.accountSummaryList?.listAccSummary.Where(i => i.AccountsList.Count > 0);
 
-                            // Blank amounts count as zero; every currency is summed into one
-                            // figure, e.g. 100 USD plus 50 EUR shows 150.
-                            var totalAmtAll = App.accountSummaryList?.accounts.Sum(i => double.Parse(string.IsNullOrWhiteSpace(i.amount) ? "0" : i.amount));
+                            // Blank amounts count as zero; each amount is converted to the base
+                            // currency with the commercial rate list before it is summed.
+                            var totalAmtAll = App.accountSummaryList?.accounts.Sum(i => (double)LorvaVel.Corporate.Common.Utility.ConvertAmountToBaseCurrency(string.IsNullOrWhiteSpace(i.amount) ? "0" : i.amount, i.currencyCode, LorvaVel.Shared.AppUtility.CommercialExchangeRateList, "CALL_FROM_DASHBOARD"));
                             BottomBalance.Text = AccountHelper.SetFormat(totalAmtAll);
                             BottomBalance.Text = string.Format(BankFlexResx.lbl_amount_label, option, BottomBalance.Text);
 
