@@ -141,7 +141,7 @@ public partial class MaintainAuthorization : ContentPage,IQueryAttributable
         vm.GenericDataBundle["1233"] = vm.SelectedAuthenticationType;
         var GenericRows = Utility.ConvertStringToObjectDictionary(vm.GenericDataBundle); // the converter gives BFDictionary<string, object>
         GenericRows["1496"] = AppUtility.UserFingerprintHashKey;
-        GenericRows["1253"] = "DOMESTIC_PAYMENT_SINGLE";
+        GenericRows["1253"] = "AUTHORIZATION_INSTRUCTIONS";
         GenericRows["1654"] = AppUtility.UserFaceIdHashKey;
         GenericRows["1653"] = AppUtility.UserBiometricHashKey;
         GenericRows["1232"] = otpId;
