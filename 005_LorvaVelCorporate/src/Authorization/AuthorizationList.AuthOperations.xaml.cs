@@ -333,12 +333,11 @@ public partial class AuthorizationList : ContentPage, IQueryAttributable
             // tap.
             if (!IsAnyInstructionSelected())
             {
-                AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
-
-                // An instruction without a type opens no details, but the loader shown just above
-                // stays visible.
+                // An instruction without a type opens no details, so the loader is shown only for
+                // one with a type.
                 if (!string.IsNullOrEmpty(_selectedInstruction.INSTRUCTION_TYPE))
                 {
+                    AppUtility.DrarariaUtilityImpl?.ShowLoader(DraraRiaResx.loading_msg);
                     isAmendClicked = false;
                     isOtpClicked = false;
                     GetFinancialInstructionDetails();
