@@ -470,6 +470,7 @@ public partial class BillPaymentMerchantList : ContentPage, IQueryAttributable
                 merchantList.Add(new BillPaymentMerchantListModel()
                 {
                     MerchantId = Convert.ToInt32(bill["1126"]),
+                    MerchantCatagoryId = Convert.ToInt32(bill["1578"]),
                     MerchantName = string.IsNullOrEmpty(merchantName) ?
                             Convert.ToString(bill["1125"]) : merchantName,
                     MerchantImage = GetMerchantImageContent(Convert.ToString(bill["2005"])),
