@@ -66,9 +66,9 @@ public partial class NewBeneficiary : ContentPage, IQueryAttributable
 
     private void DdlBeneficiaryType_TextChanged(object sender, EventArgs e)
     {
-        // Writing the old text back at line 80 raises TextChanged again. The flag set there makes
-        // that second event return here, so the account and IBAN fields are not cleared just
-        // because an invalid entry was undone.
+        // Writing the old text back in Beneficiary_TextChanged raises TextChanged again. The flag
+        // set there, before the write, makes that second event return here, so the account and
+        // IBAN fields are not cleared just because an invalid entry was undone.
         if (isBeneficiaryTypeEnteredAlready == true)
         {
             isBeneficiaryTypeEnteredAlready = false;
@@ -88,8 +88,8 @@ public partial class NewBeneficiary : ContentPage, IQueryAttributable
         // below then reads the restored text, so it acts on the last valid type.
         if (vm.BeneficiaryTypeItemsSource.FirstOrDefault(x => x.OptionText.Equals(e.NewTextValue)) == null)
         {
-            selected.Text = e.OldTextValue;
             isBeneficiaryTypeEnteredAlready = true;
+            selected.Text = e.OldTextValue;
         }
         // An unknown or empty type gives a null OptionValue and falls to default, which loads
         // nothing and changes no length limit.
