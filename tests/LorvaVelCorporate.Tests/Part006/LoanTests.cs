@@ -95,6 +95,30 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.True(vm.txtOccupation.IsNotValid);
         }
 
+        /// <summary>Job 8.3: the date of birth picked after every other required field leaves the form complete.</summary>
+        [Fact]
+        public void TheDateOfBirthPickedLastCompletesTheApplicantForm()
+        {
+            using var session = RunningProgram.LoggedOn();
+            var details = RunningProgram.Call(AppUtility.WebServiceManager.NativeMBGetLoanApplicationDetailsAsync, new Dictionary<string, string>());
+            session.Do(() => AppUtility.BankflexUtilityImpl.NavigateToAsync("LoanForm01", new Dictionary<string, object> { { "2", details } }));
+            var form = session.WaitFor<LorvaVel.Corporate.Views.Loan.LoanForm01>();
+            var vm = (LoanForm01ViewModel)form.BindingContext;
+            LorvaVel.Corporate.Views.UserControls.PopupDropDown Popup(string name) => RunningProgram.Private<LorvaVel.Corporate.Views.UserControls.PopupDropDown>(form, name);
+            void Type(string field, string text) => session.Do(() => RunningProgram.Private<View>(form, field).FindByName<Entry>("customText").Text = text);
+
+            session.Do(() => Popup("TitlePopUp").PopupSelectedItem = vm.TitleItemsSource.First(t => t.OptionText.Trim() == "Mr"));
+            Type("FamilyName", "Sok");
+            Type("GivenName", "Dara");
+            session.Do(() => Popup("NationalityPopUp").PopupSelectedItem = vm.CountryItemsSource.First(c => c.OptionText.Trim() == "Cambodia"));
+            Type("occupation", "Trader");
+            Assert.False(vm.IsButtonEnable);
+
+            session.Do(() => RunningProgram.Private<View>(form, "DOB").FindByName<DatePicker>("customDate").Date = new DateTime(1985, 3, 7));
+
+            Assert.True(vm.IsButtonEnable);
+        }
+
         [Fact]
         public void TheLoanSummaryShowsTheLoanAndOpensItsTransactions()
         {

@@ -298,7 +298,7 @@ namespace LorvaVel.Corporate.Views.Loan
             // The date is stored as text in "MMM dd, yyyy" form, such as "Mar 07, 1985".
             // createpaymentMap parses it back with the same format and invariant culture.
             vm.txtDOB.Value = widgetby.Date?.ToString("MMM dd, yyyy");
-            vm.IsButtonEnable = vm.IsButtonEnable;
+            OnTextChange(sender, null);
 
         }
         private void OnTextChange(object sender, TextChangedEventArgs e)
