@@ -23,13 +23,15 @@ namespace LorvaVel.Corporate.Views.Login
     public partial class Login : ContentPage, IQueryAttributable
     {
         /// <summary>
-        /// Does nothing unless a public key is already held. A pending MethodToCall runs first and
-        /// is then cleared so it fires only once. With none pending, the stored user name is
-        /// restored and the saved biometric method may start a prompt.
+        /// The action passed in is kept as MethodToCall. A pending MethodToCall runs first, with or
+        /// without a public key, and is then cleared so it fires only once. With none pending and
+        /// a public key held, the stored user name is restored and the saved biometric method may
+        /// start a prompt; with neither, nothing happens.
         /// </summary>
         private void GetAppInfo(Action action = null)
         {
-            if (!string.IsNullOrEmpty(AppUtility.PublicKey))
+            MethodToCall = action;
+            if (!string.IsNullOrEmpty(AppUtility.PublicKey) || MethodToCall != null)
             {
                 _getAppInfoInvokeCount = 0;
                 if (MethodToCall != null)
