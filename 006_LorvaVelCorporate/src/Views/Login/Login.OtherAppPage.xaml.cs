@@ -504,12 +504,12 @@ public partial class Login : ContentPage, IQueryAttributable
     protected override void OnDisappearing()
     {
         base.OnDisappearing();
-        CheckMaintenanceSchedule();
     }
 
     protected override async void OnAppearing()
     {
         base.OnAppearing();
+        CheckMaintenanceSchedule();
 
         #region UI Changes for iOS
         if (App.IsiOS)
@@ -526,7 +526,7 @@ public partial class Login : ContentPage, IQueryAttributable
 
     private async void CheckMaintenanceSchedule()
     {
-        // Guards against overlapping checks when the page disappears again before the previous
+        // Guards against overlapping checks when the page appears again before the previous
         // check has finished.
         if (!_isCheckingUpdateInProgress)
         {
