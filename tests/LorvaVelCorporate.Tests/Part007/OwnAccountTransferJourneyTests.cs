@@ -165,6 +165,17 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal(before - 100m, Balance("001100000101"));
         }
 
+        /// <summary>4.2 opened before the balances are fetched (the first visit after log-on): the accounts chosen go to the review.</summary>
+        [Fact]
+        public void TheFormOpenedBeforeTheBalancesAreFetchedReachesTheReview()
+        {
+            using var program = Maker();
+            AppUtility.AccountBalanceResponseList = null;
+            var review = ReviewOwnAccountTransfer(program, "100");
+            var map = ((BetweenYourAccountReviewViewModel)review.BindingContext).PaymentMap;
+            Assert.Equal(("001100000101", "001100000102"), (map["1078"], map["1058"]));
+        }
+
         /// <summary>4.3 filled: from the USD account to Mekong Supplies, in this currency, this amount and note (the bank prices the amount once typed).</summary>
         internal static Payment FillSameBankTransfer(RunningProgram program, string currency, string amount, string note)
         {

@@ -110,7 +110,7 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
         }
     }
 
-    public void InitializeUIElement()
+    public async void InitializeUIElement()
     {
         vm.PaymentPurposeRequiredErrorMsg = AppUtility.GetResouceValueForChannel("payment_purpose_required_error_msg");
         EditInstructionData = vm.editInstructionData;
@@ -126,13 +126,9 @@ public partial class TransferBetweenYourAccount : ContentPage, IQueryAttributabl
         {
             if (AppUtility.AccountBalanceResponseList == null)
             {
-                // The balance fetch is started without awaiting it, so on a first visit
-                // AccountBalanceResponseList is still null in the loop below and no account of
-                // type "44" is added to AllAccountList.
-                _ = Task.Factory.StartNew(async () =>
-                {
-                    await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(null, null, null);
-                });
+                // The balance fetch is awaited, so on a first visit the loop below sees the
+                // fetched balances before adding the accounts of type "44" to AllAccountList.
+                await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(null, null, null);
             }
 
             foreach (var account in vm.ParsedResponse.Where(x => "44".Equals(x["1017"])))
