@@ -161,6 +161,8 @@ public partial class StandingOrder
             return;
         }
         var map = createPaymentMap();
+        if (map == null)
+            return;
         var review = new ReviewDataModel
         {
             PaymentMap = map,

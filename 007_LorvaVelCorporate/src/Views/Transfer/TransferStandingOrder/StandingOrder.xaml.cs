@@ -16,8 +16,7 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
     private BFDictionary<string, string> createPaymentMap()
     {
         BFDictionary<string, string> map = new BFDictionary<string, string>();
-        // Any exception here only raises an alert, and the caller still receives the map as
-        // partially filled at that point.
+        // Any exception here raises an alert and gives no map, so the caller sends nothing.
         try
         {
 
@@ -25,7 +24,7 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
             dictFrom = GetSelectedFromAccountBundle();
 
             // First throws if no account matches the selected target account number, so the catch
-            // below runs and the map is returned with only the entries added so far.
+            // below runs and no map is returned.
             BFDictionary<string, string> accToDict = vm.AllAccountList
                                     .Where(i => i["1031"].Equals(vm.TransferToItemSelected.AccountNumber)).First();
 
@@ -122,6 +121,7 @@ public partial class StandingOrder : ContentPage, IQueryAttributable
         catch (Exception ex)
         {
             AppUtility.DrarariaUtilityImpl?.ShowDrarariaAlert("Error", ex.StackTrace);
+            return null;
         }
         return map;
 
