@@ -104,6 +104,19 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal(("001100000101", "001200000201", "USD", "75.00", "PO-2026-07"), (form.TransferFromItemSelected?.AccountNumber, form.DomesticBeneficiaryItemSelected?.OptionValue, form.PaymentCurrency.Value, form.Amount.Value, form.Notes.Value));
         }
 
+        [Fact]
+        public void ADomesticBankFavouriteIsListedUnderTheTransferTabAndOpensTheDomesticTransfer()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Save(new Dictionary<string, string> { ["1436"] = "Riverside rent", ["1444"] = "DOMESTIC_PAYMENT_SINGLE", ["1078"] = "001100000101", ["1058"] = "900012345", ["1051"] = "Riverside Properties", ["1036"] = "1200.00", ["1216"] = "USD" });
+            var list = OpenTheFavourites(program);
+
+            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
+            program.Do(() => RunningProgram.TapRow(list.FindByName<ListView>("FavoriteList"), f => ((FavoriteListModel)f).Name == "Riverside rent"), 7);
+            var form = (LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank)program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferDomesticBank.TransferDomesticBank>().BindingContext;
+            Assert.Equal("Riverside rent", Assert.Single(form.FavList).Name);
+        }
+
         // The template list as the side menu's row opens it (LeftDrawer's PaymentTemplateTapGestureRecognizer_Tapped calls the service), and one of the row menu's entries on the template's row.
         private static LorvaVel.Corporate.Favorites.PaymentTemplate ChooseOnTheTemplatesMenu(RunningProgram program, string entry)
         {

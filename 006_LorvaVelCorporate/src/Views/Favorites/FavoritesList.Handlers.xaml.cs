@@ -489,6 +489,10 @@ public partial class FavoritesList : ContentPage, IQueryAttributable
         {
             AppUtility.DrarariaUtilityImpl?.PushOpenCABTransfer(ParsedResponse, TemplateName, vm.FavoriteListDataSourceTransfer, vm.FavType);
         }
+        else if (vm.SelectedTransfer == DraraRiaResx.label_to_dom_bank)
+        {
+            AppUtility.DrarariaUtilityImpl?.PushOpenDomesticTransferFromFavourite(ParsedResponse, TemplateName, vm.FavoriteListDataSourceTransfer, null, vm.FavType);
+        }
         else if (vm.SelectedTransfer == DraraRiaResx.Tag_name_template_Overseas)
         {
              AppUtility.DrarariaUtilityImpl?.PushOpenOverSeasTransfer(ParsedResponse, TemplateName, vm.FavoriteListDataSourceTransfer, vm.FavType);
