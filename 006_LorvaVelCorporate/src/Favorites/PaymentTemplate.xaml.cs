@@ -436,6 +436,8 @@ private void RestoreOriginalStatusBarColor()
                     IList<BFDictionary<string, string>> localBankBranchData = Utility.GetDeviceServiceResponseFromLocalDatabase("LOCAL_BANK_BRANCH_CACHED_DATA", true);
                     parsedResponse = parsedResponse.Concat(localBankBranchData).ToList();
                 }
+                // The template ("138") fills the form: its account, payee, amount and note.
+                AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBank", new Dictionary<string, object> { { "2", parsedResponse }, { "138", new BFDictionary<string, string>(vm.PaymentMap) } });
             });
         }
     }
@@ -447,6 +449,10 @@ private void RestoreOriginalStatusBarColor()
             if (serviceName == "TRANSFER_TO_SAME_BANK")
             {
                 AppUtility.DrarariaUtilityImpl?.NavigateToAsync("Payment", new Dictionary<string, object> { { "2", responseBundleList }, { "5", vm.PaymentMap } });
+            }
+            else if (serviceName == "DOMESTIC_PAYMENT_SINGLE")
+            {
+                AppUtility.DrarariaUtilityImpl?.NavigateToAsync("TransferDomesticBank", new Dictionary<string, object> { { "2", responseBundleList }, { "138", new BFDictionary<string, string>(vm.PaymentMap) } });
             }
         });
     }

@@ -134,6 +134,22 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         [Fact]
+        public void APaymentTemplateToAnotherBankIsTransferredFromOnTheDomesticTransfer()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Save(new Dictionary<string, string>
+            {
+                ["1436"] = "Riverside rent", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1058"] = "900012345", ["1051"] = "Riverside Properties",
+                ["1125"] = "Riverside Properties", ["1126"] = "", ["1991"] = "RENT-2026-07", ["1067"] = "July rent",
+            });
+
+            // The bank prepares the domestic transfer; its form opens filled from the template.
+            ChooseOnTheTemplatesMenu(program, LorvaVel.Shared.Resources.BankFlexResx.btnTransfer);
+            var form = (LorvaVel.Corporate.ViewModel.Transfer.TransferDomestic.VMTransferDomesticBank)program.WaitFor<LorvaVel.Corporate.Views.Transfer.TransferDomesticBank.TransferDomesticBank>().BindingContext;
+            Assert.Equal(("900012345", "Riverside Properties", "July rent"), (form.ReceiverAccount.Value, form.ReceiverName.Value, form.Notes.Value));
+        }
+
+        [Fact]
         public void APaymentTemplateIsTransferredFromEditedAndDeletedWithTheOtp()
         {
             using var program = RunningProgram.LoggedOn();
