@@ -171,7 +171,7 @@ private void RestoreOriginalStatusBarColor()
         var searchbar = (SearchBar)sender;
         MainThread.BeginInvokeOnMainThread(() =>
         {
-            // With empty search text or no templates, the list is left as it is.
+            // With no templates the list is left as it is. Empty search text shows all of them again.
             if (vm.TemplateListDataSource.Count > 0 && !string.IsNullOrEmpty(searchbar.Text))
             {
                 // Clearing ItemsSource first makes the ListView rebuild even when the new sequence
@@ -179,6 +179,10 @@ private void RestoreOriginalStatusBarColor()
                 // sides and matches on merchant name, merchant id or invoice number.
                 BeneficiaryLst.ItemsSource = null;
                 BeneficiaryLst.ItemsSource = vm.TemplateListDataSource.Where(x => x.MerchantName.ToUpper().Contains(searchbar.Text.ToUpper()) || x.MerchantId.ToUpper().Contains(searchbar.Text.ToUpper()) || x.InvoiceNumber.ToUpper().Contains(searchbar.Text.ToUpper()));
+            }
+            else if (vm.TemplateListDataSource.Count > 0)
+            {
+                BeneficiaryLst.ItemsSource = vm.TemplateListDataSource;
             }
         });
     }

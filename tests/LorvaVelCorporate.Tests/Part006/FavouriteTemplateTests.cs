@@ -156,5 +156,29 @@ namespace LorvaVelCorporate.Tests.Part006
             Assert.Equal("EDC-2026-1101", row.InvoiceNumber);
             Assert.Equal("001100000101", row.SourceAccountNumber);
         }
+
+        [Fact]
+        public void ClearingTheSearchShowsAllThePaymentTemplatesAgain()
+        {
+            using var program = RunningProgram.LoggedOn();
+            SaveElectricityTemplate(program);
+            RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
+            {
+                ["1436"] = "Water", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "38.20",
+                ["1125"] = "Phnom Penh Water Supply", ["1126"] = "102", ["1578"] = "1", ["1991"] = "PPWS-2026-0442",
+            });
+
+            program.Do(() => AppUtility.ServiceImpl.RetreivePaymentTemplate());
+            var page = program.WaitFor<PaymentTemplate>();
+            var list = page.FindByName<ListView>("BeneficiaryLst");
+            var search = page.FindByName<LorvaVel.Corporate.UserControls.EntryItemSearch>("searchBar").FindByName<SearchBar>("searchBar");
+            // The rows the list shows (its cells), not its source read again.
+            var rows = () => ((ITemplatedItemsView<Cell>)list).TemplatedItems.Select(c => ((PaymentTemplateModel)c.BindingContext).MerchantName).ToList();
+            program.Do(() => search.Text = "water");
+            Assert.Equal("Phnom Penh Water Supply", Assert.Single(rows()));
+
+            program.Do(() => search.Text = string.Empty);
+            Assert.Equal(2, rows().Count);
+        }
     }
 }
