@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using LorvaVel.Corporate.ViewModel.Favourite;
 using LorvaVel.Corporate.Views.Favorites;
 using LorvaVel.Corporate.Views.UserControls;
 using LorvaVel.Shared;
+using LorvaVel.Shared.Service;
+using LorvaVelCorporate.Tests.Shared;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Xunit;
@@ -55,6 +58,30 @@ namespace LorvaVelCorporate.Tests.Part006
             program.Do(() => page.FindByName<Button>("bttnCreateFavourites").SendClicked());
 
             program.WaitFor<LorvaVel.Corporate.Views.Transfer.BetweenYourAccount.TransferBetweenYourAccount>();
+        }
+
+        [Fact]
+        public void NoTransferTypesFromTheBankStillTakeTheLoaderAway()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The bank answers the transfer types with no rows; every other request goes to it as before.
+            var bank = RunningProgram.Bank;
+            var (service, recorder) = RecordingProxy.Create<ISoapService>();
+            recorder.Answer = (method, args) => method.Name == nameof(ISoapService.NativeMBGetDetailsForCreateFavoriteAsync)
+                ? Task.FromResult<IList<BFDictionary<string, string>>>(new List<BFDictionary<string, string>>())
+                : method.Invoke(bank, args);
+            typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AppUtility.WebServiceManager, service);
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            var list = program.WaitFor<FavoritesList>();
+            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
+            program.Do(() => RunningProgram.Tap(list.FindByName<Image>("bttnAddNewFavourite")));
+            var page = program.WaitFor<NewFavourite>();
+
+            Assert.Empty(((NewFavouriteViewModel)page.BindingContext).TransferItemsSource);
+            Assert.False(((Acr.UserDialogs.UserDialogs)Acr.UserDialogs.UserDialogs.Instance).IsLoading);
         }
 
         [Fact]

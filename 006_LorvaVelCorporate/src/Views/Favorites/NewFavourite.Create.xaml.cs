@@ -54,10 +54,8 @@ public partial class NewFavourite : ContentPage, IQueryAttributable
 					vm.TransferItemsSource = TransferList;
 				}
 			});
-			// The loader is hidden only when the response has rows. With an empty list it stays
-			// visible.
-			AppUtility.BankflexUtilityImpl?.HideLoader();
 		}
+		AppUtility.BankflexUtilityImpl?.HideLoader();
 	}
 
 	public void NativeMBRetrieveBillerCategoryResult(IList<BFDictionary<string, string>> rList)
