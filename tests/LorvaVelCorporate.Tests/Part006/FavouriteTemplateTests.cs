@@ -123,6 +123,37 @@ namespace LorvaVelCorporate.Tests.Part006
         }
 
         [Fact]
+        public void ATemplateWhoseAccountIsGoneTakesAnotherBillerWithNoMainAccount()
+        {
+            using var program = RunningProgram.LoggedOn();
+            // The company has no main account, and the template pays from an account it no longer holds.
+            RunningProgram.Call(RunningProgram.Bank.NativeMBSetAccountAsMainAsync, new Dictionary<string, string> { ["1031"] = "001100000101", ["1750"] = "N" });
+            RunningProgram.Call(RunningProgram.Bank.NativeMBCreateFavoriteAsync, new Dictionary<string, string>
+            {
+                ["1436"] = "Electricity", ["1444"] = "PAYMENT", ["1078"] = "001100000199", ["1036"] = "412.75",
+                ["1125"] = "Electricite du Cambodge", ["1126"] = "101", ["1578"] = "1", ["1991"] = "EDC-2026-1101",
+            });
+            program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            var (option, menu) = RowOf(program.WaitFor<FavoritesList>());
+            program.Do(() => option.SendClicked());
+            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
+
+            // The template fills the page; the user picks the water biller instead.
+            var page = program.WaitFor<NewFavourite>();
+            var vm = (NewFavouriteViewModel)page.BindingContext;
+            Assert.True(program.RunUntil(() => vm.ConsumerNumber.Value == "EDC-2026-1101"));
+            program.Do(() => page.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("ServiceProviderPopup").PopupSelectedItem = vm.ServiceProviderItemsSource.Single(x => x.OptionValue == "102"));
+
+            Assert.Same(page, program.Shown);
+            Assert.True(vm.IsProvider);
+            Assert.Equal("102", vm.ServiceProviderItemSelected.OptionValue);
+        }
+
+        [Fact]
         public void AnEmptyNameCannotBeSentAsTheNewName()
         {
             using var program = RunningProgram.LoggedOn();

@@ -403,10 +403,10 @@ namespace LorvaVel.Corporate.Views.Favorites
 
                 if (item.SOURCE_ACCOUNT_NUMBER != null)
                 {
-                    vm.PayFromItemSelected = vm.PayFromItemsSource.Where(x => x.AccountNumber.Equals(item.SOURCE_ACCOUNT_NUMBER)).FirstOrDefault();
+                    vm.PayFromItemSelected = vm.PayFromItemsSource.Where(x => x.AccountNumber.Equals(item.SOURCE_ACCOUNT_NUMBER)).FirstOrDefault() ?? vm.PayFromItemSelected;
                 }
-                // Skipped when no account matched or SOURCE_ACCOUNT_NUMBER was null and nothing was
-                // selected before.
+                // When no account matched, the earlier selection stays. Skipped only when nothing
+                // was selected before.
                 if (vm.PayFromItemSelected != null)
                 {
                     vm.PayFrom.Value = vm.PayFromItemSelected.AccountNumber;
