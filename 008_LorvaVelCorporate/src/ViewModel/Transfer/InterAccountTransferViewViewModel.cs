@@ -520,12 +520,13 @@ namespace LorvaVel.Corporate.ViewModel.Transfer
             }
         }
 
-        string _frequency, _periodType, _recurDetails, _recurEndDetails;
-        /// <summary>A recurring instruction's frequency, period type and recurrence and end details, as the query hands them.</summary>
+        string _frequency, _periodType, _recurDetails, _recurEndDetails, _recurPaymentDetails;
+        /// <summary>A recurring instruction's frequency, period type and recurrence, end and payment details, as the query hands them.</summary>
         public string Frequency { get => _frequency; set => SetProperty(ref _frequency, value); }
         public string PeriodType { get => _periodType; set => SetProperty(ref _periodType, value); }
         public string RecurDetails { get => _recurDetails; set => SetProperty(ref _recurDetails, value); }
         public string RecurEndDetails { get => _recurEndDetails; set => SetProperty(ref _recurEndDetails, value); }
+        public string RecurPaymentDetails { get => _recurPaymentDetails; set => SetProperty(ref _recurPaymentDetails, value); }
 
         string _debitLabelValue;
         /// <summary>Whether the amount is debited at each run or not (the instruction's payment mode).</summary>
