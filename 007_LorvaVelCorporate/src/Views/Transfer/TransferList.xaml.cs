@@ -301,6 +301,10 @@ namespace LorvaVel.Corporate.Views.Transfer
                     LoadRequestFromBackend(serviceName);
                 }
             }
+            else
+            {
+                LoadRequestFromBackend(serviceName);
+            }
         }
 
         private void LoadRequestFromBackend(string serviceName)
