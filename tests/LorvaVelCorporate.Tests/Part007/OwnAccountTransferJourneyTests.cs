@@ -216,6 +216,18 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.True(Balance("001100000101") < before);
         }
 
+        /// <summary>4.3 opened before the balances are fetched (the first visit after log-on): the transfer is priced and goes to the review.</summary>
+        [Fact]
+        public void TheSameBankFormOpenedBeforeTheBalancesAreFetchedReachesTheReview()
+        {
+            using var program = Maker();
+            AppUtility.AccountBalanceResponseList = null;
+            var form = FillSameBankTransfer(program, "USD", "60", "Supplies");
+            program.Until(() => ((TransferToCABAccPaymentViewModel)form.BindingContext).IsButtonEnable);
+            TransferForms.Press(program, form, "Continue");
+            program.WaitFor<Review>();
+        }
+
         /// <summary>4.2 with "Recurring" chosen: 75 USD a month to the KHR account, recorded by the bank as recurring, monthly, from and to the dates picked.</summary>
         [Fact]
         public void MakerSetsUpAMonthlyTransferBetweenOwnAccounts()

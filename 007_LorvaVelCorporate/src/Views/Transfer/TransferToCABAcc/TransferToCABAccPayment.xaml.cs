@@ -27,7 +27,7 @@ public partial class Payment
     /// come from their own code. The recurring, document, edit and date setup at the end runs even
     /// when there is no source account.
     /// </summary>
-    public void InitializeUIElement()
+    public async void InitializeUIElement()
     {
         vm.PaymentPurposeRequiredErrorMsg = AppUtility.GetResouceValueForChannel("payment_purpose_required_error_msg");
         EditInstructionData = vm.EditInstructionData;
@@ -56,12 +56,11 @@ public partial class Payment
         if (vm.ParsedResponse.Any(
                 x => "44".Equals(x["1017"])))
         {
-            // The balance fetch is started without being awaited, so it normally cannot finish
-            // before the loop below reads the list. When the list is still null, no account gets a
-            // balance and AllAccountList gets nothing on this pass.
+            // The balance fetch is awaited, so on a first visit the loop below sees the fetched
+            // balances before adding the accounts to AllAccountList.
             if (AppUtility.AccountBalanceResponseList == null)
             {
-                Task.Factory.StartNew(async () => AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(null, null, null, null));
+                await AppUtility.WebServiceManager.NativeMBGetAccountWithBalanceAsync(null, null, null, null);
             }
 
             foreach (var account in vm.ParsedResponse.Where(
