@@ -47,7 +47,17 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Empty(Recorded());
         }
 
-        private static TopUpReview ContinueToReview(RunningProgram run, string amount)
+        /// <summary>5.2 from the KHR account: the review's headline gives the riel debited for the 10 USD top-up in KHR.</summary>
+        [Fact]
+        public void ATopUpFromTheKhrAccountShowsTheRielAmountInKhr()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var review = ContinueToReview(run, "10", "001100000102");
+            var headline = ((VMTopUpReview)review.BindingContext).PaymentConfirmationModel.TopSection[1].Value;
+            Assert.Equal("40,800.00 KHR", headline);
+        }
+
+        private static TopUpReview ContinueToReview(RunningProgram run, string amount, string account = "001100000101")
         {
             var number = new List<string> { "0121234567", "Cellcard", "2", "5,10,20", "103", "1", "100" };
             run.Do(() => AppUtility.BankflexUtilityImpl.PushOpenTopUpScreen(number, "TOPUP_OTHER_NUMBER"));
@@ -55,7 +65,7 @@ namespace LorvaVelCorporate.Tests.Part007
             var vm = (VMTopup01)page.BindingContext;
             run.Until(() => vm.TransferFromItemsSource.Count > 0);
 
-            run.Choose(RunningProgram.Private<EntryAccountDropDown>(page, "ddlTransferFrom"), RunningProgram.Private<PopUpAccountDropDown>(page, "TransferFromPopUp"), a => ((PopupDropDownModel)a).AccountNumber == "001100000101");
+            run.Choose(RunningProgram.Private<EntryAccountDropDown>(page, "ddlTransferFrom"), RunningProgram.Private<PopUpAccountDropDown>(page, "TransferFromPopUp"), a => ((PopupDropDownModel)a).AccountNumber == account);
             run.Do(() => RunningProgram.Private<CollectionView>(page, "payCollection").SelectedItem = vm.ItemPayCollection.First(t => t.TextDescription == amount));
             run.Do(() => RunningProgram.Private<Button>(page, "btn_Continue").SendClicked());
             return run.WaitFor<TopUpReview>();

@@ -295,8 +295,8 @@ public partial class TopUp01 : ContentPage, IQueryAttributable
         }
 
         confirmation.TopSection.Add(new Detail { Value = Utility.GetResource("label_you_are_about_to_topup"), Style = "ConfirmationTitle" });
-        // The headline amount is rounded to two decimals, so 20500.456 is shown as 20500.46.
-        confirmation.TopSection.Add(new Detail { Value = Shared.AppUtility.ConvertAmountToCurrencySpecific(decimal.Round(equivalentAmount, 2).ToString(System.Globalization.CultureInfo.InvariantCulture), "USD", true), Style = "ConfirmationAmount" });
+        // The headline amount, in KHR when converted above, is rounded to two decimals, so 20500.456 is shown as 20500.46.
+        confirmation.TopSection.Add(new Detail { Value = Shared.AppUtility.ConvertAmountToCurrencySpecific(decimal.Round(equivalentAmount, 2).ToString(System.Globalization.CultureInfo.InvariantCulture), vm.SourceAccountCurrency == "៛" ? "KHR" : "USD", true), Style = "ConfirmationAmount" });
         confirmation.BottomSection.Add(new Detail { Value = vm.MerchantName.Value, Style = "Item1" });
         confirmation.BottomSection.Add(new Detail { Value = vm.DisplayTopupNumber, Style = "ConfirmationAmount" });
 
