@@ -228,6 +228,19 @@ namespace LorvaVelCorporate.Tests.Part007
             program.WaitFor<Review>();
         }
 
+        /// <summary>4.3: the phone's back on the same-bank form goes back to the transfer menu it was opened from, as the form's own back does.</summary>
+        [Fact]
+        public void ThePhonesBackOnTheSameBankFormReturnsToTheTransferMenu()
+        {
+            using var program = Maker();
+            OpenFromTransferList(program, "SameBank");
+            var form = program.WaitFor<Payment>();
+            var list = Assert.IsType<TransferList>(form.Navigation.NavigationStack[^2]);
+            program.Do(() => form.SendBackButtonPressed());
+            program.Run();
+            Assert.Same(list, program.Shown);
+        }
+
         /// <summary>4.2 with "Recurring" chosen: 75 USD a month to the KHR account, recorded by the bank as recurring, monthly, from and to the dates picked.</summary>
         [Fact]
         public void MakerSetsUpAMonthlyTransferBetweenOwnAccounts()

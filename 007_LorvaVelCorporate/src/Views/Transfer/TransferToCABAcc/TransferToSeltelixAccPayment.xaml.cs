@@ -143,7 +143,7 @@ namespace LorvaVel.Corporate.Views.Transfer.TransferToCABAcc
             }
             else
             {
-                if (!string.IsNullOrEmpty(tempName) && vm.TransBundle == null)
+                if (string.IsNullOrEmpty(tempName) && vm.TransBundle == null)
                 {
                     string retrievedTapped = localDB.CheckAndRetrieveAppProperty("RETRIEVE_BUTTON_TAPPED");
                     if (!string.IsNullOrEmpty(retrievedTapped) && Convert.ToBoolean(retrievedTapped))
