@@ -67,6 +67,23 @@ namespace LorvaVelCorporate.Tests.Part007
             Assert.Equal(2, Recorded().Count());
         }
 
+        /// <summary>4.13: the repeat's receipt names the wallet id by the provider's field name, as the first receipt does.</summary>
+        [Fact]
+        public void TheRepeatsReceiptNamesTheWalletIdByTheProvidersField()
+        {
+            using var run = RunningProgram.LoggedOn();
+            var result = PayWallet(run);
+            Assert.Contains("Wallet id", global::Start.PagePrinter.Texts(result));
+            run.Do(() => RunningProgram.Tap(result.FindByName<Label>("lblRepeat").Parent as View));
+            var form = run.WaitFor<WalletPayment>();
+            run.Until(() => ((VMWalletPayment)form.BindingContext).IsButtonEnable);
+            run.Do(() => form.FindByName<Button>("btnContinue").SendClicked());
+            TransferForms.ConfirmWithPin(run, run.WaitFor<WalletReview>());
+            var repeat = run.WaitFor<BankFlexModalPopup>();
+            Assert.NotSame(result, repeat);
+            Assert.Contains("Wallet id", global::Start.PagePrinter.Texts(repeat));
+        }
+
         /// <summary>4.13: back from the repeat's form, Repeat tapped again on the same result opens the form again.</summary>
         [Fact]
         public void TheResultRepeatsTheTransferAgainAfterGoingBack()

@@ -238,6 +238,8 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
                             ValidationType = _vm.TransBundle[ParameterConstants.PARAMATER_DecisionValue_1882],
                             serviceLimitDB = _vm.ServiceLimitDB, // daily limit attached with the service
                             dailyLimitDB = _vm.DailyLimitDB,
+                            BillerDB = _vm.BillerDB, // the biller and template the lines below read
+                            TransBundle = _vm.TransBundle,
                             MerchantImage = Utility.GetMerchantImageContent(Convert.ToString(_vm.BillerDB[ParameterConstants.PARAMATER_DecisionValue_2005])),
 
 
