@@ -416,9 +416,9 @@ public partial class WalletPayment : ContentPage, IQueryAttributable
                         }
                     }
                     #endregion
-                    // This reads dailyLimitDB without a null check; when it is empty,
+                    // When dailyLimitDB is missing (the repeat's "114" not supplied) or empty,
                     // IsDailyLimitApplicable keeps its earlier value.
-                    if (_vm.dailyLimitDB.Count > 0)
+                    if (_vm.dailyLimitDB?.Count > 0)
                     {
                         if (Convert.ToString(_vm.dailyLimitDB[ParameterConstants.PARAMATER_DecisionValue_1635]).Equals(ParameterConstants.DailyLimitServiceSwitchFlagY))
                         {
