@@ -21,7 +21,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable
 {
     #region getBillPaymentAccountAndFieldDetails_native_caller_part
 
-    public void NativeMBGetBillPaymentAccountAndFieldDetailsResult(IList<BFDictionary<string, string>> rsList)
+    public async void NativeMBGetBillPaymentAccountAndFieldDetailsResult(IList<BFDictionary<string, string>> rsList)
     {
         // ************** START: CALLBACK invoked when the webservice is completed *********** 
         BFDictionary<string, string> configDB = null;
@@ -46,7 +46,7 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable
                 applicableAccountDB = applicableAccountDB ?? new List<BFDictionary<string, string>>();
                 if (Shared.AppUtility.AccountBalanceResponseList == null)
                 {
-                    var task = Task.Factory.StartNew(() => { return Shared.AppUtility.GetAccountBalance(); });
+                    await Shared.AppUtility.GetAccountBalance();
                 }
                 // This query will return all account records 
                 // avl or u.avl
