@@ -55,11 +55,11 @@ public partial class BankFlexModalPopup : ContentPage, IQueryAttributable
                     // Check if the account is available or not
                     // if it's not available then don't add to account list
                     if (AppUtility.AccountBalanceResponseList != null
-                        && AppUtility.AccountBalanceResponseList.Any(rec => account["1584"].Equals(rec["1584"])))
+                        && AppUtility.AccountBalanceResponseList.Any(rec => "44".Equals(rec["1017"]) && account["1031"].Equals(rec["1031"]) && account["1039"].Equals(rec["1039"]) && account["1033"].Equals(rec["1033"])))
                     {
                         // Need to update available balance to avoid data issue
                         BFDictionary<string, string> newAccount = new BFDictionary<string, string>(account);
-                        newAccount["1584"] = AppUtility.AccountBalanceResponseList.First(rec => account["1584"].Equals(rec["1584"]))["1584"];
+                        newAccount["1584"] = AppUtility.AccountBalanceResponseList.First(rec => "44".Equals(rec["1017"]) && account["1031"].Equals(rec["1031"]) && account["1039"].Equals(rec["1039"]) && account["1033"].Equals(rec["1033"]))["1584"];
                         applicableAccountDB.Add(newAccount);
                     }
                 }
