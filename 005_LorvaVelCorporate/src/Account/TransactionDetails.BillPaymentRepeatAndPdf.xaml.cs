@@ -23,7 +23,7 @@ namespace LorvaVel.Corporate.Account;
 public partial class TransactionDetails : ContentPage,IQueryAttributable
 {
 	#region NativeMBGetBillPaymentAccountAndFieldDetailsResult
-    public void NativeMBGetBillPaymentAccountAndFieldDetailsResult(IList<BFDictionary<string, string>> rsList)
+    public async void NativeMBGetBillPaymentAccountAndFieldDetailsResult(IList<BFDictionary<string, string>> rsList)
     {
         BFDictionary<string, string> priviledgDB = null;
         BFDictionary<string, string> configurationDB = null;
@@ -48,9 +48,9 @@ public partial class TransactionDetails : ContentPage,IQueryAttributable
                 applicableAccountDB = applicableAccountDB ?? new List<BFDictionary<string, string>>();
                 if (AppUtility.AccountBalanceResponseList == null)
                 {
-                    // The balance fetch is fire-and-forget; accounts are only listed below when
-                    // balances were already cached, so on a first call this list can stay empty.
-                    Task.Factory.StartNew(async () => await AppUtility.GetAccountBalance());
+                    // The balance fetch is awaited, so on a first call the accounts below are
+                    // matched against the fetched balances.
+                    await AppUtility.GetAccountBalance();
                 }
                 foreach (var account in result.Where(x => x.Keys.Any(y => y == "1638")))
                 {
