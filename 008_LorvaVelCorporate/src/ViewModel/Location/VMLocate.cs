@@ -37,11 +37,10 @@ namespace LorvaVel.Corporate.ViewModel.Location
             get => MapTypeDictionary.ToList();
         }
         /// <summary>
-        /// Typed with string keys, while MapTypeList yields int keys. A list item cannot be
-        /// assigned here directly.
+        /// Typed with int keys, as MapTypeList yields them, so a list item can be assigned here.
         /// </summary>
-        private KeyValuePair<string, string> _mapTypeSelectedItem;
-        public KeyValuePair<string, string> MapTypeSelectedItem
+        private KeyValuePair<int, string> _mapTypeSelectedItem;
+        public KeyValuePair<int, string> MapTypeSelectedItem
         {
             get
             {
