@@ -200,10 +200,8 @@ public partial class RecurringControl : ContentView
         get => (bool)GetValue(IsNowActiveProperty);
         set
         {
-            // The style is applied for "now" whatever value is assigned, even false, and before
-            // the value is stored, so setting this property to false still selects "now" and
-            // raises TransferNowTapped.
-            changeStyle(true, false, false);
+            // "Now" is selected in OnPropertyChanged when the stored value turns true, so a bound
+            // value selects it as an assigned one does, and false does not select it.
             SetValue(IsNowActiveProperty, value);
         }
     }
@@ -245,6 +243,8 @@ public partial class RecurringControl : ContentView
             MaximumDateValue = MaximumDateValue;
         else if (propertyName == MinimumDateValueProperty.PropertyName)
             MinimumDateValue = MinimumDateValue;
+        else if (propertyName == IsNowActiveProperty.PropertyName && IsNowActive)
+            changeStyle(true, false, false);
     }
 
     public event EventHandler TransferNowTapped;
