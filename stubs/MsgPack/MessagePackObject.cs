@@ -35,7 +35,7 @@ namespace MsgPack
 
         /// <summary>
         /// The CLR type the value fits in: integers take the smallest of Byte, Int16, Int32 and
-        /// Int64 that holds them (UInt64 above that).
+        /// Int64 that holds them (UInt64 above that); nil has none (null), as in the library.
         /// </summary>
         public Type UnderlyingType
         {
@@ -43,7 +43,7 @@ namespace MsgPack
             {
                 switch (value)
                 {
-                    case null: return typeof(object);
+                    case null: return null;
                     case long l:
                         if (l >= byte.MinValue && l <= byte.MaxValue) return typeof(byte);
                         if (l >= short.MinValue && l <= short.MaxValue) return typeof(short);
@@ -181,7 +181,7 @@ namespace MsgPack
         private InvalidOperationException InvalidCast(Type target)
         {
             return new InvalidOperationException(
-                $"Do not convert {UnderlyingType.Name} MessagePackObject to {target.Name}.");
+                $"Do not convert {UnderlyingType?.Name ?? "nil"} MessagePackObject to {target.Name}.");
         }
     }
 

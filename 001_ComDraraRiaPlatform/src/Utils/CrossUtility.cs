@@ -237,7 +237,7 @@ namespace Com.DraraRia.Platform.Utils
                     {
                         Console.WriteLine("########################################################## 1. CacheKey: " +
                                       cacheKey +
-                                      ", Underlying type is : " + mpo.UnderlyingType.Name);
+                                      ", Underlying type is : " + mpo.UnderlyingType?.Name);
                     }
                 }
                 else
@@ -408,7 +408,7 @@ namespace Com.DraraRia.Platform.Utils
                         {
                             Console.WriteLine("########################################################## 3. CacheKey: " +
                                           cacheKey +
-                                          ", Underlying type is : " + mpo.UnderlyingType.Name);
+                                          ", Underlying type is : " + mpo.UnderlyingType?.Name);
                         }
                     }
                 }

@@ -74,6 +74,17 @@ namespace LorvaVelCorporate.Tests.Platform
             Assert.Equal("USD", back["CURRENCY"]);
             Assert.Equal(2, System.Convert.ToInt32(back["DECIMALS"]));
         }
+
+        [Fact]
+        public void DictionaryNilValueComesBackAsNull()
+        {
+            var dict = new Dictionary<string, object> { ["CURRENCY"] = "USD", ["REMARKS"] = null };
+
+            var back = CrossUtility.DeserializeWithMessagePack<Dictionary<string, object>>(CrossUtility.SerializeWithMessagePack(dict));
+
+            Assert.Equal("USD", back["CURRENCY"]);
+            Assert.Null(back["REMARKS"]);
+        }
     }
 
     public class Iso4217CurrencyTests
