@@ -86,9 +86,9 @@ namespace Com.DraraRia.Platform.Utils
 
                         dbs.Add(ParseAndFixDataBundleForMessagePackObject(db));
                     }
-                    // The caller gets back a new List<DataBundle> in place of the unpacked list,
-                    // with empty bundles left out.
-                    t = (T)(dbs as object);
+                    // The caller gets back a new List<DataBundle> (an array when T is one) in place
+                    // of the unpacked list, with empty bundles left out.
+                    t = (T)(t is DataBundle[] ? dbs.ToArray() : dbs as object);
                 }
             }
             else if (t is IList<object>)

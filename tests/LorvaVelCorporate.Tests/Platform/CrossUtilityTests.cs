@@ -65,6 +65,16 @@ namespace LorvaVelCorporate.Tests.Platform
         }
 
         [Fact]
+        public void ArrayOfBundlesComesBackAsAnArray()
+        {
+            var accounts = new[] { Account("ACCOUNT", "001-1", 10m), Account("ACCOUNT", "002-7", 25.75m) };
+
+            var back = CrossUtility.DeserializeWithMessagePack<DataBundle[]>(CrossUtility.SerializeWithMessagePack(accounts));
+
+            Assert.Equal(new[] { "001-1", "002-7" }, back.Select(a => a.GetString("ACCOUNT_NUMBER")));
+        }
+
+        [Fact]
         public void DictionaryValuesComeBackAsPlainTypes()
         {
             var dict = new Dictionary<string, object> { ["CURRENCY"] = "USD", ["DECIMALS"] = 2 };
