@@ -250,7 +250,7 @@ public partial class MaintainAuthorization
 
     /// <summary>
     /// Only currency-rate records are kept; with none present, or an exception response, the loader
-    /// is hidden where reached and no transfer screen opens.
+    /// is hidden and no transfer screen opens.
     /// </summary>
     public void NativeMBGetCommercialExchangeRatesCompleted(IList<BFDictionary<string, string>> rsList)
     {
@@ -270,10 +270,9 @@ public partial class MaintainAuthorization
                     PopulateTransferData();
                     return;
                 }
-                // Reached only when the Any check passed yet the filtered list is empty, so in
-                // practice the loader stays visible when no rates come back.
-                AppUtility.BankflexUtilityImpl?.HideLoader();
             }
+            // No rates came back: the loader is hidden and no transfer screen opens.
+            AppUtility.BankflexUtilityImpl?.HideLoader();
         }
     }
 
