@@ -91,6 +91,20 @@ namespace LorvaVelCorporate.Tests.Part005
             Assert.Equal(("PAYMENT", "001100000101", "380000.00", "WSA-2026-0777"), (made["1444"], made["1078"], made["1036"], made["1991"]));
         }
 
+        /// <summary>The bank's session ends while the review shows: Confirm's first request is refused, and Confirm can be tapped again.</summary>
+        [Fact]
+        public void ConfirmRefusedOnItsFirstRequestIsEnabledAgain()
+        {
+            using var program = RunningProgram.LoggedOn();
+            Fill(program, OpenTheElectricityForm(program), "EDC-2026-1101", "412.75");
+            var review = program.WaitFor<BillPaymentReview>();
+            RunningProgram.Call(RunningProgram.Bank.NativeMBLogoutAsync, new Dictionary<string, string>());
+            var confirm = RunningProgram.Descendants<Button>(review).First(b => b.Text == "Confirm");
+            program.Do(() => confirm.SendClicked());
+            Assert.Equal("Your session has ended. Please log on again.", AuthorisationTests.Message(program, review));
+            Assert.True(confirm.IsEnabled);
+        }
+
         [Fact]
         public void AnUnknownInvoiceOrAnAmountAboveTheBalanceGoesNoFurtherThanTheDetails()
         {

@@ -665,8 +665,9 @@ public partial class BillPaymentReview : ContentPage, IQueryAttributable
         }
         else
         {
-            // onError is only set after a PIN path has run; on the first step it is null and
-            // nothing happens.
+            // onError is only set after a PIN path has run; on the first step it is null. Confirm
+            // is enabled again so the user can retry.
+            _vm.IsInputTransparent = false;
             _vm.OnError?.Invoke();
         }
     }
