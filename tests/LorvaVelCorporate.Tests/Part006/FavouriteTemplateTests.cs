@@ -41,6 +41,22 @@ namespace LorvaVelCorporate.Tests.Part006
             return (option, list.FindByName<LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate>("Menuoption"));
         }
 
+        // The one template opened for editing from its row's menu on the favourites list, after the balances the
+        // pay-from list is built from (the side menu's accounts entry).
+        private static (NewFavourite Page, NewFavouriteViewModel Vm) EditTheTemplate(RunningProgram program)
+        {
+            program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            var (option, menu) = RowOf(program.WaitFor<FavoritesList>());
+            program.Do(() => option.SendClicked());
+            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
+            var page = program.WaitFor<NewFavourite>();
+            return (page, (NewFavouriteViewModel)page.BindingContext);
+        }
+
         // The favourites list as the header star opens it, and the option button of its one row.
         private static (FavoritesList List, Button Option, LorvaVel.Corporate.Views.UserControls.OptionMenuTemplate Menu) OpenTheList(RunningProgram program, string id)
         {
@@ -98,19 +114,9 @@ namespace LorvaVelCorporate.Tests.Part006
                 ["1436"] = "School fees", ["1444"] = "PAYMENT", ["1078"] = "001100000101", ["1036"] = "950.00", ["1125"] = "Northbridge International School",
                 ["1126"] = "4101", ["1578"] = "3", ["1991"] = "STU-20931",
             }).Single(r => r.ContainsKey("1440"))["1440"];
-            // The balances the pay-from list is built from (the side menu's accounts entry).
-            program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());
-            AppUtility.ServiceImpl.GetBeneficiaryList();
-            program.Pump();
-            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
-            var (option, menu) = RowOf(program.WaitFor<FavoritesList>());
-            program.Do(() => option.SendClicked());
-            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
+            var (page, vm) = EditTheTemplate(program);
 
             // The template fills the page; the user changes the student number and updates it.
-            var page = program.WaitFor<NewFavourite>();
-            var vm = (NewFavouriteViewModel)page.BindingContext;
             Assert.True(program.RunUntil(() => vm.ConsumerNumber.Value == "STU-20931"));
             Assert.Equal(("School fees", "4101"), (vm.FavouriteName.Value, vm.ServiceProviderItemSelected.OptionValue));
             var update = page.FindByName<Button>("bttnCreateFavourites");
@@ -133,18 +139,9 @@ namespace LorvaVelCorporate.Tests.Part006
                 ["1436"] = "Electricity", ["1444"] = "PAYMENT", ["1078"] = "001100000199", ["1036"] = "412.75",
                 ["1125"] = "Electricite du Cambodge", ["1126"] = "101", ["1578"] = "1", ["1991"] = "EDC-2026-1101",
             });
-            program.Do(() => ((LorvaVel.Corporate.LeftDrawer)program.Window.Page).GetAccountBalance());
-            AppUtility.ServiceImpl.GetBeneficiaryList();
-            program.Pump();
-            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
-            var (option, menu) = RowOf(program.WaitFor<FavoritesList>());
-            program.Do(() => option.SendClicked());
-            program.Do(() => RunningProgram.Tap((View)menu.FindByName<Label>("UnmuteNotification").Parent));
+            var (page, vm) = EditTheTemplate(program);
 
             // The template fills the page; the user picks the water biller instead.
-            var page = program.WaitFor<NewFavourite>();
-            var vm = (NewFavouriteViewModel)page.BindingContext;
             Assert.True(program.RunUntil(() => vm.ConsumerNumber.Value == "EDC-2026-1101"));
             program.Do(() => page.FindByName<LorvaVel.Corporate.Views.UserControls.PopupDropDown>("ServiceProviderPopup").PopupSelectedItem = vm.ServiceProviderItemsSource.Single(x => x.OptionValue == "102"));
 

@@ -26,6 +26,19 @@ namespace LorvaVelCorporate.Tests.Part006
             RunningProgram.Call(RunningProgram.Bank.NativeMBGetFavoriteListAsync, new Dictionary<string, string> { ["1284"] = "" })
                 .Where(r => r.ContainsKey("1440")).ToList();
 
+        // The header star opens the favourites list; its Transfer tab, then its add button.
+        internal static NewFavourite OpenABlankTransferFavourite(RunningProgram program)
+        {
+            AppUtility.ServiceImpl.GetBeneficiaryList();
+            program.Pump();
+            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
+            var list = program.WaitFor<FavoritesList>();
+            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
+            program.Do(() => RunningProgram.Tap(list.FindByName<Image>("bttnAddNewFavourite")));
+            return program.WaitFor<NewFavourite>();
+        }
+
         // The star on a finished transfer's result (BankFlexModalPopup) hands the transfer to the page.
         private static NewFavourite SaveAFinishedTransfer(RunningProgram program)
         {
@@ -38,15 +51,7 @@ namespace LorvaVelCorporate.Tests.Part006
         public void ABlankTransferFavouriteGoesOnToTheTransferScreenInTemplateMode()
         {
             using var program = RunningProgram.LoggedOn();
-            AppUtility.ServiceImpl.GetBeneficiaryList();
-            program.Pump();
-            // The header star opens the favourites list; its Transfer tab, then its add button.
-            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
-            var list = program.WaitFor<FavoritesList>();
-            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
-            program.Do(() => RunningProgram.Tap(list.FindByName<Image>("bttnAddNewFavourite")));
-            var page = program.WaitFor<NewFavourite>();
+            var page = OpenABlankTransferFavourite(program);
             var vm = (NewFavouriteViewModel)page.BindingContext;
 
             // The transfer types the back end offers; the user picks "between your accounts" and names it.
@@ -71,14 +76,7 @@ namespace LorvaVelCorporate.Tests.Part006
                 ? Task.FromResult<IList<BFDictionary<string, string>>>(new List<BFDictionary<string, string>>())
                 : method.Invoke(bank, args);
             typeof(WebClientProxy).GetField("_dService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(AppUtility.WebServiceManager, service);
-            AppUtility.ServiceImpl.GetBeneficiaryList();
-            program.Pump();
-            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
-            var list = program.WaitFor<FavoritesList>();
-            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
-            program.Do(() => RunningProgram.Tap(list.FindByName<Image>("bttnAddNewFavourite")));
-            var page = program.WaitFor<NewFavourite>();
+            var page = OpenABlankTransferFavourite(program);
 
             Assert.Empty(((NewFavouriteViewModel)page.BindingContext).TransferItemsSource);
             Assert.False(((Acr.UserDialogs.UserDialogs)Acr.UserDialogs.UserDialogs.Instance).IsLoading);

@@ -20,14 +20,7 @@ namespace LorvaVelCorporate.Tests.Part006
         public void ABlankOverseasFavouriteOpensTheInternationalTransferWithTheBanksAnswer()
         {
             using var program = RunningProgram.LoggedOn();
-            AppUtility.ServiceImpl.GetBeneficiaryList();
-            program.Pump();
-            program.Do(() => typeof(ValtaVik.Mobile.App).GetMethod("TapGestureRecognizer_Tapped_Favourite", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Application.Current, new object[] { null, EventArgs.Empty }));
-            var list = program.WaitFor<FavoritesList>();
-            program.Do(() => list.FindByName<Button>("bttnTransfer").SendClicked());
-            program.Do(() => RunningProgram.Tap(list.FindByName<Image>("bttnAddNewFavourite")));
-            var page = program.WaitFor<NewFavourite>();
+            var page = NewFavouriteTests.OpenABlankTransferFavourite(program);
             var vm = (NewFavouriteViewModel)page.BindingContext;
 
             page.FindByName<EntryItemText>("txtFavouriteName").FindByName<Entry>("customText").Text = "Supplier Berlin";
