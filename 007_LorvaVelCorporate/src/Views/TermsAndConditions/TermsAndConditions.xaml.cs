@@ -151,6 +151,7 @@ public partial class TermsAndConditions : ContentPage, IQueryAttributable {
                     }
                 case "CONSTRUCTOR_TYPE_2": {
                         try {
+                            _fromScreen = vm.FromScreen;
                             vm.ButtonText = (!string.IsNullOrEmpty(vm.FromScreen) && vm.FromScreen.Equals("APPLY_FOR_LOAN"))
                             ? LorvaVel.Shared.Resources.BankFlexResx.button_continue
                             : LorvaVel.Shared.Resources.BankFlexResx.label_next;
